@@ -1,0 +1,960 @@
+using Teigha.DatabaseServices;
+using Teigha.GraphicsInterface;
+using Teigha.Geometry;
+using Teigha.BoundaryRepresentation;
+using Teigha.Runtime;
+using Teigha.Colors;
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace TD_MgdTest
+{
+    internal partial class Test : TestCore
+    {
+        void Surface_ExtendEdgesCreateExtendSurface_Test()
+        {
+            Teigha.ModelerGeometry.ModelerModule brepModeler = Teigha.Runtime.SystemObjects.DynamicLinker.LoadModule("ModelerGeometry", false, true) as Teigha.ModelerGeometry.ModelerModule;
+            Assert(brepModeler != null);
+
+            using (Database db = CreateDatabase(true, true))
+            {
+                using (var trans = db.TransactionManager.StartTransaction())
+                {
+                    // Model space is opened for write because the sphere and box are appended to
+                    // it.
+                    using (var ms = (BlockTableRecord)db.CurrentSpaceId.GetObject(Teigha.DatabaseServices.OpenMode.ForWrite))
+                    {
+                        Solid3d sphere = new Solid3d();
+                        sphere.CreateSphere(5);
+                        ms.AppendEntity(sphere);
+                        trans.AddNewlyCreatedDBObject(sphere, true);
+
+                        var ents = new DBObjectCollection();
+                        // Explode fills ents with new objects that are not added to the database.
+                        // Only the box below is appended.
+                        sphere.Explode(ents);
+
+                        foreach (var ent in ents)
+                        {
+                            if (ent is Teigha.DatabaseServices.Surface)
+                            {
+                                var surface = (Teigha.DatabaseServices.Surface)ent;
+
+                                Solid3d box = new Solid3d();
+                                box.CreateBox(10, 10, 10);
+                                ms.AppendEntity(box);
+                                trans.AddNewlyCreatedDBObject(box, true);
+
+                                Teigha.DatabaseServices.ObjectId[] marks = new Teigha.DatabaseServices.ObjectId[2];
+                                // Two marker ids, 2 and 3, are passed with a count of 2; the count
+                                // must match the array length.
+                                marks[0] = new Teigha.DatabaseServices.ObjectId(new IntPtr(2));
+                                marks[1] = new Teigha.DatabaseServices.ObjectId(new IntPtr(3));
+
+                                // The box is used only as the source of subentity paths. The edges
+                                // found on it are handed to the sphere's surface.
+                                Teigha.DatabaseServices.FullSubentityPath[] extensionEdges = box.GetSubentityPathsAtGraphicsMarker(
+                                    Teigha.DatabaseServices.SubentityType.Face, 5, new Teigha.Geometry.Point3d(), new Teigha.Geometry.Matrix3d(), 2, marks);
+
+                                surface.ExtendEdges(extensionEdges, 1, Teigha.DatabaseServices.EdgeExtensionType.ExtendTangent, false);
+                                  
+                                // Only the first surface found is extended, and the loop stops
+                                // there.
+                                break;                                                                                          
+                            }
+                        }
+                    }
+                    // Commit keeps the appended sphere and box; without it the transaction rolls
+                    // them back on dispose.
+                    trans.Commit();
+                }
+            }
+        }
+
+        void RuntimeDictionary_Test()
+        {
+            using (Teigha.GraphicsSystem.GsModule wsModule = (Teigha.GraphicsSystem.GsModule)Teigha.Runtime.SystemObjects.DynamicLinker.LoadModule("WinOpenGL.txv", false, true))
+            {
+                using (var bitmapDevice = wsModule.CreateBitmapDevice())
+                {
+                    using (var dict = bitmapDevice.Properties)
+                    {
+                        // The entry at index 0 is expected to be a Bool set to true on a fresh
+                        // bitmap device; reordering device properties would break this check.
+                        var pobj = dict.At(0);
+                        var rxval = new RxVariant(pobj);
+
+                        Assert(rxval.Type == RxVariantType.Bool);
+                        Assert(rxval.Boolean);
+
+                        // Each RxVariant and RXObject wraps a native object and is disposed before
+                        // pobj is reassigned, so no wrapper is left for the finalizer.
+                        rxval.Dispose();
+                        pobj.Dispose();
+                        bool done = false;
+                        try
+                        {
+                            // At on an unknown key throws instead of returning null; done records
+                            // that the catch ran, so a silent return fails the test.
+                            pobj = dict.At("anyKey");
+                        }
+                        catch (Teigha.Runtime.Exception ex)
+                        {
+                            done = true;
+                            Assert(ex.ErrorStatus == ErrorStatus.KeyNotFound);
+                        }
+                        Assert(done);
+
+                        done = false;
+                        try
+                        {
+                            // AtPut on an unknown key throws KeyNotFound instead of adding the
+                            // key, so this dictionary has a fixed key set owned by the device.
+                            dict.AtPut("anyKey", new RxVariant(true));
+                        }
+                        catch (Teigha.Runtime.Exception ex)
+                        {
+                            done = true;
+                            Assert(ex.ErrorStatus == ErrorStatus.KeyNotFound);
+                        }
+                        Assert(done);
+
+                        pobj = dict.At("DrawSelection");
+                        rxval = new RxVariant(pobj);
+
+                        Assert(rxval.Type == RxVariantType.Bool);
+                        Assert(rxval.Boolean == false);
+
+                        rxval.Dispose();
+                        pobj.Dispose();
+
+                        int id = dict.IdAt("DrawSelection");
+
+                        Assert(dict.KeyAt(id) == "DrawSelection");
+
+                        // Writing by index and by key must reach the same entry, so the reads
+                        // below use the key to check a write made through the id.
+                        dict.AtPut(id, new RxVariant(true));
+
+                        pobj = dict.At("DrawSelection");
+                        rxval = new RxVariant(pobj);
+                        Assert(rxval.Boolean == true);
+
+                        rxval.Dispose();
+                        pobj.Dispose();
+
+                        // The out overload hands back the value held before this write:
+                        // DrawSelection was set to true just above, so pobj must read true even
+                        // though false is being stored.
+                        dict.AtPut(id, new RxVariant(false), out pobj);
+                        rxval = new RxVariant(pobj);
+                        Assert(rxval.Boolean == true);
+
+                        rxval.Dispose();
+                        pobj.Dispose();
+
+                        dict.AtPut("DrawSelection", new RxVariant(true));
+
+                        pobj = dict.At("DrawSelection");
+                        rxval = new RxVariant(pobj);
+                        Assert(rxval.Boolean == true);
+
+                        rxval.Dispose();
+                        pobj.Dispose();
+
+                        // The previous value here is the true stored by the string-key write just
+                        // above, so the out value must be true.
+                        dict.AtPut("DrawSelection", new RxVariant(false), out pobj);
+                        rxval = new RxVariant(pobj);
+                        Assert(rxval.Boolean == true);
+
+                        rxval.Dispose();
+                        pobj.Dispose();
+
+                        // The ref overload also returns the previous value, which is false from
+                        // the write at 145, and fills id with the key's index. That index must be
+                        // 1, so DrawSelection keeps its position in this device's property
+                        // dictionary.
+                        dict.AtPut("DrawSelection", new RxVariant(false), ref id, ref pobj);
+                        rxval = new RxVariant(pobj);
+                        Assert(rxval.Boolean == false);
+                        Assert(id == 1);
+
+                        rxval.Dispose();
+                        pobj.Dispose();
+
+                        // The enumerator is cast to DictionaryIterator to reach Entry, and it is
+                        // disposed by hand because it sits outside the using blocks.
+                        var enumr = dict.GetEnumerator() as DictionaryIterator;
+
+                        while (enumr.MoveNext())
+                        {
+                            var ent = enumr.Entry;
+
+                            var key = (string)ent.Key;
+                            var val = (RXObject)ent.Value;
+
+                            WriteToLog(string.Format("Dictionary key: {0}", key));
+                        }
+                        enumr.Dispose();
+                    }
+                }
+            }
+        }
+
+        void DrawingVariables_Test()
+        {
+            DwgData dd = new DwgData();
+            dd.name = "DrawingVariables_Test";
+            dd.MakeNewDwg();
+
+            Utilities.GetSystemVariables("GRIDMODE");
+            // GRIDMODE is set through the system-variable path first, and the viewport grid flags
+            // are then set directly on the database.
+            Utilities.SetSystemVariables("GRIDMODE", new ResultBuffer(new TypedValue(5003, true)));
+            SetDisplayGrid(dd.db);
+
+            dd.SaveDwgAndClose(false);
+        }
+
+        public void SetDisplayGrid(Database database)
+        {
+            GridPropertyParameter gridArgs = new GridPropertyParameter();
+            gridArgs.Visibility = Teigha.DatabaseServices.Visibility.Visible;
+
+            using (Teigha.DatabaseServices.Transaction trans = database.TransactionManager.StartTransaction())
+            {
+                // "*Active" names the active model-space viewport record, which holds the grid
+                // settings.
+                Teigha.DatabaseServices.ObjectId vpId = ((Teigha.DatabaseServices.ViewportTable)trans.GetObject(database.ViewportTableId, Teigha.DatabaseServices.OpenMode.ForRead))["*Active"];
+
+                Teigha.DatabaseServices.ViewportTableRecord vptr = (Teigha.DatabaseServices.ViewportTableRecord)trans.GetObject(vpId, Teigha.DatabaseServices.OpenMode.ForWrite);
+                vptr.GridMajor = 10;
+                vptr.GridAdaptive = true;
+                vptr.GridBoundToLimits = true;
+                vptr.GridEnabled = true;
+                
+                // Without the commit, the grid changes are discarded when the transaction is
+                // disposed.
+                trans.Commit();
+            }
+        }
+
+        void DatabaseLineWeight_Test()
+        {
+            DwgData dd = new DwgData(); 
+            dd.name = "DatabaseLineWeight_Test";
+            dd.MakeNewDwg();
+
+            bool res = dd.db.IsValidLineWeight((int)LineWeight.ByLineWeightDefault);
+            Assert(res);
+
+            // A value of 1 is not one of the standard line weights, so it is invalid and rounds to
+            // LineWeight000 below.
+            res = dd.db.IsValidLineWeight(1);
+            Assert(!res);
+
+            res = dd.db.IsValidLineWeight((int)LineWeight.LineWeight005);
+            Assert(res);
+
+            // ByLineWeightDefault is accepted as valid, yet its nearest standard weight comes back
+            // as LineWeight000.
+            LineWeight lineWeight = dd.db.GetNearestLineWeight((int)LineWeight.ByLineWeightDefault);
+            Assert(lineWeight == LineWeight.LineWeight000);
+
+            lineWeight = dd.db.GetNearestLineWeight(1);
+            Assert(lineWeight == LineWeight.LineWeight000);
+
+            lineWeight = dd.db.GetNearestLineWeight((int)LineWeight.LineWeight005);
+            Assert(lineWeight == LineWeight.LineWeight005);
+
+            dd.Close();
+        }
+
+        void Cannoscale_Test()
+        {
+            DwgData dd = new DwgData();
+            dd.name = "DatabaseLineWeight_Test";
+            dd.MakeNewDwg();
+
+            double scale1 = 1.00;
+            double scale2 = 50.00;
+
+            AnnotationScale ann_scale = dd.db.Cannoscale;
+
+            // The scale gets 1 paper unit to 50 drawing units and is renamed, then written back
+            // through the Cannoscale property.
+            ann_scale.PaperUnits = scale1;
+            ann_scale.DrawingUnits = scale2;
+            ann_scale.Name = "1.50c";
+            
+            // TileMode is set to false before the annotation scale is assigned, so the scale is
+            // applied with a layout active.
+            dd.db.TileMode = false;
+            dd.db.Cannoscale = ann_scale;
+
+            dd.Close();
+        }
+
+        void CoordinateSystem_Test()
+        {
+            // British
+            {
+                string fileName = GetFileForRead("circleBritishNatGrid.dwg");
+
+                using (Database db = CreateDatabase(false, true))
+                {
+                    // The file opens shared for read with an empty password; the drawing must
+                    // already carry the coordinate system name.
+                    db.ReadDwgFile(fileName, FileShare.Read, false, "");
+                    var coordSystem = db.CGEOCS;
+
+                    WriteToLog("CGEOCS: \"" + coordSystem + "\"");
+                    // The compare is exact and case-sensitive; the two sample files use different
+                    // casing styles for their names.
+                    Assert(coordSystem == "BritishNatGrid");
+                }
+            }
+
+            // Worldwide
+            {
+                string fileName = GetFileForRead("circleWorldMercator.dwg");
+
+                using (Database db = CreateDatabase(false, true))
+                {
+                    db.ReadDwgFile(fileName, FileShare.Read, false, "");
+                    var coordSystem = db.CGEOCS;
+
+                    WriteToLog("CGEOCS: \"" + coordSystem + "\"");
+                    Assert(coordSystem == "WORLD-MERCATOR");
+                }
+            }
+        }
+
+        void BlockParameter_Test()
+        {
+            string fileName = GetFileForRead("dyn_block_with_point_param.dwg");
+            using (Database db = CreateDatabase(false, true))
+            {
+                db.ReadDwgFile(fileName, FileShare.Read, false, "");
+
+                var tm = db.TransactionManager;
+
+                using (var trans = tm.StartTransaction())
+                {
+                    using (var table = (BlockTable)tm.GetObject(db.BlockTableId, OpenMode.ForRead))
+                    {
+                        using (var modelSpace = (BlockTableRecord)tm.GetObject(table[BlockTableRecord.ModelSpace], OpenMode.ForWrite))
+                        {
+                            ObjectId blkId;
+                            // The handle is specific to the sample drawing and must be the dynamic
+                            // block reference in it.
+                            if (!db.TryGetObjectId(new Handle(0x282), out blkId))
+                            {
+                                Assert(false, "Could not find expected objectId in the test file.");
+                            }
+
+                            using (var entity = (BlockReference)tm.GetObject(blkId, OpenMode.ForWrite))
+                            {
+                                if (!entity.IsDynamicBlock)
+                                {
+                                    Assert(false, "Not dynamic block in reference");
+                                }
+
+                                // Parameters live on the dynamic block definition, not on the
+                                // reference, so the definition is opened through
+                                // DynamicBlockTableRecord.
+                                var blockDef = tm.GetObject(entity.DynamicBlockTableRecord, OpenMode.ForRead) as BlockTableRecord;
+
+                                if (blockDef.ExtensionDictionary.IsNull) //no extension dictionary
+                                {
+                                    Assert(false, "blockDef.ExtensionDictionary.IsNull");
+                                }
+
+                                var extensionDictionary = tm.GetObject(blockDef.ExtensionDictionary, OpenMode.ForRead) as DBDictionary;
+
+                                // The evaluation graph is stored under the ACAD_ENHANCEDBLOCK key
+                                // of the definition's extension dictionary.
+                                var evalGraph = tm.GetObject(extensionDictionary.GetAt("ACAD_ENHANCEDBLOCK"), OpenMode.ForRead) as Teigha.Internal.DatabaseServices.EvalGraph;
+
+                                int[] allNode = evalGraph.GetAllNodes();
+
+                                foreach (int node in allNode)
+                                {
+                                    // GetNode takes an unsigned node id, while GetAllNodes returns
+                                    // ints, so each id is cast.
+                                    uint uNode = (uint)node;
+                                    Teigha.Internal.DatabaseServices.BlockParameter parameter = evalGraph.GetNode(uNode, OpenMode.ForWrite, trans)
+                                        as Teigha.Internal.DatabaseServices.BlockParameter;
+
+                                    // The graph can also hold nodes that are not block parameters,
+                                    // such as actions or grips; those come back null from the as
+                                    // cast and are skipped.
+                                    if (parameter == null)
+                                    {
+                                        continue;
+                                    }
+                                    // test for 1 point param
+                                    var param1Point = parameter as Teigha.Internal.DatabaseServices.Block1PointParameter;
+                                    // Every parameter in this sample block is expected to be a
+                                    // one-point parameter. Adding another parameter kind to the
+                                    // file would fail here.
+                                    Assert(param1Point != null);
+
+                                    testParameter(parameter);
+                                }
+                            }
+                        }
+                    }
+
+                    trans.Commit();
+                }
+                // Saving after commit writes out the renamed-and-restored parameters, so a save of
+                // the edited parameter data is checked too.
+                SaveAs(db, "blocks_test.dwg");
+            }
+        }
+
+        private void testParameter(Teigha.Internal.DatabaseServices.BlockParameter parameter)
+        {
+            var name = parameter.Name;
+
+            // The parameter is renamed and then given back its old name, so the drawing saved
+            // later keeps the original name while the setter is still exercised.
+            parameter.Name = "aaa";
+
+            parameter.Name = name;
+
+            var param = parameter.GetPropertyConnectionName(name);
+            // The parameter's own name has no property connection, so an empty string is expected,
+            // not null.
+            Assert(param == "");
+
+            // unknown key in the GetPropertyValue - should return null
+            var res = parameter.GetPropertyValue("aaa");
+            Assert(res == null);
+
+            res = parameter.GetPropertyValue("UpdatedX");
+            TypedValue t = (res as ResultBuffer).AsArray()[0];
+            // Group code 40 marks a double value in the result buffer.
+            Assert(t.TypeCode == 40);
+            // The check uses exact double equality against the value stored in the sample drawing.
+            // Any change to that file or to how the value is computed breaks this assert.
+            Assert((double)t.Value == 409.5757353014469);
+
+            res = parameter.GetPropertyValue("UpdatedY");
+            t = (res as ResultBuffer).AsArray()[0];
+            Assert(t.TypeCode == 40);
+            Assert((double)t.Value == 386.52861419314104);
+
+            Matrix3d mat = new Matrix3d();
+            // unknown key in the GetPropertyValue - should return null
+            res = parameter.GetPropertyValue("aaa", ref mat);
+            Assert(res == null);
+
+            double[] tmp = new double[] { 1, 0, 0, 0,   0, 1, 0, 0,   0, 0, 1, 0,   0, 0, 0, 1 };
+            // tmp is the 4x4 identity in row order. An unknown key must leave the ref matrix
+            // untouched, so mat still equals the identity.
+            Assert(mat == new Matrix3d(tmp));
+
+            res = parameter.GetPropertyValue("UpdatedX", ref mat);
+            t = (res as ResultBuffer).AsArray()[0];
+            Assert(t.TypeCode == 40);
+            Assert((double)t.Value == 409.5757353014469);
+            // A known key also leaves the matrix as identity for this parameter.
+            Assert(mat == new Matrix3d(tmp));
+
+            res = parameter.GetPropertyValue("UpdatedY", ref mat);
+            t = (res as ResultBuffer).AsArray()[0];
+            Assert(t.TypeCode == 40);
+            Assert((double)t.Value == 386.52861419314104);
+            Assert(mat == new Matrix3d(tmp));
+
+            // Test for PropertyDescription/PropertyDescriptorCollection, also tests the PropertyDescriptor class
+            using (var properties = parameter.PropertyDescription)
+            {
+                // This parameter exposes exactly two property descriptors. The loop below relies
+                // on that count for the indexer bounds.
+                Assert(properties.Count == 2);
+                var props = new Teigha.Internal.DatabaseServices.BlockParameterPropertyDescriptor[properties.Count];
+                properties.CopyTo(props, 0);
+
+                int i = 0;
+                var enumerator = properties.GetEnumerator()
+                    as Teigha.Internal.DatabaseServices.BlockParameterPropertyDescriptorCollectionEnumerator;
+                while (enumerator.MoveNext())
+                {
+                    var prop = enumerator.Current
+                        as Teigha.Internal.DatabaseServices.BlockParameterPropertyDescriptor;
+
+                    // The enumerator must return the descriptors in the same order as the indexer,
+                    // and neighbouring entries must differ.
+                    Assert(prop == properties[i]);
+                    if (properties.Count > i + 1)
+                    {
+                        Assert(prop != properties[i + 1]);
+                    }
+
+                    // ConnectionName
+                    var str = prop.ConnectionName;
+                    Assert(str.Trim() != "");
+
+                    // PropertyDescription
+                    var str2 = prop.PropertyDescription;
+                    // Descriptors in this file carry an empty description, while their connection
+                    // and property names are non-blank.
+                    Assert(str2 == "");
+
+                    // PropertyType
+                    var n = prop.PropertyType;
+                    // UnitsType
+                    var units = prop.UnitsType;
+                    // Visble
+                    var b = prop.Visible;
+                    // HasValueSet
+                    b = prop.HasValueSet;
+
+                    // ValueSetValues
+                    // always be empty according to the Class manual
+                    var array = prop.ValueSetValues;
+                    // ValueSetValues is expected to be empty for every descriptor.
+                    Assert(array.Length == 0);
+
+                    // PropertyName
+                    var str3 = prop.PropertyName;
+                    Assert(str3.Trim() != "");
+
+                    //IsReadOnly
+                    var b2 = prop.ReadOnly;
+
+                    ++i;
+                }
+
+                enumerator.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// These are fixed constructor pairs. Each row ends with a (0, 0) entry, and rows hold
+        /// either six or five pairs.
+        /// </summary>
+        private Test.TestGenerateSectionGeometry[] testsStgCollection = new Test.TestGenerateSectionGeometry[]
+        {
+            new Test.TestGenerateSectionGeometry(1 , 1), new Test.TestGenerateSectionGeometry(1 , 1), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 1), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(3 , 1), new Test.TestGenerateSectionGeometry(3 , 1), new Test.TestGenerateSectionGeometry(2 , 0), new Test.TestGenerateSectionGeometry(5 , 1), new Test.TestGenerateSectionGeometry(10 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 1), new Test.TestGenerateSectionGeometry(1 , 1), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 1), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 2), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 2), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(17 , 1), new Test.TestGenerateSectionGeometry(5 , 0), new Test.TestGenerateSectionGeometry(2 , 0), new Test.TestGenerateSectionGeometry(5 , 1), new Test.TestGenerateSectionGeometry(12 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 2), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 2), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 2), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 3), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(17 , 1), new Test.TestGenerateSectionGeometry(5 , 0), new Test.TestGenerateSectionGeometry(2 , 0), new Test.TestGenerateSectionGeometry(5 , 1), new Test.TestGenerateSectionGeometry(12 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 2), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 3), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 5), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 3), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(18 , 5), new Test.TestGenerateSectionGeometry(2 , 0), new Test.TestGenerateSectionGeometry(8 , 2), new Test.TestGenerateSectionGeometry(16 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 5), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 3), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 7), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(26 , 5), new Test.TestGenerateSectionGeometry(2 , 0), new Test.TestGenerateSectionGeometry(8 , 2), new Test.TestGenerateSectionGeometry(11 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 7), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 7), new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 5), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(16 , 5), new Test.TestGenerateSectionGeometry(10 , 2), new Test.TestGenerateSectionGeometry(2 , 0), new Test.TestGenerateSectionGeometry(8 , 2), new Test.TestGenerateSectionGeometry(11 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 7), new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 5), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0)
+        };
+        private double QualenixPI = Math.PI;
+
+        private class TestDrawContext : Context
+        {
+            private Database _db;
+
+            /// <summary>
+            /// The context stores only the database; every other query below answers false.
+            /// </summary>
+            public TestDrawContext(Teigha.DatabaseServices.Database db)
+                : base()
+            {
+                _db = db;
+            }
+
+            #region Context Members
+
+            public override Teigha.DatabaseServices.Database Database
+            {
+                get
+                {
+                    return _db;
+                }
+            }
+
+            public override bool IsBoundaryClipping
+            {
+                get
+                {
+                    return false;
+                }
+            }
+
+            public override bool IsPlotGeneration
+            {
+                get
+                {
+                    return false;
+                }
+            }
+
+            public override bool IsPostScriptOut
+            {
+                get
+                {
+                    return false;
+                }
+            }
+            #endregion
+        }
+
+        private class TestSubEntityTraits : SubEntityTraits
+        {
+            #region Private Members
+
+            private short _color;
+            private int _drawFlags;
+            private FillType _ft;
+            private ObjectId _layer;
+            private ObjectId _linetype;
+            private LineWeight _lineWeight;
+            private Mapper _mapper;
+            private double _lineTypeScale;
+            private ObjectId _material;
+            private Teigha.DatabaseServices.PlotStyleDescriptor _plotStyleDescriptor;
+            private bool _sectionable;
+            private bool _selectionOnlyGeometry;
+            private ShadowFlags _shadowFlags;
+            private double _thickness;
+            private Teigha.Colors.EntityColor _trueColor;
+            private Teigha.Colors.Transparency _transparency;
+            private ObjectId _visualStyle;
+            private SelectionFlags _selectionFlags;
+
+            #endregion Private Members
+
+            /// <summary>
+            /// Layer, linetype, line weight, linetype scale and material start from the database's
+            /// current settings. The other fields keep their defaults until set.
+            /// </summary>
+            public TestSubEntityTraits(Database db)
+            {
+                _drawFlags = 0;
+                _color = 0;
+                // Fill starts as FillAlways and shadows as ignored, so nothing else has to set
+                // them before drawing.
+                _ft = FillType.FillAlways;
+                _layer = db.Clayer;
+                _linetype = db.Celtype;
+                _lineWeight = db.Celweight;
+                _lineTypeScale = db.Celtscale;
+                _material = db.Cmaterial;
+                _shadowFlags = ShadowFlags.ShadowsIgnore;
+                _thickness = 0;
+                _trueColor = new EntityColor((Teigha.Colors.ColorMethod)200);
+                _transparency = new Teigha.Colors.Transparency((byte)12);
+            }
+
+            #region SubEntityTraits Members
+
+            /// <summary>
+            /// These overrides only log their arguments and keep no state.
+            /// </summary>
+            protected override void SetLayerFlags(DrawableTraits.LayerFlags flags)
+            {
+                TestCore.WriteLine("SubEntityTraitsDumper.SetLayerFlags(flags = {0})", flags);
+            }
+
+            public override void AddLight(Teigha.DatabaseServices.ObjectId lightId)
+            {
+                TestCore.WriteLine("SubEntityTraitsDumper.AddLight(lightId = {0})", lightId.ToString());
+            }
+
+            public override void SetupForEntity(Teigha.DatabaseServices.Entity entity)
+            {
+                TestCore.WriteLine("SubEntityTraitsDumper.SetupForEntity(entity = {0})", entity.ToString());
+            }
+
+            public override short Color
+            {
+                get
+                {
+                    return _color;
+                }
+                set
+                {
+                    _color = value;
+                }
+            }
+
+            public override int DrawFlags
+            {
+                get
+                {
+                    return _drawFlags;
+                }
+                set
+                {
+                    _drawFlags = value;
+                }
+            }
+
+            public override FillType FillType
+            {
+                get
+                {
+                    return _ft;
+                }
+                set
+                {
+                    _ft = value;
+                }
+            }
+
+            public override Teigha.DatabaseServices.ObjectId Layer
+            {
+                get
+                {
+                    return _layer;
+                }
+                set
+                {
+                    _layer = value;
+                }
+            }
+
+            public override Teigha.DatabaseServices.ObjectId LineType
+            {
+                get
+                {
+                    return _linetype;
+                }
+                set
+                {
+                    _linetype = value;
+                }
+            }
+
+            public override double LineTypeScale
+            {
+                get
+                {
+                    return _lineTypeScale;
+                }
+                set
+                {
+                    _lineTypeScale = value;
+                }
+            }
+
+            public override LineWeight LineWeight
+            {
+                get
+                {
+                    return _lineWeight;
+                }
+                set
+                {
+                    _lineWeight = value;
+                }
+            }
+
+            public override Mapper Mapper
+            {
+                get
+                {
+                    return _mapper;
+                }
+                set
+                {
+                    _mapper = value;
+                }
+            }
+
+            public override Teigha.DatabaseServices.ObjectId Material
+            {
+                get
+                {
+                    return _material;
+                }
+                set
+                {
+                    _material = value;
+                }
+            }
+
+            public override PlotStyleDescriptor PlotStyleDescriptor
+            {
+                get
+                {
+                    return _plotStyleDescriptor;
+                }
+                set
+                {
+                    _plotStyleDescriptor = value;
+                }
+            }
+
+            public override bool Sectionable
+            {
+                get
+                {
+                    return _sectionable;
+                }
+                set
+                {
+                    _sectionable = value;
+                }
+            }
+
+            public override bool SelectionOnlyGeometry
+            {
+                get
+                {
+                    return _selectionOnlyGeometry;
+                }
+                set
+                {
+                    _selectionOnlyGeometry = value;
+                }
+            }
+
+            public override ShadowFlags ShadowFlags
+            {
+                get
+                {
+                    return _shadowFlags;
+                }
+                set
+                {
+                    _shadowFlags = value;
+                }
+            }
+
+            public override double Thickness
+            {
+                get
+                {
+                    return _thickness;
+                }
+                set
+                {
+                    _thickness = value;
+                }
+            }
+
+            public override Teigha.Colors.EntityColor TrueColor
+            {
+                get
+                {
+                    return _trueColor;
+                }
+                set
+                {
+                    _trueColor = value;
+                }
+            }
+
+            public override Teigha.Colors.Transparency Transparency
+            {
+                get
+                {
+                    return _transparency;
+                }
+                set
+                {
+                    _transparency = value;
+                }
+            }
+
+            public override ObjectId VisualStyle
+            {
+                get
+                {
+                    return _visualStyle;
+                }
+                set
+                {
+                    _visualStyle = value;
+                }
+            }
+
+            public override SelectionFlags SelectionFlags
+            {
+                get
+                {
+                    return _selectionFlags;
+                }
+                set
+                {
+                    _selectionFlags = value;
+                }
+            }
+
+            /// <summary>
+            /// Selection markers are logged and not stored.
+            /// </summary>
+            public override void SetSelectionMarker(nint sm)
+            {
+                TestCore.WriteLine("SetSelectionMarker({0})", sm);
+            }
+            #endregion SubEntityTraits Members
+        }
+
+        private partial class TestWorldGeometry : WorldGeometry
+        {
+            private Stack<Matrix3d> modelMatrix;
+            private Stack<ClipBoundary> clips;
+
+            public TestWorldGeometry()
+                : base()
+            {
+                modelMatrix = new Stack<Matrix3d>();
+                clips = new Stack<ClipBoundary>();
+                modelMatrix.Push(Matrix3d.Identity);
+            }
+
+            #region WorldGeometry Members
+
+            public override Matrix3d ModelToWorldTransform
+            {
+                get
+                {
+                    // The constructor pushes the identity, so Peek has an entry even when no
+                    // transform was pushed.
+                    return modelMatrix.Peek();
+                }
+            }
+
+            public override Matrix3d WorldToModelTransform
+            {
+                get
+                {
+                    // The inverse is recomputed from the top matrix on every read, so it always
+                    // matches ModelToWorldTransform.
+                    return modelMatrix.Peek().Inverse();
+                }
+            }
+
+
+            public override Matrix3d PushOrientationTransform(OrientationBehavior behavior)
+            {
+                TestCore.WriteLine("WorldGeometry.PushOrientationTransform(behavior = {0})", behavior);
+                // This stub only logs and returns a default Matrix3d; nothing is pushed onto
+                // modelMatrix, so the model-to-world transform stays unchanged.
+                return new Matrix3d();
+            }
+
+            public override Matrix3d PushPositionTransform(PositionBehavior behavior, Point2d offset)
+            {
+                TestCore.WriteLine("WorldGeometry.PushPositionTransform(behavior = {0}, offset = {1})",
+                                   new object[] { behavior, offset });
+                return new Matrix3d();
+            }
+            #endregion WorldGeometry Members
+        }
+    }
+}
