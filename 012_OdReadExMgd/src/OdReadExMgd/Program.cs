@@ -12,9 +12,9 @@ namespace OdReadExMgd
 			// Activation has to happen before the Services object below is constructed.
 			Teigha.Runtime.Services.odActivate(ActivationData.userInfo, ActivationData.userSignature);
 
-			using (new Teigha.Runtime.Services())
+			try
 			{
-				try
+				using (new Teigha.Runtime.Services())
 				{
 					// Host services must be set before Product, VersionString or any database
 					// access.
@@ -62,12 +62,12 @@ namespace OdReadExMgd
 						}
 					}
 				}
-				catch (System.Exception e)
-				{
-					// A failure skips both the success message and the final Enter prompt.
-					bResultSuccess = false;
-					Console.WriteLine("OdReadExMgd Error: " + e.Message);
-				}
+			}
+			catch (System.Exception e)
+			{
+				// A failure skips both the success message and the final Enter prompt.
+				bResultSuccess = false;
+				Console.WriteLine("OdReadExMgd Error: " + e.Message);
 			}
 
 			if (bResultSuccess)
