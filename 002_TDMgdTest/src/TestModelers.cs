@@ -8,56 +8,6 @@ namespace TD_MgdTest
 {
     partial class TestModelers : TestCore
     {
-        #region Functions Common For Surface Test
-
-        /// <summary>
-        /// Builds one extruded surface in the given space and exercises its setters by writing each
-        /// property back with the value just read, so a mismatch means the getter and setter
-        /// disagree. The caller's transaction owns the new entity and must be committed by the
-        /// caller.
-        /// </summary>
-        internal static ExtrudedSurface createExtrudedSurface(Entity sweepEntity, Vector3d direction, SweepOptions sweepOptions, Color color, ObjectId CurrentSpaceId, Transaction ta)
-        {
-            using (BlockTableRecord block = (BlockTableRecord)ta.GetObject(CurrentSpaceId, OpenMode.ForWrite))
-            {
-                ExtrudedSurface extrudedSurface = new ExtrudedSurface();
-                // Test CreateExtrudedSurface
-                extrudedSurface.CreateExtrudedSurface(sweepEntity, direction, sweepOptions);
-                // The surface is added to the block and registered with the transaction before any
-                // property is set, so the later setters run on a database-resident object.
-                block.AppendEntity(extrudedSurface);
-                ta.AddNewlyCreatedDBObject(extrudedSurface, true);
-                // Test SetExtrude
-                extrudedSurface.SetExtrude(direction, sweepOptions);
-                // Test Height
-                double heightVal = extrudedSurface.Height;
-                // Writing back the value just read checks that the setter accepts what the getter
-                // reports; exact equality is used because no arithmetic touches the value.
-                extrudedSurface.Height = heightVal;
-                TestAux.Assert(heightVal == extrudedSurface.Height, "", "");
-                // Test SweepVec
-                Vector3d sweepVec = extrudedSurface.SweepVec;
-                extrudedSurface.SweepVec = sweepVec;
-                TestAux.Assert(sweepVec == extrudedSurface.SweepVec, "", "");
-                // Test TaperAngle
-                double draftAngle = extrudedSurface.TaperAngle;
-                extrudedSurface.TaperAngle = draftAngle;
-                TestAux.Assert(draftAngle == extrudedSurface.TaperAngle, "", "");
-                // The options are assigned back without a check, so this only proves the setter
-                // accepts them.
-                extrudedSurface.SweepOptions = sweepOptions;
-                // Test SweepEntity
-                Entity retEntity = extrudedSurface.SweepEntity;
-                // Color is applied last, after the extrusion setters, so the color the caller
-                // passes is the one left on the returned entity.
-                extrudedSurface.Color = color;
-                // The entity is returned still open inside the caller's transaction, so the caller
-                // may transform it before committing.
-                return extrudedSurface;
-            }
-        }
-        #endregion Functions Common For Surface Test
-
         #region ExtrudedSurface
 
         /// <summary>

@@ -291,10 +291,6 @@ namespace TD_MgdTest
             }
         }
 
-        public abstract class CustomViewport : Teigha.GraphicsInterface.Viewport
-        {
-        }
-
         /// <summary>
         /// Pairs the expected counts of foreground entities and background geometry for a section
         /// geometry check.

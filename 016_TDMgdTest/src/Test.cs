@@ -7,12 +7,6 @@ using Teigha.DatabaseServices;
 using Teigha.Geometry;
 using System.Reflection;
 using Teigha.GraphicsInterface;
-using Teigha.Modeler;
-using Teigha.Brep;
-using Teigha.PlottingServices;
-using Teigha.Customization;
-using Teigha.Geometry.Ext;
-using Teigha.Gis;
 
 namespace TD_MgdTest
 {
@@ -846,54 +840,5 @@ namespace TD_MgdTest
 			return false;
 		}
     }
-
-	public class TestSetting
-	{
-		public String testName;
-		public int testIndex;
-		public String testTags;
-		public String testClass;
-
-		/// <summary>
-		/// The parameter order is name, number, tags, class. The third argument is stored as tags
-		/// even when it looks like a class name.
-		/// </summary>
-		public TestSetting(String aTestName, int aTestIndex, String aTestTags, String aTestClass)
-		{
-			testName = aTestName;
-			testIndex = aTestIndex;
-			testTags = aTestTags;
-			testClass = aTestClass;
-		}
-        /// <summary>
-        /// The three-argument form defaults the owning class to "TD_MgdTest.Test".
-        /// </summary>
-        public TestSetting(String aTestName, int aTestIndex, String aTestTags)
-        {
-            testName = aTestName;
-            testIndex = aTestIndex;
-            testTags = aTestTags;
-            testClass = "TD_MgdTest.Test";
-        }
-        /// <summary>
-        /// Used when no tags are given. The tags are taken from the name: i is the index of the
-        /// last character that is not a digit, and tags is the part of the name before index i. A
-        /// name made only of digits leaves i at -1, which is clamped to 0 and gives empty tags. The
-        /// class is fixed to "TD_MgdTest.Test".
-        /// </summary>
-        public TestSetting(String aTestName, int aTestIndex)
-        {
-            testName = aTestName;
-            testIndex = aTestIndex;
-			int i;
-			// The loop body is empty on purpose. It only walks i backwards over trailing digits.
-			for (i=aTestName.Length-1; i>=0 && '0'<=aTestName[i] && aTestName[i]<='9'; i--);
-			if (i<0)
-				i = 0;
-            testTags = aTestName.Substring(0, i);
-            testClass = "TD_MgdTest.Test";
-        }
-
-	}
 
 }

@@ -10,6 +10,10 @@ namespace TD_MgdTest
    
     internal partial class Test : TestCore
     {
+        public class CustomViewport : Teigha.GraphicsInterface.Viewport
+        {
+        }
+
 
         private void Ole2FrameTest()
         {

@@ -1,9 +1,6 @@
-using Teigha.Brep;
 using Teigha.Geometry;
 using Teigha.Colors;
 using Teigha.DatabaseServices;
-using Teigha.DatabaseServices.NamedObjectDifference;
-using Teigha.DatabaseServices.Services;
 using Teigha.GraphicsInterface;
 
 namespace TD_MgdTest

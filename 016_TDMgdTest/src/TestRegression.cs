@@ -16,7 +16,7 @@ using Region = Teigha.DatabaseServices.Region;
 
 namespace TD_MgdTest
 {
-    class TestRegression : TestCore
+    partial class TestRegression : TestCore
     {
         private int iCounter;
         private static Teigha.Runtime.RXClass cl;

@@ -4,7 +4,7 @@ using System;
 namespace Teigha.Runtime
 {
 	/// <summary>The toolkit's services. No activation key exists, so they never start.</summary>
-	public sealed class Services : IDisposable
+	public sealed partial class Services : IDisposable
 	{
 		static string userInfo, userSignature;
 
@@ -25,7 +25,7 @@ namespace Teigha.Runtime
 	}
 
 	/// <summary>The error the toolkit throws.</summary>
-	public class Exception : System.Exception
+	public partial class Exception : System.Exception
 	{
 		public Exception(string message) : base(message)
 		{

@@ -151,7 +151,8 @@ namespace TD_MgdCSTest
 	            new TestExports(),
 	            new TestGeometry(),
 	            new TestHistory(),
-	            new TestArchitecture()
+	            new TestArchitecture(),
+	            new TestSpline()
                     };
       }//initTestClasses ()
 
@@ -178,7 +179,7 @@ namespace TD_MgdCSTest
 
       static void doOtherModulesTests(ref TestCore[] testClasses) {
 
-         TestCore[] otherModulesTests = { testClasses[1]/*TestBrep*/, testClasses[2]/*TestModelers*/, testClasses[3]/*TestRegression*/, testClasses[4]/*TestExports*/, testClasses[5]/*TestGeometry*/, testClasses[6]/*TestHistory*/ };
+         TestCore[] otherModulesTests = { testClasses[1]/*TestBrep*/, testClasses[2]/*TestModelers*/, testClasses[3]/*TestRegression*/, testClasses[4]/*TestExports*/, testClasses[5]/*TestGeometry*/, testClasses[6]/*TestHistory*/, testClasses[8]/*TestSpline*/ };
 
          foreach (TestCore iter in otherModulesTests) {
             iter.DoIt();

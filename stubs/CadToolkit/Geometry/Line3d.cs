@@ -1,0 +1,20 @@
+// Stands in for the drawing toolkit's unbounded 3D line (Teigha.Geometry.Line3d).
+namespace Teigha.Geometry
+{
+	public class Line3d : LinearEntity3d
+	{
+		public Line3d() : base(Point3d.Origin, Vector3d.XAxis)
+		{
+		}
+
+		public Line3d(Point3d point, Vector3d direction) : base(point, direction)
+		{
+		}
+
+		public Line3d(Point3d point1, Point3d point2) : base(point1, point2 - point1)
+		{
+		}
+
+		internal override Interval NaturalInterval => new Interval(1e-12);
+	}
+}

@@ -1,0 +1,18 @@
+// Stands in for the drawing toolkit's exception (Teigha.Runtime.Exception): its status.
+namespace Teigha.Runtime
+{
+	public partial class Exception
+	{
+		public Exception(ErrorStatus errorStatus) : base(errorStatus.ToString())
+		{
+			ErrorStatus = errorStatus;
+		}
+
+		public Exception(ErrorStatus errorStatus, string message) : base(message)
+		{
+			ErrorStatus = errorStatus;
+		}
+
+		public ErrorStatus ErrorStatus { get; }
+	}
+}

@@ -1,0 +1,9 @@
+// Stands in for the drawing toolkit's system objects (Teigha.Runtime.SystemObjects).
+namespace Teigha.Runtime
+{
+	/// <summary>The toolkit's process-wide objects.</summary>
+	public static class SystemObjects
+	{
+		public static DynamicLinker DynamicLinker { get; } = new DynamicLinker();
+	}
+}
