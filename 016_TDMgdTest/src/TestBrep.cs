@@ -4,7 +4,6 @@ using Teigha.Geometry;
 using Teigha.Colors;
 using Teigha.DatabaseServices;
 using Teigha.BoundaryRepresentation;
-using Teigha.Geometry.Constraints;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Face = Teigha.BoundaryRepresentation.Face;

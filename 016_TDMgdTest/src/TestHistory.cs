@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 
-using Teigha.Core;
 using Teigha.Geometry;
 using Teigha.GraphicsInterface;
 using Teigha.DatabaseServices;
