@@ -54,7 +54,7 @@ namespace Teigha.DatabaseServices
 	/// header values. A new database built as a default drawing holds layer "0", the linetypes ByBlock,
 	/// ByLayer and Continuous, text style Standard, model space and paper space.
 	/// </summary>
-	public class Database : DisposableWrapper
+	public partial class Database : DisposableWrapper
 	{
 		readonly SortedDictionary<long, DBObject> objects = new SortedDictionary<long, DBObject>();
 		readonly Dictionary<Type, ObjectId> tables = new Dictionary<Type, ObjectId>();

@@ -10,7 +10,7 @@ namespace Teigha.Export_Import
   /// Managed handle for the native DWF importer. It adds only raw pointer access to RXObject.
   /// </summary>
   [Wrapper("OdDwfImport")]
-  public class DWFImport : RXObject
+  public partial class DWFImport : RXObject
   {
     protected internal unsafe TD_DWF_IMPORT.OdDwfImport *GetImpObj()
     {

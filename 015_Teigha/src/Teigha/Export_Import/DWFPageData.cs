@@ -12,7 +12,7 @@ namespace Teigha.Export_Import
   /// the preview at 56 and the font list at 72.
   /// </summary>
   [Wrapper("DwfPageData")]
-  public sealed class DWFPageData : DisposableWrapper
+  public sealed partial class DWFPageData : DisposableWrapper
   {
     internal DWFPageData(IntPtr unmanagedPointer, bool autoDelete)
       : base(unmanagedPointer, autoDelete)

@@ -17,7 +17,7 @@ namespace Teigha.Export_Import
   /// flags at 44–51 and 84–85, the point limit at 56, raster resolution at 60 and pages at 80.
   /// </summary>
   [Wrapper("DwExportParams")]
-  public sealed class mDwfExportParams : DisposableWrapper
+  public sealed partial class mDwfExportParams : DisposableWrapper
   {
     /// <summary>
     /// Holds the palette block last allocated by the Palette setter. The native parameters point at

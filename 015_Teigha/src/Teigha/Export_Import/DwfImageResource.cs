@@ -10,7 +10,7 @@ namespace Teigha.Export_Import
   /// Managed view over a 16-byte native image record. Colour depth is at offset 4, width at 8 and
   /// height at 12. The bytes at 0–3 are only ever touched through the native helpers.
   /// </summary>
-  public sealed class DWFImageResource : DisposableWrapper
+  public sealed partial class DWFImageResource : DisposableWrapper
   {
     /// <summary>
     /// With autoDelete false the wrapper does not own the native memory. Page thumbnails and

@@ -4,7 +4,7 @@ namespace Teigha.Export_Import
   /// This class wraps the OdPdfExport C++ API class PDFExportParams
   /// </remarks>
   [Teigha.Runtime.Wrapper("PDFExportParams")]
-  public sealed class mPDFExportParams : Teigha.Runtime.DisposableWrapper
+  public sealed partial class mPDFExportParams : Teigha.Runtime.DisposableWrapper
   {
     internal unsafe uint* pal;
 

@@ -15,7 +15,7 @@ namespace Teigha.Export_Import
   /// accessors.
   /// </summary>
   [Wrapper("Dwf3dExportParams")]
-  public sealed class mDwf3dExportParams : DisposableWrapper
+  public sealed partial class mDwf3dExportParams : DisposableWrapper
   {
     /// <summary>
     /// Not assigned by the Palette setter here, which publishes a local block instead.

@@ -1,0 +1,9 @@
+// Stands in for the drawing toolkit's result codes (Teigha.Runtime.ErrorStatus): the ones its callers and the stand-in name.
+namespace Teigha.Runtime
+{
+	public enum ErrorStatus
+	{
+		OK,
+		NotImplementedYet
+	}
+}
