@@ -1,6 +1,7 @@
 // Stands in for the drawing toolkit's boundary face (Teigha.BoundaryRepresentation.Face).
 using Teigha.DatabaseServices;
 using Teigha.Geometry;
+using Surface = Teigha.Geometry.Surface;
 
 namespace Teigha.BoundaryRepresentation
 {

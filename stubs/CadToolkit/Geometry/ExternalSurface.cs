@@ -14,6 +14,8 @@ namespace Teigha.Geometry
 		public bool IsSphere => false;
 		public bool IsCylinder => false;
 		public bool IsCone => false;
+		public bool IsEllipCylinder => false;
+		public bool IsEllipCone => false;
 		public bool IsTorus => false;
 		public bool IsNurbSurface => false;
 		public bool IsNativeSurface => false;

@@ -4,7 +4,7 @@ using Teigha.Runtime;
 
 namespace Teigha.GraphicsSystem
 {
-	public class LayoutHelperDevice : DisposableWrapper
+	public partial class LayoutHelperDevice : Device
 	{
 		protected internal LayoutHelperDevice(IntPtr unmanagedPointer, bool autoDelete) : base(unmanagedPointer, autoDelete)
 		{

@@ -21,5 +21,11 @@ namespace Teigha.Runtime
 		{
 			values[key] = value;
 		}
+
+		/// <summary>The value put under the key, or null.</summary>
+		public RXObject At(string key)
+		{
+			return values.TryGetValue(key, out object value) ? value as RXObject : null;
+		}
 	}
 }

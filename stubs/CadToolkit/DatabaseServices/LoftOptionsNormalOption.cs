@@ -1,0 +1,13 @@
+// Stands in for the drawing toolkit's loft normal settings (Teigha.DatabaseServices.LoftOptionsNormalOption).
+namespace Teigha.DatabaseServices
+{
+	public enum LoftOptionsNormalOption
+	{
+		NoNormal,
+		FirstNormal,
+		LastNormal,
+		EndsNormal,
+		AllNormal,
+		UseDraftAngles
+	}
+}
