@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace Teigha.Geometry
 {
-	public struct Point3d
+	public partial struct Point3d
 	{
 		public Point3d(double x, double y, double z)
 		{
@@ -29,7 +29,7 @@ namespace Teigha.Geometry
 		}
 	}
 
-	public struct Vector3d
+	public partial struct Vector3d
 	{
 		public Vector3d(double x, double y, double z)
 		{

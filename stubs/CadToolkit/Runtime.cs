@@ -52,7 +52,7 @@ namespace Teigha.Runtime
 		}
 	}
 
-	public abstract class RXObject : DisposableWrapper
+	public abstract partial class RXObject : DisposableWrapper
 	{
 		protected internal RXObject(IntPtr unmanagedObjPtr, bool autoDelete) : base(unmanagedObjPtr, autoDelete)
 		{

@@ -8,7 +8,7 @@ namespace ZalnoNia
     /// <summary>
     /// Helpers shared by the tracing code and the area commands.
     /// </summary>
-    public static class FunctionLibrary
+    public static partial class FunctionLibrary
     {
         /// <summary>
         /// Returns the curve length, or defaultValue if the curve cannot report distances at its

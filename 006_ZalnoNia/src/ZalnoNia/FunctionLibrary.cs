@@ -6,7 +6,7 @@ using Application = IntelliCAD.ApplicationServices.Core.Application;
 
 namespace ZalnoNia
 {
-    public class FunctionLibrary
+    public static partial class FunctionLibrary
     {
         private const double pi = Math.PI;
         public static bool IsValidVersion(string version)

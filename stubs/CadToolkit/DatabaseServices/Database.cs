@@ -35,7 +35,7 @@ namespace Teigha.DatabaseServices
 	}
 
 	/// <summary>An object's identity: its database and its handle.</summary>
-	public struct ObjectId
+	public partial struct ObjectId
 	{
 		internal ObjectId(Database database, long handle)
 		{
@@ -54,7 +54,7 @@ namespace Teigha.DatabaseServices
 	/// header values. A new database built as a default drawing holds layer "0", the linetypes ByBlock,
 	/// ByLayer and Continuous, text style Standard, model space and paper space.
 	/// </summary>
-	public class Database : DisposableWrapper
+	public partial class Database : DisposableWrapper
 	{
 		readonly SortedDictionary<long, DBObject> objects = new SortedDictionary<long, DBObject>();
 		readonly Dictionary<Type, ObjectId> tables = new Dictionary<Type, ObjectId>();
@@ -148,7 +148,7 @@ namespace Teigha.DatabaseServices
 	}
 
 	/// <summary>An object of a database; it knows its id, handle and owner once added.</summary>
-	public abstract class DBObject : RXObject
+	public abstract partial class DBObject : GraphicsInterface.Drawable
 	{
 		protected internal DBObject(IntPtr unmanagedObjPtr, bool autoDelete) : base(unmanagedObjPtr, autoDelete)
 		{

@@ -19,7 +19,8 @@ namespace Teigha.DatabaseServices
 	/// Each Name=value is a public read/write property of a simple type (number, bool, string, enum,
 	/// Point3d, Vector3d, Color, ObjectId as a handle), found by reflection; reading creates each
 	/// object by its type name, sets the properties back and hands each object to its owner.
-	/// A new toolkit type is saved and read with no change here.
+	/// A new toolkit type is saved and read with no change here; data that the toolkit keeps out of its
+	/// public properties (a polyline's vertices) is saved from a property marked [Saved].
 	/// </summary>
 	static class DwgFile
 	{
@@ -59,8 +60,8 @@ namespace Teigha.DatabaseServices
 
 		static IEnumerable<PropertyInfo> Saved(Type type)
 		{
-			return type.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p =>
-				p.CanRead && p.GetSetMethod() != null && p.GetIndexParameters().Length == 0 &&
+			return type.GetProperties(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Where(p =>
+				p.CanRead && (p.GetSetMethod() != null || p.IsDefined(typeof(SavedAttribute), true)) && p.GetIndexParameters().Length == 0 &&
 				(p.PropertyType.IsPrimitive || p.PropertyType.IsEnum || p.PropertyType == typeof(string) || p.PropertyType == typeof(Point3d) ||
 				 p.PropertyType == typeof(Vector3d) || p.PropertyType == typeof(Color) || p.PropertyType == typeof(ObjectId)));
 		}
@@ -83,7 +84,7 @@ namespace Teigha.DatabaseServices
 			for (int i = first; i < fields.Length; i++)
 			{
 				int equals = fields[i].IndexOf('=');
-				PropertyInfo property = type.GetProperty(fields[i].Substring(0, equals));
+				PropertyInfo property = type.GetProperty(fields[i].Substring(0, equals), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 				property.SetValue(obj, Parse(property.PropertyType, fields[i].Substring(equals + 1), database));
 			}
 		}

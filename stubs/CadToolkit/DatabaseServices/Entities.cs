@@ -5,7 +5,7 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	public abstract class Entity : DBObject
+	public abstract partial class Entity : DBObject
 	{
 		protected internal Entity(IntPtr unmanagedObjPtr, bool autoDelete) : base(unmanagedObjPtr, autoDelete)
 		{
@@ -17,7 +17,7 @@ namespace Teigha.DatabaseServices
 		public Color Color { get; set; }
 	}
 
-	public abstract class Curve : Entity
+	public abstract partial class Curve : Entity
 	{
 		protected internal Curve(IntPtr unmanagedObjPtr, bool autoDelete) : base(unmanagedObjPtr, autoDelete)
 		{
@@ -41,7 +41,7 @@ namespace Teigha.DatabaseServices
 		public double Length => StartPoint.DistanceTo(EndPoint);
 	}
 
-	public class Circle : Curve
+	public partial class Circle : Curve
 	{
 		public Circle() : base(IntPtr.Zero, true)
 		{

@@ -65,7 +65,7 @@ namespace Teigha.DatabaseServices
 	}
 
 	/// <summary>A block: its entities, in the order they were appended.</summary>
-	public class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>
+	public partial class BlockTableRecord : SymbolTableRecord, IEnumerable<ObjectId>
 	{
 		public const string ModelSpace = "*Model_Space";
 		public const string PaperSpace = "*Paper_Space";

@@ -1,0 +1,36 @@
+// Stands in for the CAD application's command line: the console, where prompts are shown and answers typed.
+using System;
+using System.Globalization;
+using Teigha.Geometry;
+
+namespace IntelliCAD.Interop
+{
+	/// <summary>Shows a prompt and reads the line typed after it; typed input that comes from a file or pipe is echoed.</summary>
+	static class CommandLine
+	{
+		/// <summary>The line, or null when the input has ended.</summary>
+		internal static string Read(string prompt)
+		{
+			Console.Write(prompt);
+			string line = Console.In.ReadLine();
+			if (line != null && Console.IsInputRedirected)
+				Console.WriteLine(line);
+			return line;
+		}
+
+		/// <summary>A point typed as x,y or x,y,z.</summary>
+		internal static bool TryPoint(string text, out Point3d point)
+		{
+			string[] parts = text.Split(',');
+			var numbers = new double[3];
+			point = new Point3d();
+			if (parts.Length < 2 || parts.Length > 3)
+				return false;
+			for (int i = 0; i < parts.Length; i++)
+				if (!Double.TryParse(parts[i], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[i]))
+					return false;
+			point = new Point3d(numbers[0], numbers[1], numbers[2]);
+			return true;
+		}
+	}
+}

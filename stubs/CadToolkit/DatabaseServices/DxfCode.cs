@@ -1,0 +1,8 @@
+// Stands in for the toolkit's DXF group codes (Teigha.DatabaseServices.DxfCode).
+namespace Teigha.DatabaseServices
+{
+	public enum DxfCode
+	{
+		Start = 0
+	}
+}

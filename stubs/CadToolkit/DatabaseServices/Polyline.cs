@@ -1,0 +1,96 @@
+// Stands in for the toolkit's lightweight polyline (Teigha.DatabaseServices.Polyline).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Teigha.Geometry;
+
+namespace Teigha.DatabaseServices
+{
+	public enum SegmentType
+	{
+		Line,
+		Arc,
+		Coincident,
+		Empty
+	}
+
+	/// <summary>A polyline in the XY plane: vertices with bulges and widths (see PolylineSegments).</summary>
+	public class Polyline : Curve
+	{
+		readonly List<(Point2d Point, double Bulge, double StartWidth, double EndWidth)> vertices = new List<(Point2d, double, double, double)>();
+
+		public Polyline() : base(IntPtr.Zero, true)
+		{
+		}
+
+		public Polyline(int vertices) : this()
+		{
+		}
+
+		public bool Closed { get; set; }
+		public int NumberOfVertices => vertices.Count;
+		public double Length => Segments.Length;
+
+		public override double StartParam => 0;
+		public override double EndParam => Segments.Count;
+		public override double Area => Segments.Area;
+
+		public void AddVertexAt(int index, Point2d pt, double bulge, double startWidth, double endWidth)
+		{
+			vertices.Insert(index, (pt, bulge, startWidth, endWidth));
+		}
+
+		public override Point3d GetPointAtParameter(double value)
+		{
+			return Segments.PointAt(value);
+		}
+
+		public override double GetDistanceAtParameter(double value)
+		{
+			return Segments.DistanceAt(value);
+		}
+
+		public SegmentType GetSegmentType(int index)
+		{
+			PolylineSegments segments = Segments;
+			if (index >= segments.Count)
+				return SegmentType.Empty;
+			if (segments.Start(index).IsEqualTo(segments.End(index), Tolerance.Global))
+				return SegmentType.Coincident;
+			return segments.IsArc(index) ? SegmentType.Arc : SegmentType.Line;
+		}
+
+		public LineSegment3d GetLineSegmentAt(int index)
+		{
+			PolylineSegments segments = Segments;
+			return new LineSegment3d(segments.Start(index), segments.End(index));
+		}
+
+		public CircularArc3d GetArcSegmentAt(int index)
+		{
+			Segments.Arc(index, out Point3d center, out double radius, out double startAngle, out double sweep);
+			var reference = new Vector3d(Math.Cos(startAngle), Math.Sin(startAngle), 0);
+			return new CircularArc3d(center, new Vector3d(0, 0, Math.Sign(sweep)), reference, radius, 0, Math.Abs(sweep));
+		}
+
+		PolylineSegments Segments => new PolylineSegments(
+			vertices.Select(v => new Point3d(v.Point.X, v.Point.Y, 0)).ToArray(), vertices.Select(v => v.Bulge).ToArray(), Closed);
+
+		/// <summary>The vertices in the drawing file: x,y,bulge,start width,end width, split by ';'.</summary>
+		[Saved]
+		internal string Vertices
+		{
+			get => String.Join(";", vertices.Select(v => String.Join(",", new[] { v.Point.X, v.Point.Y, v.Bulge, v.StartWidth, v.EndWidth }.Select(n => n.ToString("R", CultureInfo.InvariantCulture)))));
+			set
+			{
+				vertices.Clear();
+				foreach (string vertex in value.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+				{
+					double[] n = vertex.Split(',').Select(s => Double.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+					vertices.Add((new Point2d(n[0], n[1]), n[2], n[3], n[4]));
+				}
+			}
+		}
+	}
+}

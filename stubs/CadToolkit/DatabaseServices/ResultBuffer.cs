@@ -1,0 +1,22 @@
+// Stands in for the toolkit's result buffer (Teigha.DatabaseServices.ResultBuffer): a list of typed values.
+using System;
+using System.Collections.Generic;
+using Teigha.Runtime;
+
+namespace Teigha.DatabaseServices
+{
+	public class ResultBuffer : DisposableWrapper
+	{
+		readonly List<TypedValue> values;
+
+		public ResultBuffer(params TypedValue[] values) : base(IntPtr.Zero, true)
+		{
+			this.values = new List<TypedValue>(values);
+		}
+
+		public TypedValue[] AsArray()
+		{
+			return values.ToArray();
+		}
+	}
+}

@@ -1,0 +1,14 @@
+// Stands in for the toolkit's extended data record (Teigha.DatabaseServices.Xrecord).
+using System;
+
+namespace Teigha.DatabaseServices
+{
+	public class Xrecord : DBObject
+	{
+		public Xrecord() : base(IntPtr.Zero, true)
+		{
+		}
+
+		public ResultBuffer Data { get; set; }
+	}
+}

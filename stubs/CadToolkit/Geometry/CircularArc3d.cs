@@ -1,0 +1,46 @@
+// Stands in for the toolkit's circular arc (Teigha.Geometry.CircularArc3d).
+using System;
+
+namespace Teigha.Geometry
+{
+	/// <summary>An arc about Center in the plane of Normal, from StartAngle to EndAngle measured from ReferenceVector.</summary>
+	public class CircularArc3d
+	{
+		public CircularArc3d()
+		{
+			Normal = Vector3d.ZAxis;
+			ReferenceVector = new Vector3d(1, 0, 0);
+			EndAngle = 2 * Math.PI;
+		}
+
+		internal CircularArc3d(Point3d center, Vector3d normal, Vector3d referenceVector, double radius, double startAngle, double endAngle)
+		{
+			Center = center;
+			Normal = normal;
+			ReferenceVector = referenceVector;
+			Radius = radius;
+			StartAngle = startAngle;
+			EndAngle = endAngle;
+		}
+
+		/// <summary>The arc from the first point through the second to the third.</summary>
+		public CircularArc3d(Point3d point1, Point3d point2, Point3d point3)
+		{
+			Vector3d a = point1 - point3, b = point2 - point3, axb = a.Cross(b);
+			Center = point3 + (b * a.Dot(a) - a * b.Dot(b)).Cross(axb) * (1 / (2 * axb.Dot(axb)));
+			Normal = (point2 - point1).Cross(point3 - point2).Normal();
+			ReferenceVector = (point1 - Center).Normal();
+			Radius = (point1 - Center).Length;
+			Vector3d end = point3 - Center;
+			double angle = Math.Atan2(end.Dot(Normal.Cross(ReferenceVector)), end.Dot(ReferenceVector));
+			EndAngle = angle <= 0 ? angle + 2 * Math.PI : angle;
+		}
+
+		public Point3d Center { get; }
+		public Vector3d Normal { get; }
+		public Vector3d ReferenceVector { get; }
+		public double Radius { get; }
+		public double StartAngle { get; }
+		public double EndAngle { get; }
+	}
+}
