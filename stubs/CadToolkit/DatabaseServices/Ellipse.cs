@@ -48,8 +48,7 @@ namespace Teigha.DatabaseServices
 			get
 			{
 				double start = StartParam;
-				double sweep = (EndAngle - StartAngle) % (2 * Math.PI);
-				if (sweep <= 0)
+				if (Turn(EndAngle - StartAngle) == 0)
 					return start + 2 * Math.PI;
 				double end = Turn(ParameterAtAngle(EndAngle) - start);
 				return start + (end == 0 ? 2 * Math.PI : end);

@@ -1,7 +1,6 @@
 // Stands in for the toolkit's lightweight polyline (Teigha.DatabaseServices.Polyline).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using Teigha.Geometry;
 
@@ -81,15 +80,12 @@ namespace Teigha.DatabaseServices
 		[Saved]
 		internal string Vertices
 		{
-			get => String.Join(";", vertices.Select(v => String.Join(",", new[] { v.Point.X, v.Point.Y, v.Bulge, v.StartWidth, v.EndWidth }.Select(n => n.ToString("R", CultureInfo.InvariantCulture)))));
+			get => SavedAttribute.Join(vertices.Select(v => new[] { v.Point.X, v.Point.Y, v.Bulge, v.StartWidth, v.EndWidth }));
 			set
 			{
 				vertices.Clear();
-				foreach (string vertex in value.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
-				{
-					double[] n = vertex.Split(',').Select(s => Double.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+				foreach (double[] n in SavedAttribute.Split(value))
 					vertices.Add((new Point2d(n[0], n[1]), n[2], n[3], n[4]));
-				}
 			}
 		}
 	}

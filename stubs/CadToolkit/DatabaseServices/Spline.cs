@@ -1,7 +1,6 @@
 // Stands in for the toolkit's spline (Teigha.DatabaseServices.Spline).
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using Teigha.Geometry;
 
@@ -75,15 +74,11 @@ namespace Teigha.DatabaseServices
 		[Saved]
 		internal string ControlPoints
 		{
-			get => String.Join(";", controlPoints.Select(p => String.Join(",", new[] { p.X, p.Y, p.Z }.Select(n => n.ToString("R", CultureInfo.InvariantCulture)))));
+			get => SavedAttribute.Join(controlPoints.Select(p => new[] { p.X, p.Y, p.Z }));
 			set
 			{
 				controlPoints.Clear();
-				foreach (string point in value.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
-				{
-					double[] n = point.Split(',').Select(s => Double.Parse(s, CultureInfo.InvariantCulture)).ToArray();
-					controlPoints.Add(new Point3d(n[0], n[1], n[2]));
-				}
+				controlPoints.AddRange(SavedAttribute.Split(value).Select(n => new Point3d(n[0], n[1], n[2])));
 			}
 		}
 	}
