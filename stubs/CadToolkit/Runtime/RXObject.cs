@@ -1,5 +1,6 @@
-// Stands in for the drawing toolkit's native-object access on RXObject (Teigha.Runtime): what 015's wrappers call.
+// Stands in for the toolkit's RXObject (Teigha.Runtime): native-object access that 015's wrappers call, and the members its other callers use beside Runtime.cs.
 using System;
+using System.Collections.Generic;
 
 namespace Teigha.Runtime
 {
@@ -16,6 +17,16 @@ namespace Teigha.Runtime
 			OdRxObject* p = (OdRxObject*)UnmanagedObject.ToPointer();
 			GC.KeepAlive(this);
 			return p;
+		}
+
+		static readonly Dictionary<Type, RXClass> classes = new Dictionary<Type, RXClass>();
+
+		/// <summary>The one RXClass of a type.</summary>
+		public static RXClass GetClass(Type type)
+		{
+			if (!classes.TryGetValue(type, out RXClass rxClass))
+				classes[type] = rxClass = new RXClass(type);
+			return rxClass;
 		}
 	}
 }
