@@ -35,7 +35,7 @@ namespace Teigha.DatabaseServices
 	}
 
 	/// <summary>An object's identity: its database and its handle.</summary>
-	public struct ObjectId
+	public partial struct ObjectId
 	{
 		internal ObjectId(Database database, long handle)
 		{
@@ -148,7 +148,7 @@ namespace Teigha.DatabaseServices
 	}
 
 	/// <summary>An object of a database; it knows its id, handle and owner once added.</summary>
-	public abstract class DBObject : RXObject
+	public abstract partial class DBObject : GraphicsInterface.Drawable
 	{
 		protected internal DBObject(IntPtr unmanagedObjPtr, bool autoDelete) : base(unmanagedObjPtr, autoDelete)
 		{

@@ -129,5 +129,24 @@ namespace Teigha.Geometry
 		{
 			return X.GetHashCode() ^ Y.GetHashCode() ^ Z.GetHashCode();
 		}
+
+		/// <summary>The angle of the vector, projected on the plane, from the plane's X axis about its normal (0 to 2π).</summary>
+		public double AngleOnPlane(Plane plane)
+		{
+			Axes(plane.Normal, out Vector3d xAxis, out Vector3d yAxis);
+			double angle = Math.Atan2(DotProduct(yAxis), DotProduct(xAxis));
+			return angle < 0 ? angle + 2 * Math.PI : angle;
+		}
+
+		/// <summary>
+		/// The X and Y axes of the plane with this normal, by the arbitrary axis rule of drawing files:
+		/// X is the world Y axis (or Z, when the normal is far from Z) crossed with the normal.
+		/// </summary>
+		internal static void Axes(Vector3d normal, out Vector3d xAxis, out Vector3d yAxis)
+		{
+			normal = normal.GetNormal();
+			xAxis = normal.GetPerpendicularVector();
+			yAxis = normal.CrossProduct(xAxis).GetNormal();
+		}
 	}
 }

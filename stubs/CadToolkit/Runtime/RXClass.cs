@@ -1,16 +1,32 @@
-// Stands in for the drawing toolkit's runtime class description (Teigha.Runtime.RXClass).
+// Stands in for the toolkit's runtime class (Teigha.Runtime.RXClass): the class of a toolkit object.
 using System;
+using System.Collections.Generic;
+using Teigha.DatabaseServices;
 
 namespace Teigha.Runtime
 {
-	/// <summary>Describes a toolkit class by its managed type.</summary>
-	public sealed class RXClass : RXObject
+	public sealed class RXClass
 	{
-		internal RXClass(Type type) : base(IntPtr.Zero, true)
+		/// <summary>Entity classes whose DXF name is not their class name in capitals.</summary>
+		static readonly Dictionary<Type, string> dxfNames = new Dictionary<Type, string>
 		{
-			Name = type.Name;
+			{ typeof(Polyline), "LWPOLYLINE" },
+			{ typeof(Polyline2d), "POLYLINE" },
+			{ typeof(DBText), "TEXT" },
+		};
+
+		readonly Type type;
+
+		internal RXClass(Type type)
+		{
+			this.type = type;
 		}
 
-		public string Name { get; }
+		public string DxfName => dxfNames.TryGetValue(type, out string name) ? name : type.Name.ToUpperInvariant();
+
+		public bool IsDerivedFrom(RXClass other)
+		{
+			return other.type.IsAssignableFrom(type);
+		}
 	}
 }
