@@ -1,0 +1,18 @@
+// Stands in for the drawing toolkit's diffuse part of a material (Teigha.GraphicsInterface.MaterialDiffuseComponent).
+using System;
+using Teigha.Runtime;
+
+namespace Teigha.GraphicsInterface
+{
+	public class MaterialDiffuseComponent : DisposableWrapper
+	{
+		public MaterialDiffuseComponent(MaterialColor color, MaterialMap map) : base(IntPtr.Zero, true)
+		{
+			Color = color;
+			Map = map;
+		}
+
+		public MaterialColor Color { get; }
+		public MaterialMap Map { get; }
+	}
+}
