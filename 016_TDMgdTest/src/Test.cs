@@ -7,6 +7,7 @@ using Teigha.DatabaseServices;
 using Teigha.Geometry;
 using System.Reflection;
 using Teigha.GraphicsInterface;
+using Exception = System.Exception;
 
 namespace TD_MgdTest
 {
@@ -502,6 +503,11 @@ namespace TD_MgdTest
 		/// Makes the new database the working database, so SDK calls that use the working database
 		/// act on it. Each call replaces the previous working database.
 		/// </summary>
+		internal Database CreateDatabase()
+		{
+			return CreateDatabase(true, true);
+		}
+
 		internal Database CreateDatabase (bool buildDefaultDrawing, bool noDocument)
 		{
 #pragma warning disable 219
@@ -620,6 +626,11 @@ namespace TD_MgdTest
 		/// that throws is logged with its message and does not stop the dump. A null object logs
 		/// nothing, not even the markers.
 		/// </summary>
+		internal void PrintAllProps(object o)
+		{
+			PrintAllProps(o, true);
+		}
+
 		internal void PrintAllProps(object o, bool bPublicOnly)
 		{
 			if (o == null)

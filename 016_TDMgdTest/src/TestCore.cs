@@ -1,7 +1,9 @@
+using System.IO;
 using Teigha.Colors;
 using Teigha.DatabaseServices;
 using Teigha.Geometry;
 using Teigha.Runtime;
+using Teigha.GraphicsInterface;
 using OdGeVector3d = Teigha.Geometry.Vector3d;
 using OdPoint3d = Teigha.Geometry.Point3d;
 
@@ -13,6 +15,146 @@ namespace TD_MgdTest
         public class CustomViewport : Teigha.GraphicsInterface.Viewport
         {
         }
+
+    /// <summary>
+    /// Return path to file in current folder.
+    /// Returns file in current folder with the same name as the fileName.
+    /// </summary>
+    /// <param name="fileName">Name of the file to get in current folder.</param>
+    /// <returns>Path to the file in current folder.</returns>
+    string inCurrentFolder(string fileName)
+    {
+      // Only the file-name part of the argument is kept. "C:\\a\\b.dwg" becomes "<current
+      // dir>\\b.dwg".
+      return Directory.GetCurrentDirectory() + "\\" + Path.GetFileName(fileName);
+
+    }
+
+    private ObjectId Add_LinetypeTableRecord(string Name, Database db)
+    {
+      using (LinetypeTable lineTable = (LinetypeTable)db.TransactionManager.GetObject(db.LinetypeTableId, OpenMode.ForWrite))
+      {
+        using (LinetypeTableRecord lineTableRecord = new LinetypeTableRecord())
+        {
+          lineTableRecord.Comments = "LinetypeTableRecord comments";
+          lineTableRecord.IsScaledToFit = true;
+          lineTableRecord.NumDashes = 3;
+          lineTableRecord.PatternLength = 2.0;
+
+          WriteLine("LinetypeTableRecord.Comments = {0}", lineTableRecord.Comments);
+          WriteLine("LinetypeTableRecord.IsScaledToFit = {0}", lineTableRecord.IsScaledToFit);
+          WriteLine("LinetypeTableRecord.NumDashes = {0}", lineTableRecord.NumDashes);
+          WriteLine("LinetypeTableRecord.PatternLength = {0}", lineTableRecord.PatternLength);
+
+          // Index 2 is the last valid dash when NumDashes is 3, so the per-dash setters here use
+          // indexes 0–2 only.
+          lineTableRecord.SetDashLengthAt(2, 1.5);
+          WriteLine("LinetypeTableRecord.DashLengthAt(2) = {0}", lineTableRecord.DashLengthAt(2));
+
+          lineTableRecord.SetShapeIsUcsOrientedAt(1, true);
+          lineTableRecord.SetShapeNumberAt(1, 2);
+          WriteLine("LinetypeTableRecord.ShapeIsUcsOrientedAt(1) = {0}", lineTableRecord.ShapeIsUcsOrientedAt(1));
+          WriteLine("LinetypeTableRecord.ShapeNumberAt(1) = {0}", lineTableRecord.ShapeNumberAt(1));
+
+          lineTableRecord.SetShapeOffsetAt(0, new Vector2d(-1, 1));
+          lineTableRecord.SetShapeRotationAt(0, 0.5);
+          WriteLine("LinetypeTableRecord.ShapeOffsetAt(0) = {0}", lineTableRecord.ShapeOffsetAt(0).ToString());
+          WriteLine("LinetypeTableRecord.ShapeRotationAt(0) = {0}", lineTableRecord.ShapeRotationAt(0));
+
+          lineTableRecord.SetShapeScaleAt(0, 2);
+          lineTableRecord.SetTextAt(1, "SetTextAt");
+          WriteLine("LinetypeTableRecord.ShapeScaleAt(0) = {0}", lineTableRecord.ShapeScaleAt(0));
+          WriteLine("LinetypeTableRecord.TextAt(1) = {0}", lineTableRecord.TextAt(1));
+
+          // Both styles are created while the linetype table is still open for write, since
+          // addStyle opens the text style table on its own.
+          ObjectId shxTextStyleId = addStyle(db, "TalroZo", 0.0, 1.0, 0.2, 0.0, "txt", false
+            , string.Empty, false, false, 0, 0);
+          ObjectId shxShapeStyleId = addStyle(db, "TalroZo2", 0.0, 1.0, 0.2, 0.0, "ltypeshp.shx", true
+            , string.Empty, false, false, 0, 0);
+
+          lineTableRecord.SetShapeStyleAt(0, shxTextStyleId);
+          lineTableRecord.SetShapeStyleAt(1, shxShapeStyleId);
+
+          Assert(lineTableRecord.ShapeStyleAt(0) == shxTextStyleId, string.Format(
+            "ltr.ShapeStyleAt(0) == shxTextStyleId, "
+            + " ltr.ShapeStyleAt(0) - {0}, shxTextStyleId - {1}", lineTableRecord.ShapeStyleAt(0), shxTextStyleId));
+          WriteLine("LinetypeTableRecord.ShapeScaleAt(0) = {0}", lineTableRecord.ShapeScaleAt(0));
+          WriteLine("LinetypeTableRecord.TextAt(1) = {0}", lineTableRecord.TextAt(1));
+          string desc = lineTableRecord.AsciiDescription;
+          // This compares Comments with AsciiDescription, so both properties are expected to read
+          // the same text.
+          Assert(lineTableRecord.Comments == lineTableRecord.AsciiDescription);
+
+          // The name is set last, just before Add, after all dash data is in place.
+          lineTableRecord.Name = Name;
+          
+          return lineTable.Add(lineTableRecord);
+        }
+      }
+    }
+
+    // Material Test
+    Material Add_MaterialTest(Database db, TransactionManager tm)
+    {
+      // Everything, the dictionary write included, runs in one transaction that is committed
+      // before the material is returned.
+      using (Transaction tr = tm.StartTransaction())
+      {
+        // Mapper test
+        using (Mapper m1 = new Mapper(Projection.Planar, Tiling.Tile, Tiling.Tile, AutoTransform.None, Matrix3d.Identity))
+        {
+          // The setters must replace the Tile values given to the constructor.
+          m1.UTiling = Tiling.Crop;
+          Assert(Tiling.Crop == m1.UTiling);
+
+          m1.VTiling = Tiling.Mirror;
+          Assert(Tiling.Mirror == m1.VTiling);
+
+          Assert(AutoTransform.None == m1.AutoTransform);
+          Assert(Projection.Planar == m1.Projection);
+          Assert(Matrix3d.Identity == m1.Transform);
+
+          // A default Mapper must differ from m1, whose tiling and projection settings were set
+          // explicitly.
+          Mapper m2 = new Mapper();
+          Assert(!m2.Equals(m1));
+          m2.GetHashCode();
+
+          m2.Dispose();
+
+          string fileName = GetFileForRead("OdWriteEx.jpg", "*.jpg");
+          MaterialTexture texture = new MaterialTexture();
+          // 50 is passed as the map's blend factor, with m1 as the mapper, so m1 must still be
+          // alive here, inside its using block.
+          MaterialMap map = new MaterialMap(Source.File, texture, 50, m1, MapFilter.Default);
+          EntityColor eColor = new EntityColor(160, 160, 160);
+          MaterialColor mColor = new MaterialColor(Method.Override, 1.0, eColor);
+          MaterialDiffuseComponent matDiff = new MaterialDiffuseComponent(mColor, map);
+          // The material's Name doubles as its key in the material dictionary.
+          Material addMaterial = new Material { Name = "TestMaterial", Description = "New Material", Diffuse = matDiff };
+
+          using (DBDictionary materials = (DBDictionary)(tr.GetObject(db.MaterialDictionaryId, OpenMode.ForWrite)))
+          {
+            // SetAt stores the object under its name; if that key is already in use, the existing
+            // entry is replaced.
+            materials.SetAt(addMaterial.Name, addMaterial);
+            // The transaction has to be told about the new object so that committing it makes the
+            // object part of the database.
+            tm.AddNewlyCreatedDBObject(addMaterial, true);
+            // Prints every entry in the material dictionary, the new one included, while it is
+            // still open for write.
+            IEnumerator d = materials.GetEnumerator();
+            while (d.MoveNext())
+              PrintAllProps(d.Current, true);
+          }
+          // Commit comes after the dictionary is disposed and before the return; leaving the block
+          // without it would abort the transaction and drop the new material.
+          tr.Commit();
+          return addMaterial;
+        }
+      }
+    }
 
 
         private void Ole2FrameTest()
