@@ -11,7 +11,7 @@ namespace Teigha.DatabaseServices
 	/// parameter runs from 0 to the number of spans (control points less the degree), and the curve
 	/// starts at the first control point and ends at the last. Lengths and area are integrated.
 	/// </summary>
-	public class Spline : Curve
+	public partial class Spline : Curve
 	{
 		const int PiecesPerSpan = 16;
 		readonly List<Point3d> controlPoints = new List<Point3d>();
@@ -25,14 +25,16 @@ namespace Teigha.DatabaseServices
 
 		int Spans => controlPoints.Count - Degree;
 
-		public override double StartParam => 0;
-		public override double EndParam => Spans;
+		public override double StartParam => Knot(Degree);
+		public override double EndParam => Knot(controlPoints.Count);
 		public override double Area => NumericArea(Spans * PiecesPerSpan);
 
 		public override Point3d GetPointAtParameter(double value)
 		{
 			// de Boor's algorithm on the span that holds the parameter.
-			int span = Math.Max(0, Math.Min((int)Math.Floor(value), Spans - 1));
+			int span = 0;
+			while (span < Spans - 1 && Knot(span + 1 + Degree) <= value)
+				span++;
 			var points = controlPoints.GetRange(span, Degree + 1);
 			for (int level = 1; level <= Degree; level++)
 				for (int j = Degree; j >= level; j--)
@@ -46,7 +48,7 @@ namespace Teigha.DatabaseServices
 
 		public override double GetDistanceAtParameter(double value)
 		{
-			return NumericDistance(0, value, Math.Max(1, (int)Math.Ceiling(value * PiecesPerSpan)));
+			return NumericDistance(StartParam, value, Math.Max(1, (int)Math.Ceiling((value - StartParam) * PiecesPerSpan)));
 		}
 
 		/// <summary>A polyline of straight segments through points on the spline, closed when the spline is.</summary>
@@ -57,16 +59,18 @@ namespace Teigha.DatabaseServices
 			bool closed = StartPoint.IsEqualTo(EndPoint, Tolerance.Global);
 			for (int i = 0; i <= (closed ? count - 1 : count); i++)
 			{
-				Point3d point = GetPointAtParameter((double)i / PiecesPerSpan);
+				Point3d point = GetPointAtParameter(StartParam + (EndParam - StartParam) * i / count);
 				polyline.AddVertexAt(polyline.NumberOfVertices, new Point2d(point.X, point.Y), 0, 0, 0);
 			}
 			polyline.Closed = closed;
 			return polyline;
 		}
 
-		/// <summary>Knot i: Degree + 1 zeros, then 1, 2, ... up to Spans, repeated at the end.</summary>
+		/// <summary>Knot i: the spline's own knots when it was given them; else Degree + 1 zeros, then 1, 2, ... up to Spans, repeated at the end.</summary>
 		double Knot(int index)
 		{
+			if (knots.Count == controlPoints.Count + Degree + 1)
+				return knots[index];
 			return Math.Max(0, Math.Min(index - Degree, Spans));
 		}
 
