@@ -10,7 +10,11 @@ namespace Teigha.DatabaseServices
 {
 	public enum DwgVersion
 	{
-		Current
+		Current,
+		AC1021,
+		AC1024,
+		AC1027,
+		AC1032
 	}
 
 	public enum OpenMode
