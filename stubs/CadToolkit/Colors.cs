@@ -5,11 +5,12 @@ namespace Teigha.Colors
 	{
 		ByLayer,
 		ByBlock,
-		ByAci
+		ByAci,
+		ByColor
 	}
 
-	/// <summary>A colour given by layer, by block or by its index (ACI).</summary>
-	public sealed class Color
+	/// <summary>A colour given by layer, by block, by its index (ACI) or by red, green and blue.</summary>
+	public sealed partial class Color
 	{
 		Color(ColorMethod method, short index)
 		{
@@ -27,7 +28,7 @@ namespace Teigha.Colors
 
 		public override string ToString()
 		{
-			return ColorMethod == ColorMethod.ByLayer ? "BYLAYER" : ColorMethod == ColorMethod.ByBlock ? "BYBLOCK" : ColorIndex.ToString();
+			return ColorMethod == ColorMethod.ByLayer ? "BYLAYER" : ColorMethod == ColorMethod.ByBlock ? "BYBLOCK" : ColorMethod == ColorMethod.ByColor ? Red + "," + Green + "," + Blue : ColorIndex.ToString();
 		}
 	}
 }

@@ -100,7 +100,7 @@ namespace Teigha.DatabaseServices
 				case Vector3d vector:
 					return Format(vector.X) + "," + Format(vector.Y) + "," + Format(vector.Z);
 				case Color color:
-					return color.ColorMethod + "," + color.ColorIndex;
+					return color.ColorMethod + "," + color.ColorIndex + (color.ColorMethod == ColorMethod.ByColor ? "," + color.Red + "," + color.Green + "," + color.Blue : "");
 				case ObjectId id:
 					return id.Handle.ToString();
 				case double number:
@@ -121,6 +121,8 @@ namespace Teigha.DatabaseServices
 				return new Point3d(Number(parts[0]), Number(parts[1]), Number(parts[2]));
 			if (type == typeof(Vector3d))
 				return new Vector3d(Number(parts[0]), Number(parts[1]), Number(parts[2]));
+			if (type == typeof(Color) && parts[0] == nameof(ColorMethod.ByColor))
+				return Color.FromRgb(Byte.Parse(parts[2], Invariant), Byte.Parse(parts[3], Invariant), Byte.Parse(parts[4], Invariant));
 			if (type == typeof(Color))
 				return Color.FromColorIndex((ColorMethod)Enum.Parse(typeof(ColorMethod), parts[0]), Int16.Parse(parts[1], Invariant));
 			if (type == typeof(ObjectId))

@@ -4,6 +4,7 @@ namespace Teigha.Runtime
 	public enum ErrorStatus
 	{
 		OK,
-		NotImplementedYet
+		NotImplementedYet,
+		InvalidExtents
 	}
 }
