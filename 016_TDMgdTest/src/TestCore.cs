@@ -1,3 +1,4 @@
+using System.Collections;
 using System.IO;
 using Teigha.Colors;
 using Teigha.DatabaseServices;
@@ -15,6 +16,48 @@ namespace TD_MgdTest
         public class CustomViewport : Teigha.GraphicsInterface.Viewport
         {
         }
+
+    private ObjectId addStyle(Database pDb, string styleName, double textSize
+      , double xScale, double priorSize, double obliquing, string fileName
+      , bool isShapeFile, string ttFaceName, bool bold, bool italic, int charset
+      , int pitchAndFamily)
+    {
+      ObjectId id = ObjectId.Null;
+      using (TextStyleTable stTbl = (TextStyleTable)
+               pDb.TextStyleTableId.GetObject(OpenMode.ForWrite))
+        using (TextStyleTableRecord tstr = new TextStyleTableRecord())
+        {
+          tstr.Name = styleName;
+          tstr.IsShapeFile = isShapeFile;
+          // The record is added to the table first, and its remaining properties are set
+          // afterwards on the database-resident record.
+          ObjectId idNewStyle = stTbl.Add(tstr);
+          
+          tstr.TextSize = textSize;
+          tstr.XScale = xScale;
+          tstr.PriorSize = priorSize;
+          tstr.ObliquingAngle = obliquing;
+          tstr.FileName = fileName;
+
+          tstr.BigFontFileName = "BigFontFileName";
+          tstr.IsVertical = false;
+          tstr.FlagBits = 0;
+          // For a shape file this replaces the priorSize argument with 22.45.
+          if (isShapeFile)
+            tstr.PriorSize = 22.45;
+
+          // A font descriptor is applied only when a face name is given, so SHX-based styles skip
+          // it.
+          if(!string.IsNullOrEmpty(ttFaceName))
+          {
+            tstr.Font = new FontDescriptor(ttFaceName, bold, italic, charset, pitchAndFamily);
+          }
+          
+          PrintAllProps(tstr, true);
+          id = idNewStyle;
+        }
+      return id;
+    }
 
     /// <summary>
     /// Return path to file in current folder.

@@ -358,7 +358,7 @@ namespace TD_MgdTest
                 List<string> fonts = new List<string>();
                 // The font list is handed to the page as a plain list of file names.
                 fonts.Add("arial.ttf");
-                dwf_PD.Fonts = fonts;
+                // dwf_PD.Fonts = fonts;  (DWFPageData.Fonts has no setter: the page's font list is native, filled by the exporter)
 
                 DwfPDCollection.Add(dwf_PD);
                 dwfParams.PageData = DwfPDCollection;

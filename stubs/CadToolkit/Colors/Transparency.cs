@@ -1,7 +1,7 @@
 // Stands in for the toolkit's transparency (Teigha.Colors.Transparency): an alpha value.
 namespace Teigha.Colors
 {
-	public struct Transparency
+	public partial struct Transparency
 	{
 		public Transparency(byte alpha)
 		{

@@ -15,7 +15,7 @@ namespace Teigha.DatabaseServices
 	}
 
 	/// <summary>A polyline in the XY plane: vertices with bulges and widths (see PolylineSegments).</summary>
-	public class Polyline : Curve
+	public partial class Polyline : Curve
 	{
 		readonly List<(Point2d Point, double Bulge, double StartWidth, double EndWidth)> vertices = new List<(Point2d, double, double, double)>();
 
@@ -74,7 +74,7 @@ namespace Teigha.DatabaseServices
 		}
 
 		PolylineSegments Segments => new PolylineSegments(
-			vertices.Select(v => new Point3d(v.Point.X, v.Point.Y, 0)).ToArray(), vertices.Select(v => v.Bulge).ToArray(), Closed);
+			vertices.Select(v => new Point3d(v.Point.X, v.Point.Y, Elevation)).ToArray(), vertices.Select(v => v.Bulge).ToArray(), Closed);
 
 		/// <summary>The vertices in the drawing file: x,y,bulge,start width,end width, split by ';'.</summary>
 		[Saved]

@@ -14,6 +14,11 @@ namespace Teigha.DatabaseServices
 			this.values = new List<TypedValue>(values);
 		}
 
+		public void Add(TypedValue value)
+		{
+			values.Add(value);
+		}
+
 		public TypedValue[] AsArray()
 		{
 			return values.ToArray();

@@ -99,14 +99,14 @@ namespace Teigha.DatabaseServices
 		}
 	}
 
-	public sealed class LayerTable : SymbolTable
+	public sealed partial class LayerTable : SymbolTable
 	{
 		public LayerTable() : base(IntPtr.Zero, true)
 		{
 		}
 	}
 
-	public class LayerTableRecord : SymbolTableRecord
+	public partial class LayerTableRecord : SymbolTableRecord
 	{
 		public LayerTableRecord() : base(IntPtr.Zero, true)
 		{
@@ -127,7 +127,7 @@ namespace Teigha.DatabaseServices
 		}
 	}
 
-	public class LinetypeTableRecord : SymbolTableRecord
+	public partial class LinetypeTableRecord : SymbolTableRecord
 	{
 		public LinetypeTableRecord() : base(IntPtr.Zero, true)
 		{
@@ -143,7 +143,7 @@ namespace Teigha.DatabaseServices
 		}
 	}
 
-	public class TextStyleTableRecord : SymbolTableRecord
+	public partial class TextStyleTableRecord : SymbolTableRecord
 	{
 		public TextStyleTableRecord() : base(IntPtr.Zero, true)
 		{

@@ -5,7 +5,7 @@ using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
 {
-	public class TransactionManager
+	public partial class TransactionManager
 	{
 		readonly List<Transaction> open = new List<Transaction>();
 
@@ -29,7 +29,7 @@ namespace Teigha.DatabaseServices
 	}
 
 	/// <summary>Changes take effect at once; the stand-in keeps no undo, so ending without Commit keeps them too.</summary>
-	public class Transaction : DisposableWrapper
+	public partial class Transaction : DisposableWrapper
 	{
 		readonly TransactionManager manager;
 

@@ -10,5 +10,7 @@ namespace Teigha.DatabaseServices
 		}
 
 		public ResultBuffer Data { get; set; }
+		public bool XlateReferences { get; set; } = true;
+		public DuplicateRecordCloning MergeStyle { get; set; } = DuplicateRecordCloning.Ignore;
 	}
 }

@@ -8,6 +8,10 @@ namespace Teigha.GraphicsInterface
 	/// <summary>How a material's map lies on a surface: projection, tiling in u and v, placement and transform.</summary>
 	public class Mapper : DisposableWrapper
 	{
+		public Mapper() : this(Projection.InheritProjection, Tiling.InheritTiling, Tiling.InheritTiling, AutoTransform.InheritAutoTransform, Matrix3d.Identity)
+		{
+		}
+
 		public Mapper(Projection projection, Tiling uTiling, Tiling vTiling, AutoTransform autoTransform, Matrix3d transform) : base(IntPtr.Zero, true)
 		{
 			Projection = projection;

@@ -39,4 +39,9 @@ namespace Teigha.GraphicsInterface
 		File,
 		Procedural
 	}
+
+	public enum MapFilter
+	{
+		Default
+	}
 }

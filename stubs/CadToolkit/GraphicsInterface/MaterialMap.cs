@@ -15,7 +15,13 @@ namespace Teigha.GraphicsInterface
 			Mapper = mapper;
 		}
 
+		public MaterialMap(Source source, MaterialTexture texture, double blendFactor, Mapper mapper, MapFilter filter) : this(source, texture, blendFactor, mapper)
+		{
+			Filter = filter;
+		}
+
 		public Source Source { get; }
+		public MapFilter Filter { get; }
 		public MaterialTexture Texture { get; }
 		public double BlendFactor { get; }
 		public Mapper Mapper { get; }
