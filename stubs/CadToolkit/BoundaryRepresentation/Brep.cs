@@ -16,9 +16,9 @@ namespace Teigha.BoundaryRepresentation
 		{
 		}
 
-		public IEnumerable<Complex> Complexes => new Complex[0];
+		public BrepComplexCollection Complexes => new BrepComplexCollection();
 		public IEnumerable<Shell> Shells => new Shell[0];
-		public IEnumerable<Face> Faces => new Face[0];
+		public BrepFaceCollection Faces => new BrepFaceCollection();
 		public IEnumerable<Edge> Edges => new Edge[0];
 		public IEnumerable<Vertex> Vertices => new Vertex[0];
 

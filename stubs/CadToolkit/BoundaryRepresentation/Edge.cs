@@ -15,5 +15,6 @@ namespace Teigha.BoundaryRepresentation
 		public Vertex Vertex1 => null;
 		public Vertex Vertex2 => null;
 		public bool IsOrientToCurve => true;
+		public System.Collections.Generic.IEnumerable<BoundaryLoop> Loops => new BoundaryLoop[0];
 	}
 }

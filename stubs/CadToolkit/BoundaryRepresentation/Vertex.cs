@@ -11,5 +11,6 @@ namespace Teigha.BoundaryRepresentation
 		}
 
 		public Point3d Point { get; }
+		public System.Collections.Generic.IEnumerable<Edge> Edges => new Edge[0];
 	}
 }

@@ -43,6 +43,18 @@ namespace Teigha.DatabaseServices
 		{
 		}
 
+		public void CreateFrustum(double height, double xRadius, double yRadius, double topXRadius)
+		{
+		}
+
+		public void CreateRevolvedSolid(Entity revolveEntity, Point3d axisPoint, Vector3d axisDir, double revolveAngle, double startAngle, RevolveOptions revolveOptions)
+		{
+		}
+
+		public void Revolve(Region region, Point3d axisPoint, Vector3d axisDir, double angleOfRevolution)
+		{
+		}
+
 		public void CreateExtrudedSolid(Entity profile, Vector3d direction, SweepOptions sweepOptions)
 		{
 		}

@@ -39,5 +39,10 @@ namespace Teigha.DatabaseServices
 		{
 			return Database.Find(this);
 		}
+
+		public DBObject GetObject(OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)
+		{
+			return GetObject(mode);
+		}
 	}
 }

@@ -104,6 +104,13 @@ namespace Teigha.Geometry
 			return new PointOnSurface(this, ParameterOf(point));
 		}
 
+		/// <summary>Whether the point lies on the surface; its (u, v) is handed back.</summary>
+		public bool IsOn(Point3d point, out Point2d parameter)
+		{
+			parameter = ParameterOf(point);
+			return PointAt(parameter).DistanceTo(point) <= Tolerance.Global.EqualPoint;
+		}
+
 		public override bool IsOn(Point3d point, Tolerance tolerance)
 		{
 			return DistanceTo(point) <= tolerance.EqualPoint;
