@@ -1,4 +1,4 @@
-// Stands in for the toolkit's line (Teigha.DatabaseServices.Line): transforms and the vector from start to end.
+// Stands in for the toolkit's line (Teigha.DatabaseServices.Line): transforms, extents and the vector from start to end.
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
@@ -6,6 +6,16 @@ namespace Teigha.DatabaseServices
 	public partial class Line
 	{
 		public Vector3d Delta => EndPoint - StartPoint;
+
+		public override Extents3d GeometricExtents
+		{
+			get
+			{
+				var extents = new Extents3d(StartPoint, StartPoint);
+				extents.AddPoint(EndPoint);
+				return extents;
+			}
+		}
 
 		public override void TransformBy(Matrix3d transform)
 		{

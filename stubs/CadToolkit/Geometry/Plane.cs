@@ -29,7 +29,7 @@ namespace Teigha.Geometry
 			return Normal.DotProduct(point - PointOnPlane);
 		}
 
-		public double DistanceTo(Point3d point)
+		public new double DistanceTo(Point3d point)
 		{
 			return Math.Abs(SignedDistanceTo(point));
 		}
