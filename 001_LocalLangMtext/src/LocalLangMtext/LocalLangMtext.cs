@@ -404,9 +404,9 @@ namespace LocalLangMtext
                 new TypedValue[] {
                  new TypedValue(1001, "SurveyNo")});
 
-                // When nothing matches, Value is null and this throws. The exception goes to the
-                // caller, because this line sits outside the local try.
-                ObjectId[] ss = ed.SelectAll(filt).Value.GetObjectIds();
+                // When nothing matches, Value is null and no marker is counted, so the caller
+                // starts at 1.
+                ObjectId[] ss = ed.SelectAll(filt).Value?.GetObjectIds() ?? new ObjectId[0];
 
                 try
                 {

@@ -14,5 +14,8 @@ namespace IntelliCAD.ApplicationServices
 
 		public Database Database { get; }
 		public Editor Editor { get; }
+
+		/// <summary>The drawing's own transactions.</summary>
+		public TransactionManager TransactionManager => Database.TransactionManager;
 	}
 }

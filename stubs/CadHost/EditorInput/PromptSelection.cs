@@ -51,7 +51,7 @@ namespace IntelliCAD.EditorInput
 				WriteMessage("\n0 found");
 				return new PromptSelectionResult(PromptStatus.Error);
 			}
-			return new PromptSelectionResult(PromptStatus.OK, new SelectionSet(selected));
+			return new PromptSelectionResult(PromptStatus.OK, previous = new SelectionSet(selected));
 		}
 	}
 }

@@ -31,6 +31,10 @@ namespace IntelliCAD.EditorInput
 						if (!Like(RXObject.GetClass(obj.GetType()).DxfName, (string)value.Value))
 							return false;
 						break;
+					case 1001:
+						if (!obj.HasXData(application => Like(application, (string)value.Value)))
+							return false;
+						break;
 					default:
 						throw new NotSupportedException("The host stand-in does not filter on code " + value.TypeCode + ".");
 				}

@@ -3,6 +3,8 @@ namespace Teigha.DatabaseServices
 {
 	public enum DxfCode
 	{
-		Start = 0
+		Start = 0,
+		ExtendedDataAsciiString = 1000,
+		ExtendedDataRegAppName = 1001
 	}
 }

@@ -32,6 +32,14 @@ namespace Teigha.DatabaseServices
 			return Take(value);
 		}
 
+		public bool Has(string key)
+		{
+			foreach (ObjectId id in records)
+				if (String.Equals(((SymbolTableRecord)ObjectId.Database.Find(id)).Name, key, StringComparison.OrdinalIgnoreCase))
+					return true;
+			return false;
+		}
+
 		internal override void Own(DBObject obj)
 		{
 			records.Add(obj.ObjectId);

@@ -57,5 +57,11 @@ namespace Teigha.DatabaseServices
 		{
 			manager.End(this);
 		}
+
+		/// <summary>An erased object has left the stand-in's database, so openErased finds nothing more.</summary>
+		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
+		{
+			return GetObject(id, mode);
+		}
 	}
 }
