@@ -20,12 +20,6 @@ namespace Teigha.DatabaseServices
 			}
 		}
 
-		/// <summary>A curve's shape changes with its data, which each kind of curve transforms itself; a kind that does not, says so.</summary>
-		public override void TransformBy(Matrix3d transform)
-		{
-			throw new Runtime.Exception(Runtime.ErrorStatus.NotImplementedYet, "eNotImplementedYet: " + GetType().Name + ".TransformBy");
-		}
-
 		/// <summary>The entity of a geometric curve: a line for a straight segment, a spline for a NURBS curve.</summary>
 		public static Curve CreateFromGeCurve(Curve3d geCurve)
 		{

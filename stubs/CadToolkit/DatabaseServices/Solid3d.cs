@@ -11,7 +11,7 @@ namespace Teigha.DatabaseServices
 	/// sweeping, lofting, revolving, booleans and face edits leave the solid as it is (it has no
 	/// body). It keeps its history flags and the colours and materials given to its faces.
 	/// </summary>
-	public class Solid3d : Entity
+	public partial class Solid3d : Entity
 	{
 		readonly Dictionary<SubentityId, Color> subentityColors = new Dictionary<SubentityId, Color>();
 		readonly Dictionary<SubentityId, ObjectId> subentityMaterials = new Dictionary<SubentityId, ObjectId>();

@@ -5,7 +5,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A surface entity. Surface modelling is not rebuilt: a surface has no body, so a ray meets none of its faces or edges.</summary>
-	public class Surface : Entity
+	public partial class Surface : Entity
 	{
 		public Surface() : base(IntPtr.Zero, true)
 		{

@@ -21,11 +21,6 @@ namespace Teigha.DatabaseServices
 
 	public partial class Transaction
 	{
-		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
-		{
-			return GetObject(id, mode);
-		}
-
 		/// <summary>Ends the transaction; the stand-in keeps no undo, so its changes stay.</summary>
 		public void Abort()
 		{
