@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using TD_MgdTest;
+using Teigha.DatabaseServices;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// TD_MgdCSTest: its start stops at the toolkit's activation; behind it, the program's own
+    /// doTests (as Main calls it once HostApplicationServices.Current is its HostAppServ) lists,
+    /// runs and counts the registered tests.
+    /// </summary>
+    [Collection("Host in-process")]
+    public class TDMgdCSTestTests
+    {
+        static readonly Assembly program = typeof(TestCore).Assembly;
+        static readonly Type main = program.GetType("TD_MgdCSTest.Program");
+
+        /// <summary>Runs the program's doTests with the arguments, behind the activation, and returns what it printed.</summary>
+        static string DoTests(params string[] args)
+        {
+            HostApplicationServices.Current = (HostApplicationServices)Activator.CreateInstance(program.GetType("TD_MgdCSTest.HostAppServ"), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { null }, null);
+            TestCore.singleTestFound = false;
+            var output = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(output);
+            object testAux = null;
+            try
+            {
+                testAux = main.GetMethod("createTestAux", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
+                main.GetMethod("doTests", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args, testAux });
+            }
+            finally
+            {
+                testAux?.GetType().GetMethod("Dispose").Invoke(testAux, null);
+                Console.SetOut(console);
+            }
+            return output.ToString();
+        }
+
+        static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "tdmgd" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        [Fact]
+        public void ProgramStopsAtTheToolkitsActivation()
+        {
+            var r = Run.Exe("TD_MgdCSTest.exe", "", "get_test_names");
+
+            Assert.Equal(3, r.Code);
+            Assert.Contains("The drawing toolkit is not activated.", r.Out);
+            Assert.Contains("FAILED", r.Out);
+            Assert.DoesNotContain("Start tests", r.Out);
+        }
+
+        [Fact]
+        public void TestNamesAreListedWithTheirClasses()
+        {
+            string output = DoTests("get_test_names");
+
+            Assert.Contains("XrecordTest : Test", output);
+            Assert.Contains("BrepTest : TestBrep", output);
+            Assert.Contains("ArchitectureModule_Test : TestArchitecture", output);
+            Assert.Contains("Spline_Test : TestSpline", output);
+            Assert.DoesNotContain("Spline_Test : Test\n", output.Replace("\r", ""));
+        }
+
+        [Fact]
+        public void TestRunByNameIsCountedPassedOrFailed()
+        {
+            int passed = TestCore.testsPassed, failed = TestCore.testsFailed, executed = TestCore.testsExecuted;
+
+            string pass = DoTests("Interval_Periodical_Test", NewFolder());
+            Assert.Contains("TESTNAME:Interval_Periodical_Test", pass);
+            Assert.Contains("SUCCESS", pass);
+            Assert.Equal(passed + 1, TestCore.testsPassed);
+
+            // A test whose drawing file is not in the folder fails, and the run goes on to count it.
+            string fail = DoTests("Ole2FrameTest", NewFolder());
+            Assert.Contains("File Ole2FrameTest.dwg not found", fail);
+            Assert.Contains("FAILED", fail);
+            Assert.Equal(failed + 1, TestCore.testsFailed);
+            Assert.Equal(executed + 2, TestCore.testsExecuted);
+        }
+
+        [Fact]
+        public void TestRunByNumberIsTheOneAtThatPlaceInItsClassList()
+        {
+            var test = (TestCore)Activator.CreateInstance(program.GetType("TD_MgdTest.Test"), true);
+            int number = Array.FindIndex(test.TestsCollection(), s => s.testName == "XrecordTest");
+
+            string output = DoTests(number.ToString(), NewFolder());
+
+            Assert.Contains("TESTNAME:XrecordTest", output);
+            Assert.Contains("SUCCESS", output);
+        }
+
+        [Fact]
+        public void NumberPastTheEndAndUnknownNameAreReported()
+        {
+            int executed = TestCore.testsExecuted;
+
+            Assert.Contains("END_OF_TESTS_REACHED", DoTests("100000", NewFolder()));
+            Assert.Contains("Could not find test with name NoSuchTest", DoTests("NoSuchTest", NewFolder()));
+            Assert.Equal(executed, TestCore.testsExecuted);
+        }
+
+        [Fact]
+        public void LogFileGetsTheOutput()
+        {
+            string folder = NewFolder(), output = NewFolder();
+
+            DoTests("LineSegment3dOverlapCheck_Test", folder, output, "run.log");
+
+            string log = File.ReadAllText(Path.Combine(output, "run.log"));
+            Assert.Contains("TESTNAME:LineSegment3dOverlapCheck_Test", log);
+            Assert.Contains("SUCCESS", log);
+        }
+    }
+}
