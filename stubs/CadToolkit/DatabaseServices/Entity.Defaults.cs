@@ -25,7 +25,7 @@ namespace Teigha.DatabaseServices
 		}
 
 		/// <summary>Takes the drawing's current layer.</summary>
-		public void SetDatabaseDefaults(Database database)
+		public virtual void SetDatabaseDefaults(Database database)
 		{
 			LayerId = database.Clayer;
 		}

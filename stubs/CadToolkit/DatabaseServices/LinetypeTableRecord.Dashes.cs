@@ -22,7 +22,13 @@ namespace Teigha.DatabaseServices
 
 		readonly List<Dash> dashes = new List<Dash>();
 
-		public string Comments { get; set; }
+		/// <summary>The linetype's description, as its AsciiDescription.</summary>
+		public string Comments
+		{
+			get => AsciiDescription;
+			set => AsciiDescription = value;
+		}
+
 		public bool IsScaledToFit { get; set; }
 		public double PatternLength { get; set; }
 
