@@ -7,12 +7,15 @@ namespace Teigha.DatabaseServices
 	{
 		public ObjectId Id => ObjectId;
 
-		/// <summary>Takes the other object's public read/write properties (an object of the same kind copies all its data this way).</summary>
+		/// <summary>Takes the other object's data: the properties its drawing file holds (see DwgFile) that have a value and that this kind of object has too.</summary>
 		public void CopyFrom(DBObject other)
 		{
-			foreach (PropertyInfo property in other.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
-				if (property.CanRead && property.GetSetMethod() != null && property.GetIndexParameters().Length == 0 && property.DeclaringType.IsInstanceOfType(this))
-					property.SetValue(this, property.GetValue(other));
+			foreach (PropertyInfo property in DwgFile.Saved(other.GetType()))
+			{
+				object value = property.GetValue(other);
+				if (value != null && property.DeclaringType.IsInstanceOfType(this))
+					property.SetValue(this, value);
+			}
 		}
 	}
 }
