@@ -3,37 +3,28 @@ namespace Teigha.BoundaryRepresentation
 {
 	public enum ValidationLevel
 	{
-		FullValidation,
 		QuickBrep,
 		None
 	}
 
 	public enum PointContainment
 	{
-		Inside,
-		Outside,
-		OnBoundary
+		Outside
 	}
 
 	public enum ShellType
 	{
-		Unclassified,
-		Exterior,
-		Interior
+		Unclassified
 	}
 
 	public enum LoopType
 	{
-		Unclassified,
-		Exterior,
-		Interior,
-		Winding
+		Unclassified
 	}
 
 	public enum Element2dShape
 	{
 		Default,
-		AllQuadrilaterals,
 		AllTriangles
 	}
 

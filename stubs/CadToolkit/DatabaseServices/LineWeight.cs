@@ -4,7 +4,6 @@ namespace Teigha.DatabaseServices
 	public enum LineWeight
 	{
 		ByLineWeightDefault = -3,
-		ByBlock = -2,
 		ByLayer = -1,
 		LineWeight005 = 5,
 		LineWeight015 = 15,

@@ -3,11 +3,6 @@ namespace Teigha.DatabaseServices
 {
 	public enum LoftOptionsNormalOption
 	{
-		NoNormal,
-		FirstNormal,
-		LastNormal,
-		EndsNormal,
-		AllNormal,
-		UseDraftAngles
+		AllNormal
 	}
 }

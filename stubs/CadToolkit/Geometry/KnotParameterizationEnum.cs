@@ -5,7 +5,6 @@ namespace Teigha.Geometry
 	{
 		Chord,
 		SqrtChord,
-		Uniform,
-		Custom
+		Uniform
 	}
 }

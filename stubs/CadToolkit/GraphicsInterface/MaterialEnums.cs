@@ -4,10 +4,7 @@ namespace Teigha.GraphicsInterface
 	public enum Projection
 	{
 		InheritProjection,
-		Planar,
-		Box,
-		Cylinder,
-		Sphere
+		Planar
 	}
 
 	public enum Tiling
@@ -15,16 +12,13 @@ namespace Teigha.GraphicsInterface
 		InheritTiling,
 		Tile,
 		Crop,
-		Clamp,
 		Mirror
 	}
 
 	public enum AutoTransform
 	{
 		InheritAutoTransform,
-		None,
-		Object,
-		Model
+		None
 	}
 
 	public enum Method
@@ -35,9 +29,7 @@ namespace Teigha.GraphicsInterface
 
 	public enum Source
 	{
-		Scene,
-		File,
-		Procedural
+		File
 	}
 
 	public enum MapFilter

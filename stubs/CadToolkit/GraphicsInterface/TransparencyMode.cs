@@ -3,9 +3,6 @@ namespace Teigha.GraphicsInterface
 {
 	public enum TransparencyMode
 	{
-		TransparencyDefault,
-		TransparencyOff,
-		Transparency1Bit,
 		Transparency8Bit
 	}
 }

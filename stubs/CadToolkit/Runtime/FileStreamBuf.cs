@@ -6,7 +6,6 @@ namespace Teigha.Runtime
 {
 	public enum FileShareMode
 	{
-		DenyReadWrite,
 		DenyWrite,
 		DenyRead,
 		DenyNo
