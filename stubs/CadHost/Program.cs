@@ -22,6 +22,7 @@ namespace IntelliCAD
 			var database = new Database(drawing == null, false);
 			if (drawing != null)
 				database.ReadDwgFile(drawing, FileShare.Read, true, "");
+			ApplicationServices.Core.Application.DocumentManager.Close();
 			ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument = new Document(database);
 
 			var commands = new CommandTable();

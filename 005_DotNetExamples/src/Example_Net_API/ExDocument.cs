@@ -5,7 +5,6 @@ using Teigha.Runtime;
 using IntelliCAD.EditorInput;
 using IntelliCAD.Windows;
 using System.IO;
-using IntelliCAD.LayerManager;
 using Teigha.Geometry;
 using System.Windows.Forms;
 using System.ComponentModel;

@@ -1,8 +1,6 @@
 using IntelliCAD.ApplicationServices.Core;
 using Teigha.Runtime;
 using IntelliCAD.EditorInput;
-using IntelliCAD.Geometry;
-using IntelliCAD.DatabaseServices;
 using System;
 using System.Drawing;
 using IntelliCAD.Windows;

@@ -4,12 +4,13 @@ using Teigha.DatabaseServices;
 
 namespace IntelliCAD.ApplicationServices
 {
-	public class Document
+	public partial class Document
 	{
 		internal Document(Database database)
 		{
 			Database = database;
 			Editor = new Editor(this);
+			Window = new Windows.Window(Name);
 		}
 
 		public Database Database { get; }

@@ -16,6 +16,8 @@ namespace IntelliCAD.ApplicationServices
 			{ "_PRODUCT", "CMS IntelliCAD" },
 			{ "ICADVER", "14.0" },
 			{ "LUPREC", (short)4 },
+			{ "VIEWCTR", new Teigha.Geometry.Point3d(0, 0, 0) },
+			{ "VIEWSIZE", 10.0 },
 		};
 	}
 }

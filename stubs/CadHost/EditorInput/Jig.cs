@@ -1,5 +1,6 @@
 // Stands in for the CAD application's jigs (IntelliCAD.EditorInput): the classes a jig derives from and the prompts it samples.
 using System;
+using Teigha.Geometry;
 using Teigha.GraphicsInterface;
 
 namespace IntelliCAD.EditorInput
@@ -14,23 +15,31 @@ namespace IntelliCAD.EditorInput
 	[Flags]
 	public enum UserInputControls
 	{
-		Accept3dCoordinates = 1
+		Accept3dCoordinates = 1,
+		NullResponseAccepted = 2
 	}
 
 	public abstract class Jig
 	{
-		protected abstract SamplerStatus Sampler(JigPrompts prompts);
+		protected internal abstract SamplerStatus Sampler(JigPrompts prompts);
 	}
 
 	public abstract class DrawJig : Jig
 	{
-		protected abstract bool WorldDraw(WorldDraw draw);
+		/// <summary>Draws the jig; false lets ViewportDraw run as well.</summary>
+		protected internal abstract bool WorldDraw(WorldDraw draw);
+
+		protected internal virtual void ViewportDraw(ViewportDraw draw)
+		{
+		}
 	}
 
 	/// <summary>What a jig's Sampler reads its input from; the editor's drag hands one in.</summary>
 	public abstract class JigPrompts
 	{
 		public abstract PromptPointResult AcquirePoint(JigPromptPointOptions options);
+		public abstract PromptDoubleResult AcquireAngle(JigPromptAngleOptions options);
+		public abstract PromptDoubleResult AcquireDistance(JigPromptDistanceOptions options);
 	}
 
 	public class JigPromptPointOptions
@@ -42,5 +51,7 @@ namespace IntelliCAD.EditorInput
 
 		public string Message { get; set; }
 		public UserInputControls UserInputControls { get; set; }
+		public bool UseBasePoint { get; set; }
+		public Point3d BasePoint { get; set; }
 	}
 }

@@ -1,5 +1,6 @@
 // Stands in for the CAD application's command line: the console, where prompts are shown and answers typed.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using Teigha.Geometry;
 
@@ -8,14 +9,30 @@ namespace IntelliCAD.Interop
 	/// <summary>Shows a prompt and reads the line typed after it; typed input that comes from a file or pipe is echoed.</summary>
 	static class CommandLine
 	{
+		/// <summary>Answers given ahead (by LISP's command), read before the console's.</summary>
+		static readonly Queue<string> fed = new Queue<string>();
+
 		/// <summary>The line, or null when the input has ended.</summary>
 		internal static string Read(string prompt)
 		{
 			Console.Write(prompt);
+			if (fed.Count > 0)
+			{
+				Console.WriteLine(fed.Peek());
+				return fed.Dequeue();
+			}
 			string line = Console.In.ReadLine();
 			if (line != null && Console.IsInputRedirected)
 				Console.WriteLine(line);
 			return line;
+		}
+
+		/// <summary>Puts the answers ahead of the console's, in place of any left; null leaves none.</summary>
+		internal static void Feed(IEnumerable<string> lines)
+		{
+			fed.Clear();
+			foreach (string line in lines ?? new string[0])
+				fed.Enqueue(line);
 		}
 
 		/// <summary>A point typed as x,y or x,y,z.</summary>

@@ -44,7 +44,7 @@ namespace Teigha.DatabaseServices
 		}
 
 		internal Database Database { get; }
-		internal Handle Handle { get; }
+		public Handle Handle { get; }
 
 		public bool IsNull => Database == null;
 	}
@@ -102,11 +102,13 @@ namespace Teigha.DatabaseServices
 			tables.Clear();
 			nextHandle = 1;
 			OriginalFileVersion = DwgFile.Read(this, fileName);
+			Filename = fileName;
 		}
 
 		public void SaveAs(string fileName, DwgVersion version)
 		{
 			DwgFile.Write(this, fileName, version);
+			Filename = fileName;
 		}
 
 		internal IEnumerable<DBObject> Objects => objects.Values;

@@ -24,7 +24,7 @@ namespace Teigha.DatabaseServices
 		}
 	}
 
-	public class Line : Curve
+	public partial class Line : Curve
 	{
 		public Line() : base(IntPtr.Zero, true)
 		{

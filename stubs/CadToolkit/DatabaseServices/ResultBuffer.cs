@@ -1,6 +1,7 @@
 // Stands in for the toolkit's result buffer (Teigha.DatabaseServices.ResultBuffer): a list of typed values.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
@@ -17,6 +18,17 @@ namespace Teigha.DatabaseServices
 		public TypedValue[] AsArray()
 		{
 			return values.ToArray();
+		}
+
+		public void Add(TypedValue value)
+		{
+			values.Add(value);
+		}
+
+		/// <summary>Each value as (type code,value), all in parentheses.</summary>
+		public override string ToString()
+		{
+			return "(" + String.Concat(values.Select(value => value.ToString())) + ")";
 		}
 	}
 }

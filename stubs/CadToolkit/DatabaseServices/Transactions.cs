@@ -29,7 +29,7 @@ namespace Teigha.DatabaseServices
 	}
 
 	/// <summary>Changes take effect at once; the stand-in keeps no undo, so ending without Commit keeps them too.</summary>
-	public class Transaction : DisposableWrapper
+	public partial class Transaction : DisposableWrapper
 	{
 		readonly TransactionManager manager;
 

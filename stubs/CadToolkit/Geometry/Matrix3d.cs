@@ -1,4 +1,6 @@
 // Stands in for the toolkit's 3D transform (Teigha.Geometry.Matrix3d): a 4 by 4 matrix, row by row.
+using System;
+
 namespace Teigha.Geometry
 {
 	public struct Matrix3d
@@ -13,6 +15,42 @@ namespace Teigha.Geometry
 		public static Matrix3d Displacement(Vector3d vector)
 		{
 			return new Matrix3d(new[] { 1, 0, 0, vector.X, 0, 1, 0, vector.Y, 0, 0, 1, vector.Z, 0, 0, 0, 1.0 });
+		}
+
+		public static Matrix3d Identity => new Matrix3d(new[] { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1.0 });
+
+		/// <summary>Turns by the angle (radians, counter-clockwise looking down the axis) about the axis through the center.</summary>
+		public static Matrix3d Rotation(double angle, Vector3d axis, Point3d center)
+		{
+			Vector3d u = axis.Normal();
+			double c = Math.Cos(angle), s = Math.Sin(angle), t = 1 - c;
+			var turn = new Matrix3d(new[]
+			{
+				t * u.X * u.X + c, t * u.X * u.Y - s * u.Z, t * u.X * u.Z + s * u.Y, 0,
+				t * u.X * u.Y + s * u.Z, t * u.Y * u.Y + c, t * u.Y * u.Z - s * u.X, 0,
+				t * u.X * u.Z - s * u.Y, t * u.Y * u.Z + s * u.X, t * u.Z * u.Z + c, 0,
+				0, 0, 0, 1
+			});
+			Vector3d toCenter = center.GetAsVector();
+			return Displacement(toCenter) * turn * Displacement(toCenter * -1);
+		}
+
+		double[] Elements => elements ?? Identity.elements;
+
+		internal Point3d Apply(Point3d p)
+		{
+			double[] a = Elements;
+			return new Point3d(a[0] * p.X + a[1] * p.Y + a[2] * p.Z + a[3], a[4] * p.X + a[5] * p.Y + a[6] * p.Z + a[7], a[8] * p.X + a[9] * p.Y + a[10] * p.Z + a[11]);
+		}
+
+		public static Matrix3d operator *(Matrix3d left, Matrix3d right)
+		{
+			double[] a = left.Elements, b = right.Elements, r = new double[16];
+			for (int i = 0; i < 4; i++)
+				for (int j = 0; j < 4; j++)
+					for (int k = 0; k < 4; k++)
+						r[i * 4 + j] += a[i * 4 + k] * b[k * 4 + j];
+			return new Matrix3d(r);
 		}
 	}
 }

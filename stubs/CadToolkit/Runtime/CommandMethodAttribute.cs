@@ -12,5 +12,13 @@ namespace Teigha.Runtime
 		}
 
 		public string GlobalName { get; }
+
+		public CommandMethodAttribute(string groupName, string globalName, string localizedNameId, CommandFlags flags) : this(globalName)
+		{
+			LocalizedNameId = localizedNameId;
+		}
+
+		/// <summary>The command's local name, which the host runs as well as the global one.</summary>
+		public string LocalizedNameId { get; }
 	}
 }

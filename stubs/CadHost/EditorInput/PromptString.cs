@@ -1,0 +1,13 @@
+// Stands in for the CAD application's text prompt (IntelliCAD.EditorInput): Editor.GetString.
+namespace IntelliCAD.EditorInput
+{
+	public partial class Editor
+	{
+		/// <summary>Reads a line of text (OK); Enter gives None, esc Cancel.</summary>
+		public PromptResult GetString(string message)
+		{
+			string input = Ask(message);
+			return new PromptResult(input == null ? PromptStatus.Cancel : input.Length == 0 ? PromptStatus.None : PromptStatus.OK, input);
+		}
+	}
+}

@@ -1,0 +1,123 @@
+// Stands in for the CAD application's palette set (IntelliCAD.Windows.PaletteSet): a WinForms window with a tab
+// for each palette, living on the palettes' thread. A web page shows in a WebBrowser; a WPF visual is not
+// rendered (its tab stays empty).
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace IntelliCAD.Windows
+{
+	public class PaletteSet
+	{
+		Form form;
+		TabControl palettes;
+		int opacity = 100;
+
+		public PaletteSet(string name, Guid toolId)
+		{
+			PaletteSetDispatcher.Run(() =>
+			{
+				palettes = new TabControl { Dock = DockStyle.Fill };
+				form = new Form { Text = name, FormBorderStyle = FormBorderStyle.SizableToolWindow, ShowInTaskbar = false };
+				form.Controls.Add(palettes);
+				form.FormClosing += Closing;
+			});
+		}
+
+		/// <summary>Runs the code on the palettes' thread, which owns the palette set.</summary>
+		public PaletteSetDispatcher Dispatcher { get; } = new PaletteSetDispatcher();
+
+		public string Name
+		{
+			get => form.Text;
+			set => PaletteSetDispatcher.Run(() => form.Text = value);
+		}
+
+		public PaletteSetStyles Style { get; set; }
+
+		public Size MinimumSize
+		{
+			get => form.MinimumSize;
+			set => PaletteSetDispatcher.Run(() => form.MinimumSize = form.Size = value);
+		}
+
+		public DockSides Dock { get; set; }
+		public bool AutoRollUp { get; set; }
+		public int OpacityRollover { get; set; }
+
+		/// <summary>In percent, 0 to 100; a value out of that range is brought into it.</summary>
+		public int Opacity
+		{
+			get => opacity;
+			set
+			{
+				opacity = Math.Max(0, Math.Min(100, value));
+				PaletteSetDispatcher.Run(() => form.Opacity = opacity / 100.0);
+			}
+		}
+
+		public bool Visible
+		{
+			get => form.Visible;
+			set => PaletteSetDispatcher.Run(() => form.Visible = value);
+		}
+
+		/// <summary>Raised when the user closes the palette set; a handler can veto it.</summary>
+		public event PaletteSetBeginCloseEventHandler BeginClose;
+
+		/// <summary>Raised once the palette set is closed (hidden, to show again later).</summary>
+		public event EventHandler Close;
+
+		public void Add(string name, Control control)
+		{
+			AddPalette(name, control);
+		}
+
+		/// <summary>A palette that shows the web page.</summary>
+		public void Add(string name, Uri htmlPage)
+		{
+			PaletteSetDispatcher.Run(() =>
+			{
+				var browser = new WebBrowser();
+				AddPalette(name, browser);
+				browser.Navigate(htmlPage);
+			});
+		}
+
+		public void AddVisual(string name, System.Windows.Media.Visual visual)
+		{
+			AddPalette(name, new Panel());
+		}
+
+		/// <summary>Brings the palette at the index to the front.</summary>
+		public void Activate(int index)
+		{
+			PaletteSetDispatcher.Run(() => palettes.SelectedIndex = index);
+		}
+
+		void AddPalette(string name, Control control)
+		{
+			PaletteSetDispatcher.Run(() =>
+			{
+				var page = new TabPage(name);
+				control.Dock = DockStyle.Fill;
+				page.Controls.Add(control);
+				palettes.TabPages.Add(page);
+			});
+		}
+
+		/// <summary>The user's close asks BeginClose first; unless vetoed, the palette set hides and Close follows.</summary>
+		void Closing(object sender, FormClosingEventArgs e)
+		{
+			if (e.CloseReason != CloseReason.UserClosing)
+				return;
+			e.Cancel = true;
+			var args = new PaletteSetBeginCloseEventArgs();
+			BeginClose?.Invoke(this, args);
+			if (args.Vetoed)
+				return;
+			form.Hide();
+			Close?.Invoke(this, EventArgs.Empty);
+		}
+	}
+}

@@ -1,0 +1,10 @@
+// Stands in for the toolkit's per-viewport drawing context (Teigha.GraphicsInterface.ViewportDraw): nothing is rendered.
+namespace Teigha.GraphicsInterface
+{
+	public class ViewportDraw
+	{
+		internal ViewportDraw()
+		{
+		}
+	}
+}
