@@ -12,6 +12,7 @@ namespace IntelliCAD.Windows
 		Form form;
 		TabControl palettes;
 		int opacity = 100;
+		int opacityRollover = 100;
 
 		public PaletteSet(string name, Guid toolId)
 		{
@@ -43,9 +44,8 @@ namespace IntelliCAD.Windows
 
 		public DockSides Dock { get; set; }
 		public bool AutoRollUp { get; set; }
-		public int OpacityRollover { get; set; }
 
-		/// <summary>In percent, 0 to 100; a value out of that range is brought into it.</summary>
+		/// <summary>In percent, 0 to 100 (at first 100); a value out of that range is brought into it.</summary>
 		public int Opacity
 		{
 			get => opacity;
@@ -54,6 +54,13 @@ namespace IntelliCAD.Windows
 				opacity = Math.Max(0, Math.Min(100, value));
 				PaletteSetDispatcher.Run(() => form.Opacity = opacity / 100.0);
 			}
+		}
+
+		/// <summary>The opacity while the cursor is over the palette set, as Opacity is kept.</summary>
+		public int OpacityRollover
+		{
+			get => opacityRollover;
+			set => opacityRollover = Math.Max(0, Math.Min(100, value));
 		}
 
 		public bool Visible

@@ -37,12 +37,6 @@ namespace Teigha.Geometry
 
 		double[] Elements => elements ?? Identity.elements;
 
-		internal Point3d Apply(Point3d p)
-		{
-			double[] a = Elements;
-			return new Point3d(a[0] * p.X + a[1] * p.Y + a[2] * p.Z + a[3], a[4] * p.X + a[5] * p.Y + a[6] * p.Z + a[7], a[8] * p.X + a[9] * p.Y + a[10] * p.Z + a[11]);
-		}
-
 		public static Matrix3d operator *(Matrix3d left, Matrix3d right)
 		{
 			double[] a = left.Elements, b = right.Elements, r = new double[16];
@@ -51,6 +45,15 @@ namespace Teigha.Geometry
 					for (int k = 0; k < 4; k++)
 						r[i * 4 + j] += a[i * 4 + k] * b[k * 4 + j];
 			return new Matrix3d(r);
+		}
+
+		/// <summary>The point transformed by this matrix (a default matrix is the identity).</summary>
+		internal Point3d Transform(Point3d point)
+		{
+			double[] m = elements ?? new[] { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1.0 };
+			return new Point3d(m[0] * point.X + m[1] * point.Y + m[2] * point.Z + m[3],
+				m[4] * point.X + m[5] * point.Y + m[6] * point.Z + m[7],
+				m[8] * point.X + m[9] * point.Y + m[10] * point.Z + m[11]);
 		}
 	}
 }

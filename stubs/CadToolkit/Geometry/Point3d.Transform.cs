@@ -5,7 +5,7 @@ namespace Teigha.Geometry
 	{
 		public Point3d TransformBy(Matrix3d matrix)
 		{
-			return matrix.Apply(this);
+			return matrix.Transform(this);
 		}
 
 		public Vector3d GetAsVector()
