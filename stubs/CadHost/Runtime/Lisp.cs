@@ -5,10 +5,10 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using IntelliCAD.ApplicationServices;
 using IntelliCAD.EditorInput;
 using Teigha.DatabaseServices;
 using Teigha.Geometry;
-using Application = IntelliCAD.ApplicationServices.Core.Application;
 
 namespace IntelliCAD.Runtime
 {
@@ -153,7 +153,7 @@ namespace IntelliCAD.Runtime
 						commands.Run(Convert.ToString(arguments[0], Invariant), arguments.Skip(1).Select(Input));
 					return null;
 				case "getvar":
-					return FromResult(Application.GetSystemVariable((string)arguments[0]));
+					return arguments.Length == 1 && arguments[0] is string variable && SystemVariables.Values.TryGetValue(variable, out object value) ? FromResult(value) : null;
 				default:
 					return FromResult(commands.CallLispFunction(name, ToResultBuffer(arguments)));
 			}
