@@ -9,6 +9,7 @@ using Xunit;
 
 namespace Tests
 {
+    [Collection("Host in-process")]
     public class OdReadExMgdTests
     {
         [Fact]
