@@ -1,6 +1,7 @@
 // Stands in for the toolkit's result buffer (Teigha.DatabaseServices.ResultBuffer): a list of typed values.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
@@ -14,14 +15,20 @@ namespace Teigha.DatabaseServices
 			this.values = new List<TypedValue>(values);
 		}
 
+		public TypedValue[] AsArray()
+		{
+			return values.ToArray();
+		}
+
 		public void Add(TypedValue value)
 		{
 			values.Add(value);
 		}
 
-		public TypedValue[] AsArray()
+		/// <summary>Each value as (type code,value), all in parentheses.</summary>
+		public override string ToString()
 		{
-			return values.ToArray();
+			return "(" + String.Concat(values.Select(value => value.ToString())) + ")";
 		}
 	}
 }

@@ -19,15 +19,6 @@ namespace Teigha.DatabaseServices
 		}
 	}
 
-	public partial class Transaction
-	{
-		/// <summary>Ends the transaction; the stand-in keeps no undo, so its changes stay.</summary>
-		public void Abort()
-		{
-			manager.End(this);
-		}
-	}
-
 	public partial struct ObjectId
 	{
 		public DBObject GetObject(OpenMode mode)
