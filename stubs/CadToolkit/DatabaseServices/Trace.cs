@@ -1,5 +1,6 @@
 // Stands in for the drawing toolkit's trace (Teigha.DatabaseServices.Trace): a band of four corners.
 using System;
+using System.Linq;
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
@@ -7,6 +8,8 @@ namespace Teigha.DatabaseServices
 	/// <summary>Corners 0 to 3 in the plane of Normal, drawn Thickness high; three corners given make the fourth the same as the third.</summary>
 	public class Trace : Entity
 	{
+		readonly Point3d[] corners = new Point3d[4];
+
 		public Trace() : base(IntPtr.Zero, true)
 		{
 			Normal = Vector3d.ZAxis;
@@ -14,46 +17,31 @@ namespace Teigha.DatabaseServices
 
 		public Trace(Point3d point0, Point3d point1, Point3d point2, Point3d point3) : this()
 		{
-			Corner0 = point0;
-			Corner1 = point1;
-			Corner2 = point2;
-			Corner3 = point3;
+			corners[0] = point0;
+			corners[1] = point1;
+			corners[2] = point2;
+			corners[3] = point3;
 		}
 
 		public Vector3d Normal { get; set; }
 		public double Thickness { get; set; }
 
+		/// <summary>The corners in the drawing file: x,y,z, split by ';'.</summary>
 		[Saved]
-		internal Point3d Corner0 { get; set; }
-		[Saved]
-		internal Point3d Corner1 { get; set; }
-		[Saved]
-		internal Point3d Corner2 { get; set; }
-		[Saved]
-		internal Point3d Corner3 { get; set; }
+		internal string Corners
+		{
+			get => SavedAttribute.Join(corners.Select(p => new[] { p.X, p.Y, p.Z }));
+			set => SavedAttribute.Split(value).Select(n => new Point3d(n[0], n[1], n[2])).ToArray().CopyTo(corners, 0);
+		}
 
 		public Point3d GetPointAt(int index)
 		{
-			switch (index)
-			{
-				case 0: return Corner0;
-				case 1: return Corner1;
-				case 2: return Corner2;
-				case 3: return Corner3;
-				default: throw new ArgumentOutOfRangeException(nameof(index));
-			}
+			return corners[index];
 		}
 
 		public void SetPointAt(int index, Point3d point)
 		{
-			switch (index)
-			{
-				case 0: Corner0 = point; break;
-				case 1: Corner1 = point; break;
-				case 2: Corner2 = point; break;
-				case 3: Corner3 = point; break;
-				default: throw new ArgumentOutOfRangeException(nameof(index));
-			}
+			corners[index] = point;
 		}
 	}
 }

@@ -7,7 +7,6 @@ namespace Teigha.Geometry
 	/// <summary>A parametric curve in the plane; derived curves give the point at a parameter and the interval.</summary>
 	public abstract class Curve2d : Entity2d
 	{
-		const int Samples = 512;
 		Interval interval;
 
 		internal abstract Point2d PointAt(double parameter);
@@ -37,41 +36,10 @@ namespace Teigha.Geometry
 		double Lower => GetInterval().IsBoundedBelow ? GetInterval().LowerBound : -1e6;
 		double Upper => GetInterval().IsBoundedAbove ? GetInterval().UpperBound : 1e6;
 
-		IEnumerable<double> Parameters(double from, double to)
-		{
-			for (int i = 0; i <= Samples; i++)
-				yield return from + (to - from) * i / Samples;
-		}
-
-		/// <summary>The parameter of the curve's point nearest the given point: the best sample, then refined by halving.</summary>
+		/// <summary>The parameter of the curve's point nearest the given point.</summary>
 		public virtual double GetParameterOf(Point2d point)
 		{
-			double best = Lower, bestDistance = double.MaxValue, step = (Upper - Lower) / Samples;
-			foreach (double t in Parameters(Lower, Upper))
-			{
-				double d = PointAt(t).DistanceTo(point);
-				if (d < bestDistance)
-				{
-					bestDistance = d;
-					best = t;
-				}
-			}
-			for (int i = 0; i < 60 && step > 1e-15; i++)
-			{
-				step /= 2;
-				foreach (double t in new[] { best - step, best + step })
-				{
-					if (t < Lower || t > Upper)
-						continue;
-					double d = PointAt(t).DistanceTo(point);
-					if (d < bestDistance)
-					{
-						bestDistance = d;
-						best = t;
-					}
-				}
-			}
-			return best;
+			return ParameterSearch.Least(t => PointAt(t).DistanceTo(point), Lower, Upper);
 		}
 
 		public bool IsOn(double parameter)
@@ -94,7 +62,7 @@ namespace Teigha.Geometry
 		{
 			double area = 0;
 			Point2d first = PointAt(fromParameter), previous = first;
-			foreach (double t in Parameters(fromParameter, toParameter))
+			foreach (double t in ParameterSearch.Parameters(fromParameter, toParameter))
 			{
 				Point2d p = PointAt(t);
 				area += previous.X * p.Y - p.X * previous.Y;
@@ -128,7 +96,7 @@ namespace Teigha.Geometry
 			if (start.IsEqualTo(end))
 				return false;
 			Vector2d direction = (end - start).GetNormal();
-			foreach (double t in Parameters(Lower, Upper))
+			foreach (double t in ParameterSearch.Parameters(Lower, Upper))
 			{
 				Vector2d v = PointAt(t) - start;
 				if (Math.Abs(v.X * direction.Y - v.Y * direction.X) > 1e-9)
@@ -154,7 +122,7 @@ namespace Teigha.Geometry
 			get
 			{
 				var block = new BoundBlock2d();
-				foreach (double t in Parameters(Lower, Upper))
+				foreach (double t in ParameterSearch.Parameters(Lower, Upper))
 					block.Extend(PointAt(t));
 				return block;
 			}

@@ -11,7 +11,6 @@ namespace Teigha.Geometry
 	/// </summary>
 	public abstract class Curve3d : Entity3d
 	{
-		const int Samples = 512;
 		Interval interval;
 
 		internal abstract Point3d PointAt(double parameter);
@@ -41,41 +40,10 @@ namespace Teigha.Geometry
 		double Lower => GetInterval().IsBoundedBelow ? GetInterval().LowerBound : -1e6;
 		double Upper => GetInterval().IsBoundedAbove ? GetInterval().UpperBound : 1e6;
 
-		IEnumerable<double> Parameters(double from, double to)
-		{
-			for (int i = 0; i <= Samples; i++)
-				yield return from + (to - from) * i / Samples;
-		}
-
-		/// <summary>The parameter of the curve's point nearest the given point: the best sample, then refined by halving.</summary>
+		/// <summary>The parameter of the curve's point nearest the given point.</summary>
 		public virtual double GetParameterOf(Point3d point)
 		{
-			double best = Lower, bestDistance = double.MaxValue, step = (Upper - Lower) / Samples;
-			foreach (double t in Parameters(Lower, Upper))
-			{
-				double d = PointAt(t).DistanceTo(point);
-				if (d < bestDistance)
-				{
-					bestDistance = d;
-					best = t;
-				}
-			}
-			for (int i = 0; i < 60 && step > 1e-15; i++)
-			{
-				step /= 2;
-				foreach (double t in new[] { best - step, best + step })
-				{
-					if (t < Lower || t > Upper)
-						continue;
-					double d = PointAt(t).DistanceTo(point);
-					if (d < bestDistance)
-					{
-						bestDistance = d;
-						best = t;
-					}
-				}
-			}
-			return best;
+			return ParameterSearch.Least(t => PointAt(t).DistanceTo(point), Lower, Upper);
 		}
 
 		public bool IsOn(double parameter)
@@ -107,25 +75,18 @@ namespace Teigha.Geometry
 		public PointOnCurve3d GetProjectedClosestPointTo(Point3d point, Vector3d direction)
 		{
 			Vector3d d = direction.GetNormal();
-			double best = Lower, bestDistance = double.MaxValue;
-			foreach (double t in Parameters(Lower, Upper))
+			return new PointOnCurve3d(this, ParameterSearch.Least(t =>
 			{
 				Vector3d v = PointAt(t) - point;
-				double distance = (v - d * v.DotProduct(d)).Length;
-				if (distance < bestDistance)
-				{
-					bestDistance = distance;
-					best = t;
-				}
-			}
-			return new PointOnCurve3d(this, best);
+				return (v - d * v.DotProduct(d)).Length;
+			}, Lower, Upper));
 		}
 
 		public double GetLength(double fromParameter, double toParameter, double tolerance)
 		{
 			double length = 0;
 			Point3d previous = PointAt(fromParameter);
-			foreach (double t in Parameters(fromParameter, toParameter))
+			foreach (double t in ParameterSearch.Parameters(fromParameter, toParameter))
 			{
 				Point3d p = PointAt(t);
 				length += previous.DistanceTo(p);
@@ -142,7 +103,7 @@ namespace Teigha.Geometry
 			Matrix3d toPlane = Matrix3d.WorldToPlane(plane);
 			double area = 0;
 			Point3d first = PointAt(fromParameter).TransformBy(toPlane), previous = first;
-			foreach (double t in Parameters(fromParameter, toParameter))
+			foreach (double t in ParameterSearch.Parameters(fromParameter, toParameter))
 			{
 				Point3d p = PointAt(t).TransformBy(toPlane);
 				area += previous.X * p.Y - p.X * previous.Y;
@@ -176,7 +137,7 @@ namespace Teigha.Geometry
 			if (start.IsEqualTo(end))
 				return false;
 			var candidate = new Line3d(start, end);
-			foreach (double t in Parameters(Lower, Upper))
+			foreach (double t in ParameterSearch.Parameters(Lower, Upper))
 				if (!candidate.IsOn(PointAt(t), new Tolerance(1e-9, 1e-9)))
 					return false;
 			line = candidate;
@@ -207,7 +168,7 @@ namespace Teigha.Geometry
 		List<Point3d> SamplePoints()
 		{
 			var points = new List<Point3d>();
-			foreach (double t in Parameters(Lower, Upper))
+			foreach (double t in ParameterSearch.Parameters(Lower, Upper))
 				points.Add(PointAt(t));
 			return points;
 		}
@@ -245,7 +206,7 @@ namespace Teigha.Geometry
 		{
 			var block = new BoundBlock3d();
 			double from = range.IsBoundedBelow ? range.LowerBound : Lower, to = range.IsBoundedAbove ? range.UpperBound : Upper;
-			foreach (double t in Parameters(from, to))
+			foreach (double t in ParameterSearch.Parameters(from, to))
 				block.Extend(PointAt(t));
 			return block;
 		}
