@@ -7,7 +7,7 @@ namespace Teigha.DatabaseServices
   /// Managed wrapper class for the ObjectARX Ray.
   /// </summary>
   [Wrapper("AcDbRay")]
-  public class Ray : Curve
+  public partial class Ray : Curve
   {
     /// <summary>
     /// Returns the raw native pointer; KeepAlive holds this wrapper reachable until the pointer is

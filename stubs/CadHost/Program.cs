@@ -22,7 +22,9 @@ namespace IntelliCAD
 			var database = new Database(drawing == null, false);
 			if (drawing != null)
 				database.ReadDwgFile(drawing, FileShare.Read, true, "");
-			ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument = new Document(database);
+			ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument = new Document(database) { Name = drawing == null ? "Drawing1.dwg" : Path.GetFullPath(drawing) };
+			HostApplicationServices.Current = new DatabaseServices.HostServices();
+			HostApplicationServices.WorkingDatabase = database;
 
 			var commands = new CommandTable();
 			foreach (string plugin in args.Where(arg => arg != drawing))

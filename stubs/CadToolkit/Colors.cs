@@ -5,11 +5,12 @@ namespace Teigha.Colors
 	{
 		ByLayer,
 		ByBlock,
-		ByAci
+		ByAci,
+		ByColor
 	}
 
 	/// <summary>A colour given by layer, by block or by its index (ACI).</summary>
-	public sealed class Color
+	public sealed partial class Color
 	{
 		Color(ColorMethod method, short index)
 		{

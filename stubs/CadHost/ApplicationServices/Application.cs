@@ -12,7 +12,7 @@ namespace IntelliCAD.ApplicationServices.Core
 		{
 			if (!SystemVariables.Values.TryGetValue(name, out object value))
 				throw new Teigha.Runtime.Exception("Unknown system variable " + name + ".");
-			return value;
+			return value is Func<object> read ? read() : value;
 		}
 
 		/// <summary>A console has no message box: the alert is printed.</summary>

@@ -14,5 +14,13 @@ namespace IntelliCAD.ApplicationServices
 
 		public Database Database { get; }
 		public Editor Editor { get; }
+
+		/// <summary>The drawing's file, in full; a new drawing's name.</summary>
+		public string Name { get; internal set; }
+
+		public DocumentLock LockDocument()
+		{
+			return new DocumentLock();
+		}
 	}
 }

@@ -8,7 +8,8 @@ namespace IntelliCAD.ApplicationServices
 	{
 		/// <summary>
 		/// The identity values (_VENDORNAME, _PRODUCT, ICADVER) are those of the host that the plug-ins'
-		/// version gates name, since this host stands in for it.
+		/// version gates name, since this host stands in for it. A variable that the drawing holds is
+		/// read from the active drawing's header.
 		/// </summary>
 		internal static readonly Dictionary<string, object> Values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase)
 		{
@@ -16,6 +17,7 @@ namespace IntelliCAD.ApplicationServices
 			{ "_PRODUCT", "CMS IntelliCAD" },
 			{ "ICADVER", "14.0" },
 			{ "LUPREC", (short)4 },
+			{ "TILEMODE", new Func<object>(() => (short)(Core.Application.DocumentManager.MdiActiveDocument.Database.TileMode ? 1 : 0)) },
 		};
 	}
 }

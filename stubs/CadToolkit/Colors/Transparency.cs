@@ -9,5 +9,25 @@ namespace Teigha.Colors
 		}
 
 		public byte Alpha { get; }
+
+		public static bool operator ==(Transparency a, Transparency b)
+		{
+			return a.Alpha == b.Alpha;
+		}
+
+		public static bool operator !=(Transparency a, Transparency b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object obj)
+		{
+			return obj is Transparency other && this == other;
+		}
+
+		public override int GetHashCode()
+		{
+			return Alpha;
+		}
 	}
 }

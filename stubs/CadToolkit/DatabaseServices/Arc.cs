@@ -1,5 +1,6 @@
 // Stands in for the toolkit's arc (Teigha.DatabaseServices.Arc).
 using System;
+using System.Collections.Generic;
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
@@ -55,5 +56,11 @@ namespace Teigha.DatabaseServices
 		{
 			return Radius * (value - StartParam);
 		}
+
+		public double Thickness { get; set; }
+		public double TotalAngle => Sweep;
+		public double Length => Radius * Sweep;
+
+		internal override IEnumerable<Point3d> DefiningPoints => Conic(Center, Normal, Radius, StartParam, EndParam);
 	}
 }

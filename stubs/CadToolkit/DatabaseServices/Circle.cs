@@ -1,5 +1,6 @@
 // Stands in for the toolkit's circle (Teigha.DatabaseServices.Circle): its curve members beside Entities.cs.
 using System;
+using System.Collections.Generic;
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
@@ -20,5 +21,10 @@ namespace Teigha.DatabaseServices
 		{
 			return Radius * value;
 		}
+
+		public double Thickness { get; set; }
+		public double Diameter => 2 * Radius;
+
+		internal override IEnumerable<Point3d> DefiningPoints => Conic(Center, Normal, Radius, StartParam, EndParam);
 	}
 }

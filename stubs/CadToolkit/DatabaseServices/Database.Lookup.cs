@@ -21,6 +21,7 @@ namespace Teigha.DatabaseServices
 		internal void Remove(DBObject obj)
 		{
 			objects.Remove(obj.Handle.Value);
+			erased[obj.Handle.Value] = obj;
 		}
 	}
 }

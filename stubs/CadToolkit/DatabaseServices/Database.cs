@@ -32,6 +32,26 @@ namespace Teigha.DatabaseServices
 		{
 			return Value.ToString("X");
 		}
+
+		public static bool operator ==(Handle a, Handle b)
+		{
+			return a.Value == b.Value;
+		}
+
+		public static bool operator !=(Handle a, Handle b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object obj)
+		{
+			return obj is Handle other && this == other;
+		}
+
+		public override int GetHashCode()
+		{
+			return Value.GetHashCode();
+		}
 	}
 
 	/// <summary>An object's identity: its database and its handle.</summary>
@@ -44,7 +64,7 @@ namespace Teigha.DatabaseServices
 		}
 
 		internal Database Database { get; }
-		internal Handle Handle { get; }
+		public Handle Handle { get; }
 
 		public bool IsNull => Database == null;
 	}

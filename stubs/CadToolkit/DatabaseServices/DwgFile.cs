@@ -17,7 +17,7 @@ namespace Teigha.DatabaseServices
 	///   header              Name=value ...           (the database's header values)
 	///   type full name      handle  owner handle  Name=value ...   (one line per object, by handle)
 	/// Each Name=value is a public read/write property of a simple type (number, bool, string, enum,
-	/// Point3d, Vector3d, Color, ObjectId as a handle), found by reflection; reading creates each
+	/// Point3d, Vector3d, Point2d, Vector2d, Scale3d, Color, Transparency, ObjectId as a handle), found by reflection; reading creates each
 	/// object by its type name, sets the properties back and hands each object to its owner.
 	/// A new toolkit type is saved and read with no change here; data that the toolkit keeps out of its
 	/// public properties (a polyline's vertices) is saved from a property marked [Saved].
@@ -58,12 +58,30 @@ namespace Teigha.DatabaseServices
 			return (DwgVersion)Enum.Parse(typeof(DwgVersion), magic[1]);
 		}
 
+		/// <summary>A new object of the same type with the same saved values; each id it holds is handed through translate.</summary>
+		internal static DBObject Copy(DBObject original, Func<ObjectId, ObjectId> translate)
+		{
+			var copy = (DBObject)Activator.CreateInstance(original.GetType(), true);
+			CopyInto(original, copy, translate);
+			return copy;
+		}
+
+		internal static void CopyInto(DBObject original, DBObject copy, Func<ObjectId, ObjectId> translate)
+		{
+			foreach (PropertyInfo property in Saved(original.GetType()))
+			{
+				object value = property.GetValue(original);
+				property.SetValue(copy, value is ObjectId id ? translate(id) : value);
+			}
+		}
+
 		static IEnumerable<PropertyInfo> Saved(Type type)
 		{
 			return type.GetProperties(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Where(p =>
 				p.CanRead && (p.GetSetMethod() != null || p.IsDefined(typeof(SavedAttribute), true)) && p.GetIndexParameters().Length == 0 &&
 				(p.PropertyType.IsPrimitive || p.PropertyType.IsEnum || p.PropertyType == typeof(string) || p.PropertyType == typeof(Point3d) ||
-				 p.PropertyType == typeof(Vector3d) || p.PropertyType == typeof(Color) || p.PropertyType == typeof(ObjectId)));
+				 p.PropertyType == typeof(Vector3d) || p.PropertyType == typeof(Color) || p.PropertyType == typeof(ObjectId) ||
+				 p.PropertyType == typeof(Point2d) || p.PropertyType == typeof(Vector2d) || p.PropertyType == typeof(Scale3d) || p.PropertyType == typeof(Transparency)));
 		}
 
 		static string Fields(string head, object obj)
@@ -99,6 +117,14 @@ namespace Teigha.DatabaseServices
 					return Format(point.X) + "," + Format(point.Y) + "," + Format(point.Z);
 				case Vector3d vector:
 					return Format(vector.X) + "," + Format(vector.Y) + "," + Format(vector.Z);
+				case Point2d point:
+					return Format(point.X) + "," + Format(point.Y);
+				case Vector2d vector:
+					return Format(vector.X) + "," + Format(vector.Y);
+				case Scale3d scale:
+					return Format(scale.X) + "," + Format(scale.Y) + "," + Format(scale.Z);
+				case Transparency transparency:
+					return transparency.Alpha.ToString(Invariant);
 				case Color color:
 					return color.ColorMethod + "," + color.ColorIndex;
 				case ObjectId id:
@@ -121,6 +147,14 @@ namespace Teigha.DatabaseServices
 				return new Point3d(Number(parts[0]), Number(parts[1]), Number(parts[2]));
 			if (type == typeof(Vector3d))
 				return new Vector3d(Number(parts[0]), Number(parts[1]), Number(parts[2]));
+			if (type == typeof(Point2d))
+				return new Point2d(Number(parts[0]), Number(parts[1]));
+			if (type == typeof(Vector2d))
+				return new Vector2d(Number(parts[0]), Number(parts[1]));
+			if (type == typeof(Scale3d))
+				return new Scale3d(Number(parts[0]), Number(parts[1]), Number(parts[2]));
+			if (type == typeof(Transparency))
+				return new Transparency(Byte.Parse(text, Invariant));
 			if (type == typeof(Color))
 				return Color.FromColorIndex((ColorMethod)Enum.Parse(typeof(ColorMethod), parts[0]), Int16.Parse(parts[1], Invariant));
 			if (type == typeof(ObjectId))

@@ -1,5 +1,6 @@
 // Stands in for the toolkit's ellipse (Teigha.DatabaseServices.Ellipse).
 using System;
+using System.Collections.Generic;
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
@@ -39,7 +40,7 @@ namespace Teigha.DatabaseServices
 		public double MajorRadius => MajorAxis.Length;
 		public double MinorRadius => MajorRadius * RadiusRatio;
 
-		Vector3d MinorAxis => Normal.Normal().Cross(MajorAxis) * RadiusRatio;
+		public Vector3d MinorAxis => Normal.Normal().Cross(MajorAxis) * RadiusRatio;
 
 		public override double StartParam => Turn(ParameterAtAngle(StartAngle));
 
@@ -74,6 +75,8 @@ namespace Teigha.DatabaseServices
 		{
 			return NumericDistance(StartParam, value, 64);
 		}
+
+		internal override IEnumerable<Point3d> DefiningPoints => Extremes(Center, MajorAxis, MinorAxis, StartParam, EndParam);
 
 		/// <summary>The parameter of the point in the direction at this angle from the major axis.</summary>
 		double ParameterAtAngle(double angle)

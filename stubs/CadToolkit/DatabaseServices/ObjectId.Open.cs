@@ -7,6 +7,8 @@ namespace Teigha.DatabaseServices
 	{
 		public static ObjectId Null => default(ObjectId);
 
+		public bool IsErased => !IsNull && Database.IsErased(Handle.Value);
+
 		public RXClass ObjectClass => RXObject.GetClass(Database.Find(this).GetType());
 
 		public DBObject Open(OpenMode mode)

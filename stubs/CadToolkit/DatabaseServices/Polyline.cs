@@ -73,6 +73,24 @@ namespace Teigha.DatabaseServices
 			return new CircularArc3d(center, new Vector3d(0, 0, Math.Sign(sweep)), reference, radius, 0, Math.Abs(sweep));
 		}
 
+		public double Elevation { get; set; }
+		public Vector3d Normal { get; set; } = Vector3d.ZAxis;
+		public double Thickness { get; set; }
+		public bool Plinegen { get; set; }
+		public bool HasBulges => vertices.Any(v => v.Bulge != 0);
+		public bool HasWidth => vertices.Any(v => v.StartWidth != 0 || v.EndWidth != 0);
+		public bool IsOnlyLines => !HasBulges;
+
+		/// <summary>The width of every segment when they all share one; else 0.</summary>
+		public double ConstantWidth => vertices.All(v => v.StartWidth == vertices[0].StartWidth && v.EndWidth == vertices[0].StartWidth) && vertices.Count > 0 ? vertices[0].StartWidth : 0;
+
+		public Point3d GetPoint3dAt(int value)
+		{
+			return new Point3d(vertices[value].Point.X, vertices[value].Point.Y, Elevation);
+		}
+
+		internal override IEnumerable<Point3d> DefiningPoints => vertices.Count == 0 ? Enumerable.Empty<Point3d>() : base.DefiningPoints;
+
 		PolylineSegments Segments => new PolylineSegments(
 			vertices.Select(v => new Point3d(v.Point.X, v.Point.Y, 0)).ToArray(), vertices.Select(v => v.Bulge).ToArray(), Closed);
 

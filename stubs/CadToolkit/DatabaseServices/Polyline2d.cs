@@ -37,6 +37,18 @@ namespace Teigha.DatabaseServices
 			vertices.Add(obj.ObjectId);
 		}
 
+		public double ConstantWidth { get; set; }
+		public double DefaultStartWidth { get; set; }
+		public double DefaultEndWidth { get; set; }
+		public double Elevation { get; set; }
+		public bool LinetypeGenerationOn { get; set; }
+		public Vector3d Normal { get; set; } = Vector3d.ZAxis;
+		public Poly2dType PolyType { get; set; }
+		public double Thickness { get; set; }
+		public double Length => Segments.Length;
+
+		internal override IEnumerable<Point3d> DefiningPoints => vertices.Count == 0 ? Enumerable.Empty<Point3d>() : base.DefiningPoints;
+
 		PolylineSegments Segments
 		{
 			get

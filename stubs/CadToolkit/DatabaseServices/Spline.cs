@@ -64,6 +64,27 @@ namespace Teigha.DatabaseServices
 			return polyline;
 		}
 
+		public int NumControlPoints => controlPoints.Count;
+		public bool IsRational => false;
+
+		/// <summary>The stand-in's splines are given by control points alone: they have no fit data.</summary>
+		public bool HasFitData => false;
+		public int NumFitPoints => 0;
+
+		public NurbsData NurbsData => new NurbsData();
+
+		public Point3d GetControlPointAt(int index)
+		{
+			return controlPoints[index];
+		}
+
+		public Point3d GetFitPointAt(int index)
+		{
+			throw new Runtime.Exception("eInvalidIndex: the spline has no fit points.");
+		}
+
+		internal override IEnumerable<Point3d> DefiningPoints => Spans < 1 ? Enumerable.Empty<Point3d>() : base.DefiningPoints;
+
 		/// <summary>Knot i: Degree + 1 zeros, then 1, 2, ... up to Spans, repeated at the end.</summary>
 		double Knot(int index)
 		{

@@ -32,6 +32,11 @@ namespace Teigha.DatabaseServices
 			return Take(value);
 		}
 
+		public bool Has(string key)
+		{
+			return records.Exists(id => String.Equals(((SymbolTableRecord)ObjectId.Database.Find(id)).Name, key, StringComparison.OrdinalIgnoreCase));
+		}
+
 		internal override void Own(DBObject obj)
 		{
 			records.Add(obj.ObjectId);

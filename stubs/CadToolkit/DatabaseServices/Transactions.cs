@@ -43,6 +43,17 @@ namespace Teigha.DatabaseServices
 			return id.Database.Find(id);
 		}
 
+		/// <summary>With openErased, an object erased in this session opens too.</summary>
+		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
+		{
+			return openErased ? id.Database.FindErased(id) : id.Database.Find(id);
+		}
+
+		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)
+		{
+			return GetObject(id, mode, openErased);
+		}
+
 		/// <summary>The object is already in the database (added by its table or block).</summary>
 		public void AddNewlyCreatedDBObject(DBObject obj, bool add)
 		{

@@ -14,5 +14,44 @@ namespace Teigha.Geometry
 		{
 			return new Matrix3d(new[] { 1, 0, 0, vector.X, 0, 1, 0, vector.Y, 0, 0, 1, vector.Z, 0, 0, 0, 1.0 });
 		}
+
+		public static Matrix3d Identity => Displacement(new Vector3d(0, 0, 0));
+
+		/// <summary>The transform that takes the world's X, Y and Z axes to the three vectors and its origin to the point.</summary>
+		internal static Matrix3d AlignCoordinateSystem(Point3d origin, Vector3d xAxis, Vector3d yAxis, Vector3d zAxis)
+		{
+			return new Matrix3d(new[] { xAxis.X, yAxis.X, zAxis.X, origin.X, xAxis.Y, yAxis.Y, zAxis.Y, origin.Y, xAxis.Z, yAxis.Z, zAxis.Z, origin.Z, 0, 0, 0, 1.0 });
+		}
+
+		public static Point3d operator *(Matrix3d matrix, Point3d point)
+		{
+			double[] m = matrix.elements ?? Identity.elements;
+			return new Point3d(m[0] * point.X + m[1] * point.Y + m[2] * point.Z + m[3], m[4] * point.X + m[5] * point.Y + m[6] * point.Z + m[7], m[8] * point.X + m[9] * point.Y + m[10] * point.Z + m[11]);
+		}
+
+		/// <summary>Matrices are equal element by element; a matrix never set is the identity.</summary>
+		public static bool operator ==(Matrix3d a, Matrix3d b)
+		{
+			double[] x = (a.elements ?? Identity.elements), y = (b.elements ?? Identity.elements);
+			for (int i = 0; i < 16; i++)
+				if (x[i] != y[i])
+					return false;
+			return true;
+		}
+
+		public static bool operator !=(Matrix3d a, Matrix3d b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object obj)
+		{
+			return obj is Matrix3d other && this == other;
+		}
+
+		public override int GetHashCode()
+		{
+			return (elements ?? Identity.elements)[3].GetHashCode();
+		}
 	}
 }

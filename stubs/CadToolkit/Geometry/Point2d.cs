@@ -19,5 +19,25 @@ namespace Teigha.Geometry
 		{
 			return String.Format(CultureInfo.InvariantCulture, "({0},{1})", X, Y);
 		}
+
+		public static bool operator ==(Point2d a, Point2d b)
+		{
+			return a.X == b.X && a.Y == b.Y;
+		}
+
+		public static bool operator !=(Point2d a, Point2d b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object obj)
+		{
+			return obj is Point2d other && this == other;
+		}
+
+		public override int GetHashCode()
+		{
+			return X.GetHashCode() ^ Y.GetHashCode() * 31;
+		}
 	}
 }

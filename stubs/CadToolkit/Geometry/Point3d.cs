@@ -17,5 +17,25 @@ namespace Teigha.Geometry
 		{
 			return DistanceTo(point) <= tolerance.EqualPoint;
 		}
+
+		public static bool operator ==(Point3d a, Point3d b)
+		{
+			return a.X == b.X && a.Y == b.Y && a.Z == b.Z;
+		}
+
+		public static bool operator !=(Point3d a, Point3d b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object obj)
+		{
+			return obj is Point3d other && this == other;
+		}
+
+		public override int GetHashCode()
+		{
+			return X.GetHashCode() ^ Y.GetHashCode() * 31 ^ Z.GetHashCode() * 961;
+		}
 	}
 }

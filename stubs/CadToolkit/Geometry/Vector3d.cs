@@ -56,5 +56,25 @@ namespace Teigha.Geometry
 			xAxis = world.Cross(normal).Normal();
 			yAxis = normal.Cross(xAxis).Normal();
 		}
+
+		public static bool operator ==(Vector3d a, Vector3d b)
+		{
+			return a.X == b.X && a.Y == b.Y && a.Z == b.Z;
+		}
+
+		public static bool operator !=(Vector3d a, Vector3d b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object obj)
+		{
+			return obj is Vector3d other && this == other;
+		}
+
+		public override int GetHashCode()
+		{
+			return X.GetHashCode() ^ Y.GetHashCode() * 31 ^ Z.GetHashCode() * 961;
+		}
 	}
 }

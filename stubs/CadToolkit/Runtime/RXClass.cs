@@ -5,7 +5,7 @@ using Teigha.DatabaseServices;
 
 namespace Teigha.Runtime
 {
-	public sealed class RXClass
+	public sealed class RXClass : RXObject
 	{
 		/// <summary>Entity classes whose DXF name is not their class name in capitals.</summary>
 		static readonly Dictionary<Type, string> dxfNames = new Dictionary<Type, string>
@@ -13,11 +13,31 @@ namespace Teigha.Runtime
 			{ typeof(Polyline), "LWPOLYLINE" },
 			{ typeof(Polyline2d), "POLYLINE" },
 			{ typeof(DBText), "TEXT" },
+			{ typeof(DBPoint), "POINT" },
+			{ typeof(Polyline3d), "POLYLINE" },
+			{ typeof(AttributeDefinition), "ATTDEF" },
+			{ typeof(AttributeReference), "ATTRIB" },
+			{ typeof(BlockReference), "INSERT" },
+			{ typeof(Solid3d), "3DSOLID" },
+			{ typeof(AlignedDimension), "DIMENSION" },
+			{ typeof(RotatedDimension), "DIMENSION" },
+			{ typeof(Point3AngularDimension), "DIMENSION" },
+			{ typeof(LineAngularDimension2), "DIMENSION" },
+			{ typeof(DiametricDimension), "DIMENSION" },
+			{ typeof(RadialDimension), "DIMENSION" },
+			{ typeof(RadialDimensionLarge), "DIMENSION" },
+			{ typeof(OrdinateDimension), "DIMENSION" },
+			{ typeof(ArcDimension), "ARC_DIMENSION" },
+			{ typeof(RasterImage), "IMAGE" },
+			{ typeof(MLeader), "MULTILEADER" },
+			{ typeof(Table), "ACAD_TABLE" },
+			{ typeof(FeatureControlFrame), "TOLERANCE" },
+			{ typeof(ProxyEntity), "ACAD_PROXY_ENTITY" },
 		};
 
 		readonly Type type;
 
-		internal RXClass(Type type)
+		internal RXClass(Type type) : base(IntPtr.Zero, true)
 		{
 			this.type = type;
 		}

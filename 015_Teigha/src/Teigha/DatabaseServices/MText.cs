@@ -11,7 +11,7 @@ namespace Teigha.DatabaseServices
   /// </summary>
   [Wrapper("AcDbMText")]
   [TypeDescriptionProvider(typeof(Teigha.ComponentModel.TypeDescriptionProvider<MText>))]
-  public class MText : Entity
+  public partial class MText : Entity
   {
     #region OdDbMText
 

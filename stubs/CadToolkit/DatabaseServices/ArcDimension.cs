@@ -1,0 +1,32 @@
+// Stands in for the toolkit's ArcDimension (Teigha.DatabaseServices.ArcDimension).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Teigha.Geometry;
+
+namespace Teigha.DatabaseServices
+{
+	/// <summary>Measures the length of the arc about CenterPoint between its extension line points.</summary>
+	public class ArcDimension : Dimension
+	{
+		public ArcDimension() : base(IntPtr.Zero, true)
+		{
+		}
+
+		public Point3d CenterPoint { get; set; }
+		public Point3d XLine1Point { get; set; }
+		public Point3d XLine2Point { get; set; }
+		public Point3d ArcPoint { get; set; }
+		public Point3d Leader1Point { get; set; }
+		public Point3d Leader2Point { get; set; }
+		public double ArcStartParam { get; set; }
+		public double ArcEndParam { get; set; }
+		public int ArcSymbolType { get; set; }
+		public bool HasLeader { get; set; }
+		public bool IsPartial { get; set; }
+
+		public override double Measurement => CenterPoint.DistanceTo(XLine1Point) * AngleAt(CenterPoint, XLine1Point, XLine2Point);
+
+		internal override IEnumerable<Point3d> DefiningPoints => base.DefiningPoints.Concat(new[] { CenterPoint, XLine1Point, XLine2Point, ArcPoint });
+	}
+}

@@ -1,0 +1,9 @@
+// Stands in for the toolkit's text attachment points (Teigha.DatabaseServices.AttachmentPoint).
+namespace Teigha.DatabaseServices
+{
+	public enum AttachmentPoint
+	{
+		TopLeft = 1,
+		MiddleCenter = 5
+	}
+}

@@ -1,0 +1,58 @@
+// Stands in for the toolkit's multiline text (Teigha.DatabaseServices.MText): the members its callers use beside 015's MText.
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using Teigha.Colors;
+using Teigha.Geometry;
+
+namespace Teigha.DatabaseServices
+{
+	/// <summary>
+	/// Text in a box at Location. The stand-in has no fonts, so the text is not laid out: its actual
+	/// size is the box as set (Width, and Height or else the text height), its ascent the text height
+	/// and its descent 0; its extents are its location.
+	/// </summary>
+	public partial class MText
+	{
+		public MText() : base(IntPtr.Zero, true)
+		{
+		}
+
+		public string Contents { get; set; } = "";
+		public Point3d Location { get; set; }
+		public Vector3d Normal { get; set; } = Vector3d.ZAxis;
+		public Vector3d Direction { get; set; } = new Vector3d(1, 0, 0);
+		public double Rotation { get; set; }
+		public double TextHeight { get; set; } = 0.2;
+		public double Width { get; set; }
+		public double Height { get; set; }
+		public string TextStyleName { get; set; } = "Standard";
+		public AttachmentPoint Attachment { get; set; } = AttachmentPoint.TopLeft;
+		public FlowDirection FlowDirection { get; set; }
+		public double LineSpacingFactor { get; set; } = 1;
+		public LineSpacingStyle LineSpacingStyle { get; set; }
+		public bool BackgroundFill { get; set; }
+		public Color BackgroundFillColor { get; set; } = Color.FromColorIndex(ColorMethod.ByAci, 7);
+		public double BackgroundScaleFactor { get; set; } = 1.5;
+		public Transparency BackgroundTransparency { get; set; }
+		public ColumnType ColumnType { get; set; }
+		public int ColumnCount { get; set; }
+		public bool ColumnAutoHeight { get; set; }
+		public bool ColumnFlowReversed { get; set; }
+		public double ColumnGutterWidth { get; set; }
+		public double ColumnWidth { get; set; }
+
+		/// <summary>The distance between baselines: five thirds of the text height, by the spacing factor.</summary>
+		public double LineSpaceDistance => TextHeight * 5 / 3 * LineSpacingFactor;
+
+		public double ActualWidth => Width;
+		public double ActualHeight => Height != 0 ? Height : TextHeight;
+		public double Ascent => TextHeight;
+		public double Descent => 0;
+
+		/// <summary>The contents without their format codes: \P is a new paragraph, braces group, other codes end at ';' or are one letter.</summary>
+		public string Text => Regex.Replace(Regex.Replace(Contents.Replace("\\P", "\r\n"), @"\\[A-Za-z][^\\;{}]*;|\\[LlOoKk]|[{}]", ""), @"\\(.)", "$1");
+
+		internal override IEnumerable<Point3d> DefiningPoints => new[] { Location };
+	}
+}

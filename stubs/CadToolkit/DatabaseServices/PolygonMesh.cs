@@ -1,0 +1,21 @@
+// Stands in for the toolkit's polygon mesh (Teigha.DatabaseServices.PolygonMesh).
+using System;
+
+namespace Teigha.DatabaseServices
+{
+	/// <summary>An M by N mesh; the stand-in keeps its sizes and flags, not its vertices.</summary>
+	public class PolygonMesh : Entity
+	{
+		public PolygonMesh() : base(IntPtr.Zero, true)
+		{
+		}
+
+		public PolyMeshType PolyMeshType { get; set; }
+		public int MSize { get; set; }
+		public int NSize { get; set; }
+		public bool IsMClosed { get; set; }
+		public bool IsNClosed { get; set; }
+		public int MSurfaceDensity { get; set; }
+		public int NSurfaceDensity { get; set; }
+	}
+}

@@ -1,0 +1,26 @@
+// Stands in for the toolkit's RotatedDimension (Teigha.DatabaseServices.RotatedDimension).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Teigha.Geometry;
+
+namespace Teigha.DatabaseServices
+{
+	/// <summary>Measures the distance between its extension line points along the direction at Rotation.</summary>
+	public class RotatedDimension : Dimension
+	{
+		public RotatedDimension() : base(IntPtr.Zero, true)
+		{
+		}
+
+		public Point3d XLine1Point { get; set; }
+		public Point3d XLine2Point { get; set; }
+		public Point3d DimLinePoint { get; set; }
+		public double Oblique { get; set; }
+		public double Rotation { get; set; }
+
+		public override double Measurement => Math.Abs((XLine2Point - XLine1Point).Dot(new Vector3d(Math.Cos(Rotation), Math.Sin(Rotation), 0)));
+
+		internal override IEnumerable<Point3d> DefiningPoints => base.DefiningPoints.Concat(new[] { XLine1Point, XLine2Point, DimLinePoint });
+	}
+}

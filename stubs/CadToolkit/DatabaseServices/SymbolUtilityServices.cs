@@ -1,0 +1,11 @@
+// Stands in for the toolkit's symbol utilities (Teigha.DatabaseServices.SymbolUtilityServices).
+namespace Teigha.DatabaseServices
+{
+	public static class SymbolUtilityServices
+	{
+		public static ObjectId GetBlockModelSpaceId(Database db)
+		{
+			return ((BlockTable)db.Find(db.BlockTableId))[BlockTableRecord.ModelSpace];
+		}
+	}
+}
