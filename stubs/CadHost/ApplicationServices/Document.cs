@@ -22,5 +22,8 @@ namespace IntelliCAD.ApplicationServices
 		{
 			return new DocumentLock();
 		}
+
+		/// <summary>The drawing's own transactions.</summary>
+		public TransactionManager TransactionManager => Database.TransactionManager;
 	}
 }

@@ -54,7 +54,7 @@ namespace Teigha.DatabaseServices
 				if (!BlockTableRecord.IsNull)
 					foreach (ObjectId id in (BlockTableRecord)BlockTableRecord.Open(OpenMode.ForRead))
 						foreach (Point3d point in ((Entity)id.Open(OpenMode.ForRead)).DefiningPoints)
-							points.Add(transform * point);
+							points.Add(transform.Transform(point));
 				return points.Count == 0 ? new[] { Position } : (IEnumerable<Point3d>)points;
 			}
 		}

@@ -1,9 +1,9 @@
-// Stands in for the toolkit's database object (Teigha.DatabaseServices.DBObject): its open modes, and erasing undone.
+// Stands in for the toolkit's open modes (Teigha.DatabaseServices.DBObject): the stand-in hands out its
+// objects as they are, so changing how one is open changes nothing; and erasing undone.
 namespace Teigha.DatabaseServices
 {
 	public abstract partial class DBObject
 	{
-		/// <summary>The stand-in hands out its objects open for anything, so a change of mode changes nothing.</summary>
 		public void UpgradeOpen()
 		{
 		}

@@ -38,9 +38,9 @@ namespace Teigha.DatabaseServices
 
 		/// <summary>
 		/// Copies the objects (of any drawing) into the owner, which may be in another drawing, with the
-		/// objects they own. What a copy refers to comes along: its layer, and each symbol table record
-		/// that a property names; a record of the same name already in the owner's drawing takes the
-		/// copied record's values (Replace). The mapping gets each object's pair, source to copy.
+		/// objects they own. What a copy refers to comes along: each symbol table record that a property
+		/// names (an entity's layer, by LayerId); a record of the same name already in the owner's
+		/// drawing takes the copied record's values (Replace). The mapping gets each object's pair, source to copy.
 		/// </summary>
 		public void WblockCloneObjects(ObjectIdCollection identifiers, ObjectId id, IdMapping mapping, DuplicateRecordCloning cloning, bool deferTranslation)
 		{
@@ -54,12 +54,6 @@ namespace Teigha.DatabaseServices
 			DBObject copy = DwgFile.Copy(original, value => Translate(value, mapping));
 			owner.Take(copy);
 			mapping.Add(new IdPair(original.ObjectId, copy.ObjectId, true));
-			if (original is Entity entity)
-			{
-				var layers = (LayerTable)original.Database.Find(original.Database.LayerTableId);
-				if (layers.Has(entity.Layer))
-					Translate(layers[entity.Layer], mapping);
-			}
 			foreach (DBObject owned in original.Database.Objects.Where(obj => obj.OwnerId == original.ObjectId).ToArray())
 				CloneInto(owned, copy, mapping);
 		}

@@ -58,7 +58,7 @@ namespace Teigha.DatabaseServices
 			return (DwgVersion)Enum.Parse(typeof(DwgVersion), magic[1]);
 		}
 
-		/// <summary>A new object of the same type with the same saved values; each id it holds is handed through translate.</summary>
+		/// <summary>A new object of the same type with the same saved values (as the file would give it back); each id it holds is handed through translate.</summary>
 		internal static DBObject Copy(DBObject original, Func<ObjectId, ObjectId> translate)
 		{
 			var copy = (DBObject)Activator.CreateInstance(original.GetType(), true);
@@ -71,7 +71,8 @@ namespace Teigha.DatabaseServices
 			foreach (PropertyInfo property in Saved(original.GetType()))
 			{
 				object value = property.GetValue(original);
-				property.SetValue(copy, value is ObjectId id ? translate(id) : value);
+				if (value != null)
+					property.SetValue(copy, value is ObjectId id ? translate(id) : value);
 			}
 		}
 

@@ -1,7 +1,6 @@
-// Stands in for the toolkit's multiline text (Teigha.DatabaseServices.MText): the members its callers use beside 015's MText.
+// Stands in for the toolkit's multiline text (Teigha.DatabaseServices.MText): the members Compare reads beside 015's MText and MText.Text.cs.
 using System;
 using System.Collections.Generic;
-using System.Text.RegularExpressions;
 using Teigha.Colors;
 using Teigha.Geometry;
 
@@ -14,16 +13,9 @@ namespace Teigha.DatabaseServices
 	/// </summary>
 	public partial class MText
 	{
-		public MText() : base(IntPtr.Zero, true)
-		{
-		}
-
-		public string Contents { get; set; } = "";
-		public Point3d Location { get; set; }
 		public Vector3d Normal { get; set; } = Vector3d.ZAxis;
 		public Vector3d Direction { get; set; } = new Vector3d(1, 0, 0);
 		public double Rotation { get; set; }
-		public double TextHeight { get; set; } = 0.2;
 		public double Width { get; set; }
 		public double Height { get; set; }
 		public string TextStyleName { get; set; } = "Standard";
@@ -49,9 +41,6 @@ namespace Teigha.DatabaseServices
 		public double ActualHeight => Height != 0 ? Height : TextHeight;
 		public double Ascent => TextHeight;
 		public double Descent => 0;
-
-		/// <summary>The contents without their format codes: \P is a new paragraph, braces group, other codes end at ';' or are one letter.</summary>
-		public string Text => Regex.Replace(Regex.Replace(Contents.Replace("\\P", "\r\n"), @"\\[A-Za-z][^\\;{}]*;|\\[LlOoKk]|[{}]", ""), @"\\(.)", "$1");
 
 		internal override IEnumerable<Point3d> DefiningPoints => new[] { Location };
 	}

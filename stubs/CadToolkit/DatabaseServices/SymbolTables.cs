@@ -34,7 +34,10 @@ namespace Teigha.DatabaseServices
 
 		public bool Has(string key)
 		{
-			return records.Exists(id => String.Equals(((SymbolTableRecord)ObjectId.Database.Find(id)).Name, key, StringComparison.OrdinalIgnoreCase));
+			foreach (ObjectId id in records)
+				if (String.Equals(((SymbolTableRecord)ObjectId.Database.Find(id)).Name, key, StringComparison.OrdinalIgnoreCase))
+					return true;
+			return false;
 		}
 
 		internal override void Own(DBObject obj)

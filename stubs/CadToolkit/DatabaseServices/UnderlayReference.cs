@@ -50,7 +50,7 @@ namespace Teigha.DatabaseServices
 			get
 			{
 				Matrix3d transform = Transform;
-				return new[] { transform * new Point3d(0, 0, 0), transform * new Point3d(Width, 0, 0), transform * new Point3d(0, Height, 0), transform * new Point3d(Width, Height, 0) };
+				return new[] { transform.Transform(new Point3d(0, 0, 0)), transform.Transform(new Point3d(Width, 0, 0)), transform.Transform(new Point3d(0, Height, 0)), transform.Transform(new Point3d(Width, Height, 0)) };
 			}
 		}
 	}
