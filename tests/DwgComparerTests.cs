@@ -151,6 +151,22 @@ namespace Tests
         }
 
         [Fact]
+        public void SaysWhenThereIsNothingToCompare()
+        {
+            var d = Drawings();
+            string copy = Path.ChangeExtension(d.Changed, ".copy.dwg");
+            File.Copy(d.Changed, copy);
+
+            var r = Run.Exe("CadHost.exe", "Compare\n" + d.Changed + "\nCompare\n" + copy + ".missing\nCompare\n" + copy + "\n", d.Changed, Plugin);
+
+            Assert.Contains("Two files is the same.", r.Out);
+            Assert.Contains("File not found!", r.Out);
+            Assert.Contains("Two files is equal.", r.Out);
+            Assert.DoesNotContain("Added", r.Out);
+            Assert.DoesNotContain("Exception", r.Out);
+        }
+
+        [Fact]
         public void RefusesADrawingInPaperSpace()
         {
             string path = Path.Combine(Path.GetTempPath(), "compare" + Guid.NewGuid().ToString("N") + ".dwg");

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's AlignedDimension (Teigha.DatabaseServices.AlignedDimension).
+// Stands in for the toolkit's aligned dimension (Teigha.DatabaseServices.AlignedDimension).
 using System;
 using System.Collections.Generic;
 using System.Linq;

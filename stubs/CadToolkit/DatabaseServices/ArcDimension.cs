@@ -1,4 +1,4 @@
-// Stands in for the toolkit's ArcDimension (Teigha.DatabaseServices.ArcDimension).
+// Stands in for the toolkit's arc length dimension (Teigha.DatabaseServices.ArcDimension).
 using System;
 using System.Collections.Generic;
 using System.Linq;

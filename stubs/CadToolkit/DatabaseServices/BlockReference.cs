@@ -34,15 +34,7 @@ namespace Teigha.DatabaseServices
 		public AttributeCollection AttributeCollection => new AttributeCollection(attributes);
 
 		/// <summary>From the block's coordinates to the drawing's: scale, turn about the normal, then move to Position.</summary>
-		public Matrix3d BlockTransform
-		{
-			get
-			{
-				Vector3d.Axes(Normal, out Vector3d xAxis, out Vector3d yAxis);
-				Vector3d x = xAxis * Math.Cos(Rotation) + yAxis * Math.Sin(Rotation), y = yAxis * Math.Cos(Rotation) - xAxis * Math.Sin(Rotation);
-				return Matrix3d.AlignCoordinateSystem(Position, x * ScaleFactors.X, y * ScaleFactors.Y, Normal.Normal() * ScaleFactors.Z);
-			}
-		}
+		public Matrix3d BlockTransform => Matrix3d.Placement(Position, Rotation, Normal, ScaleFactors);
 
 		/// <summary>The block's entities' points placed by BlockTransform; Position, for a block with none.</summary>
 		internal override IEnumerable<Point3d> DefiningPoints

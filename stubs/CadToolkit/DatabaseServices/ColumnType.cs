@@ -1,4 +1,4 @@
-// Stands in for the toolkit's ColumnType values (Teigha.DatabaseServices.ColumnType).
+// Stands in for the toolkit's text column kinds (Teigha.DatabaseServices.ColumnType).
 namespace Teigha.DatabaseServices
 {
 	public enum ColumnType

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's DiametricDimension (Teigha.DatabaseServices.DiametricDimension).
+// Stands in for the toolkit's diameter dimension (Teigha.DatabaseServices.DiametricDimension).
 using System;
 using System.Collections.Generic;
 using System.Linq;

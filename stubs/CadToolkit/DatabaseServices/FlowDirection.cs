@@ -1,4 +1,4 @@
-// Stands in for the toolkit's FlowDirection values (Teigha.DatabaseServices.FlowDirection).
+// Stands in for the toolkit's text flow directions (Teigha.DatabaseServices.FlowDirection).
 namespace Teigha.DatabaseServices
 {
 	public enum FlowDirection

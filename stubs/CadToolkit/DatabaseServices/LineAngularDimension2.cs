@@ -1,4 +1,4 @@
-// Stands in for the toolkit's LineAngularDimension2 (Teigha.DatabaseServices.LineAngularDimension2).
+// Stands in for the toolkit's two-line angular dimension (Teigha.DatabaseServices.LineAngularDimension2).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's LineSpacingStyle values (Teigha.DatabaseServices.LineSpacingStyle).
+// Stands in for the toolkit's line spacing styles (Teigha.DatabaseServices.LineSpacingStyle).
 namespace Teigha.DatabaseServices
 {
 	public enum LineSpacingStyle

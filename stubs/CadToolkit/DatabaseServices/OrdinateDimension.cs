@@ -1,4 +1,4 @@
-// Stands in for the toolkit's OrdinateDimension (Teigha.DatabaseServices.OrdinateDimension).
+// Stands in for the toolkit's ordinate dimension (Teigha.DatabaseServices.OrdinateDimension).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's Point3AngularDimension (Teigha.DatabaseServices.Point3AngularDimension).
+// Stands in for the toolkit's three-point angular dimension (Teigha.DatabaseServices.Point3AngularDimension).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's RadialDimension (Teigha.DatabaseServices.RadialDimension).
+// Stands in for the toolkit's radius dimension (Teigha.DatabaseServices.RadialDimension).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's RadialDimensionLarge (Teigha.DatabaseServices.RadialDimensionLarge).
+// Stands in for the toolkit's jogged radius dimension (Teigha.DatabaseServices.RadialDimensionLarge).
 using System;
 using System.Collections.Generic;
 using System.Linq;

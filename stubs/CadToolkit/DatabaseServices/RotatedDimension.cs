@@ -1,4 +1,4 @@
-// Stands in for the toolkit's RotatedDimension (Teigha.DatabaseServices.RotatedDimension).
+// Stands in for the toolkit's rotated dimension (Teigha.DatabaseServices.RotatedDimension).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,6 @@
 // Stands in for the toolkit's 3D transform (Teigha.Geometry.Matrix3d): a 4 by 4 matrix, row by row.
+using System;
+
 namespace Teigha.Geometry
 {
 	public struct Matrix3d
@@ -30,6 +32,14 @@ namespace Teigha.Geometry
 		internal static Matrix3d AlignCoordinateSystem(Point3d origin, Vector3d xAxis, Vector3d yAxis, Vector3d zAxis)
 		{
 			return new Matrix3d(new[] { xAxis.X, yAxis.X, zAxis.X, origin.X, xAxis.Y, yAxis.Y, zAxis.Y, origin.Y, xAxis.Z, yAxis.Z, zAxis.Z, origin.Z, 0, 0, 0, 1.0 });
+		}
+
+		/// <summary>Scales by the factors, turns by the angle about the normal (in the plane's axes), then moves to the position.</summary>
+		internal static Matrix3d Placement(Point3d position, double rotation, Vector3d normal, Scale3d scale)
+		{
+			Vector3d.Axes(normal, out Vector3d xAxis, out Vector3d yAxis);
+			Vector3d x = xAxis * Math.Cos(rotation) + yAxis * Math.Sin(rotation), y = yAxis * Math.Cos(rotation) - xAxis * Math.Sin(rotation);
+			return AlignCoordinateSystem(position, x * scale.X, y * scale.Y, normal.Normal() * scale.Z);
 		}
 
 		/// <summary>Matrices are equal element by element; a matrix never set is the identity.</summary>
