@@ -1,10 +1,9 @@
-// Stands in for the CAD application's document lock (IntelliCAD.ApplicationServices.DocumentLock).
+// Stands in for the CAD application's document lock (IntelliCAD.ApplicationServices.DocumentLock): the console host runs one command at a time, so there is nothing to hold.
 using System;
 
 namespace IntelliCAD.ApplicationServices
 {
-	/// <summary>The console host runs one command at a time, so no one else can reach the document: the lock has nothing to hold.</summary>
-	public sealed class DocumentLock : IDisposable
+	public class DocumentLock : IDisposable
 	{
 		internal DocumentLock()
 		{

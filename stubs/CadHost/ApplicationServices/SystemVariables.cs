@@ -18,6 +18,8 @@ namespace IntelliCAD.ApplicationServices
 			{ "ICADVER", "14.0" },
 			{ "LUPREC", (short)4 },
 			{ "TILEMODE", new Func<object>(() => (short)(Core.Application.DocumentManager.MdiActiveDocument.Database.TileMode ? 1 : 0)) },
+			{ "VIEWCTR", new Teigha.Geometry.Point3d(0, 0, 0) },
+			{ "VIEWSIZE", 10.0 },
 		};
 	}
 }

@@ -122,11 +122,13 @@ namespace Teigha.DatabaseServices
 			tables.Clear();
 			nextHandle = 1;
 			OriginalFileVersion = DwgFile.Read(this, fileName);
+			Filename = fileName;
 		}
 
 		public void SaveAs(string fileName, DwgVersion version)
 		{
 			DwgFile.Write(this, fileName, version);
+			Filename = fileName;
 		}
 
 		internal IEnumerable<DBObject> Objects => objects.Values;

@@ -9,7 +9,6 @@ namespace Teigha.DatabaseServices
 	{
 		public Vector3d Normal { get; set; } = Vector3d.ZAxis;
 		public double Thickness { get; set; }
-		public Vector3d Delta => EndPoint - StartPoint;
 
 		/// <summary>The angle of the line in the XY plane from the X axis, 0 to 2π.</summary>
 		public double Angle
