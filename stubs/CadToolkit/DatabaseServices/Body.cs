@@ -13,6 +13,9 @@ namespace Teigha.DatabaseServices
 		{
 		}
 
+		public bool IsNull => true;
+		public int NumChanges => 0;
+
 		public static void AcisOut(string fileName, DBObjectCollection entities)
 		{
 		}

@@ -26,6 +26,17 @@ namespace Teigha.DatabaseServices
 		public Bitmap ThumbnailBitmap { get; set; }
 		public bool RetainOriginalThumbnailBitmap { get; set; }
 
+		/// <summary>False when a layout, not model space, is the current space (TILEMODE 0).</summary>
+		public bool TileMode { get; set; } = true;
+
+		/// <summary>The next handle to give, saved so that a handle that was erased is not given again.</summary>
+		[Saved]
+		long HandleSeed
+		{
+			get => nextHandle;
+			set => nextHandle = value;
+		}
+
 		// Header values: solid history shown, solid history recorded.
 		public int ShowHist { get; set; } = 1;
 		public int SolidHist { get; set; }
@@ -34,12 +45,6 @@ namespace Teigha.DatabaseServices
 		{
 			ObjectId id = TableId(typeof(T));
 			return id.IsNull ? AddTable(new T()).ObjectId : id;
-		}
-
-		/// <summary>The id of the object with the handle; null when there is none (the stand-in makes no placeholder objects).</summary>
-		public ObjectId GetObjectId(bool createIfNotFound, Handle objHandle, int xRefId)
-		{
-			return TryGetObjectId(objHandle, out ObjectId id) ? id : default(ObjectId);
 		}
 
 		public void ReadDwgFile(string fileName, FileOpenMode mode, bool allowCPConversion, string password)

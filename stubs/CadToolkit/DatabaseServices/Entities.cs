@@ -61,7 +61,7 @@ namespace Teigha.DatabaseServices
 		public double Circumference => 2 * Math.PI * Radius;
 	}
 
-	public class DBText : Entity
+	public partial class DBText : Entity
 	{
 		public DBText() : base(IntPtr.Zero, true)
 		{

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's entity (Teigha.DatabaseServices.Entity): the working database's defaults, extents and subentities.
+// Stands in for the toolkit's entity (Teigha.DatabaseServices.Entity): the working database's defaults and subentities.
 using System;
 using Teigha.Geometry;
 
@@ -11,9 +11,6 @@ namespace Teigha.DatabaseServices
 		{
 			SetDatabaseDefaults(HostApplicationServices.WorkingDatabase);
 		}
-
-		/// <summary>The box around the entity; one with no geometry in the stand-in has none.</summary>
-		public virtual Extents3d GeometricExtents => throw new Runtime.Exception(Runtime.ErrorStatus.InvalidExtents);
 
 		/// <summary>Highlighting is shown on screen; the stand-in shows no drawing.</summary>
 		public void Highlight(FullSubentityPath subId, bool highlightAll)

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Teigha.DatabaseServices
 {
@@ -13,6 +14,9 @@ namespace Teigha.DatabaseServices
 		public PolyFaceMesh() : base(IntPtr.Zero, true)
 		{
 		}
+
+		public int NumVertices => items.Count(id => id.Database.Find(id) is PolyFaceMeshVertex);
+		public int NumFaces => items.Count(id => id.Database.Find(id) is FaceRecord);
 
 		public ObjectId AppendVertex(PolyFaceMeshVertex vertex)
 		{

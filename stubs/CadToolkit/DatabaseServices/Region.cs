@@ -1,5 +1,6 @@
 // Stands in for the drawing toolkit's region (Teigha.DatabaseServices.Region).
 using System;
+using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
@@ -10,7 +11,12 @@ namespace Teigha.DatabaseServices
 		{
 		}
 
+		public Vector3d Normal { get; set; } = Vector3d.ZAxis;
+		public bool IsNull => true;
+		public int NumChanges => 0;
 		public double Area => 0;
+		public double Perimeter => 0;
+		public Body Body => null;
 
 		public static DBObjectCollection CreateFromCurves(DBObjectCollection curveSegments)
 		{

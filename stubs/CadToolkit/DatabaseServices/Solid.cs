@@ -1,5 +1,6 @@
 // Stands in for the drawing toolkit's 2D solid (Teigha.DatabaseServices.Solid): a filled shape of three or four corners.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Teigha.Geometry;
 
@@ -47,5 +48,7 @@ namespace Teigha.DatabaseServices
 		{
 			corners[index] = point;
 		}
+
+		internal override IEnumerable<Point3d> DefiningPoints => corners;
 	}
 }

@@ -22,6 +22,10 @@ namespace Teigha.DatabaseServices
 
 		public bool RecordHistory { get; set; }
 		public bool ShowHistory { get; set; }
+		public bool IsNull => true;
+		public int NumChanges => 0;
+		public double Area => 0;
+		public Solid3dMassProperties MassProperties => new Solid3dMassProperties();
 
 		public void CreateBox(double xLength, double yLength, double zLength)
 		{

@@ -47,17 +47,6 @@ namespace Teigha.DatabaseServices
 		public bool IsRational => rational;
 		public bool IsNull => controlPoints.Count == 0;
 
-		public bool IsPlanar
-		{
-			get
-			{
-				if (controlPoints.Count < 4)
-					return true;
-				var plane = new Plane(controlPoints[0], controlPoints[1], controlPoints[2]);
-				return controlPoints.All(p => plane.DistanceTo(p) <= Tolerance.Global.EqualPoint);
-			}
-		}
-
 		public NurbsData NurbsData
 		{
 			get

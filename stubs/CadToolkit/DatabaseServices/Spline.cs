@@ -66,6 +66,8 @@ namespace Teigha.DatabaseServices
 			return polyline;
 		}
 
+		internal override IEnumerable<Point3d> DefiningPoints => Spans < 1 ? Enumerable.Empty<Point3d>() : base.DefiningPoints;
+
 		/// <summary>Knot i: the spline's own knots when it was given them; else Degree + 1 zeros, then 1, 2, ... up to Spans, repeated at the end.</summary>
 		double Knot(int index)
 		{

@@ -11,6 +11,10 @@ namespace Teigha.DatabaseServices
 		{
 		}
 
+		public int UIsoLineDensity { get; set; }
+		public int VIsoLineDensity { get; set; }
+		public double Perimeter => 0;
+
 		public void RayTest(Point3d rayBasePoint, Vector3d rayDirection, double rayRadius, out SubentityId[] subentityIds, out DoubleCollection parameters)
 		{
 			subentityIds = new SubentityId[0];

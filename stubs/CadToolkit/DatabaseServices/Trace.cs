@@ -1,5 +1,6 @@
 // Stands in for the drawing toolkit's trace (Teigha.DatabaseServices.Trace): a band of four corners.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Teigha.Geometry;
 
@@ -43,5 +44,7 @@ namespace Teigha.DatabaseServices
 		{
 			corners[index] = point;
 		}
+
+		internal override IEnumerable<Point3d> DefiningPoints => corners;
 	}
 }

@@ -95,7 +95,7 @@ namespace Teigha.Geometry
 		/// <summary>Maps the coordinate system (origin, x, y, z axes) onto another.</summary>
 		public static Matrix3d AlignCoordinateSystem(Point3d fromOrigin, Vector3d fromXAxis, Vector3d fromYAxis, Vector3d fromZAxis, Point3d toOrigin, Vector3d toXAxis, Vector3d toYAxis, Vector3d toZAxis)
 		{
-			return Frame(toOrigin, toXAxis, toYAxis, toZAxis) * Frame(fromOrigin, fromXAxis, fromYAxis, fromZAxis).Inverse();
+			return AlignCoordinateSystem(toOrigin, toXAxis, toYAxis, toZAxis) * AlignCoordinateSystem(fromOrigin, fromXAxis, fromYAxis, fromZAxis).Inverse();
 		}
 
 		/// <summary>Maps plane coordinates (the plane's own axes) to world coordinates.</summary>
@@ -103,7 +103,7 @@ namespace Teigha.Geometry
 		{
 			Vector3d z = plane.Normal.GetNormal();
 			Vector3d x = z.GetPerpendicularVector();
-			return Frame(plane.PointOnPlane, x, z.CrossProduct(x), z);
+			return AlignCoordinateSystem(plane.PointOnPlane, x, z.CrossProduct(x), z);
 		}
 
 		public static Matrix3d PlaneToWorld(Vector3d normal)
@@ -119,11 +119,6 @@ namespace Teigha.Geometry
 		public static Matrix3d WorldToPlane(Vector3d normal)
 		{
 			return PlaneToWorld(normal).Inverse();
-		}
-
-		static Matrix3d Frame(Point3d origin, Vector3d x, Vector3d y, Vector3d z)
-		{
-			return new Matrix3d(new double[] { x.X, y.X, z.X, origin.X, x.Y, y.Y, z.Y, origin.Y, x.Z, y.Z, z.Z, origin.Z, 0, 0, 0, 1 });
 		}
 
 		public Matrix3d PreMultiplyBy(Matrix3d leftSide)
@@ -260,6 +255,20 @@ namespace Teigha.Geometry
 				text.Append(')');
 			}
 			return text.Append(')').ToString();
+		}
+
+		/// <summary>The transform that takes the world's X, Y and Z axes to the three vectors and its origin to the point.</summary>
+		internal static Matrix3d AlignCoordinateSystem(Point3d origin, Vector3d xAxis, Vector3d yAxis, Vector3d zAxis)
+		{
+			return new Matrix3d(new[] { xAxis.X, yAxis.X, zAxis.X, origin.X, xAxis.Y, yAxis.Y, zAxis.Y, origin.Y, xAxis.Z, yAxis.Z, zAxis.Z, origin.Z, 0, 0, 0, 1.0 });
+		}
+
+		/// <summary>Scales by the factors, turns by the angle about the normal (in the plane's axes), then moves to the position.</summary>
+		internal static Matrix3d Placement(Point3d position, double rotation, Vector3d normal, Scale3d scale)
+		{
+			Vector3d.Axes(normal, out Vector3d xAxis, out Vector3d yAxis);
+			Vector3d x = xAxis * Math.Cos(rotation) + yAxis * Math.Sin(rotation), y = yAxis * Math.Cos(rotation) - xAxis * Math.Sin(rotation);
+			return AlignCoordinateSystem(position, x * scale.X, y * scale.Y, normal.GetNormal() * scale.Z);
 		}
 	}
 }
