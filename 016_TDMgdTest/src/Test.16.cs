@@ -538,32 +538,6 @@ namespace TD_MgdTest
     }
 
     /// <summary>
-    /// Adds a layer only when no layer of that name exists. Nothing is committed when it already
-    /// exists, so the transaction is aborted on dispose.
-    /// </summary>
-    public static void createNewLayer(Database db, string layerName)
-    {
-      using (Transaction transaction = db.TransactionManager.StartTransaction())
-      {
-        using (LayerTable layerTable = (LayerTable) transaction.GetObject(db.LayerTableId, OpenMode.ForRead, false))
-        {
-          if (!layerTable.Has(layerName))
-          {
-            using (LayerTableRecord record = new LayerTableRecord())
-            {
-              record.Name = layerName;
-              // The layer table is opened for read and only upgraded when a record is really being
-              // added.
-              layerTable.UpgradeOpen();
-              layerTable.Add((SymbolTableRecord) record);
-            }
-            transaction.Commit();
-          }
-        }
-      }
-    }
-
-    /// <summary>
     /// Appends a line from (4,2,0) to (10,7,0) to model space and returns its id.
     /// </summary>
     private ObjectId CreateLine(Database db)

@@ -508,7 +508,7 @@ namespace TD_MgdTest
 			return CreateDatabase(true, true);
 		}
 
-		internal Database CreateDatabase (bool buildDefaultDrawing, bool noDocument)
+		internal static Database CreateDatabase (bool buildDefaultDrawing, bool noDocument)
 		{
 #pragma warning disable 219
 			Database database = new Database (buildDefaultDrawing, noDocument);
@@ -597,18 +597,18 @@ namespace TD_MgdTest
 		}
 
 
-		internal void Assert(bool b)
+		internal static void Assert(bool b)
 		{
 			Assert(b, "");
 		}
-		internal void Assert(bool b, string str1)
+		internal static void Assert(bool b, string str1)
 		{
 			Assert(b, str1, "");
 		}
 		/// <summary>
 		/// Throws a plain Exception, which DoIt catches and counts as a test failure.
 		/// </summary>
-		internal void Assert(bool b, string str1, string str2)
+		internal static void Assert(bool b, string str1, string str2)
 		{
 			if (!b)
 			{
@@ -712,7 +712,7 @@ namespace TD_MgdTest
 			if (TestAux.isDeleteSaveFiles)
 				File.Delete(TestAux.OutputDirectory + fileName + ".dwg");
 		}
-		internal void SaveAs(Database db, string fileName)
+		internal static void SaveAs(Database db, string fileName)
 		{
 			SaveAs(db, fileName, DwgVersion.AC1032);
 		}
@@ -720,7 +720,7 @@ namespace TD_MgdTest
 		/// Output names end in "TEIGHA.dwg". For example, fileName "Line" becomes OutputDirectory +
 		/// "LineTEIGHA.dwg".
 		/// </summary>
-		internal void SaveAs(Database db, string fileName, DwgVersion version)
+		internal static void SaveAs(Database db, string fileName, DwgVersion version)
         {         
             string strName = TestAux.OutputDirectory + fileName + "TEIGHA.dwg";
 			WriteLine("SaveAs - {0}", strName);

@@ -73,6 +73,32 @@ namespace TD_MgdTest
 
     }
 
+    /// <summary>
+    /// Adds a layer only when no layer of that name exists. Nothing is committed when it already
+    /// exists, so the transaction is aborted on dispose.
+    /// </summary>
+    public static void createNewLayer(Database db, string layerName)
+    {
+      using (Transaction transaction = db.TransactionManager.StartTransaction())
+      {
+        using (LayerTable layerTable = (LayerTable) transaction.GetObject(db.LayerTableId, OpenMode.ForRead, false))
+        {
+          if (!layerTable.Has(layerName))
+          {
+            using (LayerTableRecord record = new LayerTableRecord())
+            {
+              record.Name = layerName;
+              // The layer table is opened for read and only upgraded when a record is really being
+              // added.
+              layerTable.UpgradeOpen();
+              layerTable.Add((SymbolTableRecord) record);
+            }
+            transaction.Commit();
+          }
+        }
+      }
+    }
+
     private ObjectId Add_LinetypeTableRecord(string Name, Database db)
     {
       using (LinetypeTable lineTable = (LinetypeTable)db.TransactionManager.GetObject(db.LinetypeTableId, OpenMode.ForWrite))

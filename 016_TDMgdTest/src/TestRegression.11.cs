@@ -4,20 +4,11 @@ using System.IO;
 using System.IO.Packaging;
 using System.Windows.Documents.Serialization;
 using System.Linq;
-using Teigha.Core;
 using Teigha.Colors;
 using Teigha.Geometry;
 using Teigha.GraphicsInterface;
-using Teigha.Plugins;
 using Teigha.DatabaseServices;
-using Teigha.DatabaseServices.Constraints;
 using Teigha.Runtime;
-using Teigha.EditorInput;
-using Teigha.Brep;
-using Teigha.LayerManagement;
-using Teigha.Publishing;
-using Teigha.MenuWSInterop;
-using Teigha.Interop;
 
 namespace TD_MgdTest
 {

@@ -9,8 +9,6 @@ using Teigha.DatabaseServices;
 using Teigha.Geometry;
 #region namespace Teigha.BoundaryRepresentation
 using Teigha.BoundaryRepresentation;
-using Teigha.PlottingServices;
-using Teigha.TestCases;
 #endregion namespace Teigha.BoundaryRepresentation
 namespace TD_MgdTest
 {

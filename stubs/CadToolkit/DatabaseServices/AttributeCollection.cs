@@ -8,10 +8,18 @@ namespace Teigha.DatabaseServices
 	public class AttributeCollection : IEnumerable<ObjectId>
 	{
 		readonly List<ObjectId> ids;
+		readonly BlockReference owner;
 
-		internal AttributeCollection(List<ObjectId> ids)
+		internal AttributeCollection(List<ObjectId> ids, BlockReference owner)
 		{
 			this.ids = ids;
+			this.owner = owner;
+		}
+
+		/// <summary>Adds the attribute to the drawing, owned by the block reference.</summary>
+		public ObjectId AppendAttribute(AttributeReference attributeToAdd)
+		{
+			return owner.Take(attributeToAdd);
 		}
 
 		public int Count => ids.Count;

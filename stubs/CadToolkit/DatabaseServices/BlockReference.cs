@@ -9,7 +9,7 @@ namespace Teigha.DatabaseServices
 	/// An insertion of a block: at Position, turned by Rotation about Normal and scaled by
 	/// ScaleFactors; it owns its attributes.
 	/// </summary>
-	public class BlockReference : Entity
+	public partial class BlockReference : Entity
 	{
 		readonly List<ObjectId> attributes = new List<ObjectId>();
 
@@ -31,7 +31,7 @@ namespace Teigha.DatabaseServices
 		public string Name => BlockTableRecord.IsNull ? "" : ((BlockTableRecord)BlockTableRecord.Open(OpenMode.ForRead)).Name;
 		public bool IsDynamicBlock => false;
 		public DynamicBlockReferencePropertyCollection DynamicBlockReferencePropertyCollection => new DynamicBlockReferencePropertyCollection();
-		public AttributeCollection AttributeCollection => new AttributeCollection(attributes);
+		public AttributeCollection AttributeCollection => new AttributeCollection(attributes, this);
 
 		/// <summary>From the block's coordinates to the drawing's: scale, turn about the normal, then move to Position.</summary>
 		public Matrix3d BlockTransform => Matrix3d.Placement(Position, Rotation, Normal, ScaleFactors);

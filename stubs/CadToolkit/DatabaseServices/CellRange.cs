@@ -1,11 +1,86 @@
 // Stands in for the toolkit's range of table cells (Teigha.DatabaseServices.CellRange).
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
 namespace Teigha.DatabaseServices
 {
-	/// <summary>A range of a table's cells.</summary>
-	public class CellRange
+	/// <summary>A range of a table's cells, from its top left cell to its bottom right one.</summary>
+	public class CellRange : IEnumerable<CellReference>
 	{
-		internal CellRange()
+		readonly Table table;
+
+		CellRange(Table table, int topRow, int leftColumn, int bottomRow, int rightColumn)
 		{
+			this.table = table;
+			TopRow = topRow;
+			LeftColumn = leftColumn;
+			BottomRow = bottomRow;
+			RightColumn = rightColumn;
+		}
+
+		public static CellRange Create(Table table, int topRow, int leftColumn, int bottomRow, int rightColumn)
+		{
+			return new CellRange(table, topRow, leftColumn, bottomRow, rightColumn);
+		}
+
+		public int TopRow { get; }
+		public int LeftColumn { get; }
+		public int BottomRow { get; }
+		public int RightColumn { get; }
+
+		/// <summary>The cell at the row and column of the table.</summary>
+		public CellRange this[int row, int column] => new CellRange(table, row, column, row, column);
+
+		/// <summary>The text of the range's top left cell; set, of each of its cells.</summary>
+		public string TextString
+		{
+			get => table.TextOf(TopRow, LeftColumn);
+			set => Each(cell => table.SetText(cell, value));
+		}
+
+		/// <summary>The text height of the cells when they all have the same one, else null.</summary>
+		public double? TextHeight
+		{
+			get
+			{
+				double?[] heights = this.Select(cell => table.TextHeightOf(cell)).Distinct().ToArray();
+				return heights.Length == 1 ? heights[0] : null;
+			}
+			set => Each(cell => table.SetTextHeight(cell, value));
+		}
+
+		/// <summary>True when the range lies in one merged range of the table, false when none of its cells is merged, else null.</summary>
+		public bool? IsMerged
+		{
+			get
+			{
+				if (table.MergedRanges.Any(merged => merged.Holds(this)))
+					return true;
+				return this.Any(cell => table.MergedRanges.Any(merged => merged.Holds(cell.Row, cell.Column))) ? (bool?)null : false;
+			}
+		}
+
+		internal bool Holds(CellRange range) => Holds(range.TopRow, range.LeftColumn) && Holds(range.BottomRow, range.RightColumn);
+
+		internal bool Holds(int row, int column) => row >= TopRow && row <= BottomRow && column >= LeftColumn && column <= RightColumn;
+
+		void Each(System.Action<CellReference> action)
+		{
+			foreach (CellReference cell in this)
+				action(cell);
+		}
+
+		public IEnumerator<CellReference> GetEnumerator()
+		{
+			for (int row = TopRow; row <= BottomRow; row++)
+				for (int column = LeftColumn; column <= RightColumn; column++)
+					yield return new CellReference(row, column);
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
 		}
 	}
 }

@@ -4,8 +4,13 @@ namespace Teigha.DatabaseServices
 	/// <summary>A table's columns.</summary>
 	public class ColumnsCollection
 	{
-		internal ColumnsCollection()
+		readonly Table table;
+
+		internal ColumnsCollection(Table table)
 		{
+			this.table = table;
 		}
+
+		public int Count => table.NumColumns;
 	}
 }

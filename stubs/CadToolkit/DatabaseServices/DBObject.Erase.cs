@@ -3,8 +3,8 @@ namespace Teigha.DatabaseServices
 {
 	public abstract partial class DBObject
 	{
-		/// <summary>The database the object is in; null until it is added.</summary>
-		public Database Database => ObjectId.Database;
+		/// <summary>The database the object is in; until it is added, the one whose defaults it took (else null).</summary>
+		public Database Database => ObjectId.Database ?? DefaultsDatabase;
 
 		public bool IsErased { get; private set; }
 

@@ -47,14 +47,15 @@ namespace Teigha.DatabaseServices
 		{
 			Database target = id.Database;
 			foreach (ObjectId source in identifiers)
-				target.CloneInto(source.Database.Find(source), target.Find(id), mapping);
+				target.CloneInto(source.Database.Find(source), target.Find(id), mapping, true);
 		}
 
-		void CloneInto(DBObject original, DBObject owner, IdMapping mapping)
+		/// <summary>Copies an object into the owner; primary when it was asked for, not brought along by another.</summary>
+		void CloneInto(DBObject original, DBObject owner, IdMapping mapping, bool primary = false)
 		{
 			DBObject copy = DwgFile.Copy(original, value => Translate(value, mapping));
 			owner.Take(copy);
-			mapping.Add(new IdPair(original.ObjectId, copy.ObjectId, true));
+			mapping.Add(new IdPair(original.ObjectId, copy.ObjectId, true, primary));
 			foreach (DBObject owned in original.Database.Objects.Where(obj => obj.OwnerId == original.ObjectId).ToArray())
 				CloneInto(owned, copy, mapping);
 		}

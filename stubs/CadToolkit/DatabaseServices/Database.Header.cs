@@ -60,7 +60,9 @@ namespace Teigha.DatabaseServices
 		/// <summary>Writes the drawing in the stand-in's own file format (DXF is not rebuilt), so it reads back like a saved drawing.</summary>
 		public void DxfOut(string fileName, int precision, DwgVersion version)
 		{
+			BeginDxfOut?.Invoke(this, EventArgs.Empty);
 			SaveAs(fileName, version);
+			DxfOutComplete?.Invoke(this, EventArgs.Empty);
 		}
 	}
 }

@@ -14,7 +14,10 @@ namespace Teigha.DatabaseServices
 		AC1021,
 		AC1024,
 		AC1027,
-		AC1032
+		AC1032,
+		AC1015,
+		AC1800,
+		Newest
 	}
 
 	public enum OpenMode
@@ -127,12 +130,15 @@ namespace Teigha.DatabaseServices
 			nextHandle = 1;
 			OriginalFileVersion = DwgFile.Read(this, fileName);
 			Filename = fileName;
+			DwgFileOpened?.Invoke(this, new DatabaseIOEventArgs(fileName));
 		}
 
 		public void SaveAs(string fileName, DwgVersion version)
 		{
+			BeginSave?.Invoke(this, new DatabaseIOEventArgs(fileName));
 			DwgFile.Write(this, fileName, version);
 			Filename = fileName;
+			SaveComplete?.Invoke(this, new DatabaseIOEventArgs(fileName));
 		}
 
 		internal IEnumerable<DBObject> Objects => objects.Values;
@@ -189,6 +195,7 @@ namespace Teigha.DatabaseServices
 		{
 			ObjectId.Database.Add(obj, ObjectId);
 			Own(obj);
+			obj.Joined();
 			return obj.ObjectId;
 		}
 

@@ -11,7 +11,7 @@ namespace Teigha.DatabaseServices
 	/// Standard style), its text, and the measurement that each kind works out from its points. The
 	/// dimension's block (lines, arrows, text) is not drawn; its extents are its defining points.
 	/// </summary>
-	public abstract class Dimension : Entity
+	public abstract partial class Dimension : Entity
 	{
 		protected internal Dimension(IntPtr unmanagedObjPtr, bool autoDelete) : base(unmanagedObjPtr, autoDelete)
 		{
@@ -43,9 +43,9 @@ namespace Teigha.DatabaseServices
 		public int Dimatfit { get; set; } = 3;
 		public int Dimaunit { get; set; }
 		public short Dimazin { get; set; }
-		public ObjectId Dimblk1s { get; set; }
-		public ObjectId Dimblk2s { get; set; }
-		public ObjectId Dimblks { get; set; }
+		public string Dimblk1s { get; set; } = "";
+		public string Dimblk2s { get; set; } = "";
+		public string Dimblks { get; set; } = "";
 		public double Dimcen { get; set; } = 0.09;
 		public Color Dimclrd { get; set; } = Color.FromColorIndex(ColorMethod.ByBlock, 0);
 		public Color Dimclre { get; set; } = Color.FromColorIndex(ColorMethod.ByBlock, 0);
@@ -64,7 +64,7 @@ namespace Teigha.DatabaseServices
 		public double Dimgap { get; set; } = 0.09;
 		public double Dimjogang { get; set; } = Math.PI / 4;
 		public int Dimjust { get; set; }
-		public ObjectId Dimldrblks { get; set; }
+		public string Dimldrblks { get; set; } = "";
 		public double Dimlfac { get; set; } = 1;
 		public bool Dimlim { get; set; }
 		public ObjectId Dimltex1 { get; set; }

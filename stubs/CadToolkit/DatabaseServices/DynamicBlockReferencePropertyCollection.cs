@@ -12,5 +12,7 @@ namespace Teigha.DatabaseServices
 		}
 
 		public int Count => 0;
+
+		public DynamicBlockReferenceProperty this[int index] => throw new ArgumentOutOfRangeException(nameof(index));
 	}
 }

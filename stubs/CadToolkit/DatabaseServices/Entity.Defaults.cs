@@ -27,6 +27,7 @@ namespace Teigha.DatabaseServices
 		/// <summary>Takes the drawing's current layer.</summary>
 		public virtual void SetDatabaseDefaults(Database database)
 		{
+			DefaultsDatabase = database;
 			LayerId = database.Clayer;
 		}
 

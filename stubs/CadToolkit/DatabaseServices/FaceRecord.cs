@@ -4,7 +4,7 @@ using System;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A face by the numbers (from 1) of its vertices in the mesh; 0 for a missing fourth.</summary>
-	public class FaceRecord : Entity
+	public partial class FaceRecord : Entity
 	{
 		public FaceRecord() : base(IntPtr.Zero, true)
 		{

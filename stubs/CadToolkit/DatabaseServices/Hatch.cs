@@ -6,7 +6,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A hatch keeps its pattern and gradient settings; the stand-in does not keep boundary loops or work out pattern lines, so it has none and no area.</summary>
-	public class Hatch : Entity
+	public partial class Hatch : Entity
 	{
 		public Hatch() : base(IntPtr.Zero, true)
 		{

@@ -4,6 +4,7 @@ namespace Teigha.DatabaseServices
 	public enum HatchPatternType
 	{
 		UserDefined,
-		PreDefined
+		PreDefined,
+		CustomDefined
 	}
 }

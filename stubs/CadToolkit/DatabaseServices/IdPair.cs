@@ -3,15 +3,21 @@ namespace Teigha.DatabaseServices
 {
 	public struct IdPair
 	{
-		internal IdPair(ObjectId key, ObjectId value, bool isCloned)
+		internal IdPair(ObjectId key, ObjectId value, bool isCloned) : this(key, value, isCloned, false)
+		{
+		}
+
+		internal IdPair(ObjectId key, ObjectId value, bool isCloned, bool isPrimary)
 		{
 			Key = key;
 			Value = value;
 			IsCloned = isCloned;
+			IsPrimary = isPrimary;
 		}
 
 		public ObjectId Key { get; }
 		public ObjectId Value { get; }
 		public bool IsCloned { get; }
+		public bool IsPrimary { get; }
 	}
 }

@@ -8,7 +8,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A polyline whose vertices are Vertex2d objects that it owns; its segments are those of its simple vertices.</summary>
-	public class Polyline2d : Curve, IEnumerable<ObjectId>
+	public partial class Polyline2d : Curve, IEnumerable<ObjectId>
 	{
 		readonly List<ObjectId> vertices = new List<ObjectId>();
 
@@ -47,13 +47,13 @@ namespace Teigha.DatabaseServices
 		public double Thickness { get; set; }
 		public double Length => Segments.Length;
 
-		internal override IEnumerable<Point3d> DefiningPoints => vertices.Count == 0 ? Enumerable.Empty<Point3d>() : base.DefiningPoints;
+		internal override IEnumerable<Point3d> DefiningPoints => !Vertices.Any() ? Enumerable.Empty<Point3d>() : base.DefiningPoints;
 
 		PolylineSegments Segments
 		{
 			get
 			{
-				Vertex2d[] simple = vertices.Select(id => (Vertex2d)id.Open(OpenMode.ForRead)).Where(v => v.VertexType != Vertex2dType.SplineVertex).ToArray();
+				Vertex2d[] simple = Vertices.Where(v => v.VertexType != Vertex2dType.SplineVertex).ToArray();
 				return new PolylineSegments(simple.Select(v => v.Position).ToArray(), simple.Select(v => v.Bulge).ToArray(), Closed);
 			}
 		}

@@ -8,7 +8,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A polyline of straight segments through PolylineVertex3d objects that it owns; vertex i sits at parameter i.</summary>
-	public class Polyline3d : Curve, IEnumerable<ObjectId>
+	public partial class Polyline3d : Curve, IEnumerable<ObjectId>
 	{
 		readonly List<ObjectId> vertices = new List<ObjectId>();
 
@@ -43,13 +43,13 @@ namespace Teigha.DatabaseServices
 			vertices.Remove(obj.ObjectId);
 		}
 
-		internal override IEnumerable<Point3d> DefiningPoints => vertices.Count == 0 ? Enumerable.Empty<Point3d>() : base.DefiningPoints;
+		internal override IEnumerable<Point3d> DefiningPoints => !Vertices.Any() ? Enumerable.Empty<Point3d>() : base.DefiningPoints;
 
 		PolylineSegments Segments
 		{
 			get
 			{
-				Point3d[] points = vertices.Select(id => ((PolylineVertex3d)id.Open(OpenMode.ForRead)).Position).ToArray();
+				Point3d[] points = Vertices.Select(v => v.Position).ToArray();
 				return new PolylineSegments(points, new double[points.Length], Closed);
 			}
 		}

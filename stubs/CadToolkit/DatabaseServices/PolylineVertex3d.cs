@@ -5,7 +5,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A vertex of a Polyline3d, which owns it.</summary>
-	public class PolylineVertex3d : Entity
+	public partial class PolylineVertex3d : Entity
 	{
 		public PolylineVertex3d() : base(IntPtr.Zero, true)
 		{

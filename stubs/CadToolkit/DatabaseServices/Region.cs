@@ -5,7 +5,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A bounded flat area. Regions are modelled bodies, which the stand-in does not rebuild: none are made from curves.</summary>
-	public class Region : Entity
+	public partial class Region : Entity
 	{
 		public Region() : base(IntPtr.Zero, true)
 		{

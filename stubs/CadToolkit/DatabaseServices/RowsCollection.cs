@@ -4,8 +4,13 @@ namespace Teigha.DatabaseServices
 	/// <summary>A table's rows.</summary>
 	public class RowsCollection
 	{
-		internal RowsCollection()
+		readonly Table table;
+
+		internal RowsCollection(Table table)
 		{
+			this.table = table;
 		}
+
+		public int Count => table.NumRows;
 	}
 }

@@ -7,7 +7,7 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	public class Section : Entity
+	public partial class Section : Entity
 	{
 		public Section() : base(IntPtr.Zero, true)
 		{

@@ -56,6 +56,9 @@ namespace Teigha.DatabaseServices
 			}
 			set
 			{
+				// A rational spline is weighted: it needs a weight for each control point.
+				if (value.Rational && value.GetWeights().Count != value.GetControlPoints().Count)
+					throw new Runtime.Exception("eGeneralModelingFailure");
 				SetNurbs(value.Degree, value.GetControlPoints(), value.GetKnots(), value.GetWeights());
 				rational = value.Rational;
 				fitPoints.Clear();

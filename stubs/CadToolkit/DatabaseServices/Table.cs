@@ -3,8 +3,8 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>A table: a block reference of rows and columns. The stand-in keeps its sizes and settings, not its cells' contents.</summary>
-	public class Table : BlockReference
+	/// <summary>A table: a block reference of rows and columns. The stand-in keeps its sizes and settings, and its cells' text (not saved).</summary>
+	public partial class Table : BlockReference
 	{
 		public int NumRows { get; set; }
 		public int NumColumns { get; set; }
@@ -22,12 +22,12 @@ namespace Teigha.DatabaseServices
 		public TableBreakFlowDirection BreakFlowDirection { get; set; }
 		public TableBreakOptions BreakOptions { get; set; }
 
-		/// <summary>Nothing is picked in a console: a table has no sub-selection.</summary>
-		public bool HasSubSelection => false;
-		public CellRange SubSelection => null;
+		/// <summary>The cells picked in the table; none until set.</summary>
+		public bool HasSubSelection => SubSelection != null;
+		public CellRange SubSelection { get; set; }
 
-		public CellRange Cells => new CellRange();
-		public ColumnsCollection Columns => new ColumnsCollection();
-		public RowsCollection Rows => new RowsCollection();
+		public CellRange Cells => CellRange.Create(this, 0, 0, NumRows - 1, NumColumns - 1);
+		public ColumnsCollection Columns => new ColumnsCollection(this);
+		public RowsCollection Rows => new RowsCollection(this);
 	}
 }

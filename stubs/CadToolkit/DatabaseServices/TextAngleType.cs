@@ -3,6 +3,7 @@ namespace Teigha.DatabaseServices
 {
 	public enum TextAngleType
 	{
-		InsertAngle
+		InsertAngle,
+		HorizontalAngle
 	}
 }

@@ -40,13 +40,13 @@ namespace Teigha.DatabaseServices
 
 		public DBObject GetObject(ObjectId id, OpenMode mode)
 		{
-			return id.Database.Find(id);
+			return Keep(id.Database.Find(id));
 		}
 
 		/// <summary>With openErased, an object erased in this session opens too.</summary>
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
 		{
-			return openErased ? id.Database.FindErased(id) : id.Database.Find(id);
+			return Keep(openErased ? id.Database.FindErased(id) : id.Database.Find(id));
 		}
 
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)
@@ -57,6 +57,7 @@ namespace Teigha.DatabaseServices
 		/// <summary>The object is already in the database (added by its table or block).</summary>
 		public void AddNewlyCreatedDBObject(DBObject obj, bool add)
 		{
+			Keep(obj);
 		}
 
 		public void Commit()

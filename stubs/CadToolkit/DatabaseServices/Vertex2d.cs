@@ -7,11 +7,14 @@ namespace Teigha.DatabaseServices
 	public enum Vertex2dType
 	{
 		SimpleVertex,
-		SplineVertex
+		SplineVertex,
+		CurveFitVertex,
+		SplineFitVertex,
+		SplineControlVertex
 	}
 
 	/// <summary>A vertex of a Polyline2d, which owns it.</summary>
-	public class Vertex2d : Entity
+	public partial class Vertex2d : Entity
 	{
 		public Vertex2d() : base(IntPtr.Zero, true)
 		{

@@ -4,7 +4,7 @@ using System;
 namespace Teigha.Geometry
 {
 	/// <summary>An arc about Center in the plane of Normal, from StartAngle to EndAngle measured from ReferenceVector.</summary>
-	public class CircularArc3d
+	public partial class CircularArc3d : Curve3d
 	{
 		public CircularArc3d()
 		{

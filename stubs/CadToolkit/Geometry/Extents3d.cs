@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Teigha.Geometry
 {
-	public struct Extents3d
+	public partial struct Extents3d
 	{
 		public Extents3d(Point3d min, Point3d max)
 		{
@@ -12,8 +12,8 @@ namespace Teigha.Geometry
 			MaxPoint = max;
 		}
 
-		public Point3d MinPoint { get; }
-		public Point3d MaxPoint { get; }
+		public Point3d MinPoint { get; private set; }
+		public Point3d MaxPoint { get; private set; }
 
 		/// <summary>The smallest box that holds the points.</summary>
 		internal static Extents3d Of(IEnumerable<Point3d> points)

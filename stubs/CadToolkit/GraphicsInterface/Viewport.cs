@@ -6,7 +6,7 @@ using Teigha.Runtime;
 namespace Teigha.GraphicsInterface
 {
 	/// <summary>A view of the drawing; unset, it looks down the Z axis.</summary>
-	public class Viewport : RXObject
+	public partial class Viewport : RXObject
 	{
 		protected Viewport() : base(IntPtr.Zero, true)
 		{

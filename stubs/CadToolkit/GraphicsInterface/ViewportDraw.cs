@@ -1,7 +1,7 @@
 // Stands in for the toolkit's per-viewport drawing context (Teigha.GraphicsInterface.ViewportDraw): nothing is rendered.
 namespace Teigha.GraphicsInterface
 {
-	public class ViewportDraw
+	public partial class ViewportDraw
 	{
 		internal ViewportDraw()
 		{

@@ -3,7 +3,7 @@ using System;
 
 namespace Teigha.Runtime
 {
-	public class RxVariant : RXObject
+	public partial class RxVariant : RXObject
 	{
 		public RxVariant(bool value) : this((object)value)
 		{

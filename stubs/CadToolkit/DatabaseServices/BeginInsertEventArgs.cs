@@ -1,0 +1,16 @@
+// Stands in for the toolkit's arguments of the start of an insert (Teigha.DatabaseServices.BeginInsertEventArgs).
+using System;
+
+namespace Teigha.DatabaseServices
+{
+	public class BeginInsertEventArgs : EventArgs
+	{
+		internal BeginInsertEventArgs(Database from)
+		{
+			From = from;
+		}
+
+		/// <summary>The drawing inserted from.</summary>
+		public Database From { get; }
+	}
+}

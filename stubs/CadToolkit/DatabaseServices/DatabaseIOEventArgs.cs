@@ -1,0 +1,15 @@
+// Stands in for the toolkit's arguments of a drawing's file events (Teigha.DatabaseServices.DatabaseIOEventArgs).
+using System;
+
+namespace Teigha.DatabaseServices
+{
+	public class DatabaseIOEventArgs : EventArgs
+	{
+		internal DatabaseIOEventArgs(string fileName)
+		{
+			FileName = fileName;
+		}
+
+		public string FileName { get; }
+	}
+}

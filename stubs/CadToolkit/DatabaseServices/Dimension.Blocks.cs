@@ -1,0 +1,13 @@
+// Stands in for the toolkit's dimension (Teigha.DatabaseServices.Dimension): its style and its arrow blocks by id.
+namespace Teigha.DatabaseServices
+{
+	public abstract partial class Dimension
+	{
+		public ObjectId DimensionStyle { get; set; }
+
+		/// <summary>The arrow blocks by id; the names (Dimblks, Dimblk1s, Dimblk2s) are kept on their own.</summary>
+		public ObjectId Dimblk { get; set; }
+		public ObjectId Dimblk1 { get; set; }
+		public ObjectId Dimblk2 { get; set; }
+	}
+}

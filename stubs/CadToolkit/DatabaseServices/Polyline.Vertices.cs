@@ -1,0 +1,25 @@
+// Stands in for the toolkit's lightweight polyline (Teigha.DatabaseServices.Polyline): each vertex's values, and reversing it.
+using Teigha.Geometry;
+
+namespace Teigha.DatabaseServices
+{
+	public partial class Polyline
+	{
+		public Point2d GetPoint2dAt(int index) => vertices[index].Point;
+		public double GetBulgeAt(int index) => vertices[index].Bulge;
+		public double GetStartWidthAt(int index) => vertices[index].StartWidth;
+		public double GetEndWidthAt(int index) => vertices[index].EndWidth;
+
+		/// <summary>The same vertices the other way round; each segment keeps its arc and widths, so its bulge turns sign and its widths swap as it moves.</summary>
+		public void ReverseCurve()
+		{
+			var old = vertices.ToArray();
+			int count = old.Length;
+			for (int i = 0; i < count; i++)
+			{
+				var segment = old[((count - 2 - i) % count + count) % count];
+				vertices[i] = (old[count - 1 - i].Point, -segment.Bulge, segment.EndWidth, segment.StartWidth);
+			}
+		}
+	}
+}

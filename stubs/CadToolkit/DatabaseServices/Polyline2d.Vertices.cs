@@ -1,0 +1,62 @@
+// Stands in for the toolkit's 2D polyline (Teigha.DatabaseServices.Polyline2d): made from points, appending, reversing and straightening vertices.
+using System.Collections.Generic;
+using System.Linq;
+using Teigha.Geometry;
+
+namespace Teigha.DatabaseServices
+{
+	/// <summary>
+	/// Vertices given before the polyline is in a drawing are kept with it and join the drawing with it.
+	/// The kind of polyline is kept; its segments are always those of its simple vertices (fitting a
+	/// curve or spline through them is not rebuilt).
+	/// </summary>
+	public partial class Polyline2d
+	{
+		readonly List<Vertex2d> detached = new List<Vertex2d>();
+
+		public Polyline2d(Poly2dType type, Point3dCollection vertices, double elevation, bool closed, double startWidth, double endWidth, DoubleCollection bulges) : this()
+		{
+			PolyType = type;
+			Elevation = elevation;
+			Closed = closed;
+			for (int i = 0; i < vertices.Count; i++)
+				AppendVertex(new Vertex2d(vertices[i], bulges == null || i >= bulges.Count ? 0 : bulges[i], startWidth, endWidth, 0));
+		}
+
+		IEnumerable<Vertex2d> Vertices => vertices.Select(id => (Vertex2d)id.Open(OpenMode.ForRead)).Concat(detached);
+
+		public ObjectId AppendVertex(Vertex2d vertexToAppend)
+		{
+			if (ObjectId.IsNull)
+				detached.Add(vertexToAppend);
+			else
+				Take(vertexToAppend);
+			return vertexToAppend.ObjectId;
+		}
+
+		internal override void Joined()
+		{
+			foreach (Vertex2d vertex in detached)
+				Take(vertex);
+			detached.Clear();
+		}
+
+		/// <summary>The same vertices the other way round; each segment keeps its arc, so its bulge turns sign and moves with it.</summary>
+		public void ReverseCurve()
+		{
+			Vertex2d[] all = Vertices.ToArray();
+			double[] bulges = all.Select(v => v.Bulge).ToArray();
+			int count = all.Length;
+			for (int i = 0; i < count; i++)
+				all[count - 1 - i].Bulge = -bulges[((count - 2 - i) % count + count) % count];
+			vertices.Reverse();
+			detached.Reverse();
+		}
+
+		/// <summary>Makes it a simple polyline; the stand-in makes no fit vertices, so its vertices stay as they are.</summary>
+		public void Straighten()
+		{
+			PolyType = Poly2dType.SimplePoly;
+		}
+	}
+}
