@@ -122,5 +122,19 @@ namespace Tests
             Assert.Contains("TESTNAME:LineSegment3dOverlapCheck_Test", log);
             Assert.Contains("SUCCESS", log);
         }
+
+        [Fact]
+        public void RegressionTestCloningLinesPasses()
+        {
+            int passed = TestCore.testsPassed;
+
+            string output = DoTests("DeepCloneObjects_7694", NewFolder(), NewFolder());
+
+            Assert.Contains("TESTNAME:DeepCloneObjects_7694", output);
+            Assert.Contains("SUCCESS", output);
+            Assert.Equal(passed + 1, TestCore.testsPassed);
+            // Each of the two lines asked for is cloned as a primary object.
+            Assert.Equal(2, output.Split('\n').Count(line => line.Contains("IsPrimary - True")));
+        }
     }
 }

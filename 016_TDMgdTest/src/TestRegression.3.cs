@@ -579,15 +579,13 @@ namespace TD_MgdTest
 
         private void WorkingDatabase_BeginDxfOut(object sender, EventArgs e)
         {
-            // The log text reads BeginDxfIn, but this handler is for BeginDxfOut.
-            WriteLine("WorkingDatabase_BeginDxfIn");
+            WriteLine("WorkingDatabase_BeginDxfOut");
             iCounter++;
         }
 
         private void WorkingDatabase_DxfOutComplete(object sender, EventArgs e)
         {
-            // The log text reads DxfInComplete, but this handler is for DxfOutComplete.
-            WriteLine("WorkingDatabase_DxfInComplete");
+            WriteLine("WorkingDatabase_DxfOutComplete");
             iCounter++;
         }
 
