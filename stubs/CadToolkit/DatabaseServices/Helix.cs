@@ -24,7 +24,14 @@ namespace Teigha.DatabaseServices
 		{
 		}
 
-		public ConstrainType Constrain { get; set; } = ConstrainType.Turns;
+		/// <summary>The axis point in the drawing file; read first, so that the values after it are taken about it.</summary>
+		[Saved]
+		internal Point3d AxisPoint
+		{
+			get => axisPoint;
+			set => axisPoint = value;
+		}
+
 		public double TopRadius { get; set; } = 1;
 		public bool Twist { get; set; } = true;
 
@@ -95,6 +102,9 @@ namespace Teigha.DatabaseServices
 					turns = height / value;
 			}
 		}
+
+		/// <summary>Which of Height, Turns and TurnHeight stays when another changes; read from the file after them, so that they are taken as saved.</summary>
+		public ConstrainType Constrain { get; set; } = ConstrainType.Turns;
 
 		/// <summary>The angle of the winding to the base plane at the base radius.</summary>
 		public double TurnSlope => Math.Atan2(TurnHeight, 2 * Math.PI * BaseRadius);
