@@ -13,7 +13,7 @@ using Teigha.Internal.DatabaseServices;
 
 namespace TD_MgdTest
 {
-    internal class Test : TestCore
+    internal partial class Test : TestCore
     {
         private void BlockPropertiesTable_Test()
         {

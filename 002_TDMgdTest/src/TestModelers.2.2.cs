@@ -1,5 +1,6 @@
 using Teigha.DatabaseServices;
 using Teigha.Geometry;
+using Surface = Teigha.DatabaseServices.Surface;
 using System;
 
 namespace TD_MgdTest

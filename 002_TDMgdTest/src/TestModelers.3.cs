@@ -3,6 +3,7 @@ using Teigha.Runtime;
 using Teigha.GraphicsInterface;
 using Teigha.Geometry;
 using Teigha.DatabaseServices;
+using Surface = Teigha.DatabaseServices.Surface;
 
 using UI = System.Windows;
 
@@ -37,7 +38,7 @@ namespace TD_MgdTest
           using (BlockTableRecord btr = transaction.GetObject(database.CurrentSpaceId, 
             OpenMode.ForWrite, exFlag) as BlockTableRecord)
           {
-            if (database.TryGetObjectId(new Handle(handle), ref entId))
+            if (database.TryGetObjectId(new Handle(handle), out entId))
             {
               using(Region ent = transaction.GetObject(entId, OpenMode.ForWrite) as Region)
               {
@@ -141,10 +142,10 @@ namespace TD_MgdTest
           {
             // Handles 0x23B and 0x239 are the surface to cut and the cutting surface in
             // Surfaces.dwg; surfId is reused for both lookups.
-            if (database.TryGetObjectId(new Handle(0x23B), ref surfId))
+            if (database.TryGetObjectId(new Handle(0x23B), out surfId))
             {
               Surface surface = (Surface)transaction.GetObject(surfId, OpenMode.ForWrite);
-              if (database.TryGetObjectId(new Handle(0x239), ref surfId))
+              if (database.TryGetObjectId(new Handle(0x239), out surfId))
               {
                 Surface cutSurface = (Surface)transaction.GetObject(surfId, OpenMode.ForWrite);
                 // Slicing needs the modeler module; without it the lookups still run but no slice
@@ -208,10 +209,10 @@ namespace TD_MgdTest
             }
             // A second pair, 0x296 cut by 0x2A6, goes through the same steps with a (1000, 20, 0)
             // shift.
-            if (database.TryGetObjectId(new Handle(0x296), ref surfId))
+            if (database.TryGetObjectId(new Handle(0x296), out surfId))
             {
               Surface surface = (Surface)transaction.GetObject(surfId, OpenMode.ForWrite);
-              if (database.TryGetObjectId(new Handle(0x2A6), ref surfId))
+              if (database.TryGetObjectId(new Handle(0x2A6), out surfId))
               {
                 Surface cutSurface = (Surface)transaction.GetObject(surfId, OpenMode.ForWrite);
                 if (TestAux.CheckSpaModeler())
@@ -280,7 +281,7 @@ namespace TD_MgdTest
               // region700.sat still yields one object, but it is not a Surface, so AcisIn disposes
               // it and returns null.
               Assert(regObj3 == null);
-              if (database.TryGetObjectId(new Handle(0x242), ref surfId))
+              if (database.TryGetObjectId(new Handle(0x242), out surfId))
               {
                 Surface cutSurface = (Surface)transaction.GetObject(surfId, OpenMode.ForWrite);
                 // Slicing these spheres leaves only the negative half; NewSurface is expected to
@@ -404,7 +405,7 @@ namespace TD_MgdTest
       {
         using (BlockTableRecord curSpace = database.CurrentSpaceId.GetObject(OpenMode.ForWrite) as BlockTableRecord)
         {
-          if (database.TryGetObjectId(hSurf, ref surfId))
+          if (database.TryGetObjectId(hSurf, out surfId))
           {
             Surface surface = (Surface)transaction.GetObject(surfId, OpenMode.ForWrite);
             if (TestAux.CheckSpaModeler())
@@ -485,7 +486,7 @@ namespace TD_MgdTest
           using (BlockTableRecord btr = transaction.GetObject(database.CurrentSpaceId,
             OpenMode.ForWrite, exFlag) as BlockTableRecord)
           {
-            if (database.TryGetObjectId(new Handle(handle), ref entId) && TestAux.CheckSpaModeler())
+            if (database.TryGetObjectId(new Handle(handle), out entId) && TestAux.CheckSpaModeler())
             {
               using (Region ent = transaction.GetObject(entId, OpenMode.ForWrite) as Region)
               {

@@ -5,7 +5,6 @@ namespace TD_MgdTest
     using Teigha.Runtime;
     using Teigha.Colors;
     using System.Resources;
-    using TD_TestExe;
     using Geometry = Teigha.Geometry;
 
     /// <summary>
@@ -24,7 +23,7 @@ namespace TD_MgdTest
             if (TestAux.CheckSpaModeler())
             {
                 str = base.GetFileForRead(@"PointCrossSectionsLoftedSolids-bc12.dwg", "*.dwg");
-                using (Database db = base.CreateDatabase(false))
+                using (Database db = CreateDatabase(false))
                 {
                     db.ReadDwgFile(@str, FileOpenMode.OpenForReadAndAllShare, false, "");
                     using (Transaction trans = db.TransactionManager.StartTransaction())
@@ -86,7 +85,7 @@ namespace TD_MgdTest
                     }
                     // Saved after the transaction commits, so the new solid is included in the
                     // output file.
-                    base.SaveAs(db, string.Format("CreateLoftedSolid_11994_"));
+                    SaveAs(db, string.Format("CreateLoftedSolid_11994_"));
                 }
             }
         }
@@ -192,7 +191,7 @@ namespace TD_MgdTest
             if (TestAux.CheckSpaModeler())
             {
                 string str = this.GetFileForRead(@"SweepOptionsTest.dwg", "*.dwg");
-                using (Database db = base.CreateDatabase(false))
+                using (Database db = CreateDatabase(false))
                 {
                     db.ReadDwgFile(@str, FileOpenMode.OpenForReadAndAllShare, false, "");
 
@@ -211,13 +210,13 @@ namespace TD_MgdTest
                     SweepAlongPath_12054(db, new Handle(0x9D), new Handle(0x9C), 2, 2, false, new Geometry.Vector3d(60, 0, -60));
                     SweepAlongPath_12054(db, new Handle(0x9D), new Handle(0x9C), 2, 2, true, new Geometry.Vector3d(90, 0, -60));
 
-                    base.SaveAs(db, string.Format("SweepAlongPath_12054_"));
+                    SaveAs(db, string.Format("SweepAlongPath_12054_"));
                 }
 
                 // A second sample drawing, so scale results are saved to a separate file from the
                 // first set.
                 str = this.GetFileForRead(@"SweepScaleTest.dwg", "*.dwg");
-                using (Database db = base.CreateDatabase(false))
+                using (Database db = CreateDatabase(false))
                 {
                     db.ReadDwgFile(@str, FileOpenMode.OpenForReadAndAllShare, false, "");
 
@@ -249,12 +248,12 @@ namespace TD_MgdTest
                     Sweep_Scalefactor(db, new Handle(0x13F), new Handle(0x9C), 2, SweepOptionsAlignOption.TranslatePathToSweepEntity, new Geometry.Vector3d(140, 0, -40), "");
                     Sweep_Scalefactor(db, new Handle(0x122), new Handle(0x9C), 2, SweepOptionsAlignOption.TranslatePathToSweepEntity, new Geometry.Vector3d(140, 0, -60), "");
 
-                    base.SaveAs(db, string.Format("SweepScale_12054_"));
+                    SaveAs(db, string.Format("SweepScale_12054_"));
                 }
 
                 // Reloads the same scale drawing into a fresh database, so the twist results are
                 // saved on their own and not mixed with the scale results.
-                using (Database db = base.CreateDatabase(false))
+                using (Database db = CreateDatabase(false))
                 {
                     db.ReadDwgFile(@str, FileOpenMode.OpenForReadAndAllShare, false, "");
 
@@ -296,7 +295,7 @@ namespace TD_MgdTest
 
                     // Saved under its own name, so it does not overwrite the scale output from the
                     // same source file.
-                    base.SaveAs(db, string.Format("SweepTwistAngle_12054_"));
+                    SaveAs(db, string.Format("SweepTwistAngle_12054_"));
                 }
             }
         }
@@ -333,12 +332,12 @@ namespace TD_MgdTest
                 TestCore.WriteLine("Handle - {0} Exception - {1}", hdlSwp, ex.Message);
                 // Any exception must carry exactly strAssert as its message. When strAssert is
                 // empty, any exception fails this check.
-                base.Assert(ex.Message == strAssert);
+                Assert(ex.Message == strAssert);
                 failed = true;
             }
             // When strAssert is non-empty this fails if the sweep returned normally, because only
             // the catch block sets the flag.
-            base.Assert(failed);
+            Assert(failed);
         }
 
         void Sweep_Twist(Database database, Handle hdlSwp, Handle hdlPath, double dTwistAngle, SweepOptionsAlignOption align
@@ -372,11 +371,11 @@ namespace TD_MgdTest
                 TestCore.WriteLine("Handle - {0} Exception - {1}", hdlSwp, ex.Message);
                 // The exception message must equal strAssert exactly. When strAssert is empty, any
                 // exception fails here.
-                base.Assert(ex.Message == strAssert);
+                Assert(ex.Message == strAssert);
                 failed = true;
             }
             // Fails when a non-empty strAssert was given but no exception was thrown.
-            base.Assert(failed);
+            Assert(failed);
         }
 
         void Sweep_Bank(Database database, Handle hdlSwp, Handle hdlPath, bool bBank
@@ -420,7 +419,7 @@ namespace TD_MgdTest
             if (TestAux.CheckSpaModeler())
             {
                 string str = this.GetFileForRead(@"SweepBankTest.dwg", "*.dwg");
-                using (Database db = base.CreateDatabase(false))
+                using (Database db = CreateDatabase(false))
                 {
                     db.ReadDwgFile(@str, FileOpenMode.OpenForReadAndAllShare, false, "");
 
@@ -473,7 +472,7 @@ namespace TD_MgdTest
 
                     // Saved after all cases, including the ones that threw, so the output holds
                     // every solid that could be built.
-                    base.SaveAs(db, string.Format("SweepBank_12054_"));
+                    SaveAs(db, string.Format("SweepBank_12054_"));
                 }
             }
         }

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using Teigha.Core;
 using Teigha.DatabaseServices;
 using Teigha.Geometry;
 using Teigha.Colors;
@@ -10,8 +9,8 @@ namespace TD_MgdTest
   using System;
 
   using Teigha.Colors;
-  using Teigha.Core;
   using Teigha.DatabaseServices;
+  using Surface = Teigha.DatabaseServices.Surface;
   using Teigha.Geometry;
 
   internal partial class TestModelers: TestCore

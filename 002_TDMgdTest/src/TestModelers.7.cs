@@ -1,5 +1,6 @@
 using System;
 using Teigha.DatabaseServices;
+using Surface = Teigha.DatabaseServices.Surface;
 using Teigha.Geometry;
 using Teigha.Runtime;
 

@@ -1,7 +1,6 @@
-using Teigha.Core;
 using Teigha.Geometry;
-using Teigha.Graphics;
 using Teigha.DatabaseServices;
+using Surface = Teigha.DatabaseServices.Surface;
 using Teigha.Runtime;
 
 

@@ -503,12 +503,12 @@ namespace TD_MgdTest
 		/// Makes the new database the working database, so SDK calls that use the working database
 		/// act on it. Each call replaces the previous working database.
 		/// </summary>
-		internal Database CreateDatabase()
+		internal static Database CreateDatabase()
 		{
 			return CreateDatabase(true, true);
 		}
 
-		internal static Database CreateDatabase (bool buildDefaultDrawing, bool noDocument)
+		internal static Database CreateDatabase (bool buildDefaultDrawing, bool noDocument = true)
 		{
 #pragma warning disable 219
 			Database database = new Database (buildDefaultDrawing, noDocument);

@@ -7,7 +7,7 @@ namespace TD_MgdTest
     /// surface subtraction and face extrusion; each test reads a drawing, acts on entities found by
     /// fixed handles and saves or checks the result.
     /// </summary>
-    class TestModelers : TestCore
+    partial class TestModelers : TestCore
     {
         private void TrimSurface(Teigha.DatabaseServices.Database database,Teigha.DatabaseServices.Handle hdlSurf,
                                             Teigha.DatabaseServices.Handle hdlCurve,
@@ -426,7 +426,7 @@ namespace TD_MgdTest
         }
         private void Solid3d_ExtrudeFacesAlongPath_SubentTest(Teigha.DatabaseServices.Solid3d sol,
                                         Teigha.DatabaseServices.Database database, int iNumSubent,
-                                         Teigha.DatabaseServices.Curve curPath, Teigha.Geometry.Matrix3d mat,string strAssert)
+                                         Teigha.DatabaseServices.Curve curPath, Teigha.Geometry.Matrix3d mat,string strAssert = "")
         {
             WriteLine("  Subentity number " +iNumSubent.ToString());
             Teigha.DatabaseServices.Solid3d sol1 = new Teigha.DatabaseServices.Solid3d();

@@ -23,7 +23,8 @@ namespace Teigha.DatabaseServices
 	public enum OpenMode
 	{
 		ForRead,
-		ForWrite
+		ForWrite,
+		ForNotify
 	}
 
 	public struct Handle

@@ -36,5 +36,26 @@ namespace Teigha.DatabaseServices
 		public bool Ruled { get; internal set; }
 		public bool Simplify { get; internal set; }
 		public bool VirtualGuide { get; internal set; }
+
+		public object Clone()
+		{
+			return new LoftOptions(this);
+		}
+
+		/// <summary>Any curves can guide a loft.</summary>
+		public void CheckGuideCurves(Entity[] guideCurves, bool displayErrorMessages)
+		{
+		}
+
+		/// <summary>Any curve can be a loft's path.</summary>
+		public void CheckPathCurve(Entity pathCurve, bool displayErrorMessages)
+		{
+		}
+
+		/// <summary>Whether the cross sections all close, all stay open, and all lie in planes.</summary>
+		public LoftOptionsCheckCurvesOut CheckCrossSectionCurves(Entity[] crossSectionCurves, bool displayErrorMessages)
+		{
+			return new LoftOptionsCheckCurvesOut(crossSectionCurves);
+		}
 	}
 }

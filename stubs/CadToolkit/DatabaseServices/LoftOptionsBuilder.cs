@@ -3,7 +3,17 @@ namespace Teigha.DatabaseServices
 {
 	public class LoftOptionsBuilder
 	{
-		readonly LoftOptions options = new LoftOptions();
+		readonly LoftOptions options;
+
+		public LoftOptionsBuilder()
+		{
+			options = new LoftOptions();
+		}
+
+		public LoftOptionsBuilder(LoftOptions options)
+		{
+			this.options = options == null ? new LoftOptions() : new LoftOptions(options);
+		}
 
 		public bool AlignDirection { get => options.AlignDirection; set => options.AlignDirection = value; }
 		public bool ArcLengthParam { get => options.ArcLengthParam; set => options.ArcLengthParam = value; }
@@ -17,6 +27,11 @@ namespace Teigha.DatabaseServices
 		public bool Ruled { get => options.Ruled; set => options.Ruled = value; }
 		public bool Simplify { get => options.Simplify; set => options.Simplify = value; }
 		public bool VirtualGuide { get => options.VirtualGuide; set => options.VirtualGuide = value; }
+
+		/// <summary>The drawing's loft system variables keep their defaults in the stand-in, which are the builder's own.</summary>
+		public void SetOptionsFromSysvars(Database db)
+		{
+		}
 
 		public LoftOptions ToLoftOptions()
 		{

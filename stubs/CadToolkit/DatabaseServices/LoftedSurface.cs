@@ -7,9 +7,18 @@ namespace Teigha.DatabaseServices
 		Entity[] crossSections = new Entity[0], guides = new Entity[0];
 
 		public Entity PathEntity { get; private set; }
-		public LoftOptions LoftOptions { get; private set; }
-		public int NumCrossSections => crossSections.Length;
+		public LoftOptions LoftOptions { get; set; }
+		public int NumberOfCrossSections => crossSections.Length;
 		public int NumGuideCurves => guides.Length;
+		public Entity[] CrossSections => (Entity[])crossSections.Clone();
+		public Entity[] GuideCurves => (Entity[])guides.Clone();
+
+		/// <summary>The options' closing of the loft.</summary>
+		public bool Closed
+		{
+			get => LoftOptions?.Closed ?? false;
+			set => LoftOptions = new LoftOptionsBuilder(LoftOptions) { Closed = value }.ToLoftOptions();
+		}
 
 		public void CreateLoftedSurface(Entity[] crossSectionCurves, Entity[] guideCurves, Entity pathCurve, LoftOptions loftOptions)
 		{

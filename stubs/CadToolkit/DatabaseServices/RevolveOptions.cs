@@ -1,4 +1,6 @@
 // Stands in for the drawing toolkit's revolve settings (Teigha.DatabaseServices.RevolveOptions).
+using Teigha.Geometry;
+
 namespace Teigha.DatabaseServices
 {
 	public class RevolveOptions
@@ -17,5 +19,16 @@ namespace Teigha.DatabaseServices
 		public bool CloseToAxis { get; internal set; }
 		public double DraftAngle { get; internal set; }
 		public double TwistAngle { get; internal set; }
+
+		public object Clone()
+		{
+			return new RevolveOptions(this);
+		}
+
+		/// <summary>Whether the profile closes, whether both its ends lie on the axis, and whether it lies in a plane.</summary>
+		public RevolveOptionsCheckRevolveCurveOut CheckRevolveCurve(Entity revEnt, Point3d axisPnt, Vector3d axisDir, bool displayErrorMessages)
+		{
+			return new RevolveOptionsCheckRevolveCurveOut((Curve)revEnt, new Line3d(axisPnt, axisDir));
+		}
 	}
 }

@@ -3,7 +3,17 @@ namespace Teigha.DatabaseServices
 {
 	public class RevolveOptionsBuilder
 	{
-		readonly RevolveOptions options = new RevolveOptions();
+		readonly RevolveOptions options;
+
+		public RevolveOptionsBuilder()
+		{
+			options = new RevolveOptions();
+		}
+
+		public RevolveOptionsBuilder(RevolveOptions options)
+		{
+			this.options = options == null ? new RevolveOptions() : new RevolveOptions(options);
+		}
 
 		public bool CloseToAxis { get => options.CloseToAxis; set => options.CloseToAxis = value; }
 		public double DraftAngle { get => options.DraftAngle; set => options.DraftAngle = value; }

@@ -7,19 +7,24 @@ namespace Teigha.DatabaseServices
 	public class RevolvedSurface : Surface
 	{
 		public Entity RevolveEntity { get; private set; }
-		public Point3d AxisPosition { get; private set; }
-		public Vector3d AxisVector { get; private set; }
-		public double RevolveAngle { get; private set; }
+		public Point3d AxisPoint { get; set; }
+		public Vector3d AxisDirection { get; set; }
+		public double RevolveAngle { get; set; }
 		public double StartAngle { get; private set; }
-		public RevolveOptions RevolveOptions { get; private set; }
+		public RevolveOptions RevolveOptions { get; set; }
 
 		public void CreateRevolvedSurface(Entity revolveEntity, Point3d axisPoint, Vector3d axisDir, double revolveAngle, double startAngle, RevolveOptions revolveOptions)
 		{
 			RevolveEntity = revolveEntity;
-			AxisPosition = axisPoint;
-			AxisVector = axisDir;
-			RevolveAngle = revolveAngle;
 			StartAngle = startAngle;
+			SetRevolve(axisPoint, axisDir, revolveAngle, revolveOptions);
+		}
+
+		public void SetRevolve(Point3d axisPoint, Vector3d axisDir, double revolveAngle, RevolveOptions revolveOptions)
+		{
+			AxisPoint = axisPoint;
+			AxisDirection = axisDir;
+			RevolveAngle = revolveAngle;
 			RevolveOptions = revolveOptions;
 		}
 	}

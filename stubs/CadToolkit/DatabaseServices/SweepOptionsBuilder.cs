@@ -1,4 +1,6 @@
 // Stands in for the drawing toolkit's maker of sweep settings (Teigha.DatabaseServices.SweepOptionsBuilder).
+using Teigha.Geometry;
+
 namespace Teigha.DatabaseServices
 {
 	public class SweepOptionsBuilder
@@ -25,6 +27,9 @@ namespace Teigha.DatabaseServices
 		public double StartDraftDist { get => options.StartDraftDist; set => options.StartDraftDist = value; }
 		public double EndDraftDist { get => options.EndDraftDist; set => options.EndDraftDist = value; }
 		public double TwistAngle { get => options.TwistAngle; set => options.TwistAngle = value; }
+		public Point3d BasePoint { get => options.BasePoint; set => options.BasePoint = value; }
+		public Matrix3d PathEntityTransform { get => options.PathEntityTransform; set => options.PathEntityTransform = value; }
+		public Matrix3d SweepEntityTransform { get => options.SweepEntityTransform; set => options.SweepEntityTransform = value; }
 
 		public SweepOptions ToSweepOptions()
 		{

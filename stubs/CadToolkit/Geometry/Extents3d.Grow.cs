@@ -1,7 +1,8 @@
-// Stands in for the toolkit's 3D extents (Teigha.Geometry.Extents3d): the empty box and growing a box by points.
+// Stands in for the toolkit's 3D extents (Teigha.DatabaseServices.Extents3d): the empty box and growing a box by points.
 using System;
+using Teigha.Geometry;
 
-namespace Teigha.Geometry
+namespace Teigha.DatabaseServices
 {
 	public partial struct Extents3d
 	{

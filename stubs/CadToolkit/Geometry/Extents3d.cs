@@ -1,8 +1,9 @@
-// Stands in for the toolkit's 3D extents (Teigha.Geometry.Extents3d): the box between two corners.
+// Stands in for the toolkit's 3D extents (Teigha.DatabaseServices.Extents3d): the box between two corners.
 using System;
+using Teigha.Geometry;
 using System.Collections.Generic;
 
-namespace Teigha.Geometry
+namespace Teigha.DatabaseServices
 {
 	public partial struct Extents3d
 	{

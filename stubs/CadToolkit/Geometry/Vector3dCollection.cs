@@ -13,5 +13,10 @@ namespace Teigha.Geometry
 		public Vector3dCollection(Vector3d[] vectors) : base(new List<Vector3d>(vectors))
 		{
 		}
+
+		/// <summary>An empty list with room for the given number of vectors.</summary>
+		public Vector3dCollection(int capacity) : base(new List<Vector3d>(capacity))
+		{
+		}
 	}
 }

@@ -5,6 +5,9 @@ namespace Teigha.Runtime
 	{
 		OK,
 		NotImplementedYet,
-		InvalidExtents
+		InvalidExtents,
+		InvalidInput,
+		KeyNotFound,
+		WasErased
 	}
 }
