@@ -124,6 +124,33 @@ namespace Tests
         }
 
         [Fact]
+        public void ModelersTestExtrudingProfilesSavesTheirSurfaces()
+        {
+            int passed = TestCore.testsPassed;
+            string output = NewFolder();
+
+            string log = DoTests("ExtrudedSurfaceTest", NewFolder(), output);
+
+            Assert.Contains("TESTNAME:ExtrudedSurfaceTest", log);
+            Assert.Contains("SUCCESS", log);
+            Assert.Equal(passed + 1, TestCore.testsPassed);
+            // The drawing it saves holds one surface for each profile: the four circles extruded 10
+            // high, then the rectangle, the spline and the line 0.5 high, all in the test's colour.
+            using (var db = new Database(false, true))
+            {
+                db.ReadDwgFile(output + "\\ExtrudedSurfaceTest_TEIGHA.dwg", FileShare.Read, false, "");
+                using (Transaction tr = db.TransactionManager.StartTransaction())
+                {
+                    var blocks = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead);
+                    var space = (BlockTableRecord)tr.GetObject(blocks[BlockTableRecord.ModelSpace], OpenMode.ForRead);
+                    ExtrudedSurface[] surfaces = space.Cast<ObjectId>().Select(id => tr.GetObject(id, OpenMode.ForRead)).OfType<ExtrudedSurface>().ToArray();
+                    Assert.Equal(new[] { 10, 10, 10, 10, 0.5, 0.5, 0.5 }, surfaces.Select(surface => Math.Round(surface.Height, 9)));
+                    Assert.All(surfaces, surface => Assert.Equal(Teigha.Colors.Color.FromRgb(123, 72, 55), surface.Color));
+                }
+            }
+        }
+
+        [Fact]
         public void RegressionTestCloningLinesPasses()
         {
             int passed = TestCore.testsPassed;
