@@ -956,5 +956,187 @@ namespace TD_MgdTest
             }
             #endregion WorldGeometry Members
         }
+
+    void OpenCloseTransaction_10863_Test()
+    {
+      OpenCloseTransaction ot = new OpenCloseTransaction();
+      {
+        try
+        {
+          TransactionManager transManager = ot.TransactionManager;
+          // Reaching this line means the property did not throw; the catch then fails the
+          // assertion because the message differs from eNotApplicable.
+          throw new System.Exception("Invalid throw: Transaction.TransactionManager");
+        }
+        catch (System.Exception ex)
+        {
+          // An OpenCloseTransaction created directly, not through a manager, has no
+          // TransactionManager and must report eNotApplicable.
+          Assert(ex.Message == "eNotApplicable");
+          WriteLine(ex.Message);
+        }
+      }
+
+      {
+        System.IntPtr ptr = ot.UnmanagedObject;
+        Assert(ptr != System.IntPtr.Zero);
+      }
+
+      String file = GetFileForRead(@"leader.dwg");
+      using (Database db = CreateDatabase(false, false))
+      {
+        db.ReadDwgFile(file, FileOpenMode.OpenForReadAndAllShare, false, "");
+
+        Matrix3d matrix = Matrix3d.Displacement(new Vector3d(100, 100, 0));
+
+        {
+          ObjectId idArrow, idLeader;
+          // The leader and arrow are looked up by fixed handles in leader.dwg; if either handle is
+          // absent the whole transform-and-save part is skipped.
+          if (db.TryGetObjectId(new Handle(0x1bd), out idArrow) && db.TryGetObjectId(new Handle(0x1c1), out idLeader))
+          {
+            Entity ent = (Entity)ot.GetObject(idLeader, OpenMode.ForWrite);
+            ent.TransformBy(matrix);
+            DBObjectCollection collection = ot.GetAllObjects();
+            // Only the leader has been opened, so exactly one object is tracked before the commit.
+            Assert(collection.Count == 1);
+            ot.Commit();
+            collection = ot.GetAllObjects();
+            // Commit empties the tracked set, which lets the same transaction object be reused for
+            // the arrow below.
+            Assert(collection.Count == 0);
+            Entity _ent = (Entity)ot.GetObject(idArrow, OpenMode.ForWrite);
+            _ent.TransformBy(matrix);
+            ot.Commit();
+
+            SaveAs(db, String.Format("TransTest_OpenCloseTransaction_"));
+
+            using (Transaction t = db.TransactionManager.StartTransaction())
+            {
+              Entity leader = (Entity)t.GetObject(idLeader, OpenMode.ForWrite);
+              leader.TransformBy(matrix);
+              t.Commit();
+              var transMgr = t.TransactionManager;
+              // Once the only transaction has committed, the manager must report none active and
+              // no top transaction, even while the using block is still open.
+              Assert(transMgr.NumberOfActiveTransactions == 0);
+              Assert(transMgr.TopTransaction==null);
+            }
+
+            using (Transaction t = db.TransactionManager.StartTransaction())
+            {
+              Entity arrow = (Entity)t.GetObject(idArrow, OpenMode.ForWrite);
+              arrow.TransformBy(matrix);
+              t.Commit();
+            }
+
+            SaveAs(db, String.Format("TransTest_Transaction_"));
+          }
+        }
+      }
+
+      using (Database db = CreateDatabase(true, true))
+      {
+        using (Transaction t = db.TransactionManager.StartOpenCloseTransaction())
+        {
+          ObjectIdCollection objectIdCollection = new ObjectIdCollection();
+          objectIdCollection.Add(CreateLine(db));
+
+          // The line is read through the standalone transaction ot, not through t, so t itself
+          // tracks nothing.
+          Line line = (Line)ot.GetObject(objectIdCollection[0], OpenMode.ForRead);
+
+          int c;
+          c = objectIdCollection.Count ;
+          Assert(1 == c);
+
+          DBObjectCollection objects;
+          int nActiveTransactions;
+          {
+            using (BlockTableRecord block = (BlockTableRecord)ot.GetObject(SymbolUtilityServices.GetBlockModelSpaceId(db), OpenMode.ForWrite, false))
+            {
+              Circle cirlce = new Circle();
+              cirlce.Center = new Point3d(9, 3, 0);
+              cirlce.Normal = new Vector3d(0, 0, 1);
+              cirlce.Radius = 2.0;
+              block.AppendEntity(cirlce);
+              ot.AddNewlyCreatedDBObject(cirlce, true);
+            }
+            // Objects opened through ot are not recorded by t, so t must report an empty set.
+            objects = t.GetAllObjects();
+            Assert(objects.Count == 0);
+
+            nActiveTransactions = db.TransactionManager.NumberOfActiveTransactions;
+            // Open/close transactions are not counted by the manager, so the count stays zero
+            // while t is open.
+            Assert(nActiveTransactions == 0);
+          }
+          ot.Commit();
+        }
+
+        SaveAs(db, String.Format("TransTest_"));
+        {
+          using (Transaction acTransOuter = db.TransactionManager.StartOpenCloseTransaction())
+          {
+            using (Transaction acTransInner = db.TransactionManager.StartOpenCloseTransaction())
+            {
+              int nActiveTransactions;
+              nActiveTransactions = db.TransactionManager.NumberOfActiveTransactions;
+              // Even two nested open/close transactions leave the active count at zero.
+              Assert(nActiveTransactions == 0);
+              acTransInner.Abort();
+              ot.Abort();
+            }
+            acTransOuter.Abort();
+          }
+        }
+      }
+      // ot was created outside any using block, so it is disposed here after all databases are
+      // closed.
+      ot.Dispose();
+    }
+
+    private void SubDMesh_Test()
+    {
+      using (Database db = CreateDatabase(true, true))
+      using (Transaction trx = db.TransactionManager.StartTransaction())
+      {
+        using (BlockTable blkTbl = trx.GetObject(db.BlockTableId, OpenMode.ForRead, false) as BlockTable)
+        using (BlockTableRecord btr = trx.GetObject(blkTbl[BlockTableRecord.ModelSpace], OpenMode.ForWrite,
+          false) as BlockTableRecord)
+        {
+          // define and add a SubDMesh
+          var subDMeshPoints = new Point3dCollection();
+          subDMeshPoints.Add(new Point3d(0, 0, 0));
+          subDMeshPoints.Add(new Point3d(1, 0, 0));
+          subDMeshPoints.Add(new Point3d(1, 1, 0));
+          subDMeshPoints.Add(new Point3d(0, 1, 0));
+          // Each face is its vertex count followed by that many indices. Here there are two
+          // triangles, 0-1-2 and 0-2-3, which split the unit square along the 0–2 diagonal.
+          var faceArray = new Int32Collection { 3, 0, 1, 2, 3, 0, 2, 3 };
+          var subDMesh = new SubDMesh();
+          btr.AppendEntity(subDMesh);
+          trx.AddNewlyCreatedDBObject(subDMesh, true);
+          // The mesh is already in the database when its geometry is set.
+          subDMesh.SetSubDMesh(subDMeshPoints, faceArray, 0 /*debug level*/);
+
+          // Assign some materials
+          subDMesh.MaterialId = db.GetObjectId(false, new Handle(0x1ABL), 0);
+
+          // Targets a single face by index, independently of the mesh-wide MaterialId set above.
+          var subEntitityIdForFaceId1 = new SubentityId(SubentityType.Face, new IntPtr(1));
+          var nonStandardMaterial = new ObjectId(new IntPtr(77));
+          subDMesh.SetSubentMaterial(subEntitityIdForFaceId1, nonStandardMaterial);
+
+          ObjectId ifEntExhasNoStandardTheResultIsNull = subDMesh.GetSubentMaterial(subEntitityIdForFaceId1);
+
+          // The per-face material must read back as exactly the id stored, even though that id is
+          // not a material from the drawing.
+          Assert(ifEntExhasNoStandardTheResultIsNull.Equals(nonStandardMaterial));
+        }
+
+        trx.Commit();
+      }
+    }
     }
 }

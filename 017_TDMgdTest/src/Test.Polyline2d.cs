@@ -206,48 +206,5 @@ namespace TD_MgdTest
       if (TestAux.isDeleteSaveFiles)
         File.Delete(full_name);
     }
-
-    private void SubDMesh_Test()
-    {
-      using (Database db = CreateDatabase(true, true))
-      using (Transaction trx = db.TransactionManager.StartTransaction())
-      {
-        using (BlockTable blkTbl = trx.GetObject(db.BlockTableId, OpenMode.ForRead, false) as BlockTable)
-        using (BlockTableRecord btr = trx.GetObject(blkTbl[BlockTableRecord.ModelSpace], OpenMode.ForWrite,
-          false) as BlockTableRecord)
-        {
-          // define and add a SubDMesh
-          var subDMeshPoints = new Point3dCollection();
-          subDMeshPoints.Add(new Point3d(0, 0, 0));
-          subDMeshPoints.Add(new Point3d(1, 0, 0));
-          subDMeshPoints.Add(new Point3d(1, 1, 0));
-          subDMeshPoints.Add(new Point3d(0, 1, 0));
-          // Each face is its vertex count followed by that many indices. Here there are two
-          // triangles, 0-1-2 and 0-2-3, which split the unit square along the 0–2 diagonal.
-          var faceArray = new Int32Collection { 3, 0, 1, 2, 3, 0, 2, 3 };
-          var subDMesh = new SubDMesh();
-          btr.AppendEntity(subDMesh);
-          trx.AddNewlyCreatedDBObject(subDMesh, true);
-          // The mesh is already in the database when its geometry is set.
-          subDMesh.SetSubDMesh(subDMeshPoints, faceArray, 0 /*debug level*/);
-
-          // Assign some materials
-          subDMesh.MaterialId = db.GetObjectId(false, new Handle(0x1ABL), 0);
-
-          // Targets a single face by index, independently of the mesh-wide MaterialId set above.
-          var subEntitityIdForFaceId1 = new SubentityId(SubentityType.Face, new IntPtr(1));
-          var nonStandardMaterial = new ObjectId(new IntPtr(77));
-          subDMesh.SetSubentMaterial(subEntitityIdForFaceId1, nonStandardMaterial);
-
-          ObjectId ifEntExhasNoStandardTheResultIsNull = subDMesh.GetSubentMaterial(subEntitityIdForFaceId1);
-
-          // The per-face material must read back as exactly the id stored, even though that id is
-          // not a material from the drawing.
-          Assert(ifEntExhasNoStandardTheResultIsNull.Equals(nonStandardMaterial));
-        }
-
-        trx.Commit();
-      }
-    }
   }
 }
