@@ -12,7 +12,7 @@ namespace IntelliCAD
 	/// <summary>
 	/// CadHost [drawing] plugin.dll...: opens the drawing (the toolkit stand-in's file format) or a new
 	/// one, loads each plug-in and calls its IExtensionApplication.Initialize, then runs the commands typed
-	/// on standard input until the input ends.
+	/// on standard input until the input ends, and closes the drawing.
 	/// </summary>
 	static class Program
 	{
@@ -22,14 +22,21 @@ namespace IntelliCAD
 			var database = new Database(drawing == null, false);
 			if (drawing != null)
 				database.ReadDwgFile(drawing, FileShare.Read, true, "");
-			ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument = new Document(database);
+			ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument = drawing == null ? new Document(database) : new Document(database, drawing);
+			HostApplicationServices.WorkingDatabase = database;
 
 			var commands = new CommandTable();
 			foreach (string plugin in args.Where(arg => arg != drawing))
 				commands.Load(plugin);
 			string line;
-			while ((line = CommandLine.Read("\nCommand: ")) != null)
+			while (true)
+			{
+				ApplicationServices.Core.Application.OnIdle();
+				if ((line = CommandLine.Read("\nCommand: ")) == null)
+					break;
 				commands.Run(line.Trim());
+			}
+			ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Close();
 			commands.Terminate();
 			return 0;
 		}

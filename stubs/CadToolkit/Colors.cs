@@ -5,16 +5,20 @@ namespace Teigha.Colors
 	{
 		ByLayer,
 		ByBlock,
-		ByAci
+		ByAci,
+		ByColor
 	}
 
-	/// <summary>A colour given by layer, by block or by its index (ACI).</summary>
+	/// <summary>A colour given by layer, by block, by its index (ACI) or by red, green and blue.</summary>
 	public sealed class Color
 	{
-		Color(ColorMethod method, short index)
+		readonly System.Drawing.Color rgb;
+
+		Color(ColorMethod method, short index, System.Drawing.Color rgb = default(System.Drawing.Color))
 		{
 			ColorMethod = method;
 			ColorIndex = index;
+			this.rgb = rgb;
 		}
 
 		public static Color FromColorIndex(ColorMethod method, short index)
@@ -22,12 +26,26 @@ namespace Teigha.Colors
 			return new Color(method, method == ColorMethod.ByLayer ? (short)256 : method == ColorMethod.ByBlock ? (short)0 : index);
 		}
 
+		public static Color FromRgb(byte red, byte green, byte blue)
+		{
+			return new Color(ColorMethod.ByColor, 0, System.Drawing.Color.FromArgb(red, green, blue));
+		}
+
+		public static Color FromColor(System.Drawing.Color value)
+		{
+			return FromRgb(value.R, value.G, value.B);
+		}
+
 		public ColorMethod ColorMethod { get; }
 		public short ColorIndex { get; }
 
+		/// <summary>The red, green and blue of a colour given so (the stand-in keeps no table of the indexed colours).</summary>
+		internal System.Drawing.Color Rgb => rgb;
+
 		public override string ToString()
 		{
-			return ColorMethod == ColorMethod.ByLayer ? "BYLAYER" : ColorMethod == ColorMethod.ByBlock ? "BYBLOCK" : ColorIndex.ToString();
+			return ColorMethod == ColorMethod.ByLayer ? "BYLAYER" : ColorMethod == ColorMethod.ByBlock ? "BYBLOCK" :
+				ColorMethod == ColorMethod.ByColor ? rgb.R + "," + rgb.G + "," + rgb.B : ColorIndex.ToString();
 		}
 	}
 }

@@ -1,8 +1,6 @@
 using IntelliCAD.ApplicationServices;
 using IntelliCAD.DatabaseServices;
 using IntelliCAD.EditorInput;
-using IntelliCAD.Geometry;
-using IntelliCAD.Graphics;
 using Teigha.DatabaseServices;
 using Teigha.Runtime;
 using Teigha.Geometry;

@@ -6,7 +6,6 @@ using System.Text;
 using System.Drawing;
 using System.Windows.Forms;
 using Teigha.DatabaseServices;
-using Teigha.DatabaseServices.Filters;
 using Teigha.Geometry;
 using Teigha.GraphicsInterface;
 using Teigha.GraphicsSystem;

@@ -4,8 +4,6 @@ using System.Text;
 using IntelliCAD.ApplicationServices;
 using IntelliCAD.DatabaseServices;
 using IntelliCAD.EditorInput;
-using IntelliCAD.Geometry;
-using IntelliCAD.Graphics;
 using IntelliCAD.Windows;
 using Teigha.DatabaseServices;
 using Teigha.Runtime;

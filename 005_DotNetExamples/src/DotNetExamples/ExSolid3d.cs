@@ -11,9 +11,7 @@ using Teigha.DatabaseServices;
 using Teigha.GraphicsInterface;
 using Teigha.Geometry;
 using IntelliCAD.EditorInput;
-using iCad;
 
-using ExDefineAcceptTables = Teigha.DatabaseServices.ExDefineAcceptTables;
 using Utils = IntelliCAD.Internal.Utils;
 using Application = IntelliCAD.ApplicationServices.Core.Application;
 

@@ -6,11 +6,9 @@ using System.Linq;
 
 using IntelliCAD.ApplicationServices;
 using IntelliCAD.Runtime;
-using Microsoft.Win32;
 
 using Teigha.Runtime;
 using IntelliCAD.EditorInput;
-using iCad;
 using Teigha.Geometry;
 using Teigha.DatabaseServices;
 using System.Runtime.Versioning;

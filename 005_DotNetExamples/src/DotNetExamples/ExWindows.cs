@@ -12,7 +12,6 @@ using Teigha.DatabaseServices;
 using Teigha.GraphicsInterface;
 using Teigha.Geometry;
 using IntelliCAD.EditorInput;
-using iCad;
 
 using Utils = IntelliCAD.Internal.Utils;
 

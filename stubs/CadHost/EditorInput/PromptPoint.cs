@@ -1,4 +1,6 @@
-// Stands in for the CAD application's point prompt (IntelliCAD.EditorInput): its options, its result and Editor.GetPoint.
+// Stands in for the CAD application's point prompt (IntelliCAD.EditorInput): its options, its result, its
+// events and Editor.GetPoint; a corner is a point asked from a base point.
+using System;
 using Teigha.Geometry;
 using IntelliCAD.Interop;
 
@@ -26,13 +28,59 @@ namespace IntelliCAD.EditorInput
 		public Point3d Value { get; }
 	}
 
+	public delegate void PromptPointOptionsEventHandler(object sender, PromptPointOptionsEventArgs e);
+	public delegate void PromptPointResultEventHandler(object sender, PromptPointResultEventArgs e);
+
+	public class PromptPointOptionsEventArgs : EventArgs
+	{
+		internal PromptPointOptionsEventArgs()
+		{
+		}
+	}
+
+	public class PromptPointResultEventArgs : EventArgs
+	{
+		internal PromptPointResultEventArgs()
+		{
+		}
+	}
+
 	public partial class Editor
 	{
+		Point3d lastPoint;
+
+		public event PromptPointOptionsEventHandler PromptingForPoint;
+		public event PromptPointResultEventHandler PromptedForPoint;
+		public event PromptPointOptionsEventHandler PromptingForCorner;
+		public event PromptPointResultEventHandler PromptedForCorner;
+
+		public PromptPointResult GetPoint(string message)
+		{
+			return GetPoint(new PromptPointOptions(message));
+		}
+
+		public PromptPointResult GetPoint(PromptPointOptions options)
+		{
+			PromptingForPoint?.Invoke(this, new PromptPointOptionsEventArgs());
+			PromptPointResult result = AskPoint(options);
+			PromptedForPoint?.Invoke(this, new PromptPointResultEventArgs());
+			return result;
+		}
+
+		/// <summary>The other corner of a box from the base point.</summary>
+		public PromptPointResult GetCorner(string message, Point3d basePoint)
+		{
+			PromptingForCorner?.Invoke(this, new PromptPointOptionsEventArgs());
+			PromptPointResult result = AskPoint(new PromptPointOptions(message) { UseBasePoint = true, BasePoint = basePoint });
+			PromptedForCorner?.Invoke(this, new PromptPointResultEventArgs());
+			return result;
+		}
+
 		/// <summary>
 		/// Reads x,y[,z] (OK, after PointMonitor sees the point), a keyword (Keyword), Enter (the default
 		/// keyword, else None when AllowNone) or esc (Cancel); anything else is asked again.
 		/// </summary>
-		public PromptPointResult GetPoint(PromptPointOptions options)
+		internal PromptPointResult AskPoint(PromptPointOptions options)
 		{
 			while (true)
 			{
@@ -45,7 +93,11 @@ namespace IntelliCAD.EditorInput
 					return new PromptPointResult(PromptStatus.None);
 				if (CommandLine.TryPoint(input, out Point3d point))
 				{
-					PointMonitor?.Invoke(this, new PointMonitorEventArgs(new InputPointContext(point)));
+					var e = new PointMonitorEventArgs(new InputPointContext(point, lastPoint));
+					PointMonitor?.Invoke(this, e);
+					if (e.ToolTipText.Length > 0)
+						WriteMessage("\n" + e.ToolTipText);
+					lastPoint = point;
 					return new PromptPointResult(PromptStatus.OK, point);
 				}
 				string keyword = input.Length == 0 ? null : options.Keywords.Match(input);

@@ -1,4 +1,5 @@
-// Stands in for the CAD application's selection prompt (IntelliCAD.EditorInput): its options, its result and Editor.GetSelection.
+// Stands in for the CAD application's selection prompt (IntelliCAD.EditorInput): its options, its result,
+// its events, Editor.GetSelection, SelectAll and the implied selection.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,6 +11,8 @@ namespace IntelliCAD.EditorInput
 	{
 		public string MessageForAdding { get; set; }
 		public bool SingleOnly { get; set; }
+		public bool AllowSubSelections { get; set; }
+		public bool RejectObjectsFromNonCurrentSpace { get; set; }
 	}
 
 	public class PromptSelectionResult
@@ -24,28 +27,91 @@ namespace IntelliCAD.EditorInput
 		public SelectionSet Value { get; }
 	}
 
+	public delegate void PromptSelectionOptionsEventHandler(object sender, PromptSelectionOptionsEventArgs e);
+	public delegate void PromptSelectionResultEventHandler(object sender, PromptSelectionResultEventArgs e);
+
+	public class PromptSelectionOptionsEventArgs : EventArgs
+	{
+		internal PromptSelectionOptionsEventArgs()
+		{
+		}
+	}
+
+	public class PromptSelectionResultEventArgs : EventArgs
+	{
+		internal PromptSelectionResultEventArgs()
+		{
+		}
+	}
+
 	public partial class Editor
 	{
+		public event PromptSelectionOptionsEventHandler PromptingForSelection;
+		public event PromptSelectionResultEventHandler PromptedForSelection;
+
+		/// <summary>The selection a command starts with; it lasts until the end of the next command.</summary>
+		internal SelectionSet ImpliedSelection { get; set; }
+
+		public PromptSelectionResult GetSelection()
+		{
+			return GetSelection(new PromptSelectionOptions(), null);
+		}
+
+		public PromptSelectionResult GetSelection(PromptSelectionOptions options)
+		{
+			return GetSelection(options, null);
+		}
+
 		/// <summary>
-		/// Reads handles in hex split by spaces, L (the last entity) or ALL (every entity of the current
-		/// space), and keeps those the filter lets through (OK; Error when none is left). Enter gives
-		/// None, esc Cancel.
+		/// The implied selection when there is one (taken at once, without asking); else reads handles in hex
+		/// split by spaces, L (the last entity) or ALL (every entity of the current space), and keeps those
+		/// the filter lets through (OK; Error when none is left). Enter gives None, esc Cancel.
 		/// </summary>
 		public PromptSelectionResult GetSelection(PromptSelectionOptions options, SelectionFilter filter)
 		{
-			string input = Ask((options.MessageForAdding ?? "\nSelect objects") + ": ");
-			if (input == null)
-				return new PromptSelectionResult(PromptStatus.Cancel);
-			if (input.Length == 0)
-				return new PromptSelectionResult(PromptStatus.None);
-			var ids = new List<ObjectId>();
-			foreach (string word in input.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
-				if (word.Equals("ALL", StringComparison.OrdinalIgnoreCase))
-					ids.AddRange(CurrentSpace());
+			PromptingForSelection?.Invoke(this, new PromptSelectionOptionsEventArgs());
+			PromptSelectionResult result;
+			if (ImpliedSelection != null)
+			{
+				result = Filtered(ImpliedSelection.GetObjectIds(), filter);
+				ImpliedSelection = null;
+			}
+			else
+			{
+				string input = Ask((options.MessageForAdding ?? "\nSelect objects") + ": ");
+				if (input == null)
+					result = new PromptSelectionResult(PromptStatus.Cancel);
+				else if (input.Length == 0)
+					result = new PromptSelectionResult(PromptStatus.None);
 				else
-					ids.Add(Pick(word));
-			ids.RemoveAll(id => id.IsNull);
-			ObjectId[] selected = ids.Distinct().Where(id => filter == null || filter.Matches(id.Open(OpenMode.ForRead))).ToArray();
+				{
+					var ids = new List<ObjectId>();
+					foreach (string word in input.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+						if (word.Equals("ALL", StringComparison.OrdinalIgnoreCase))
+							ids.AddRange(CurrentSpace());
+						else
+							ids.Add(Pick(word));
+					result = Filtered(ids, filter);
+				}
+			}
+			PromptedForSelection?.Invoke(this, new PromptSelectionResultEventArgs());
+			return result;
+		}
+
+		/// <summary>Every entity of the current space that the filter lets through (OK; Error when none).</summary>
+		public PromptSelectionResult SelectAll(SelectionFilter filter)
+		{
+			return Filtered(CurrentSpace(), filter);
+		}
+
+		public void SetImpliedSelection(SelectionSet selectionSet)
+		{
+			ImpliedSelection = selectionSet;
+		}
+
+		PromptSelectionResult Filtered(IEnumerable<ObjectId> ids, SelectionFilter filter)
+		{
+			ObjectId[] selected = ids.Where(id => !id.IsNull).Distinct().Where(id => filter == null || filter.Matches(id.Open(OpenMode.ForRead))).ToArray();
 			if (selected.Length == 0)
 			{
 				WriteMessage("\n0 found");

@@ -1,9 +1,12 @@
 // Stands in for the CAD application's selection set (IntelliCAD.EditorInput.SelectionSet).
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 using Teigha.DatabaseServices;
 
 namespace IntelliCAD.EditorInput
 {
-	public class SelectionSet
+	public class SelectionSet : IEnumerable<SelectedObject>
 	{
 		readonly ObjectId[] ids;
 
@@ -12,9 +15,21 @@ namespace IntelliCAD.EditorInput
 			this.ids = ids;
 		}
 
+		public int Count => ids.Length;
+
 		public ObjectId[] GetObjectIds()
 		{
 			return (ObjectId[])ids.Clone();
+		}
+
+		public IEnumerator<SelectedObject> GetEnumerator()
+		{
+			return ids.Select(id => new SelectedObject(id)).GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
 		}
 	}
 }

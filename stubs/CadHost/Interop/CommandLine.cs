@@ -1,20 +1,64 @@
 // Stands in for the CAD application's command line: the console, where prompts are shown and answers typed.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using Teigha.Geometry;
+using Application = IntelliCAD.ApplicationServices.Core.Application;
 
 namespace IntelliCAD.Interop
 {
 	/// <summary>Shows a prompt and reads the line typed after it; typed input that comes from a file or pipe is echoed.</summary>
 	static class CommandLine
 	{
+		const int WM_KEYDOWN = 0x100, WM_CHAR = 0x102, VK_ESCAPE = 0x1b;
+
+		/// <summary>Answers given by code (Editor.Command), read before the console.</summary>
+		static readonly Queue<string> answers = new Queue<string>();
+
 		/// <summary>The line, or null when the input has ended.</summary>
 		internal static string Read(string prompt)
 		{
 			Console.Write(prompt);
+			if (answers.Count > 0)
+			{
+				string answer = answers.Dequeue();
+				Console.WriteLine(answer);
+				return answer;
+			}
 			string line = Console.In.ReadLine();
+			if (line != null)
+				line = Keys(line);
 			if (line != null && Console.IsInputRedirected)
 				Console.WriteLine(line);
+			return line;
+		}
+
+		/// <summary>Puts the answers that the next prompts read (none clears them).</summary>
+		internal static void Answers(IEnumerable<string> values)
+		{
+			answers.Clear();
+			foreach (string value in values)
+				answers.Enqueue(value);
+		}
+
+		/// <summary>
+		/// Hands each key of the line to the application's PreTranslateMessage: esc as its key going down,
+		/// anything else as the characters typed, which a handler may change.
+		/// </summary>
+		static string Keys(string line)
+		{
+			try
+			{
+				if (!line.Trim().Equals("esc", StringComparison.OrdinalIgnoreCase))
+					return new string(line.Select(c => (char)Application.TranslateKey(WM_CHAR, c)).ToArray());
+				Application.TranslateKey(WM_KEYDOWN, VK_ESCAPE);
+			}
+			catch (NotImplementedException)
+			{
+				// Mono's WindowsBase has the key message (MSG) with no working members.
+				Console.Write("\nKey messages can't be made on this machine: the line goes as typed.");
+			}
 			return line;
 		}
 

@@ -43,8 +43,8 @@ namespace Teigha.DatabaseServices
 			Handle = new Handle(handle);
 		}
 
-		internal Database Database { get; }
-		internal Handle Handle { get; }
+		public Database Database { get; }
+		public Handle Handle { get; }
 
 		public bool IsNull => Database == null;
 	}
@@ -67,18 +67,22 @@ namespace Teigha.DatabaseServices
 			Insbase = new Point3d(0, 0, 0);
 			Ltscale = 1;
 			Textsize = 0.2;
+			Cecolor = Color.FromColorIndex(ColorMethod.ByLayer, 256);
+			Celweight = LineWeight.ByLayer;
+			Dimscale = 1;
 			if (!buildDefaultDrawing)
 				return;
 
 			var linetypes = AddTable(new LinetypeTable());
 			linetypes.Add(new LinetypeTableRecord { Name = "ByBlock" });
-			linetypes.Add(new LinetypeTableRecord { Name = "ByLayer" });
+			Celtype = linetypes.Add(new LinetypeTableRecord { Name = "ByLayer" });
 			ObjectId continuous = linetypes.Add(new LinetypeTableRecord { Name = "Continuous", AsciiDescription = "Solid line" });
 			AddTable(new TextStyleTable()).Add(new TextStyleTableRecord { Name = "Standard", FileName = "txt" });
 			Clayer = AddTable(new LayerTable()).Add(new LayerTableRecord { Name = "0", Color = Color.FromColorIndex(ColorMethod.ByAci, 7), LinetypeObjectId = continuous });
 			var blocks = AddTable(new BlockTable());
 			blocks.Add(new BlockTableRecord { Name = BlockTableRecord.ModelSpace });
 			blocks.Add(new BlockTableRecord { Name = BlockTableRecord.PaperSpace });
+			AddTable(new RegAppTable());
 		}
 
 		public TransactionManager TransactionManager { get; }

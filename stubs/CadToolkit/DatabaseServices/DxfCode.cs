@@ -3,6 +3,9 @@ namespace Teigha.DatabaseServices
 {
 	public enum DxfCode
 	{
-		Start = 0
+		Start = 0,
+		Color = 62,
+		HasSubentities = 66,
+		Int16 = 70
 	}
 }

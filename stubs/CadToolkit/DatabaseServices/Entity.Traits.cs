@@ -5,7 +5,24 @@ namespace Teigha.DatabaseServices
 {
 	public abstract partial class Entity
 	{
-		public int ColorIndex => Color.ColorIndex;
+		/// <summary>The colour's index: 0 is by block, 256 by layer, else the index itself.</summary>
+		public int ColorIndex
+		{
+			get => Color.ColorIndex;
+			set => Color = Color.FromColorIndex(value == 0 ? ColorMethod.ByBlock : value == 256 ? ColorMethod.ByLayer : ColorMethod.ByAci, (short)value);
+		}
+
 		public Transparency Transparency { get; set; }
+
+		/// <summary>Takes the working drawing's current layer and colour.</summary>
+		public void SetDatabaseDefaults()
+		{
+			Database database = HostApplicationServices.WorkingDatabase;
+			if (database == null)
+				return;
+			if (!database.Clayer.IsNull)
+				Layer = ((LayerTableRecord)database.Find(database.Clayer)).Name;
+			Color = database.Cecolor;
+		}
 	}
 }

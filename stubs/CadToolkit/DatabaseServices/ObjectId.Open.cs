@@ -7,6 +7,9 @@ namespace Teigha.DatabaseServices
 	{
 		public static ObjectId Null => default(ObjectId);
 
+		/// <summary>Whether the id names an object that is in its database.</summary>
+		public bool IsValid => !IsNull && Database.TryGetObjectId(Handle, out ObjectId _);
+
 		public RXClass ObjectClass => RXObject.GetClass(Database.Find(this).GetType());
 
 		public DBObject Open(OpenMode mode)

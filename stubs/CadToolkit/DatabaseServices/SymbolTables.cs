@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Teigha.Colors;
 using Teigha.Geometry;
 
@@ -45,6 +46,11 @@ namespace Teigha.DatabaseServices
 		IEnumerator IEnumerable.GetEnumerator()
 		{
 			return GetEnumerator();
+		}
+
+		public bool Has(string key)
+		{
+			return records.Any(id => String.Equals(((SymbolTableRecord)ObjectId.Database.Find(id)).Name, key, StringComparison.OrdinalIgnoreCase));
 		}
 	}
 

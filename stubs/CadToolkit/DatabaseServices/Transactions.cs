@@ -40,7 +40,9 @@ namespace Teigha.DatabaseServices
 
 		public DBObject GetObject(ObjectId id, OpenMode mode)
 		{
-			return id.Database.Find(id);
+			DBObject obj = id.Database.Find(id);
+			obj.IsWriteEnabled |= mode == OpenMode.ForWrite;
+			return obj;
 		}
 
 		/// <summary>The object is already in the database (added by its table or block).</summary>

@@ -15,6 +15,11 @@ namespace Teigha.Geometry
 		public double X { get; }
 		public double Y { get; }
 
+		public static Point2d operator +(Point2d point, Vector2d vector)
+		{
+			return new Point2d(point.X + vector.X, point.Y + vector.Y);
+		}
+
 		public override string ToString()
 		{
 			return String.Format(CultureInfo.InvariantCulture, "({0},{1})", X, Y);

@@ -3,6 +3,8 @@ namespace Teigha.Geometry
 {
 	public partial struct Point3d
 	{
+		public static Point3d Origin => new Point3d(0, 0, 0);
+
 		public static Vector3d operator -(Point3d a, Point3d b)
 		{
 			return new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
@@ -13,9 +15,24 @@ namespace Teigha.Geometry
 			return new Point3d(point.X + vector.X, point.Y + vector.Y, point.Z + vector.Z);
 		}
 
+		public bool IsEqualTo(Point3d point)
+		{
+			return IsEqualTo(point, Tolerance.Global);
+		}
+
 		public bool IsEqualTo(Point3d point, Tolerance tolerance)
 		{
 			return DistanceTo(point) <= tolerance.EqualPoint;
+		}
+
+		public Vector3d GetVectorTo(Point3d point)
+		{
+			return point - this;
+		}
+
+		public Point3d TransformBy(Matrix3d matrix)
+		{
+			return matrix.Apply(this);
 		}
 	}
 }

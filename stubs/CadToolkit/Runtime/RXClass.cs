@@ -13,6 +13,9 @@ namespace Teigha.Runtime
 			{ typeof(Polyline), "LWPOLYLINE" },
 			{ typeof(Polyline2d), "POLYLINE" },
 			{ typeof(DBText), "TEXT" },
+			{ typeof(BlockReference), "INSERT" },
+			{ typeof(AttributeReference), "ATTRIB" },
+			{ typeof(Solid3d), "3DSOLID" },
 		};
 
 		readonly Type type;

@@ -1,0 +1,190 @@
+// Stands in for the CAD application's number prompts (IntelliCAD.EditorInput): double, integer, distance
+// and angle, with their options, results, events and Editor methods.
+using System;
+using System.Globalization;
+using IntelliCAD.Interop;
+using Teigha.Geometry;
+
+namespace IntelliCAD.EditorInput
+{
+	public class PromptDoubleOptions : PromptOptions
+	{
+		public PromptDoubleOptions(string message) : base(message)
+		{
+		}
+	}
+
+	public class PromptIntegerOptions : PromptOptions
+	{
+		public PromptIntegerOptions(string message) : base(message)
+		{
+		}
+	}
+
+	public class PromptDistanceOptions : PromptOptions
+	{
+		public PromptDistanceOptions(string message) : base(message)
+		{
+		}
+
+		public bool UseBasePoint { get; set; }
+		public Point3d BasePoint { get; set; }
+	}
+
+	public class PromptAngleOptions : PromptOptions
+	{
+		public PromptAngleOptions(string message) : base(message)
+		{
+		}
+	}
+
+	public class PromptDoubleResult : PromptResult
+	{
+		internal PromptDoubleResult(PromptStatus status, double value) : base(status, null)
+		{
+			Value = value;
+		}
+
+		public double Value { get; }
+	}
+
+	public class PromptIntegerResult : PromptResult
+	{
+		internal PromptIntegerResult(PromptStatus status, int value) : base(status, null)
+		{
+			Value = value;
+		}
+
+		public int Value { get; }
+	}
+
+	public delegate void PromptDoubleOptionsEventHandler(object sender, PromptDoubleOptionsEventArgs e);
+	public delegate void PromptIntegerOptionsEventHandler(object sender, PromptIntegerOptionsEventArgs e);
+	public delegate void PromptDistanceOptionsEventHandler(object sender, PromptDistanceOptionsEventArgs e);
+	public delegate void PromptAngleOptionsEventHandler(object sender, PromptAngleOptionsEventArgs e);
+	public delegate void PromptDoubleResultEventHandler(object sender, PromptDoubleResultEventArgs e);
+	public delegate void PromptIntegerResultEventHandler(object sender, PromptIntegerResultEventArgs e);
+
+	public class PromptDoubleOptionsEventArgs : EventArgs
+	{
+		internal PromptDoubleOptionsEventArgs()
+		{
+		}
+	}
+
+	public class PromptIntegerOptionsEventArgs : EventArgs
+	{
+		internal PromptIntegerOptionsEventArgs()
+		{
+		}
+	}
+
+	public class PromptDistanceOptionsEventArgs : EventArgs
+	{
+		internal PromptDistanceOptionsEventArgs()
+		{
+		}
+	}
+
+	public class PromptAngleOptionsEventArgs : EventArgs
+	{
+		internal PromptAngleOptionsEventArgs()
+		{
+		}
+	}
+
+	public class PromptDoubleResultEventArgs : EventArgs
+	{
+		internal PromptDoubleResultEventArgs()
+		{
+		}
+	}
+
+	public class PromptIntegerResultEventArgs : EventArgs
+	{
+		internal PromptIntegerResultEventArgs()
+		{
+		}
+	}
+
+	public partial class Editor
+	{
+		public event PromptDoubleOptionsEventHandler PromptingForDouble;
+		public event PromptDoubleResultEventHandler PromptedForDouble;
+		public event PromptIntegerOptionsEventHandler PromptingForInteger;
+		public event PromptIntegerResultEventHandler PromptedForInteger;
+		public event PromptDistanceOptionsEventHandler PromptingForDistance;
+		public event PromptDoubleResultEventHandler PromptedForDistance;
+		public event PromptAngleOptionsEventHandler PromptingForAngle;
+		public event PromptDoubleResultEventHandler PromptedForAngle;
+
+		public PromptDoubleResult GetDouble(string message)
+		{
+			PromptingForDouble?.Invoke(this, new PromptDoubleOptionsEventArgs());
+			var result = new PromptDoubleResult(AskNumber(new PromptDoubleOptions(message), Number, "\nRequires numeric value.", out double value), value);
+			PromptedForDouble?.Invoke(this, new PromptDoubleResultEventArgs());
+			return result;
+		}
+
+		public PromptIntegerResult GetInteger(string message)
+		{
+			PromptingForInteger?.Invoke(this, new PromptIntegerOptionsEventArgs());
+			PromptStatus status = AskNumber(new PromptIntegerOptions(message), text =>
+				Int32.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int number) ? number : (double?)null, "\nRequires an integer value.", out double value);
+			var result = new PromptIntegerResult(status, (int)value);
+			PromptedForInteger?.Invoke(this, new PromptIntegerResultEventArgs());
+			return result;
+		}
+
+		public PromptDoubleResult GetDistance(string message)
+		{
+			return GetDistance(new PromptDistanceOptions(message));
+		}
+
+		/// <summary>A number, or (from a base point) a point whose distance from it is taken.</summary>
+		public PromptDoubleResult GetDistance(PromptDistanceOptions options)
+		{
+			PromptingForDistance?.Invoke(this, new PromptDistanceOptionsEventArgs());
+			PromptStatus status = AskNumber(options, text =>
+				Number(text) ?? (options.UseBasePoint && CommandLine.TryPoint(text, out Point3d point) ? options.BasePoint.DistanceTo(point) : (double?)null),
+				"\nRequires numeric distance or two points.", out double value);
+			var result = new PromptDoubleResult(status, value);
+			PromptedForDistance?.Invoke(this, new PromptDoubleResultEventArgs());
+			return result;
+		}
+
+		/// <summary>An angle typed in degrees, counter-clockwise from the X axis; the value is in radians.</summary>
+		public PromptDoubleResult GetAngle(string message)
+		{
+			PromptingForAngle?.Invoke(this, new PromptAngleOptionsEventArgs());
+			PromptStatus status = AskNumber(new PromptAngleOptions(message), Number, "\nRequires valid numeric angle.", out double degrees);
+			var result = new PromptDoubleResult(status, degrees * Math.PI / 180);
+			PromptedForAngle?.Invoke(this, new PromptDoubleResultEventArgs());
+			return result;
+		}
+
+		/// <summary>Asks until the answer is a number the parse takes (OK) or esc (Cancel); anything else is asked again.</summary>
+		PromptStatus AskNumber(PromptOptions options, Func<string, double?> parse, string error, out double value)
+		{
+			value = 0;
+			while (true)
+			{
+				string input = Ask(options.Prompt);
+				if (input == null)
+					return PromptStatus.Cancel;
+				double? number = input.Length == 0 ? null : parse(input);
+				if (number != null)
+				{
+					value = number.Value;
+					return PromptStatus.OK;
+				}
+				WriteMessage(error);
+			}
+		}
+
+		static double? Number(string text)
+		{
+			return Double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double number) ? number : (double?)null;
+		}
+	}
+}

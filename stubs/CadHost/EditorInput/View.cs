@@ -1,0 +1,21 @@
+// Stands in for the CAD application's view and user coordinate system (IntelliCAD.EditorInput.Editor).
+using System;
+using System.Globalization;
+using Teigha.DatabaseServices;
+using Teigha.Geometry;
+
+namespace IntelliCAD.EditorInput
+{
+	public partial class Editor
+	{
+		/// <summary>The user coordinate system, as the transform from it to world coordinates.</summary>
+		public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
+
+		/// <summary>The console can't show the drawing: it prints what the view now shows.</summary>
+		public void SetCurrentView(ViewTableRecord value)
+		{
+			WriteMessage(String.Format(CultureInfo.InvariantCulture, "\nView center ({0:0.####},{1:0.####}), width {2:0.####}, height {3:0.####}",
+				value.CenterPoint.X, value.CenterPoint.Y, value.Width, value.Height));
+		}
+	}
+}

@@ -1,0 +1,23 @@
+// Stands in for the toolkit's lightweight polyline (Teigha.DatabaseServices.Polyline): the members its callers use beside Polyline.cs.
+using Teigha.Geometry;
+
+namespace Teigha.DatabaseServices
+{
+	public partial class Polyline
+	{
+		public Point3d GetPoint3dAt(int index)
+		{
+			return new Point3d(vertices[index].Point.X, vertices[index].Point.Y, 0);
+		}
+
+		/// <summary>Moves each vertex; the polyline stays in the XY plane (the Z of a moved vertex is dropped).</summary>
+		public override void TransformBy(Matrix3d transform)
+		{
+			for (int i = 0; i < vertices.Count; i++)
+			{
+				Point3d moved = GetPoint3dAt(i).TransformBy(transform);
+				vertices[i] = (new Point2d(moved.X, moved.Y), vertices[i].Bulge, vertices[i].StartWidth, vertices[i].EndWidth);
+			}
+		}
+	}
+}
