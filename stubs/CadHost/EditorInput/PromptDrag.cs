@@ -1,21 +1,19 @@
-// Stands in for the CAD application's drag of a selection (IntelliCAD.EditorInput): its options, its
-// callback and Editor.Drag. The point typed is where the cursor drags the selection to.
+// Stands in for the CAD application's drag of a selection (IntelliCAD.EditorInput.Editor.Drag): its
+// options, the callback that moves the preview, and the drag itself.
 using Teigha.Geometry;
 
 namespace IntelliCAD.EditorInput
 {
-	/// <summary>Works out the transform that brings the selection to the cursor's point.</summary>
-	public delegate SamplerStatus DragCallback(Point3d pt, ref Matrix3d mat);
+	/// <summary>Gives the transform that takes the selection to the current point, or NoChange or Cancel.</summary>
+	public delegate SamplerStatus DragCallback(Point3d current, ref Matrix3d transformation);
 
 	public class PromptDragOptions : PromptOptions
 	{
 		public PromptDragOptions(SelectionSet selection, string message, DragCallback callback) : base(message)
 		{
-			Selection = selection;
 			Callback = callback;
 		}
 
-		internal SelectionSet Selection { get; }
 		internal DragCallback Callback { get; }
 		public bool AllowNone { get; set; }
 	}
@@ -23,18 +21,22 @@ namespace IntelliCAD.EditorInput
 	public partial class Editor
 	{
 		/// <summary>
-		/// Reads the point the selection is dragged to and hands it to the callback, as the cursor would
-		/// reach it; nothing is drawn and the selection stays where it is (the caller moves it).
+		/// Reads a point as GetPoint does and hands it to the callback, which would move the preview of the
+		/// selection there (nothing is drawn). The point (OK); Enter gives None, esc or a callback's Cancel gives Cancel.
 		/// </summary>
+		public PromptPointResult Drag(SelectionSet selection, string message, DragCallback callback)
+		{
+			return Drag(new PromptDragOptions(selection, message, callback) { AllowNone = true });
+		}
+
+		/// <summary>As above; Enter gives None only with AllowNone.</summary>
 		public PromptPointResult Drag(PromptDragOptions options)
 		{
-			PromptPointResult result = AskPoint(new PromptPointOptions(options.Message) { AllowNone = options.AllowNone });
-			if (result.Status == PromptStatus.OK)
-			{
-				Matrix3d transform = Matrix3d.Identity;
-				options.Callback(result.Value, ref transform);
-			}
-			return result;
+			PromptPointResult result = GetPoint(new PromptPointOptions(options.Message) { AllowNone = options.AllowNone });
+			if (result.Status != PromptStatus.OK)
+				return result;
+			var transformation = new Matrix3d();
+			return options.Callback(result.Value, ref transformation) == SamplerStatus.Cancel ? new PromptPointResult(PromptStatus.Cancel) : result;
 		}
 	}
 }

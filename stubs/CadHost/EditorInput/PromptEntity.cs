@@ -2,14 +2,14 @@
 // may be nested in a block, with their options, results, events and Editor methods.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Teigha.DatabaseServices;
 
 namespace IntelliCAD.EditorInput
 {
 	public class PromptEntityOptions : PromptOptions
 	{
-		internal readonly List<(Type Type, bool ExactMatch)> AllowedClasses = new List<(Type, bool)>();
+		internal readonly List<(Type Type, bool ExactMatch)> Allowed = new List<(Type, bool)>();
+		internal string RejectMessage;
 
 		public PromptEntityOptions(string message) : base(message)
 		{
@@ -17,17 +17,16 @@ namespace IntelliCAD.EditorInput
 
 		public bool AllowNone { get; set; }
 		public bool AllowObjectOnLockedLayer { get; set; }
-		internal string RejectMessage { get; private set; }
 
 		public void SetRejectMessage(string message)
 		{
 			RejectMessage = message;
 		}
 
-		/// <summary>Lets entities of the class be picked (with exactMatch, not those of classes derived from it).</summary>
+		/// <summary>Lets entities of the type through (with exactMatch false, of its derived types too); with none added, any entity.</summary>
 		public void AddAllowedClass(Type type, bool exactMatch)
 		{
-			AllowedClasses.Add((type, exactMatch));
+			Allowed.Add((type, exactMatch));
 		}
 	}
 
@@ -119,8 +118,8 @@ namespace IntelliCAD.EditorInput
 		}
 
 		/// <summary>
-		/// Reads a handle in hex or L (OK when the entity is of an allowed class, else the reject message and
-		/// the prompt again), Enter (None when AllowNone) or esc (Cancel).
+		/// Reads an entity as its handle in hex or L (OK); an entity of a class not allowed shows the reject
+		/// message and one not found is asked again. Enter gives None, esc Cancel.
 		/// </summary>
 		PromptEntityResult AskEntity(PromptEntityOptions options)
 		{
@@ -129,22 +128,17 @@ namespace IntelliCAD.EditorInput
 				string input = Ask(options.Prompt);
 				if (input == null)
 					return new PromptEntityResult(PromptStatus.Cancel);
-				if (input.Length == 0 && options.AllowNone)
+				if (input.Length == 0)
 					return new PromptEntityResult(PromptStatus.None);
-				ObjectId id = input.Length == 0 ? ObjectId.Null : Pick(input);
+				ObjectId id = Pick(input);
 				if (id.IsNull)
 					WriteMessage("\nNothing selected.");
-				else if (options.AllowedClasses.Count > 0 && !options.AllowedClasses.Any(allowed => Allows(allowed.Type, allowed.ExactMatch, id)))
-					WriteMessage(options.RejectMessage ?? "\nObject of the wrong type.");
+				else if (options.Allowed.Count > 0 && !options.Allowed.Exists(allowed => allowed.ExactMatch ?
+					id.Open(OpenMode.ForRead).GetType() == allowed.Type : allowed.Type.IsInstanceOfType(id.Open(OpenMode.ForRead))))
+					WriteMessage("\n" + options.RejectMessage);
 				else
 					return new PromptEntityResult(PromptStatus.OK, id);
 			}
-		}
-
-		static bool Allows(Type type, bool exactMatch, ObjectId id)
-		{
-			Type picked = id.Open(OpenMode.ForRead).GetType();
-			return exactMatch ? picked == type : type.IsAssignableFrom(picked);
 		}
 	}
 }

@@ -1,5 +1,5 @@
-// Stands in for the CAD application's number prompts (IntelliCAD.EditorInput): double, integer, distance
-// and angle, with their options, results, events and Editor methods.
+// Stands in for the CAD application's integer, distance and angle prompts (IntelliCAD.EditorInput): their
+// options, results, events and Editor methods; they read numbers as GetDouble does (PromptDouble.cs).
 using System;
 using System.Globalization;
 using IntelliCAD.Interop;
@@ -7,13 +7,6 @@ using Teigha.Geometry;
 
 namespace IntelliCAD.EditorInput
 {
-	public class PromptDoubleOptions : PromptOptions
-	{
-		public PromptDoubleOptions(string message) : base(message)
-		{
-		}
-	}
-
 	public class PromptIntegerOptions : PromptOptions
 	{
 		public PromptIntegerOptions(string message) : base(message)
@@ -38,16 +31,6 @@ namespace IntelliCAD.EditorInput
 		}
 	}
 
-	public class PromptDoubleResult : PromptResult
-	{
-		internal PromptDoubleResult(PromptStatus status, double value) : base(status, null)
-		{
-			Value = value;
-		}
-
-		public double Value { get; }
-	}
-
 	public class PromptIntegerResult : PromptResult
 	{
 		internal PromptIntegerResult(PromptStatus status, int value) : base(status, null)
@@ -58,19 +41,10 @@ namespace IntelliCAD.EditorInput
 		public int Value { get; }
 	}
 
-	public delegate void PromptDoubleOptionsEventHandler(object sender, PromptDoubleOptionsEventArgs e);
 	public delegate void PromptIntegerOptionsEventHandler(object sender, PromptIntegerOptionsEventArgs e);
 	public delegate void PromptDistanceOptionsEventHandler(object sender, PromptDistanceOptionsEventArgs e);
 	public delegate void PromptAngleOptionsEventHandler(object sender, PromptAngleOptionsEventArgs e);
-	public delegate void PromptDoubleResultEventHandler(object sender, PromptDoubleResultEventArgs e);
 	public delegate void PromptIntegerResultEventHandler(object sender, PromptIntegerResultEventArgs e);
-
-	public class PromptDoubleOptionsEventArgs : EventArgs
-	{
-		internal PromptDoubleOptionsEventArgs()
-		{
-		}
-	}
 
 	public class PromptIntegerOptionsEventArgs : EventArgs
 	{
@@ -93,13 +67,6 @@ namespace IntelliCAD.EditorInput
 		}
 	}
 
-	public class PromptDoubleResultEventArgs : EventArgs
-	{
-		internal PromptDoubleResultEventArgs()
-		{
-		}
-	}
-
 	public class PromptIntegerResultEventArgs : EventArgs
 	{
 		internal PromptIntegerResultEventArgs()
@@ -109,22 +76,12 @@ namespace IntelliCAD.EditorInput
 
 	public partial class Editor
 	{
-		public event PromptDoubleOptionsEventHandler PromptingForDouble;
-		public event PromptDoubleResultEventHandler PromptedForDouble;
 		public event PromptIntegerOptionsEventHandler PromptingForInteger;
 		public event PromptIntegerResultEventHandler PromptedForInteger;
 		public event PromptDistanceOptionsEventHandler PromptingForDistance;
 		public event PromptDoubleResultEventHandler PromptedForDistance;
 		public event PromptAngleOptionsEventHandler PromptingForAngle;
 		public event PromptDoubleResultEventHandler PromptedForAngle;
-
-		public PromptDoubleResult GetDouble(string message)
-		{
-			PromptingForDouble?.Invoke(this, new PromptDoubleOptionsEventArgs());
-			var result = new PromptDoubleResult(AskNumber(new PromptDoubleOptions(message), Number, "\nRequires numeric value.", out double value), value);
-			PromptedForDouble?.Invoke(this, new PromptDoubleResultEventArgs());
-			return result;
-		}
 
 		public PromptIntegerResult GetInteger(string message)
 		{
@@ -161,30 +118,6 @@ namespace IntelliCAD.EditorInput
 			var result = new PromptDoubleResult(status, degrees * Math.PI / 180);
 			PromptedForAngle?.Invoke(this, new PromptDoubleResultEventArgs());
 			return result;
-		}
-
-		/// <summary>Asks until the answer is a number the parse takes (OK) or esc (Cancel); anything else is asked again.</summary>
-		PromptStatus AskNumber(PromptOptions options, Func<string, double?> parse, string error, out double value)
-		{
-			value = 0;
-			while (true)
-			{
-				string input = Ask(options.Prompt);
-				if (input == null)
-					return PromptStatus.Cancel;
-				double? number = input.Length == 0 ? null : parse(input);
-				if (number != null)
-				{
-					value = number.Value;
-					return PromptStatus.OK;
-				}
-				WriteMessage(error);
-			}
-		}
-
-		static double? Number(string text)
-		{
-			return Double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double number) ? number : (double?)null;
 		}
 	}
 }

@@ -98,12 +98,6 @@ namespace IntelliCAD.EditorInput
 			return result;
 		}
 
-		/// <summary>Every entity of the current space that the filter lets through (OK; Error when none).</summary>
-		public PromptSelectionResult SelectAll(SelectionFilter filter)
-		{
-			return Filtered(CurrentSpace(), filter);
-		}
-
 		public void SetImpliedSelection(SelectionSet selectionSet)
 		{
 			ImpliedSelection = selectionSet;
@@ -117,7 +111,7 @@ namespace IntelliCAD.EditorInput
 				WriteMessage("\n0 found");
 				return new PromptSelectionResult(PromptStatus.Error);
 			}
-			return new PromptSelectionResult(PromptStatus.OK, new SelectionSet(selected));
+			return new PromptSelectionResult(PromptStatus.OK, previous = new SelectionSet(selected));
 		}
 	}
 }

@@ -16,8 +16,6 @@ namespace Teigha.DatabaseServices
 		public LineWeight Celweight { get; set; }
 		public double Dimscale { get; set; }
 
-		public ObjectId RegAppTableId => TableId(typeof(RegAppTable));
-
 		public ObjectContextManager ObjectContextManager => objectContextManager ?? (objectContextManager = new ObjectContextManager());
 
 		/// <summary>The current annotation scale: the first of the drawing's annotation scales until another is set.</summary>

@@ -82,7 +82,6 @@ namespace Teigha.DatabaseServices
 			var blocks = AddTable(new BlockTable());
 			blocks.Add(new BlockTableRecord { Name = BlockTableRecord.ModelSpace });
 			blocks.Add(new BlockTableRecord { Name = BlockTableRecord.PaperSpace });
-			AddTable(new RegAppTable());
 		}
 
 		public TransactionManager TransactionManager { get; }

@@ -6,6 +6,8 @@ namespace Teigha.DatabaseServices
 		Start = 0,
 		Color = 62,
 		HasSubentities = 66,
-		Int16 = 70
+		Int16 = 70,
+		ExtendedDataAsciiString = 1000,
+		ExtendedDataRegAppName = 1001
 	}
 }

@@ -13,16 +13,5 @@ namespace Teigha.DatabaseServices
 		}
 
 		public Transparency Transparency { get; set; }
-
-		/// <summary>Takes the working drawing's current layer and colour.</summary>
-		public void SetDatabaseDefaults()
-		{
-			Database database = HostApplicationServices.WorkingDatabase;
-			if (database == null)
-				return;
-			if (!database.Clayer.IsNull)
-				Layer = ((LayerTableRecord)database.Find(database.Clayer)).Name;
-			Color = database.Cecolor;
-		}
 	}
 }

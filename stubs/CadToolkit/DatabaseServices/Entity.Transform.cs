@@ -1,5 +1,5 @@
 // Stands in for the toolkit's entities (Teigha.DatabaseServices): moving, turning and scaling them by a
-// transform, and their highlighting, which the console has nothing to show with.
+// transform (Entity.TransformBy, beside Entity.Defaults.cs), and their highlighting, which the console has nothing to show with.
 using System;
 using Teigha.Geometry;
 
@@ -7,11 +7,6 @@ namespace Teigha.DatabaseServices
 {
 	public abstract partial class Entity
 	{
-		public virtual void TransformBy(Matrix3d transform)
-		{
-			throw new Runtime.Exception("eNotApplicable: " + GetType().Name);
-		}
-
 		/// <summary>Nothing is drawn, so there is nothing to highlight.</summary>
 		public void Highlight()
 		{
@@ -36,8 +31,8 @@ namespace Teigha.DatabaseServices
 		public override void TransformBy(Matrix3d transform)
 		{
 			Vector3d.Axes(Normal, out Vector3d xAxis, out Vector3d yAxis);
-			Radius *= transform.Apply(xAxis).Length;
-			Normal = transform.Apply(Normal).Normal();
+			Radius *= transform.Transform(xAxis).Length;
+			Normal = transform.Transform(Normal).Normal();
 			Center = Center.TransformBy(transform);
 		}
 	}
@@ -49,8 +44,8 @@ namespace Teigha.DatabaseServices
 		{
 			Point3d start = StartPoint.TransformBy(transform), end = EndPoint.TransformBy(transform);
 			Vector3d.Axes(Normal, out Vector3d xAxis, out Vector3d yAxis);
-			Radius *= transform.Apply(xAxis).Length;
-			Normal = transform.Apply(Normal).Normal();
+			Radius *= transform.Transform(xAxis).Length;
+			Normal = transform.Transform(Normal).Normal();
 			Center = Center.TransformBy(transform);
 			var plane = new Plane(Center, Normal);
 			StartAngle = (start - Center).AngleOnPlane(plane);
@@ -62,8 +57,8 @@ namespace Teigha.DatabaseServices
 	{
 		public override void TransformBy(Matrix3d transform)
 		{
-			MajorAxis = transform.Apply(MajorAxis);
-			Normal = transform.Apply(Normal).Normal();
+			MajorAxis = transform.Transform(MajorAxis);
+			Normal = transform.Transform(Normal).Normal();
 			Center = Center.TransformBy(transform);
 		}
 	}

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's table of registered applications (Teigha.DatabaseServices.RegAppTable), the names extended data is kept under.
+// Stands in for the toolkit's table of registered applications (Teigha.DatabaseServices.RegAppTable).
 using System;
 
 namespace Teigha.DatabaseServices

@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using Teigha.Colors;
 using Teigha.Geometry;
 
@@ -33,6 +32,14 @@ namespace Teigha.DatabaseServices
 			return Take(value);
 		}
 
+		public bool Has(string key)
+		{
+			foreach (ObjectId id in records)
+				if (String.Equals(((SymbolTableRecord)ObjectId.Database.Find(id)).Name, key, StringComparison.OrdinalIgnoreCase))
+					return true;
+			return false;
+		}
+
 		internal override void Own(DBObject obj)
 		{
 			records.Add(obj.ObjectId);
@@ -46,11 +53,6 @@ namespace Teigha.DatabaseServices
 		IEnumerator IEnumerable.GetEnumerator()
 		{
 			return GetEnumerator();
-		}
-
-		public bool Has(string key)
-		{
-			return records.Any(id => String.Equals(((SymbolTableRecord)ObjectId.Database.Find(id)).Name, key, StringComparison.OrdinalIgnoreCase));
 		}
 	}
 

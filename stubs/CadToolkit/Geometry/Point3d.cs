@@ -3,8 +3,6 @@ namespace Teigha.Geometry
 {
 	public partial struct Point3d
 	{
-		public static Point3d Origin => new Point3d(0, 0, 0);
-
 		public static Vector3d operator -(Point3d a, Point3d b)
 		{
 			return new Vector3d(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
@@ -25,14 +23,9 @@ namespace Teigha.Geometry
 			return DistanceTo(point) <= tolerance.EqualPoint;
 		}
 
-		public Vector3d GetVectorTo(Point3d point)
-		{
-			return point - this;
-		}
-
 		public Point3d TransformBy(Matrix3d matrix)
 		{
-			return matrix.Apply(this);
+			return matrix.Transform(this);
 		}
 	}
 }

@@ -14,18 +14,16 @@ namespace Teigha.Runtime
 
 		public CommandMethodAttribute(string globalName, CommandFlags flags) : this(globalName)
 		{
-			Flags = flags;
 		}
 
-		public CommandMethodAttribute(string groupName, string globalName, string localizedNameId, CommandFlags flags) : this(globalName, flags)
+		public CommandMethodAttribute(string groupName, string globalName, string localizedNameId, CommandFlags flags) : this(globalName)
 		{
-			GroupName = groupName;
 			LocalizedNameId = localizedNameId;
 		}
 
 		public string GlobalName { get; }
+
+		/// <summary>The command's local name, which the host runs as well as the global one.</summary>
 		public string LocalizedNameId { get; }
-		public string GroupName { get; }
-		public CommandFlags Flags { get; }
 	}
 }
