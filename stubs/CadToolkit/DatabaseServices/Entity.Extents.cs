@@ -26,7 +26,8 @@ namespace Teigha.DatabaseServices
 
 		/// <summary>
 		/// The point of the curve closest to the given one: the closest of the samples, then narrowed down
-		/// between its neighbours. The curve is not extended.
+		/// between its neighbours to where the line to the given point is square to the curve. The curve is
+		/// not extended.
 		/// </summary>
 		public virtual Point3d GetClosestPointTo(Point3d givenPoint, bool extend)
 		{
@@ -35,14 +36,17 @@ namespace Teigha.DatabaseServices
 			for (int i = 1; i < samples.Length; i++)
 				if (GetPointAtParameter(samples[i]).DistanceTo(givenPoint) < GetPointAtParameter(samples[best]).DistanceTo(givenPoint))
 					best = i;
+			Func<double, double> along = t => (GetPointAtParameter(t) - givenPoint).Dot(Tangent(t));
 			double low = samples[Math.Max(best - 1, 0)], high = samples[Math.Min(best + 1, samples.Length - 1)];
+			if (along(low) > 0 || along(high) < 0)
+				return GetPointAtParameter(samples[best]);
 			for (int i = 0; i < 100; i++)
 			{
-				double a = low + (high - low) / 3, b = high - (high - low) / 3;
-				if (GetPointAtParameter(a).DistanceTo(givenPoint) < GetPointAtParameter(b).DistanceTo(givenPoint))
-					high = b;
+				double middle = (low + high) / 2;
+				if (along(middle) < 0)
+					low = middle;
 				else
-					low = a;
+					high = middle;
 			}
 			return GetPointAtParameter((low + high) / 2);
 		}

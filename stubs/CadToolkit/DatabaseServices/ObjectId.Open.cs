@@ -36,5 +36,11 @@ namespace Teigha.DatabaseServices
 		{
 			return Handle.Value.GetHashCode();
 		}
+
+		/// <summary>The id as its handle in parentheses.</summary>
+		public override string ToString()
+		{
+			return "(" + Handle + ")";
+		}
 	}
 }
