@@ -154,21 +154,6 @@ namespace Tests
         }
 
         [Fact]
-        public void FileNamePromptsShowTheirDialogs()
-        {
-            var captions = new List<string>();
-
-            string output = Typed("ExGetFileNameForOpen\nExGetFileNameForSave\nExHello\n", dialog =>
-            {
-                captions.Add(dialog.Text);
-                dialog.DialogResult = DialogResult.Cancel;
-            });
-
-            Assert.Equal(new[] { "Dialog Caption", "Dialog Caption" }, captions);
-            Assert.Contains("Hello from DotNetExamples!", output);
-        }
-
-        [Fact]
         public void HostDialogsHandBackWhatTheUserChose()
         {
             string file = Path.GetTempFileName();

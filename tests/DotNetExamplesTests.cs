@@ -94,6 +94,15 @@ namespace Tests
         }
 
         [Fact]
+        public void FileNamePromptsReadTheFileTyped()
+        {
+            string output = Typed("ExGetFileNameForOpen\nsome.dwg\nExGetFileNameForSave\nother.dwg\nExHello\n");
+
+            Assert.Equal(2, output.Split(new[] { "Select File: " }, StringSplitOptions.None).Length - 1);
+            Assert.Contains("Hello from DotNetExamples!", output);
+        }
+
+        [Fact]
         public void SelectionFiltersCountWhatTheyLetThrough()
         {
             string output = Typed("ExSelClosed\nExSelByColor\nExSelWithSubentities\n", Drawing(new[]

@@ -12,7 +12,8 @@ namespace IntelliCAD
 	/// <summary>
 	/// CadHost [drawing] plugin.dll...: opens the drawing (the toolkit stand-in's file format) or a new
 	/// one, loads each plug-in and calls its IExtensionApplication.Initialize, then runs the commands typed
-	/// on standard input until the input ends, and closes the drawing.
+	/// on standard input until the input ends, and closes the drawings. While it waits for a command the
+	/// application is idle.
 	/// </summary>
 	static class Program
 	{
@@ -21,9 +22,10 @@ namespace IntelliCAD
 			string drawing = args.FirstOrDefault(arg => !arg.EndsWith(".dll", StringComparison.OrdinalIgnoreCase));
 			var database = new Database(drawing == null, false);
 			if (drawing != null)
-				database.ReadDwgFile(drawing, FileShare.Read, true, "");
-			ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument = drawing == null ? new Document(database) : new Document(database, drawing);
-			HostApplicationServices.WorkingDatabase = database;
+				database.ReadDwgFile(Path.GetFullPath(drawing), FileShare.Read, true, "");
+			ApplicationServices.Core.Application.DocumentManager.Close();
+			ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument = new Document(database);
+			HostApplicationServices.Current = new DatabaseServices.HostServices();
 
 			var commands = new CommandTable();
 			foreach (string plugin in args.Where(arg => arg != drawing))
@@ -36,7 +38,9 @@ namespace IntelliCAD
 					break;
 				commands.Run(line.Trim());
 			}
-			ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Close();
+			// At the end of the session each drawing closes; a veto of its handlers is told, but the input is over.
+			foreach (Document document in ApplicationServices.Core.Application.DocumentManager)
+				document.Close();
 			commands.Terminate();
 			return 0;
 		}

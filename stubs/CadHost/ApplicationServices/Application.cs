@@ -1,18 +1,12 @@
 // Stands in for the CAD application's application object (IntelliCAD.ApplicationServices.Core.Application).
 using System;
-using System.Windows.Forms;
 using IntelliCAD.Interop;
 using IntelliCAD.Windows;
 
 namespace IntelliCAD.ApplicationServices.Core
 {
-	/// <summary>Its members are static; IntelliCAD.ApplicationServices.Application is the same object under its other name.</summary>
-	public class Application
+	public static class Application
 	{
-		protected Application()
-		{
-		}
-
 		public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
 
 		/// <summary>The value from the host's table of system variables (names in any case).</summary>
@@ -20,7 +14,7 @@ namespace IntelliCAD.ApplicationServices.Core
 		{
 			if (!SystemVariables.Values.TryGetValue(name, out object value))
 				throw new Teigha.Runtime.Exception("Unknown system variable " + name + ".");
-			return value;
+			return value is Func<object> read ? read() : value;
 		}
 
 		/// <summary>A console has no message box: the alert is printed.</summary>
@@ -40,11 +34,6 @@ namespace IntelliCAD.ApplicationServices.Core
 
 		/// <summary>The application's COM object, for late-bound calls.</summary>
 		public static object AcadApplication { get; } = new ComApplication();
-
-		public static DialogResult ShowModalDialog(Form formToShow)
-		{
-			return formToShow.ShowDialog();
-		}
 
 		public static bool? ShowModalWindow(System.Windows.Window window)
 		{

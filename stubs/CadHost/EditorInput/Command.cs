@@ -2,7 +2,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using IntelliCAD.Interop;
 using IntelliCAD.Runtime;
 using Teigha.DatabaseServices;
 using Teigha.Geometry;
@@ -19,15 +18,7 @@ namespace IntelliCAD.EditorInput
 		public void Command(params object[] parameter)
 		{
 			string[] words = parameter.Select(Word).ToArray();
-			CommandLine.Answers(words.Skip(1));
-			try
-			{
-				CommandTable.Current.Execute(words[0]);
-			}
-			finally
-			{
-				CommandLine.Answers(new string[0]);
-			}
+			CommandTable.Current.Run(words[0], words.Skip(1));
 		}
 
 		static string Word(object value)

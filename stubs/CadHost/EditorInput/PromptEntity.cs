@@ -94,11 +94,6 @@ namespace IntelliCAD.EditorInput
 		public event PromptNestedEntityOptionsEventHandler PromptingForNestedEntity;
 		public event PromptNestedEntityResultEventHandler PromptedForNestedEntity;
 
-		public PromptEntityResult GetEntity(string message)
-		{
-			return GetEntity(new PromptEntityOptions(message));
-		}
-
 		public PromptEntityResult GetEntity(PromptEntityOptions options)
 		{
 			PromptingForEntity?.Invoke(this, new PromptEntityOptionsEventArgs());

@@ -1,67 +1,60 @@
-// Stands in for the CAD application's file name prompts (IntelliCAD.EditorInput): their options, result and
-// Editor methods, which show the WinForms file dialogs.
-using System.Windows.Forms;
+// Stands in for the CAD application's file name prompts (IntelliCAD.EditorInput): their options, their result and Editor.GetFileNameForOpen and GetFileNameForSave.
+using System.IO;
 
 namespace IntelliCAD.EditorInput
 {
-	public class PromptOpenFileOptions : PromptOptions
+	public class PromptOpenFileOptions
 	{
-		public PromptOpenFileOptions(string message) : base(message)
+		public PromptOpenFileOptions(string message)
 		{
+			Message = message;
 		}
 
+		public string Message { get; set; }
+		public string Filter { get; set; }
+		public string InitialDirectory { get; set; }
+
+		/// <summary>The file dialog's settings; the file is typed at the prompt, so they are kept only.</summary>
 		public string DialogCaption { get; set; }
 		public string DialogName { get; set; }
-		public string Filter { get; set; }
 		public int FilterIndex { get; set; }
-		public string InitialDirectory { get; set; }
 		public bool TransferRemoteFiles { get; set; }
 	}
 
-	public class PromptSaveFileOptions : PromptOptions
+	public class PromptSaveFileOptions : PromptOpenFileOptions
 	{
 		public PromptSaveFileOptions(string message) : base(message)
 		{
 		}
-
-		public string DialogCaption { get; set; }
-		public string DialogName { get; set; }
-		public string Filter { get; set; }
-		public int FilterIndex { get; set; }
-		public string InitialDirectory { get; set; }
 	}
 
-	/// <summary>The file name is the string result.</summary>
 	public class PromptFileNameResult : PromptResult
 	{
-		internal PromptFileNameResult(PromptStatus status, string fileName) : base(status, fileName)
+		internal PromptFileNameResult(PromptStatus status, string stringResult = null) : base(status, stringResult)
 		{
 		}
 	}
 
 	public partial class Editor
 	{
+		/// <summary>
+		/// The file is typed at the prompt, as with file dialogs turned off: a name (taken in
+		/// InitialDirectory when it is not rooted) gives OK with its full path; Enter gives None, esc Cancel.
+		/// </summary>
 		public PromptFileNameResult GetFileNameForOpen(PromptOpenFileOptions options)
 		{
-			return Choose(new OpenFileDialog(), options.DialogCaption ?? options.Message, options.Filter, options.FilterIndex, options.InitialDirectory);
+			string input = Ask("\n" + options.Message + ": ");
+			if (input == null)
+				return new PromptFileNameResult(PromptStatus.Cancel);
+			if (input.Length == 0)
+				return new PromptFileNameResult(PromptStatus.None);
+			return new PromptFileNameResult(PromptStatus.OK, Path.GetFullPath(Path.Combine(options.InitialDirectory ?? "", input.Trim('"'))));
 		}
 
+		/// <summary>The file to save to, typed at the prompt as for GetFileNameForOpen.</summary>
 		public PromptFileNameResult GetFileNameForSave(PromptSaveFileOptions options)
 		{
-			return Choose(new SaveFileDialog(), options.DialogCaption ?? options.Message, options.Filter, options.FilterIndex, options.InitialDirectory);
-		}
-
-		/// <summary>The file chosen in the dialog (OK), or Cancel.</summary>
-		static PromptFileNameResult Choose(FileDialog dialog, string caption, string filter, int filterIndex, string initialDirectory)
-		{
-			using (dialog)
-			{
-				dialog.Title = caption;
-				dialog.Filter = filter;
-				dialog.FilterIndex = filterIndex;
-				dialog.InitialDirectory = initialDirectory;
-				return dialog.ShowDialog() == DialogResult.OK ? new PromptFileNameResult(PromptStatus.OK, dialog.FileName) : new PromptFileNameResult(PromptStatus.Cancel, null);
-			}
+			return GetFileNameForOpen(options);
 		}
 	}
 }

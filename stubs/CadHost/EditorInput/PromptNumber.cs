@@ -14,16 +14,6 @@ namespace IntelliCAD.EditorInput
 		}
 	}
 
-	public class PromptDistanceOptions : PromptOptions
-	{
-		public PromptDistanceOptions(string message) : base(message)
-		{
-		}
-
-		public bool UseBasePoint { get; set; }
-		public Point3d BasePoint { get; set; }
-	}
-
 	public class PromptAngleOptions : PromptOptions
 	{
 		public PromptAngleOptions(string message) : base(message)
@@ -98,14 +88,11 @@ namespace IntelliCAD.EditorInput
 			return GetDistance(new PromptDistanceOptions(message));
 		}
 
-		/// <summary>A number, or (from a base point) a point whose distance from it is taken.</summary>
+		/// <summary>As PromptDistance.cs reads it.</summary>
 		public PromptDoubleResult GetDistance(PromptDistanceOptions options)
 		{
 			PromptingForDistance?.Invoke(this, new PromptDistanceOptionsEventArgs());
-			PromptStatus status = AskNumber(options, text =>
-				Number(text) ?? (options.UseBasePoint && CommandLine.TryPoint(text, out Point3d point) ? options.BasePoint.DistanceTo(point) : (double?)null),
-				"\nRequires numeric distance or two points.", out double value);
-			var result = new PromptDoubleResult(status, value);
+			PromptDoubleResult result = AskDistance(options);
 			PromptedForDistance?.Invoke(this, new PromptDoubleResultEventArgs());
 			return result;
 		}

@@ -67,15 +67,6 @@ namespace IntelliCAD.EditorInput
 			return result;
 		}
 
-		/// <summary>The other corner of a box from the base point.</summary>
-		public PromptPointResult GetCorner(string message, Point3d basePoint)
-		{
-			PromptingForCorner?.Invoke(this, new PromptPointOptionsEventArgs());
-			PromptPointResult result = AskPoint(new PromptPointOptions(message) { UseBasePoint = true, BasePoint = basePoint });
-			PromptedForCorner?.Invoke(this, new PromptPointResultEventArgs());
-			return result;
-		}
-
 		/// <summary>
 		/// Reads x,y[,z] (OK, after PointMonitor sees the point), a keyword (Keyword), Enter (the default
 		/// keyword, else None when AllowNone) or esc (Cancel); anything else is asked again.

@@ -52,11 +52,6 @@ namespace IntelliCAD.EditorInput
 		/// <summary>The selection a command starts with; it lasts until the end of the next command.</summary>
 		internal SelectionSet ImpliedSelection { get; set; }
 
-		public PromptSelectionResult GetSelection()
-		{
-			return GetSelection(new PromptSelectionOptions(), null);
-		}
-
 		public PromptSelectionResult GetSelection(PromptSelectionOptions options)
 		{
 			return GetSelection(options, null);

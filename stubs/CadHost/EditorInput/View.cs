@@ -1,21 +1,15 @@
-// Stands in for the CAD application's view and user coordinate system (IntelliCAD.EditorInput.Editor).
+// Stands in for the CAD application's view of the drawing (IntelliCAD.EditorInput.Editor): zooming.
 using System;
-using System.Globalization;
-using Teigha.DatabaseServices;
 using Teigha.Geometry;
 
 namespace IntelliCAD.EditorInput
 {
 	public partial class Editor
 	{
-		/// <summary>The user coordinate system, as the transform from it to world coordinates.</summary>
-		public Matrix3d CurrentUserCoordinateSystem { get; set; } = Matrix3d.Identity;
-
-		/// <summary>The console can't show the drawing: it prints what the view now shows.</summary>
-		public void SetCurrentView(ViewTableRecord value)
+		/// <summary>Shows the window between the two corners; a console shows no drawing, so it says which window it shows.</summary>
+		public void ZoomWindow(Point3d lowerLeft, Point3d upperRight)
 		{
-			WriteMessage(String.Format(CultureInfo.InvariantCulture, "\nView center ({0:0.####},{1:0.####}), width {2:0.####}, height {3:0.####}",
-				value.CenterPoint.X, value.CenterPoint.Y, value.Width, value.Height));
+			WriteMessage("\nZoom window {0} to {1}", new Point3d(Math.Min(lowerLeft.X, upperRight.X), Math.Min(lowerLeft.Y, upperRight.Y), 0), new Point3d(Math.Max(lowerLeft.X, upperRight.X), Math.Max(lowerLeft.Y, upperRight.Y), 0));
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace IntelliCAD.Internal
 		{
 			var image = new Bitmap(width, height);
 			using (Graphics graphics = Graphics.FromImage(image))
-				graphics.Clear(background.Rgb);
+				graphics.Clear(System.Drawing.Color.FromArgb(background.Red, background.Green, background.Blue));
 			return image;
 		}
 	}

@@ -13,18 +13,17 @@ namespace IntelliCAD.Interop
 	{
 		const int WM_KEYDOWN = 0x100, WM_CHAR = 0x102, VK_ESCAPE = 0x1b;
 
-		/// <summary>Answers given by code (Editor.Command), read before the console.</summary>
-		static readonly Queue<string> answers = new Queue<string>();
+		/// <summary>Answers given ahead (by LISP's command or Editor.Command), read before the console's.</summary>
+		static readonly Queue<string> fed = new Queue<string>();
 
 		/// <summary>The line, or null when the input has ended.</summary>
 		internal static string Read(string prompt)
 		{
 			Console.Write(prompt);
-			if (answers.Count > 0)
+			if (fed.Count > 0)
 			{
-				string answer = answers.Dequeue();
-				Console.WriteLine(answer);
-				return answer;
+				Console.WriteLine(fed.Peek());
+				return fed.Dequeue();
 			}
 			string line = Console.In.ReadLine();
 			if (line != null)
@@ -34,12 +33,12 @@ namespace IntelliCAD.Interop
 			return line;
 		}
 
-		/// <summary>Puts the answers that the next prompts read (none clears them).</summary>
-		internal static void Answers(IEnumerable<string> values)
+		/// <summary>Puts the answers ahead of the console's, in place of any left; null leaves none.</summary>
+		internal static void Feed(IEnumerable<string> lines)
 		{
-			answers.Clear();
-			foreach (string value in values)
-				answers.Enqueue(value);
+			fed.Clear();
+			foreach (string line in lines ?? new string[0])
+				fed.Enqueue(line);
 		}
 
 		/// <summary>

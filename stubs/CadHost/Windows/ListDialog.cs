@@ -1,6 +1,6 @@
 // Part of the CAD application stand-in's dialogs (IntelliCAD.Windows): a plain WinForms list to choose one item from.
 using System.Windows.Forms;
-using Application = IntelliCAD.ApplicationServices.Core.Application;
+using Application = IntelliCAD.ApplicationServices.Application;
 
 namespace IntelliCAD.Windows
 {

@@ -1,4 +1,4 @@
-// Stands in for the CAD application's window (IntelliCAD.Windows.Window): a window of the host, by its title.
+// Stands in for the CAD application's document window (IntelliCAD.Windows.Window): the console shows none, so it keeps what is set.
 namespace IntelliCAD.Windows
 {
 	public class Window
@@ -8,6 +8,9 @@ namespace IntelliCAD.Windows
 			Text = text;
 		}
 
-		public string Text { get; }
+		/// <summary>The title; the document's name at first.</summary>
+		public string Text { get; set; }
+		public System.Windows.Point DeviceIndependentLocation { get; set; }
+		public System.Windows.Size DeviceIndependentSize { get; set; } = new System.Windows.Size(800, 600);
 	}
 }

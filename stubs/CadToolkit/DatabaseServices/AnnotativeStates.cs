@@ -1,8 +1,9 @@
-// Stands in for the toolkit's annotative states (Teigha.DatabaseServices.AnnotativeStates): whether an object scales with the annotation scale.
+// Stands in for the toolkit's annotative states (Teigha.DatabaseServices.AnnotativeStates).
 namespace Teigha.DatabaseServices
 {
 	public enum AnnotativeStates
 	{
+		NotApplicable,
 		False,
 		True,
 		Incompatible

@@ -1,22 +1,24 @@
-// Stands in for the toolkit's attributes of a block reference (Teigha.DatabaseServices.AttributeCollection).
+// Stands in for the toolkit's attribute list of a block reference (Teigha.DatabaseServices.AttributeCollection).
 using System.Collections;
 using System.Collections.Generic;
 
 namespace Teigha.DatabaseServices
 {
+	/// <summary>The ids of the attributes that a block reference owns, in the order they were added.</summary>
 	public class AttributeCollection : IEnumerable<ObjectId>
 	{
-		internal readonly List<ObjectId> Ids = new List<ObjectId>();
+		readonly List<ObjectId> ids;
 
-		internal AttributeCollection()
+		internal AttributeCollection(List<ObjectId> ids)
 		{
+			this.ids = ids;
 		}
 
-		public int Count => Ids.Count;
+		public int Count => ids.Count;
 
 		public IEnumerator<ObjectId> GetEnumerator()
 		{
-			return Ids.GetEnumerator();
+			return ids.GetEnumerator();
 		}
 
 		IEnumerator IEnumerable.GetEnumerator()

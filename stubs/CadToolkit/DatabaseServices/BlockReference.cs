@@ -1,60 +1,64 @@
-// Stands in for the toolkit's block reference (Teigha.DatabaseServices.BlockReference): an insert of a
-// block at a position, owning its attributes. The stand-in has no dynamic blocks.
+// Stands in for the toolkit's block reference (Teigha.DatabaseServices.BlockReference).
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
+	/// <summary>
+	/// An insertion of a block: at Position, turned by Rotation about Normal and scaled by
+	/// ScaleFactors; it owns its attributes.
+	/// </summary>
 	public class BlockReference : Entity
 	{
-		BlockReference() : base(IntPtr.Zero, true)
+		readonly List<ObjectId> attributes = new List<ObjectId>();
+
+		public BlockReference() : base(IntPtr.Zero, true)
 		{
-			AttributeCollection = new AttributeCollection();
-			DynamicBlockReferencePropertyCollection = new DynamicBlockReferencePropertyCollection();
 		}
 
+		public ObjectId BlockTableRecord { get; set; }
 		public Point3d Position { get; set; }
+		public double Rotation { get; set; }
+		public Vector3d Normal { get; set; } = Vector3d.ZAxis;
+		public Scale3d ScaleFactors { get; set; } = new Scale3d(1, 1, 1);
+		public UnitsValue BlockUnit { get; set; }
+		public bool TreatAsBlockRefForExplode { get; set; } = true;
 
-		[Saved]
-		public ObjectId BlockTableRecord { get; private set; }
+		/// <summary>Units are not converted between drawings here: a block's units are taken as the drawing's.</summary>
+		public double UnitFactor => 1;
 
-		public AttributeCollection AttributeCollection { get; }
+		public string Name => BlockTableRecord.IsNull ? "" : ((BlockTableRecord)BlockTableRecord.Open(OpenMode.ForRead)).Name;
 		public bool IsDynamicBlock => false;
-		public DynamicBlockReferencePropertyCollection DynamicBlockReferencePropertyCollection { get; }
+		public DynamicBlockReferencePropertyCollection DynamicBlockReferencePropertyCollection => new DynamicBlockReferencePropertyCollection();
+		public AttributeCollection AttributeCollection => new AttributeCollection(attributes);
 
-		public override void TransformBy(Matrix3d transform)
-		{
-			Position = Position.TransformBy(transform);
-		}
+		/// <summary>From the block's coordinates to the drawing's: scale, turn about the normal, then move to Position.</summary>
+		public Matrix3d BlockTransform => Matrix3d.Placement(Position, Rotation, Normal, ScaleFactors);
 
-		/// <summary>The box around the block's entities, moved from the block's origin to the position.</summary>
-		public override Extents3d GeometricExtents
+		/// <summary>The block's entities' points placed by BlockTransform; Position, for a block with none.</summary>
+		internal override IEnumerable<Point3d> DefiningPoints
 		{
 			get
 			{
-				var block = (Teigha.DatabaseServices.BlockTableRecord)Database.Find(BlockTableRecord);
-				Vector3d offset = Position - block.Origin;
-				Extents3d extents = Extents3d.Empty;
-				foreach (ObjectId id in block)
-				{
-					Extents3d inner = ((Entity)id.Open(OpenMode.ForRead)).GeometricExtents;
-					extents.AddPoint(inner.MinPoint + offset);
-					extents.AddPoint(inner.MaxPoint + offset);
-				}
-				return extents;
+				var points = new List<Point3d>();
+				Matrix3d transform = BlockTransform;
+				if (!BlockTableRecord.IsNull)
+					foreach (ObjectId id in (BlockTableRecord)BlockTableRecord.Open(OpenMode.ForRead))
+						foreach (Point3d point in ((Entity)id.Open(OpenMode.ForRead)).DefiningPoints)
+							points.Add(point.TransformBy(transform));
+				return points.Count == 0 ? new[] { Position } : (IEnumerable<Point3d>)points;
 			}
 		}
 
 		internal override void Own(DBObject obj)
 		{
-			AttributeCollection.Ids.Add(obj.ObjectId);
+			attributes.Add(obj.ObjectId);
 		}
 
 		internal override void Disown(DBObject obj)
 		{
-			AttributeCollection.Ids.Remove(obj.ObjectId);
+			attributes.Remove(obj.ObjectId);
 		}
 	}
 }

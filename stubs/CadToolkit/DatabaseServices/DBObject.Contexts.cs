@@ -26,6 +26,6 @@ namespace Teigha.DatabaseServices
 
 	public abstract partial class Entity
 	{
-		public AnnotativeStates Annotative { get; set; }
+		public AnnotativeStates Annotative { get; set; } = AnnotativeStates.False;
 	}
 }

@@ -1,31 +1,42 @@
 // Stands in for the toolkit's open modes (Teigha.DatabaseServices.DBObject): the stand-in hands out its
-// objects as they are and lets any be changed, keeping only whether one was opened for write; and copying.
+// objects as they are, so changing how one is open changes nothing; erasing undone, and copying.
+using System;
+
 namespace Teigha.DatabaseServices
 {
 	public abstract partial class DBObject
 	{
-		public ObjectId Id => ObjectId;
-
-		/// <summary>Whether the object was opened for write (or upgraded to it).</summary>
-		public bool IsWriteEnabled { get; internal set; }
-
 		public void UpgradeOpen()
 		{
-			IsWriteEnabled = true;
 		}
 
 		public void DowngradeOpen()
 		{
-			IsWriteEnabled = false;
 		}
 
-		/// <summary>A copy that is in no database (the members it shares with the original are those of a shallow copy).</summary>
+		/// <summary>Any object may be changed, however it was opened.</summary>
+		public bool IsWriteEnabled => true;
+
+		/// <summary>A copy that is in no database, with the data its drawing file holds (see CopyFrom).</summary>
 		public virtual object Clone()
 		{
-			var copy = (DBObject)MemberwiseClone();
-			copy.ObjectId = default(ObjectId);
-			copy.OwnerId = default(ObjectId);
+			var copy = (DBObject)Activator.CreateInstance(GetType(), true);
+			copy.CopyFrom(this);
 			return copy;
+		}
+
+		/// <summary>Erases the object, or with false brings an erased object back into its database and owner.</summary>
+		public void Erase(bool erasing)
+		{
+			if (erasing)
+				Erase();
+			else if (IsErased)
+			{
+				Database.Restore(this);
+				if (!OwnerId.IsNull)
+					Database.Find(OwnerId).Own(this);
+				IsErased = false;
+			}
 		}
 	}
 }

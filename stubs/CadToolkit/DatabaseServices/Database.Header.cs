@@ -1,50 +1,66 @@
-// Stands in for the toolkit's database (Teigha.DatabaseServices.Database): the header values its callers use beside Database.cs.
-using System.Linq;
-using Teigha.Colors;
-using Teigha.Geometry;
+// Stands in for the drawing toolkit's database (Teigha.DatabaseServices): more tables, dictionaries and header values, and more ways to read and write.
+using System;
+using System.Drawing;
+using System.IO;
 
 namespace Teigha.DatabaseServices
 {
 	public partial class Database
 	{
-		ObjectContextManager objectContextManager;
-		AnnotationScale cannoscale;
+		public ObjectId DimStyleTableId => TableOrNew<DimStyleTable>();
+		public ObjectId ViewportTableId => TableOrNew<ViewportTable>();
 
-		/// <summary>The current entity linetype, colour and lineweight.</summary>
-		public ObjectId Celtype { get; set; }
-		public Color Cecolor { get; set; }
-		public LineWeight Celweight { get; set; }
-		public double Dimscale { get; set; }
-
-		public ObjectContextManager ObjectContextManager => objectContextManager ?? (objectContextManager = new ObjectContextManager());
-
-		/// <summary>The current annotation scale: the first of the drawing's annotation scales until another is set.</summary>
-		public AnnotationScale Cannoscale
+		/// <summary>The materials, in the named objects dictionary under ACAD_MATERIAL; made the first time it is asked for.</summary>
+		public ObjectId MaterialDictionaryId
 		{
-			get => cannoscale ?? ObjectContextManager.GetContextCollection("ACDB_ANNOTATIONSCALES").OfType<AnnotationScale>().First();
-			set => cannoscale = value;
+			get
+			{
+				var named = (DBDictionary)Find(NamedObjectsDictionaryId);
+				return named.Contains("ACAD_MATERIAL") ? named.GetAt("ACAD_MATERIAL") : named.SetAt("ACAD_MATERIAL", new DBDictionary());
+			}
 		}
 
-		/// <summary>The corners of the box around the entities of model space; with none, the box is turned inside out (1e20 and -1e20).</summary>
-		public Point3d Extmin => ModelExtents().MinPoint;
-		public Point3d Extmax => ModelExtents().MaxPoint;
+		public DatabaseSummaryInfo SummaryInfo { get; set; } = new DatabaseSummaryInfoBuilder().ToDatabaseSummaryInfo();
 
-		Extents3d ModelExtents()
+		/// <summary>The preview image; the stand-in's drawing files hold none.</summary>
+		public Bitmap ThumbnailBitmap { get; set; }
+		public bool RetainOriginalThumbnailBitmap { get; set; }
+
+		/// <summary>False when a layout, not model space, is the current space (TILEMODE 0).</summary>
+		public bool TileMode { get; set; } = true;
+
+		/// <summary>The next handle to give, saved so that a handle that was erased is not given again.</summary>
+		[Saved]
+		long HandleSeed
 		{
-			Extents3d extents = Extents3d.Empty;
-			ObjectId blocks = BlockTableId;
-			if (blocks.IsNull)
-				return extents;
-			foreach (ObjectId id in (BlockTableRecord)Find(((BlockTable)Find(blocks))[BlockTableRecord.ModelSpace]))
-				try
-				{
-					extents.AddExtents(((Entity)Find(id)).GeometricExtents);
-				}
-				catch (Runtime.Exception)
-				{
-					// An entity with no geometry of its own (a solid, here) adds nothing.
-				}
-			return extents;
+			get => nextHandle;
+			set => nextHandle = value;
+		}
+
+		// Header values: solid history shown, solid history recorded.
+		public int ShowHist { get; set; } = 1;
+		public int SolidHist { get; set; }
+
+		ObjectId TableOrNew<T>() where T : SymbolTable, new()
+		{
+			ObjectId id = TableId(typeof(T));
+			return id.IsNull ? AddTable(new T()).ObjectId : id;
+		}
+
+		public void ReadDwgFile(string fileName, FileOpenMode mode, bool allowCPConversion, string password)
+		{
+			ReadDwgFile(fileName, mode == FileOpenMode.OpenForReadAndWriteNoShare ? FileShare.None : FileShare.Read, allowCPConversion, password);
+		}
+
+		public void SaveAs(string fileName, DwgVersion version, bool saveThumbnailImage)
+		{
+			SaveAs(fileName, version);
+		}
+
+		/// <summary>Writes the drawing in the stand-in's own file format (DXF is not rebuilt), so it reads back like a saved drawing.</summary>
+		public void DxfOut(string fileName, int precision, DwgVersion version)
+		{
+			SaveAs(fileName, version);
 		}
 	}
 }

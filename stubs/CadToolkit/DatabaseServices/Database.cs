@@ -10,7 +10,11 @@ namespace Teigha.DatabaseServices
 {
 	public enum DwgVersion
 	{
-		Current
+		Current,
+		AC1021,
+		AC1024,
+		AC1027,
+		AC1032
 	}
 
 	public enum OpenMode
@@ -31,6 +35,26 @@ namespace Teigha.DatabaseServices
 		public override string ToString()
 		{
 			return Value.ToString("X");
+		}
+
+		public static bool operator ==(Handle a, Handle b)
+		{
+			return a.Value == b.Value;
+		}
+
+		public static bool operator !=(Handle a, Handle b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object obj)
+		{
+			return obj is Handle other && this == other;
+		}
+
+		public override int GetHashCode()
+		{
+			return Value.GetHashCode();
 		}
 	}
 
@@ -67,15 +91,12 @@ namespace Teigha.DatabaseServices
 			Insbase = new Point3d(0, 0, 0);
 			Ltscale = 1;
 			Textsize = 0.2;
-			Cecolor = Color.FromColorIndex(ColorMethod.ByLayer, 256);
-			Celweight = LineWeight.ByLayer;
-			Dimscale = 1;
 			if (!buildDefaultDrawing)
 				return;
 
 			var linetypes = AddTable(new LinetypeTable());
 			linetypes.Add(new LinetypeTableRecord { Name = "ByBlock" });
-			Celtype = linetypes.Add(new LinetypeTableRecord { Name = "ByLayer" });
+			linetypes.Add(new LinetypeTableRecord { Name = "ByLayer" });
 			ObjectId continuous = linetypes.Add(new LinetypeTableRecord { Name = "Continuous", AsciiDescription = "Solid line" });
 			AddTable(new TextStyleTable()).Add(new TextStyleTableRecord { Name = "Standard", FileName = "txt" });
 			Clayer = AddTable(new LayerTable()).Add(new LayerTableRecord { Name = "0", Color = Color.FromColorIndex(ColorMethod.ByAci, 7), LinetypeObjectId = continuous });
@@ -105,11 +126,13 @@ namespace Teigha.DatabaseServices
 			tables.Clear();
 			nextHandle = 1;
 			OriginalFileVersion = DwgFile.Read(this, fileName);
+			Filename = fileName;
 		}
 
 		public void SaveAs(string fileName, DwgVersion version)
 		{
 			DwgFile.Write(this, fileName, version);
+			Filename = fileName;
 		}
 
 		internal IEnumerable<DBObject> Objects => objects.Values;

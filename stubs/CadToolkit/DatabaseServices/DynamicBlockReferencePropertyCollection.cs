@@ -1,20 +1,23 @@
-// Stands in for the toolkit's properties of a dynamic block reference (Teigha.DatabaseServices.DynamicBlockReferencePropertyCollection).
+// Stands in for the toolkit's dynamic block properties of a block reference (Teigha.DatabaseServices.DynamicBlockReferencePropertyCollection).
+using System;
 using System.Collections;
 using System.Collections.Generic;
+using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
 {
-	public class DynamicBlockReferencePropertyCollection : IEnumerable<DynamicBlockReferenceProperty>
+	/// <summary>The stand-in has no dynamic blocks: the collection is empty.</summary>
+	public class DynamicBlockReferencePropertyCollection : DisposableWrapper, IEnumerable<DynamicBlockReferenceProperty>
 	{
-		readonly List<DynamicBlockReferenceProperty> properties = new List<DynamicBlockReferenceProperty>();
-
-		internal DynamicBlockReferencePropertyCollection()
+		internal DynamicBlockReferencePropertyCollection() : base(IntPtr.Zero, true)
 		{
 		}
 
+		public int Count => 0;
+
 		public IEnumerator<DynamicBlockReferenceProperty> GetEnumerator()
 		{
-			return properties.GetEnumerator();
+			yield break;
 		}
 
 		IEnumerator IEnumerable.GetEnumerator()

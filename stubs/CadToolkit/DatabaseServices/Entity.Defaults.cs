@@ -24,17 +24,10 @@ namespace Teigha.DatabaseServices
 			}
 		}
 
-		/// <summary>Takes the drawing's current layer and colour.</summary>
-		public void SetDatabaseDefaults(Database database)
+		/// <summary>Takes the drawing's current layer.</summary>
+		public virtual void SetDatabaseDefaults(Database database)
 		{
 			LayerId = database.Clayer;
-			Color = database.Cecolor;
-		}
-
-		/// <summary>Takes the working drawing's defaults.</summary>
-		public void SetDatabaseDefaults()
-		{
-			SetDatabaseDefaults(HostApplicationServices.WorkingDatabase);
 		}
 
 		/// <summary>Takes the layer, colour and transparency of the other entity.</summary>

@@ -17,26 +17,6 @@ namespace Teigha.DatabaseServices
 		}
 	}
 
-	public partial class Line
-	{
-		public override void TransformBy(Matrix3d transform)
-		{
-			StartPoint = StartPoint.TransformBy(transform);
-			EndPoint = EndPoint.TransformBy(transform);
-		}
-	}
-
-	public partial class Circle
-	{
-		public override void TransformBy(Matrix3d transform)
-		{
-			Vector3d.Axes(Normal, out Vector3d xAxis, out Vector3d yAxis);
-			Radius *= transform.Transform(xAxis).Length;
-			Normal = transform.Transform(Normal).Normal();
-			Center = Center.TransformBy(transform);
-		}
-	}
-
 	public partial class Arc
 	{
 		/// <summary>The arc keeps its ends: the angles are those of its moved ends in its moved plane.</summary>
@@ -44,8 +24,8 @@ namespace Teigha.DatabaseServices
 		{
 			Point3d start = StartPoint.TransformBy(transform), end = EndPoint.TransformBy(transform);
 			Vector3d.Axes(Normal, out Vector3d xAxis, out Vector3d yAxis);
-			Radius *= transform.Transform(xAxis).Length;
-			Normal = transform.Transform(Normal).Normal();
+			Radius *= xAxis.TransformBy(transform).Length;
+			Normal = Normal.TransformBy(transform).GetNormal();
 			Center = Center.TransformBy(transform);
 			var plane = new Plane(Center, Normal);
 			StartAngle = (start - Center).AngleOnPlane(plane);
@@ -57,8 +37,8 @@ namespace Teigha.DatabaseServices
 	{
 		public override void TransformBy(Matrix3d transform)
 		{
-			MajorAxis = transform.Transform(MajorAxis);
-			Normal = transform.Transform(Normal).Normal();
+			MajorAxis = MajorAxis.TransformBy(transform);
+			Normal = Normal.TransformBy(transform).GetNormal();
 			Center = Center.TransformBy(transform);
 		}
 	}

@@ -1,72 +1,40 @@
-// Stands in for the toolkit's hatch (Teigha.DatabaseServices.Hatch): a pattern filling loops of boundary curves.
+// Stands in for the toolkit's hatch (Teigha.DatabaseServices.Hatch).
 using System;
-using System.Collections.Generic;
-using System.Linq;
+using Teigha.Colors;
+using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	public enum HatchPatternType
+	/// <summary>A hatch keeps its pattern and gradient settings and its loops (Hatch.Loops.cs); the stand-in does not work out pattern lines, so it has none and no area.</summary>
+	public partial class Hatch : Entity
 	{
-		PreDefined
-	}
-
-	public enum HatchLoopTypes
-	{
-		Default
-	}
-
-	/// <summary>Each loop is the list of boundary curves (by id) that close it.</summary>
-	public class Hatch : Entity
-	{
-		readonly List<ObjectId[]> loops = new List<ObjectId[]>();
-
 		public Hatch() : base(IntPtr.Zero, true)
 		{
 		}
 
-		public HatchPatternType PatternType { get; private set; }
-		public string PatternName { get; private set; }
+		public string PatternName { get; set; } = "SOLID";
+		public HatchPatternType PatternType { get; set; } = HatchPatternType.PreDefined;
+		public double PatternAngle { get; set; }
+		public double PatternScale { get; set; } = 1;
+		public double PatternSpace { get; set; } = 1;
+		public bool PatternDouble { get; set; }
 		public bool Associative { get; set; }
-
-		public void SetHatchPattern(HatchPatternType patternType, string patternName)
-		{
-			PatternType = patternType;
-			PatternName = patternName;
-		}
-
-		public void AppendLoop(HatchLoopTypes loopType, ObjectIdCollection dbObjectIds)
-		{
-			loops.Add(dbObjectIds.ToArray());
-		}
-
-		/// <summary>Nothing is drawn, so there are no pattern lines to work out.</summary>
-		public void EvaluateHatch(bool underEstimateNumLines)
-		{
-		}
-
-		/// <summary>The box around the boundary curves.</summary>
-		public override Extents3d GeometricExtents
-		{
-			get
-			{
-				Extents3d extents = Extents3d.Empty;
-				foreach (ObjectId id in loops.SelectMany(loop => loop))
-					extents.AddExtents(((Entity)id.Open(OpenMode.ForRead)).GeometricExtents);
-				return extents;
-			}
-		}
-
-		/// <summary>The loops in the drawing file: the handles of each loop's curves split by ',', loops by ';'.</summary>
-		[Saved]
-		internal string Loops
-		{
-			get => String.Join(";", loops.Select(loop => String.Join(",", loop.Select(id => id.Handle.ToString()))));
-			set
-			{
-				loops.Clear();
-				foreach (string loop in value.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
-					loops.Add(loop.Split(',').Select(handle => Database.IdOf(Convert.ToInt64(handle, 16))).ToArray());
-			}
-		}
+		public Color BackgroundColor { get; set; } = Color.FromColorIndex(ColorMethod.ByAci, 0);
+		public double Elevation { get; set; }
+		public Vector3d Normal { get; set; } = Vector3d.ZAxis;
+		public Point2d Origin { get; set; }
+		public bool IsGradient { get; set; }
+		public string GradientName { get; set; } = "";
+		public GradientPatternType GradientType { get; set; }
+		public double GradientAngle { get; set; }
+		public float GradientShift { get; set; }
+		public bool GradientOneColorMode { get; set; }
+		public float ShadeTintValue { get; set; }
+		public bool IsHatch => !IsGradient;
+		public bool IsSolidFill => PatternName.Equals("SOLID", StringComparison.OrdinalIgnoreCase);
+		public int NumberOfLoops => loops.Count;
+		public int NumberOfHatchLines => 0;
+		public int NumberOfPatternDefinitions => 0;
+		public double Area => 0;
 	}
 }

@@ -1,5 +1,5 @@
-// Stands in for the toolkit's line weights (Teigha.DatabaseServices.LineWeight): by layer, by block, the
-// default, and the standard widths in hundredths of a millimetre.
+// Stands in for the drawing toolkit's line weights (Teigha.DatabaseServices.LineWeight): by layer, by block,
+// the default, and the standard widths in hundredths of a millimetre (the lineweight dialog lists them all).
 namespace Teigha.DatabaseServices
 {
 	public enum LineWeight

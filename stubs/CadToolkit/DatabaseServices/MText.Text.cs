@@ -58,7 +58,7 @@ namespace Teigha.DatabaseServices
 
 		public override void TransformBy(Matrix3d transform)
 		{
-			Location = transform.Transform(Location);
+			Location = Location.TransformBy(transform);
 		}
 	}
 }

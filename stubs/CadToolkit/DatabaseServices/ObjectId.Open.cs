@@ -7,8 +7,7 @@ namespace Teigha.DatabaseServices
 	{
 		public static ObjectId Null => default(ObjectId);
 
-		/// <summary>Whether the id names an object that is in its database.</summary>
-		public bool IsValid => !IsNull && Database.TryGetObjectId(Handle, out ObjectId _);
+		public bool IsErased => !IsNull && Database.IsErased(Handle.Value);
 
 		public RXClass ObjectClass => RXObject.GetClass(Database.Find(this).GetType());
 
@@ -36,6 +35,9 @@ namespace Teigha.DatabaseServices
 		{
 			return Handle.Value.GetHashCode();
 		}
+
+		/// <summary>Whether the id names an object that is in its database (not erased).</summary>
+		public bool IsValid => !IsNull && !IsErased && Database.TryGetObjectId(Handle, out ObjectId _);
 
 		/// <summary>The id as its handle in parentheses.</summary>
 		public override string ToString()

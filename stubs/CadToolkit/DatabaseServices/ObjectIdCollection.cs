@@ -1,16 +1,40 @@
-// Stands in for the toolkit's list of object ids (Teigha.DatabaseServices.ObjectIdCollection).
-using System.Collections.ObjectModel;
+// Stands in for the toolkit's id list (Teigha.DatabaseServices.ObjectIdCollection).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
 {
-	public class ObjectIdCollection : Collection<ObjectId>
+	public class ObjectIdCollection : DisposableWrapper, IEnumerable<ObjectId>
 	{
-		public ObjectIdCollection()
+		readonly List<ObjectId> ids = new List<ObjectId>();
+
+		public ObjectIdCollection() : base(IntPtr.Zero, true)
 		{
 		}
 
-		public ObjectIdCollection(ObjectId[] values) : base(new System.Collections.Generic.List<ObjectId>(values))
+		public ObjectIdCollection(ObjectId[] values) : this()
 		{
+			ids.AddRange(values);
+		}
+
+		public int Count => ids.Count;
+
+		public int Add(ObjectId value)
+		{
+			ids.Add(value);
+			return ids.Count - 1;
+		}
+
+		public IEnumerator<ObjectId> GetEnumerator()
+		{
+			return ids.GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
 		}
 	}
 }

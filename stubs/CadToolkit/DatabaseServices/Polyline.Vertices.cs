@@ -1,16 +1,11 @@
-// Stands in for the toolkit's lightweight polyline (Teigha.DatabaseServices.Polyline): the members its callers use beside Polyline.cs.
+// Stands in for the toolkit's lightweight polyline (Teigha.DatabaseServices.Polyline): moving it.
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
 	public partial class Polyline
 	{
-		public Point3d GetPoint3dAt(int index)
-		{
-			return new Point3d(vertices[index].Point.X, vertices[index].Point.Y, 0);
-		}
-
-		/// <summary>Moves each vertex; the polyline stays in the XY plane (the Z of a moved vertex is dropped).</summary>
+		/// <summary>Moves each vertex; the polyline stays in its plane at its elevation (the Z of a moved vertex is dropped).</summary>
 		public override void TransformBy(Matrix3d transform)
 		{
 			for (int i = 0; i < vertices.Count; i++)

@@ -8,7 +8,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A table of named records, in the order they were added; names match without regard to case.</summary>
-	public abstract class SymbolTable : DBObject, IEnumerable<ObjectId>
+	public abstract partial class SymbolTable : DBObject, IEnumerable<ObjectId>
 	{
 		readonly List<ObjectId> records = new List<ObjectId>();
 
@@ -107,14 +107,14 @@ namespace Teigha.DatabaseServices
 		}
 	}
 
-	public sealed class LayerTable : SymbolTable
+	public sealed partial class LayerTable : SymbolTable
 	{
 		public LayerTable() : base(IntPtr.Zero, true)
 		{
 		}
 	}
 
-	public class LayerTableRecord : SymbolTableRecord
+	public partial class LayerTableRecord : SymbolTableRecord
 	{
 		public LayerTableRecord() : base(IntPtr.Zero, true)
 		{
@@ -135,7 +135,7 @@ namespace Teigha.DatabaseServices
 		}
 	}
 
-	public class LinetypeTableRecord : SymbolTableRecord
+	public partial class LinetypeTableRecord : SymbolTableRecord
 	{
 		public LinetypeTableRecord() : base(IntPtr.Zero, true)
 		{
@@ -151,7 +151,7 @@ namespace Teigha.DatabaseServices
 		}
 	}
 
-	public class TextStyleTableRecord : SymbolTableRecord
+	public partial class TextStyleTableRecord : SymbolTableRecord
 	{
 		public TextStyleTableRecord() : base(IntPtr.Zero, true)
 		{

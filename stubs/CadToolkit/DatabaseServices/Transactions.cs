@@ -5,7 +5,7 @@ using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
 {
-	public class TransactionManager
+	public partial class TransactionManager
 	{
 		readonly List<Transaction> open = new List<Transaction>();
 
@@ -29,7 +29,7 @@ namespace Teigha.DatabaseServices
 	}
 
 	/// <summary>Changes take effect at once; the stand-in keeps no undo, so ending without Commit keeps them too.</summary>
-	public class Transaction : DisposableWrapper
+	public partial class Transaction : DisposableWrapper
 	{
 		readonly TransactionManager manager;
 
@@ -40,9 +40,18 @@ namespace Teigha.DatabaseServices
 
 		public DBObject GetObject(ObjectId id, OpenMode mode)
 		{
-			DBObject obj = id.Database.Find(id);
-			obj.IsWriteEnabled |= mode == OpenMode.ForWrite;
-			return obj;
+			return id.Database.Find(id);
+		}
+
+		/// <summary>With openErased, an object erased in this session opens too.</summary>
+		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
+		{
+			return openErased ? id.Database.FindErased(id) : id.Database.Find(id);
+		}
+
+		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)
+		{
+			return GetObject(id, mode, openErased);
 		}
 
 		/// <summary>The object is already in the database (added by its table or block).</summary>
@@ -58,12 +67,6 @@ namespace Teigha.DatabaseServices
 		protected override void Dispose(bool disposing)
 		{
 			manager.End(this);
-		}
-
-		/// <summary>An erased object has left the stand-in's database, so openErased finds nothing more.</summary>
-		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
-		{
-			return GetObject(id, mode);
 		}
 	}
 }

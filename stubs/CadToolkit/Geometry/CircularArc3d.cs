@@ -26,13 +26,13 @@ namespace Teigha.Geometry
 		/// <summary>The arc from the first point through the second to the third.</summary>
 		public CircularArc3d(Point3d point1, Point3d point2, Point3d point3)
 		{
-			Vector3d a = point1 - point3, b = point2 - point3, axb = a.Cross(b);
-			Center = point3 + (b * a.Dot(a) - a * b.Dot(b)).Cross(axb) * (1 / (2 * axb.Dot(axb)));
-			Normal = (point2 - point1).Cross(point3 - point2).Normal();
-			ReferenceVector = (point1 - Center).Normal();
+			Vector3d a = point1 - point3, b = point2 - point3, axb = a.CrossProduct(b);
+			Center = point3 + (b * a.DotProduct(a) - a * b.DotProduct(b)).CrossProduct(axb) * (1 / (2 * axb.DotProduct(axb)));
+			Normal = (point2 - point1).CrossProduct(point3 - point2).GetNormal();
+			ReferenceVector = (point1 - Center).GetNormal();
 			Radius = (point1 - Center).Length;
 			Vector3d end = point3 - Center;
-			double angle = Math.Atan2(end.Dot(Normal.Cross(ReferenceVector)), end.Dot(ReferenceVector));
+			double angle = Math.Atan2(end.DotProduct(Normal.CrossProduct(ReferenceVector)), end.DotProduct(ReferenceVector));
 			EndAngle = angle <= 0 ? angle + 2 * Math.PI : angle;
 		}
 
