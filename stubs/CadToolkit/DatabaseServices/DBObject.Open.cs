@@ -14,9 +14,6 @@ namespace Teigha.DatabaseServices
 		{
 		}
 
-		/// <summary>Any object may be changed, however it was opened.</summary>
-		public bool IsWriteEnabled => true;
-
 		/// <summary>A copy that is in no database, with the data its drawing file holds (see CopyFrom).</summary>
 		public virtual object Clone()
 		{

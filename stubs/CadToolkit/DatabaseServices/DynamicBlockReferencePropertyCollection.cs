@@ -15,6 +15,8 @@ namespace Teigha.DatabaseServices
 
 		public int Count => 0;
 
+		public DynamicBlockReferenceProperty this[int index] => throw new ArgumentOutOfRangeException(nameof(index));
+
 		public IEnumerator<DynamicBlockReferenceProperty> GetEnumerator()
 		{
 			yield break;

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's hatch (Teigha.DatabaseServices.Hatch): its pattern, its loops of boundary curves and its evaluation.
+// Stands in for the toolkit's hatch (Teigha.DatabaseServices.Hatch): its pattern, its boundary loops, its evaluation and its pattern lines.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,7 +6,7 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>Each loop is the list of boundary curves (by id) that close it; the hatch lies where they do.</summary>
+	/// <summary>A loop of boundary curves is kept as their ids, and the hatch lies where they do; a loop given by its vertices is not kept.</summary>
 	public partial class Hatch
 	{
 		readonly List<ObjectId[]> loops = new List<ObjectId[]>();
@@ -22,8 +22,17 @@ namespace Teigha.DatabaseServices
 			loops.Add(dbObjectIds.ToArray());
 		}
 
+		public void AppendLoop(HatchLoopTypes loopType, Point2dCollection vertices, DoubleCollection bulges)
+		{
+		}
+
 		/// <summary>Nothing is drawn, so there are no pattern lines to work out.</summary>
 		public void EvaluateHatch(bool underEstimateNumLines)
+		{
+		}
+
+		/// <summary>A hatch explodes into its pattern lines; the stand-in works out none (NumberOfHatchLines is 0).</summary>
+		public void Explode(DBObjectCollection entitySet)
 		{
 		}
 

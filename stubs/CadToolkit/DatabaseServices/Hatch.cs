@@ -5,7 +5,7 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>A hatch keeps its pattern and gradient settings and its loops (Hatch.Loops.cs); the stand-in does not work out pattern lines, so it has none and no area.</summary>
+	/// <summary>A hatch keeps its pattern and gradient settings and its loops of boundary curves (Hatch.Loops.cs); the stand-in does not work out pattern lines, so it has none and no area.</summary>
 	public partial class Hatch : Entity
 	{
 		public Hatch() : base(IntPtr.Zero, true)

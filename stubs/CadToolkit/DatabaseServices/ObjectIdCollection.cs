@@ -6,17 +6,12 @@ using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
 {
-	public class ObjectIdCollection : DisposableWrapper, IEnumerable<ObjectId>
+	public partial class ObjectIdCollection : DisposableWrapper, IEnumerable<ObjectId>
 	{
 		readonly List<ObjectId> ids = new List<ObjectId>();
 
 		public ObjectIdCollection() : base(IntPtr.Zero, true)
 		{
-		}
-
-		public ObjectIdCollection(ObjectId[] values) : this()
-		{
-			ids.AddRange(values);
 		}
 
 		public int Count => ids.Count;
