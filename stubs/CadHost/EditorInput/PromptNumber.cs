@@ -2,8 +2,6 @@
 // options, results, events and Editor methods; they read numbers as GetDouble does (PromptDouble.cs).
 using System;
 using System.Globalization;
-using IntelliCAD.Interop;
-using Teigha.Geometry;
 
 namespace IntelliCAD.EditorInput
 {
