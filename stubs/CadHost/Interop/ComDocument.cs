@@ -1,4 +1,4 @@
-// Stands in for the CAD application's COM document object, which plug-ins reach late-bound (dynamic) through Document.GetAcadDocument.
+// Stands in for the CAD application's COM document object, which plug-ins reach late-bound (dynamic) through Document.GetAcadDocument or the COM application's ActiveDocument.
 using IntelliCAD.Runtime;
 
 namespace IntelliCAD.Interop
@@ -14,5 +14,8 @@ namespace IntelliCAD.Interop
 		{
 			CommandTable.Current.Run(command.Trim());
 		}
+
+		/// <summary>The command line's utility object.</summary>
+		public ComUtility Utility => new ComUtility();
 	}
 }
