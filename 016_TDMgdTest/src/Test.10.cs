@@ -1,8 +1,3 @@
-using description_utility;
-using static description_utility.utility;
-using bdraw_draw_params_params;
-using TD_MgdBrep;
-using TD_MgdArch;
 using System;
 using System.Linq;
 using Teigha.Runtime;

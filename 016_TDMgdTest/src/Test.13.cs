@@ -4,7 +4,6 @@ using System.Diagnostics;
 using Teigha.Runtime;
 using Teigha.DatabaseServices;
 using Teigha.Geometry;
-using TD_MgdTest_Net6Test;
 using Microsoft.Win32;
 using System.Windows.Forms;
 

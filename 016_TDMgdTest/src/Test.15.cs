@@ -6,7 +6,7 @@ using Teigha.Runtime;
 
 namespace TD_MgdTest
 {
-    class Test: TestCore
+    partial class Test: TestCore
     {
         private void ProxyTest()
         {

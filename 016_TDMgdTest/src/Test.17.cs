@@ -5,11 +5,10 @@ using Teigha.Runtime;
 using Teigha.GraphicsInterface;
 using Teigha.GraphicsSystem;
 using Teigha.Geometry;
-using Teigha.PublishServices;
 
 namespace TD_MgdTest
 {
-    class Test : TestCore
+    partial class Test : TestCore
     {
         /// <summary>
         /// Creates a circle of radius 2 at (9, 3, 0) in model space in its own committed

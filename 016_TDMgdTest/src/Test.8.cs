@@ -13,23 +13,17 @@ using Teigha.LayerManager;
 
 using Teigha.Runtime;
 
-using Teigha.Addin;
 
-using Teigha.DatabaseServices.Filters;
 
-using Teigha.DatabaseServices.TransactionManager;
 
 using Teigha.Geometry;
 
 using Teigha.GraphicsInterface;
 
-using Teigha.UserInterface;
 
 using Teigha.Colors;
 
-using Teigha.TV;
 
-using Teigha.DynamicLinker;
 
 using System.Windows.Forms;
 

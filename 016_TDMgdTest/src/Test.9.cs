@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using Teigha.BoundaryRepresentation;
 using Teigha.Colors;
-using Teigha.Core;
 using Teigha.DatabaseServices;
 using Teigha.Geometry;
 using Teigha.GraphicsInterface;
@@ -405,12 +404,12 @@ namespace TD_MgdTest
       PrintAllProps(el33, true);
 
       Point3d p1 = new Point3d(0, 0, 0);
-      Point3d p2d1 = new Point3d(0, 4, 0);
+      Point3d p2d1_3d = new Point3d(0, 4, 0);
       Point3d p3 = new Point3d(0, 7, 9);
       Point3d p4 = new Point3d(15, 0, 3);
       Point3dCollection p3dc = new Point3dCollection();
       p3dc.Add(p1);
-      p3dc.Add(p2d1);
+      p3dc.Add(p2d1_3d);
       p3dc.Add(p3);
       p3dc.Add(p4);
       PolylineCurve3d pcurv31 = new PolylineCurve3d(p3dc);

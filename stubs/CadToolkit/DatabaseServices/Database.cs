@@ -189,6 +189,7 @@ namespace Teigha.DatabaseServices
 		{
 			ObjectId.Database.Add(obj, ObjectId);
 			Own(obj);
+			obj.Appended();
 			return obj.ObjectId;
 		}
 

@@ -3,6 +3,9 @@ namespace Teigha.DatabaseServices
 {
 	public enum Poly2dType
 	{
-		SimplePoly
+		SimplePoly,
+		FitCurvePoly,
+		QuadSplinePoly,
+		CubicSplinePoly
 	}
 }

@@ -3,6 +3,8 @@ namespace Teigha.DatabaseServices
 {
 	public enum Poly3dType
 	{
-		SimplePoly
+		SimplePoly,
+		QuadSplinePoly,
+		CubicSplinePoly
 	}
 }

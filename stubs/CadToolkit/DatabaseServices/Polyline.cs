@@ -79,7 +79,7 @@ namespace Teigha.DatabaseServices
 		public bool Plinegen { get; set; }
 		public bool HasBulges => vertices.Any(v => v.Bulge != 0);
 		public bool HasWidth => vertices.Any(v => v.StartWidth != 0 || v.EndWidth != 0);
-		public bool IsOnlyLines => !HasBulges;
+		public bool IsOnlyLines => !HasBulges && !HasWidth;
 
 		/// <summary>The width of every segment when they all share one; else 0.</summary>
 		public double ConstantWidth => vertices.All(v => v.StartWidth == vertices[0].StartWidth && v.EndWidth == vertices[0].StartWidth) && vertices.Count > 0 ? vertices[0].StartWidth : 0;

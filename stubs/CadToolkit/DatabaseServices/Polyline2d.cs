@@ -8,7 +8,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A polyline whose vertices are Vertex2d objects that it owns; its segments are those of its simple vertices.</summary>
-	public class Polyline2d : Curve, IEnumerable<ObjectId>
+	public partial class Polyline2d : Curve, IEnumerable<ObjectId>
 	{
 		readonly List<ObjectId> vertices = new List<ObjectId>();
 
@@ -34,7 +34,7 @@ namespace Teigha.DatabaseServices
 
 		internal override void Own(DBObject obj)
 		{
-			vertices.Add(obj.ObjectId);
+			vertices.Insert(insertAt < 0 ? vertices.Count : insertAt, obj.ObjectId);
 		}
 
 		public double ConstantWidth { get; set; }
@@ -53,7 +53,7 @@ namespace Teigha.DatabaseServices
 		{
 			get
 			{
-				Vertex2d[] simple = vertices.Select(id => (Vertex2d)id.Open(OpenMode.ForRead)).Where(v => v.VertexType != Vertex2dType.SplineVertex).ToArray();
+				Vertex2d[] simple = Vertices.Where(v => v.VertexType != Vertex2dType.SplineVertex).ToArray();
 				return new PolylineSegments(simple.Select(v => v.Position).ToArray(), simple.Select(v => v.Bulge).ToArray(), Closed);
 			}
 		}

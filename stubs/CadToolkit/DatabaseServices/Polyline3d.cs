@@ -8,7 +8,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A polyline of straight segments through PolylineVertex3d objects that it owns; vertex i sits at parameter i.</summary>
-	public class Polyline3d : Curve, IEnumerable<ObjectId>
+	public partial class Polyline3d : Curve, IEnumerable<ObjectId>
 	{
 		readonly List<ObjectId> vertices = new List<ObjectId>();
 
@@ -35,7 +35,7 @@ namespace Teigha.DatabaseServices
 
 		internal override void Own(DBObject obj)
 		{
-			vertices.Add(obj.ObjectId);
+			vertices.Insert(insertAt < 0 ? vertices.Count : insertAt, obj.ObjectId);
 		}
 
 		internal override void Disown(DBObject obj)
@@ -49,7 +49,7 @@ namespace Teigha.DatabaseServices
 		{
 			get
 			{
-				Point3d[] points = vertices.Select(id => ((PolylineVertex3d)id.Open(OpenMode.ForRead)).Position).ToArray();
+				Point3d[] points = Vertices.Select(v => v.Position).ToArray();
 				return new PolylineSegments(points, new double[points.Length], Closed);
 			}
 		}

@@ -11,6 +11,12 @@ namespace Teigha.DatabaseServices
 		{
 		}
 
+		public PolylineVertex3d(Point3d position) : this()
+		{
+			Position = position;
+		}
+
 		public Point3d Position { get; set; }
+		public Vertex3dType VertexType { get; set; }
 	}
 }

@@ -11,9 +11,20 @@ namespace Teigha.DatabaseServices
 		{
 		}
 
+		public Shape(Point3d position, double size, double rotation, double widthFactor) : this()
+		{
+			Position = position;
+			Size = size;
+			Rotation = rotation;
+			WidthFactor = widthFactor;
+		}
+
 		public string Name { get; set; } = "";
 		public int ShapeNumber { get; set; }
-		public int ShapeIndex { get; set; }
+		public ObjectId StyleId { get; set; }
+
+		/// <summary>The text style (shape file) the shape number is looked up in.</summary>
+		public ObjectId ShapeIndex => StyleId;
 		public Point3d Position { get; set; }
 		public double Size { get; set; } = 1;
 		public double Rotation { get; set; }

@@ -17,8 +17,20 @@ namespace Teigha.DatabaseServices
 		{
 		}
 
+		public Vertex2d(Point3d position, double bulge, double startWidth, double endWidth, double tangent) : this()
+		{
+			Position = position;
+			Bulge = bulge;
+			StartWidth = startWidth;
+			EndWidth = endWidth;
+			Tangent = tangent;
+		}
+
 		public Point3d Position { get; set; }
 		public double Bulge { get; set; }
+		public double StartWidth { get; set; }
+		public double EndWidth { get; set; }
+		public double Tangent { get; set; }
 		public Vertex2dType VertexType { get; set; }
 	}
 }

@@ -2,7 +2,7 @@
 namespace Teigha.Geometry
 {
 	/// <summary>The box that holds the points given to it; empty until the first.</summary>
-	public class BoundBlock3d : Entity3d
+	public partial class BoundBlock3d : Entity3d
 	{
 		bool empty = true;
 

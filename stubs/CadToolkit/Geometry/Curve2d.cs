@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace Teigha.Geometry
 {
 	/// <summary>A parametric curve in the plane; derived curves give the point at a parameter and the interval.</summary>
-	public abstract class Curve2d : Entity2d
+	public abstract partial class Curve2d : Entity2d
 	{
 		Interval interval;
 
@@ -112,7 +112,7 @@ namespace Teigha.Geometry
 			return false;
 		}
 
-		public Curve2d GetReverseParameterCurve()
+		public virtual Curve2d GetReverseParameterCurve()
 		{
 			return new ReversedCurve2d(this);
 		}

@@ -4,7 +4,7 @@ using System;
 namespace Teigha.Geometry
 {
 	/// <summary>An ellipse about its center with the given axes and radii; the parameter is the angle from the major axis.</summary>
-	public class EllipticalArc3d : Curve3d
+	public partial class EllipticalArc3d : Curve3d
 	{
 		public EllipticalArc3d(Point3d center, Vector3d majorAxis, Vector3d minorAxis, double majorRadius, double minorRadius, double startAngle, double endAngle)
 		{
@@ -17,13 +17,13 @@ namespace Teigha.Geometry
 			EndAngle = endAngle;
 		}
 
-		public Point3d Center { get; }
-		public Vector3d MajorAxis { get; }
-		public Vector3d MinorAxis { get; }
-		public double MajorRadius { get; }
-		public double MinorRadius { get; }
-		public double StartAngle { get; }
-		public double EndAngle { get; }
+		public Point3d Center { get; private set; }
+		public Vector3d MajorAxis { get; private set; }
+		public Vector3d MinorAxis { get; private set; }
+		public double MajorRadius { get; private set; }
+		public double MinorRadius { get; private set; }
+		public double StartAngle { get; private set; }
+		public double EndAngle { get; private set; }
 		public Vector3d Normal => MajorAxis.CrossProduct(MinorAxis).GetNormal();
 
 		internal override Interval NaturalInterval => new Interval(StartAngle, EndAngle, 1e-12);

@@ -16,5 +16,15 @@ namespace Teigha.Geometry
 		}
 
 		internal override Interval NaturalInterval => new Interval(1e-12);
+
+		public void Set(Point3d point1, Point3d point2)
+		{
+			SetLine(point1, point2 - point1);
+		}
+
+		public void Set(Point3d point, Vector3d direction)
+		{
+			SetLine(point, direction);
+		}
 	}
 }

@@ -1,7 +1,7 @@
 // Stands in for the drawing toolkit's straight 3D curves (Teigha.Geometry.LinearEntity3d): a point and a direction.
 namespace Teigha.Geometry
 {
-	public abstract class LinearEntity3d : Curve3d
+	public abstract partial class LinearEntity3d : Curve3d
 	{
 		protected LinearEntity3d(Point3d point, Vector3d direction)
 		{

@@ -9,7 +9,7 @@ namespace Teigha.Geometry
 	/// (Hermite data) or from fit points, it is the cubic through the points, each piece a Bezier
 	/// span whose inner control points follow the tangents.
 	/// </summary>
-	public class NurbCurve3d : Curve3d
+	public partial class NurbCurve3d : Curve3d
 	{
 		readonly List<Point3d> controlPoints = new List<Point3d>();
 		readonly List<double> weights = new List<double>();
