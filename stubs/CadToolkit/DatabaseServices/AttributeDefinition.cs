@@ -4,7 +4,7 @@ using System;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A tagged text of a block definition that each reference of the block fills in.</summary>
-	public class AttributeDefinition : DBText
+	public partial class AttributeDefinition : DBText
 	{
 		public string Tag { get; set; } = "";
 		public string Prompt { get; set; } = "";
@@ -17,6 +17,10 @@ namespace Teigha.DatabaseServices
 		public bool IsMTextAttributeDefinition { get; set; }
 
 		/// <summary>For a multiline definition, its text as multiline text; else null.</summary>
-		public MText MTextAttributeDefinition => IsMTextAttributeDefinition ? new MText { Contents = TextString, Location = Position, TextHeight = Height, TextStyleName = TextStyleName } : null;
+		public MText MTextAttributeDefinition
+		{
+			get => IsMTextAttributeDefinition ? new MText { Contents = TextString, Location = Position, TextHeight = Height, TextStyleName = TextStyleName } : null;
+			set => TextString = value.Contents;
+		}
 	}
 }

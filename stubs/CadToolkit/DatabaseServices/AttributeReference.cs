@@ -2,7 +2,7 @@
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A block reference's value of an attribute; the block reference owns it.</summary>
-	public class AttributeReference : DBText
+	public partial class AttributeReference : DBText
 	{
 		public string Tag { get; set; } = "";
 		public bool Invisible { get; set; }

@@ -5,8 +5,8 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>A hatch keeps its pattern and gradient settings; the stand-in does not keep boundary loops or work out pattern lines, so it has none and no area.</summary>
-	public class Hatch : Entity
+	/// <summary>A hatch keeps its pattern and gradient settings and the loops given to it (not saved in the drawing file); the stand-in does not work out pattern lines or areas.</summary>
+	public partial class Hatch : Entity
 	{
 		public Hatch() : base(IntPtr.Zero, true)
 		{
@@ -32,7 +32,6 @@ namespace Teigha.DatabaseServices
 		public float ShadeTintValue { get; set; }
 		public bool IsHatch => !IsGradient;
 		public bool IsSolidFill => PatternName.Equals("SOLID", StringComparison.OrdinalIgnoreCase);
-		public int NumberOfLoops => 0;
 		public int NumberOfHatchLines => 0;
 		public int NumberOfPatternDefinitions => 0;
 		public double Area => 0;

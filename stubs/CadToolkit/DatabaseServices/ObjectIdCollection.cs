@@ -6,7 +6,7 @@ using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
 {
-	public class ObjectIdCollection : DisposableWrapper, IEnumerable<ObjectId>
+	public partial class ObjectIdCollection : DisposableWrapper, IEnumerable<ObjectId>
 	{
 		readonly List<ObjectId> ids = new List<ObjectId>();
 
