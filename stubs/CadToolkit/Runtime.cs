@@ -42,9 +42,12 @@ namespace Teigha.Runtime
 
 		public IntPtr UnmanagedObject { get; }
 
+		public bool IsDisposed { get; private set; }
+
 		public void Dispose()
 		{
 			Dispose(true);
+			IsDisposed = true;
 		}
 
 		protected virtual void Dispose(bool disposing)

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>The ids of the attributes that a block reference owns, in the order they were added.</summary>
-	public class AttributeCollection : IEnumerable<ObjectId>
+	public partial class AttributeCollection : IEnumerable<ObjectId>
 	{
 		readonly List<ObjectId> ids;
 
@@ -13,6 +13,9 @@ namespace Teigha.DatabaseServices
 		{
 			this.ids = ids;
 		}
+
+		/// <summary>The block reference that owns the attributes.</summary>
+		internal BlockReference Owner { get; set; }
 
 		public int Count => ids.Count;
 

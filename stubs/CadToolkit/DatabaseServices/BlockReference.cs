@@ -31,10 +31,14 @@ namespace Teigha.DatabaseServices
 		public string Name => BlockTableRecord.IsNull ? "" : ((BlockTableRecord)BlockTableRecord.Open(OpenMode.ForRead)).Name;
 		public bool IsDynamicBlock => false;
 		public DynamicBlockReferencePropertyCollection DynamicBlockReferencePropertyCollection => new DynamicBlockReferencePropertyCollection();
-		public AttributeCollection AttributeCollection => new AttributeCollection(attributes);
+		public AttributeCollection AttributeCollection => new AttributeCollection(attributes) { Owner = this };
 
 		/// <summary>From the block's coordinates to the drawing's: scale, turn about the normal, then move to Position.</summary>
-		public Matrix3d BlockTransform => Matrix3d.Placement(Position, Rotation, Normal, ScaleFactors);
+		public Matrix3d BlockTransform
+		{
+			get => Matrix3d.Placement(Position, Rotation, Normal, ScaleFactors);
+			set => Place(value);
+		}
 
 		/// <summary>The block's entities' points placed by BlockTransform; Position, for a block with none.</summary>
 		internal override IEnumerable<Point3d> DefiningPoints

@@ -1,7 +1,7 @@
 // Stands in for the drawing toolkit's dictionary entry (Teigha.DatabaseServices.DBDictionaryEntry): a name and an object's id.
 namespace Teigha.DatabaseServices
 {
-	public struct DBDictionaryEntry
+	public partial struct DBDictionaryEntry
 	{
 		public DBDictionaryEntry(string key, ObjectId value)
 		{

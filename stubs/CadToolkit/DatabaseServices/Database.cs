@@ -14,7 +14,8 @@ namespace Teigha.DatabaseServices
 		AC1021,
 		AC1024,
 		AC1027,
-		AC1032
+		AC1032,
+		Newest = AC1032
 	}
 
 	public enum OpenMode

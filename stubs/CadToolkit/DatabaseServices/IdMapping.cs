@@ -6,7 +6,7 @@ using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
 {
-	public class IdMapping : DisposableWrapper, IEnumerable<IdPair>
+	public partial class IdMapping : DisposableWrapper, IEnumerable<IdPair>
 	{
 		readonly List<IdPair> pairs = new List<IdPair>();
 

@@ -2,7 +2,7 @@
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A block reference repeated in rows and columns.</summary>
-	public class MInsertBlock : BlockReference
+	public partial class MInsertBlock : BlockReference
 	{
 		public int Rows { get; set; } = 1;
 		public int Columns { get; set; } = 1;

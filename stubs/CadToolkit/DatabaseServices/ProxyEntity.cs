@@ -4,7 +4,7 @@ using System;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>An entity of a class whose application is not loaded, kept as read.</summary>
-	public class ProxyEntity : Entity
+	public partial class ProxyEntity : Entity
 	{
 		public ProxyEntity() : base(IntPtr.Zero, true)
 		{

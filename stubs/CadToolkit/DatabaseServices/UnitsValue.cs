@@ -3,6 +3,20 @@ namespace Teigha.DatabaseServices
 {
 	public enum UnitsValue
 	{
-		Undefined
+		Undefined,
+		Inches,
+		Feet,
+		Miles,
+		Millimeters,
+		Centimeters,
+		Meters,
+		Kilometers,
+		MicroInches,
+		Mils,
+		Yards,
+		Angstroms,
+		Nanometers,
+		Microns,
+		Decimeters
 	}
 }

@@ -48,5 +48,8 @@ namespace Teigha.Runtime
 		{
 			return other.type.IsAssignableFrom(type);
 		}
+
+		/// <summary>The class's name: the stand-in's type name.</summary>
+		public string Name => type.Name;
 	}
 }
