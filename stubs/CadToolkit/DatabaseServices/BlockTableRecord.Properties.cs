@@ -15,7 +15,6 @@ namespace Teigha.DatabaseServices
 		public UnitsValue Units { get; set; }
 		public BlockScaling BlockScaling { get; set; }
 		public bool Explodable { get; set; } = true;
-		public ObjectId LayoutId { get; set; }
 		public bool IsFromOverlayReference { get; set; }
 		public bool IsUnloaded { get; set; }
 		public bool IsFromExternalReference => !String.IsNullOrEmpty(PathName);

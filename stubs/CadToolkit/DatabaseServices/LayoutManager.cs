@@ -1,7 +1,13 @@
-// Stands in for the drawing toolkit's layout manager (Teigha.DatabaseServices.LayoutManager): the current layout.
+// Stands in for the drawing toolkit's layout manager (Teigha.DatabaseServices.LayoutManager): the working drawing's layouts.
+using System;
+using System.Linq;
+
 namespace Teigha.DatabaseServices
 {
-	/// <summary>The stand-in's drawings are shown in model space only: the current layout is "Model".</summary>
+	/// <summary>
+	/// Acts on the working database's layouts. Making a paper layout current sets TILEMODE 0, and
+	/// "Model" sets it back; the stand-in still draws in model space (CurrentSpaceId).
+	/// </summary>
 	public class LayoutManager
 	{
 		LayoutManager()
@@ -10,6 +16,76 @@ namespace Teigha.DatabaseServices
 
 		public static LayoutManager Current { get; } = new LayoutManager();
 
-		public string CurrentLayout => "Model";
+		static Database Working => HostApplicationServices.WorkingDatabase;
+
+		public string CurrentLayout
+		{
+			get => Working.CurrentLayoutName;
+			set
+			{
+				Layout layout = Working.LayoutOf(value) ?? throw new Runtime.Exception("eKeyNotFound: no layout " + value + ".");
+				Working.TileMode = layout.ModelType;
+				if (!layout.ModelType)
+					Working.currentPaperLayout = layout.LayoutName;
+			}
+		}
+
+		public int LayoutCount => Working.Layouts.Count();
+
+		public ObjectId GetLayoutId(string name)
+		{
+			return Working.LayoutOf(name)?.ObjectId ?? ObjectId.Null;
+		}
+
+		/// <summary>A new paper layout with a block of its own.</summary>
+		public ObjectId CreateLayout(string newLayoutName)
+		{
+			if (Working.LayoutOf(newLayoutName) != null)
+				throw new Runtime.Exception("eDuplicateKey: the layout " + newLayoutName + " is there already.");
+			return Working.AddLayout(newLayoutName, Working.NewPaperSpace(), false);
+		}
+
+		/// <summary>A new paper layout with copies of the layout's entities and its settings, at the tab order given.</summary>
+		public void CloneLayout(string layoutName, string copyName, int layoutTabOrder)
+		{
+			Layout source = Working.LayoutOf(layoutName) ?? throw new Runtime.Exception("eKeyNotFound: no layout " + layoutName + ".");
+			var copy = (Layout)Working.Find(CreateLayout(copyName));
+			ObjectId block = copy.BlockTableRecordId;
+			copy.CopyFrom(source);
+			copy.LayoutName = copyName;
+			copy.ModelType = false;
+			copy.TabOrder = layoutTabOrder;
+			copy.BlockTableRecordId = block;
+			var entities = (BlockTableRecord)Working.Find(source.BlockTableRecordId);
+			Working.DeepCloneObjects(new ObjectIdCollection(entities.Cast<ObjectId>().ToArray()), block, new IdMapping(), false);
+		}
+
+		public void CopyLayout(string copyname, string newname)
+		{
+			Layout source = Working.LayoutOf(copyname) ?? throw new Runtime.Exception("eKeyNotFound: no layout " + copyname + ".");
+			CloneLayout(copyname, newname, source.TabOrder + 1);
+		}
+
+		public void RenameLayout(string oldName, string newName)
+		{
+			Layout layout = Working.LayoutOf(oldName) ?? throw new Runtime.Exception("eKeyNotFound: no layout " + oldName + ".");
+			DBDictionary layouts = Working.Layouts;
+			layouts.Remove(oldName);
+			layouts.SetAt(newName, layout);
+			layout.LayoutName = newName;
+			if (Working.currentPaperLayout == oldName)
+				Working.currentPaperLayout = newName;
+		}
+
+		/// <summary>Removes a paper layout and its block; model space's layout stays.</summary>
+		public void DeleteLayout(string delLayout)
+		{
+			Layout layout = Working.LayoutOf(delLayout) ?? throw new Runtime.Exception("eKeyNotFound: no layout " + delLayout + ".");
+			if (layout.ModelType)
+				throw new Runtime.Exception("eDelUnableToSetCurrent: the model layout cannot be deleted.");
+			Working.Layouts.Remove(delLayout);
+			Working.Find(layout.BlockTableRecordId).Erase();
+			layout.Erase();
+		}
 	}
 }

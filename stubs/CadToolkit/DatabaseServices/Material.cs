@@ -5,7 +5,7 @@ using Teigha.GraphicsInterface;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A named material, kept in the database's material dictionary.</summary>
-	public class Material : DBObject
+	public partial class Material : DBObject
 	{
 		public Material() : base(IntPtr.Zero, true)
 		{

@@ -5,7 +5,7 @@ namespace Teigha.DatabaseServices
 	{
 		public DBObject GetObject(ObjectId id, OpenMode mode)
 		{
-			return id.Database.Find(id);
+			return Track(id.Database.Find(id));
 		}
 
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
@@ -13,9 +13,10 @@ namespace Teigha.DatabaseServices
 			return GetObject(id, mode);
 		}
 
-		/// <summary>The object is already in the database (added by its table or block).</summary>
+		/// <summary>The object is already in the database (added by its table or block); the top transaction takes it.</summary>
 		public void AddNewlyCreatedDBObject(DBObject obj, bool add)
 		{
+			TopTransaction?.AddNewlyCreatedDBObject(obj, add);
 		}
 	}
 
@@ -23,7 +24,7 @@ namespace Teigha.DatabaseServices
 	{
 		public DBObject GetObject(OpenMode mode)
 		{
-			return Database.Find(this);
+			return Database.TransactionManager.Track(Database.Find(this));
 		}
 
 		public DBObject GetObject(OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)

@@ -25,6 +25,7 @@ namespace Teigha.DatabaseServices
 		internal void End(Transaction transaction)
 		{
 			open.Remove(transaction);
+			transaction.objects.Clear();
 		}
 	}
 
@@ -40,13 +41,13 @@ namespace Teigha.DatabaseServices
 
 		public DBObject GetObject(ObjectId id, OpenMode mode)
 		{
-			return id.Database.Find(id);
+			return manager.Track(id.Database.Find(id));
 		}
 
 		/// <summary>With openErased, an object erased in this session opens too.</summary>
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
 		{
-			return openErased ? id.Database.FindErased(id) : id.Database.Find(id);
+			return manager.Track(openErased ? id.Database.FindErased(id) : id.Database.Find(id));
 		}
 
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)
@@ -54,10 +55,6 @@ namespace Teigha.DatabaseServices
 			return GetObject(id, mode, openErased);
 		}
 
-		/// <summary>The object is already in the database (added by its table or block).</summary>
-		public void AddNewlyCreatedDBObject(DBObject obj, bool add)
-		{
-		}
 
 		public void Commit()
 		{

@@ -5,7 +5,7 @@ using Teigha.Runtime;
 
 namespace Teigha.GraphicsInterface
 {
-	public class MaterialColor : DisposableWrapper
+	public partial class MaterialColor : DisposableWrapper
 	{
 		public MaterialColor(Method method, double factor, EntityColor color) : base(IntPtr.Zero, true)
 		{

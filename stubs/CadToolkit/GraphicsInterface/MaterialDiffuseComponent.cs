@@ -4,7 +4,7 @@ using Teigha.Runtime;
 
 namespace Teigha.GraphicsInterface
 {
-	public class MaterialDiffuseComponent : DisposableWrapper
+	public partial class MaterialDiffuseComponent : DisposableWrapper
 	{
 		public MaterialDiffuseComponent(MaterialColor color, MaterialMap map) : base(IntPtr.Zero, true)
 		{

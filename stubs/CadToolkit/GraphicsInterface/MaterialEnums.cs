@@ -29,7 +29,9 @@ namespace Teigha.GraphicsInterface
 
 	public enum Source
 	{
-		File
+		Scene,
+		File,
+		Procedural
 	}
 
 	public enum MapFilter

@@ -5,7 +5,7 @@ using Teigha.Runtime;
 namespace Teigha.GraphicsInterface
 {
 	/// <summary>A map: where its image comes from, the texture, how much it blends in, and its mapper.</summary>
-	public class MaterialMap : DisposableWrapper
+	public partial class MaterialMap : DisposableWrapper
 	{
 		public MaterialMap(Source source, MaterialTexture texture, double blendFactor, Mapper mapper) : base(IntPtr.Zero, true)
 		{
