@@ -42,13 +42,13 @@ namespace Teigha.Runtime
 
 		public IntPtr UnmanagedObject { get; }
 
-		public bool IsDisposed { get; private set; }
-
 		public void Dispose()
 		{
 			Dispose(true);
 			IsDisposed = true;
 		}
+
+		public bool IsDisposed { get; private set; }
 
 		protected virtual void Dispose(bool disposing)
 		{

@@ -5,17 +5,22 @@ using System.Collections.Generic;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>The ids of the attributes that a block reference owns, in the order they were added.</summary>
-	public partial class AttributeCollection : IEnumerable<ObjectId>
+	public class AttributeCollection : IEnumerable<ObjectId>
 	{
 		readonly List<ObjectId> ids;
+		readonly BlockReference owner;
 
-		internal AttributeCollection(List<ObjectId> ids)
+		internal AttributeCollection(List<ObjectId> ids, BlockReference owner)
 		{
 			this.ids = ids;
+			this.owner = owner;
 		}
 
-		/// <summary>The block reference that owns the attributes.</summary>
-		internal BlockReference Owner { get; set; }
+		/// <summary>Adds the attribute to the drawing, owned by the block reference.</summary>
+		public ObjectId AppendAttribute(AttributeReference attributeToAdd)
+		{
+			return owner.Take(attributeToAdd);
+		}
 
 		public int Count => ids.Count;
 

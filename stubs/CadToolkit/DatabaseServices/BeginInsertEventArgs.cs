@@ -1,4 +1,4 @@
-// Stands in for the toolkit's event data (Teigha.DatabaseServices.BeginInsertEventArgs): the start of an insert from another drawing.
+// Stands in for the toolkit's arguments of the start of an insert (Teigha.DatabaseServices.BeginInsertEventArgs).
 using System;
 
 namespace Teigha.DatabaseServices
@@ -7,6 +7,12 @@ namespace Teigha.DatabaseServices
 
 	public class BeginInsertEventArgs : EventArgs
 	{
-		public Database From { get; internal set; }
+		internal BeginInsertEventArgs(Database from)
+		{
+			From = from;
+		}
+
+		/// <summary>The drawing inserted from.</summary>
+		public Database From { get; }
 	}
 }

@@ -18,7 +18,6 @@ namespace Teigha.DatabaseServices
 		public bool IsFromOverlayReference { get; set; }
 		public bool IsUnloaded { get; set; }
 		public bool IsFromExternalReference => !String.IsNullOrEmpty(PathName);
-		public bool HasAttributeDefinitions => this.Any(id => Database.Find(id) is AttributeDefinition);
 
 		/// <summary>The stand-in makes no preview icons.</summary>
 		public BinaryData PreviewIcon => null;

@@ -1,18 +1,19 @@
-// Stands in for the toolkit's database (Teigha.DatabaseServices.Database): more dictionaries of the named objects dictionary.
+// Stands in for the toolkit's database (Teigha.DatabaseServices.Database): the dictionaries of styles in the named objects dictionary.
 namespace Teigha.DatabaseServices
 {
 	public partial class Database
 	{
-		/// <summary>The groups, under ACAD_GROUP; made the first time it is asked for.</summary>
+		public ObjectId VisualStyleDictionaryId => NamedDictionary("ACAD_VISUALSTYLE");
 		public ObjectId GroupDictionaryId => NamedDictionary("ACAD_GROUP");
-
-		/// <summary>The named colours, under ACAD_COLOR; made the first time it is asked for.</summary>
 		public ObjectId ColorDictionaryId => NamedDictionary("ACAD_COLOR");
+		public ObjectId MLStyleDictionaryId => NamedDictionary("ACAD_MLINESTYLE");
+		public ObjectId MLeaderStyleDictionaryId => NamedDictionary("ACAD_MLEADERSTYLE");
 
-		ObjectId NamedDictionary(string key)
+		/// <summary>The dictionary under the name in the named objects dictionary; made the first time it is asked for.</summary>
+		ObjectId NamedDictionary(string name)
 		{
 			var named = (DBDictionary)Find(NamedObjectsDictionaryId);
-			return named.Contains(key) ? named.GetAt(key) : named.SetAt(key, new DBDictionary());
+			return named.Contains(name) ? named.GetAt(name) : named.SetAt(name, new DBDictionary());
 		}
 	}
 }

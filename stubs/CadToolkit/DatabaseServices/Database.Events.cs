@@ -1,10 +1,16 @@
-// Stands in for the toolkit database's events (Teigha.DatabaseServices.Database).
+// Stands in for the toolkit's database (Teigha.DatabaseServices.Database): its events.
 using System;
 
 namespace Teigha.DatabaseServices
 {
+	/// <summary>
+	/// A drawing tells of its reads and saves, of an insert into it and of its end (its first Dispose).
+	/// Objects are not opened in modes in the stand-in, so ObjectOpenedForModify is not raised.
+	/// </summary>
 	public partial class Database
 	{
+		bool destroyed;
+
 		public event EventHandler AbortDxfIn;
 		public event EventHandler AbortDxfOut;
 		public event EventHandler AbortSave;
@@ -56,5 +62,12 @@ namespace Teigha.DatabaseServices
 		public event XrefSubCommandAbortedEventHandler XrefSubCommandAborted;
 		public event XrefSubCommandStartEventHandler XrefSubCommandStart;
 		public event XrefSubCommandEndEventHandler XrefSubCommandEnd;
+
+		protected override void Dispose(bool disposing)
+		{
+			if (!destroyed)
+				DatabaseToBeDestroyed?.Invoke(this, EventArgs.Empty);
+			destroyed = true;
+		}
 	}
 }

@@ -24,13 +24,6 @@ namespace Teigha.DatabaseServices
 			return pClass.DxfName;
 		}
 
-		/// <summary>Copies the objects, with what they own, into the owner in this drawing; the mapping gets each object's pair, source to copy.</summary>
-		public void DeepCloneObjects(ObjectIdCollection objectIds, ObjectId owner, IdMapping idMap, bool deferXlation)
-		{
-			foreach (ObjectId source in objectIds)
-				CloneInto(Find(source), Find(owner), idMap);
-		}
-
 		/// <summary>A new drawing whose model space holds copies of the objects, with the point as its base point.</summary>
 		public Database Wblock(ObjectIdCollection outObjIds, Point3d basePoint)
 		{

@@ -1,22 +1,42 @@
-// Stands in for the toolkit's database (Teigha.DatabaseServices.Database): another drawing inserted as a block, and its erased objects.
+// Stands in for the toolkit's database (Teigha.DatabaseServices.Database): copying objects within a drawing and from another one.
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
 	public partial class Database
 	{
+		/// <summary>Copies the objects of this drawing into the owner, with the objects they own.</summary>
+		public void DeepCloneObjects(ObjectIdCollection identifiers, ObjectId id, IdMapping mapping, bool deferTranslation)
+		{
+			foreach (ObjectId source in identifiers)
+				CloneInto(Find(source), Find(id), mapping, true);
+		}
+
 		internal IEnumerable<DBObject> ErasedObjects => erased.Values;
 
-		/// <summary>Copies the other drawing's model space into a block of the name (a new one, or the one of that name, which takes the copies too); answers the block's id.</summary>
+		/// <summary>A block of the name (a new one, based at the other drawing's base point, or the one of that name, which takes the copies too) holding copies of the other drawing's model space entities.</summary>
 		public ObjectId Insert(string blockName, Database dataBase, bool preserveSourceDatabase)
 		{
+			BeginInsert?.Invoke(this, new BeginInsertEventArgs(dataBase));
 			var blocks = (BlockTable)Find(BlockTableId);
 			ObjectId blockId = blocks.Has(blockName) ? blocks[blockName] : blocks.Add(new BlockTableRecord { Name = blockName, Origin = dataBase.Insbase });
-			var source = (BlockTable)dataBase.Find(dataBase.BlockTableId);
-			var entities = new ObjectIdCollection(((BlockTableRecord)dataBase.Find(source[BlockTableRecord.ModelSpace])).Cast<ObjectId>().ToArray());
-			WblockCloneObjects(entities, blockId, new IdMapping(), DuplicateRecordCloning.Ignore, false);
+			var mapping = new IdMapping();
+			foreach (ObjectId source in ((BlockTableRecord)dataBase.Find(dataBase.CurrentSpaceId)).ToArray())
+				CloneInto(dataBase.Find(source), Find(blockId), mapping, true);
+			InsertEnded?.Invoke(this, EventArgs.Empty);
 			return blockId;
+		}
+
+		/// <summary>Copies the objects into the other drawing's model space, placed with the base point at its origin.</summary>
+		public void Wblock(Database outputDataBase, ObjectIdCollection outObjIds, Point3d basePoint, DuplicateRecordCloning cloning)
+		{
+			var mapping = new IdMapping();
+			outputDataBase.WblockCloneObjects(outObjIds, outputDataBase.CurrentSpaceId, mapping, cloning, false);
+			foreach (IdPair pair in mapping.Where(p => p.IsPrimary))
+				(outputDataBase.Find(pair.Value) as Entity)?.TransformBy(Matrix3d.Displacement(Point3d.Origin - basePoint));
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's event data (Teigha.DatabaseServices.DatabaseIOEventArgs): a drawing file read or written.
+// Stands in for the toolkit's arguments of a drawing's file events (Teigha.DatabaseServices.DatabaseIOEventArgs).
 using System;
 
 namespace Teigha.DatabaseServices
@@ -7,6 +7,11 @@ namespace Teigha.DatabaseServices
 
 	public class DatabaseIOEventArgs : EventArgs
 	{
-		public string FileName { get; internal set; }
+		internal DatabaseIOEventArgs(string fileName)
+		{
+			FileName = fileName;
+		}
+
+		public string FileName { get; }
 	}
 }

@@ -5,7 +5,14 @@ namespace Teigha.DatabaseServices
 	{
 		Start = 0,
 		Text = 1,
+		Handle = 5,
+		LayerName = 8,
 		Real = 40,
+		Int16 = 70,
+		Int32 = 90,
+		Int8 = 280,
+		Bool = 290,
+		BinaryChunk = 310,
 		ExtendedDataAsciiString = 1000,
 		ExtendedDataRegAppName = 1001
 	}

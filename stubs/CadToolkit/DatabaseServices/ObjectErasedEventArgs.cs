@@ -6,6 +6,11 @@ namespace Teigha.DatabaseServices
 
 	public class ObjectErasedEventArgs : ObjectEventArgs
 	{
-		public bool Erased { get; internal set; }
+		internal ObjectErasedEventArgs(DBObject obj, bool erased) : base(obj)
+		{
+			Erased = erased;
+		}
+
+		public bool Erased { get; }
 	}
 }

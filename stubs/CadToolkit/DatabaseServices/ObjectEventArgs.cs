@@ -1,4 +1,4 @@
-// Stands in for the toolkit's event data (Teigha.DatabaseServices.ObjectEventArgs): an event about one object of a database.
+// Stands in for the toolkit's arguments of an object's events (Teigha.DatabaseServices.ObjectEventArgs).
 using System;
 
 namespace Teigha.DatabaseServices
@@ -7,6 +7,11 @@ namespace Teigha.DatabaseServices
 
 	public class ObjectEventArgs : EventArgs
 	{
-		public DBObject DBObject { get; internal set; }
+		internal ObjectEventArgs(DBObject obj)
+		{
+			DBObject = obj;
+		}
+
+		public DBObject DBObject { get; }
 	}
 }

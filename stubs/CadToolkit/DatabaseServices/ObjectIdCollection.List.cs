@@ -1,13 +1,8 @@
-// Stands in for the toolkit's id list (Teigha.DatabaseServices.ObjectIdCollection): made from ids, and read by place.
+// Stands in for the toolkit's id list (Teigha.DatabaseServices.ObjectIdCollection): read and changed by place.
 namespace Teigha.DatabaseServices
 {
 	public partial class ObjectIdCollection
 	{
-		public ObjectIdCollection(ObjectId[] values) : this()
-		{
-			ids.AddRange(values);
-		}
-
 		public ObjectId this[int index]
 		{
 			get => ids[index];

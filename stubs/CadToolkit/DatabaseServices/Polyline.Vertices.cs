@@ -1,4 +1,4 @@
-// Stands in for the toolkit's lightweight polyline (Teigha.DatabaseServices.Polyline): each vertex's values, and the change to and from a 2D polyline.
+// Stands in for the toolkit's lightweight polyline (Teigha.DatabaseServices.Polyline): each vertex's values, reversing it, and the change to and from a 2D polyline.
 using System;
 using System.Linq;
 using Teigha.Geometry;
@@ -7,14 +7,21 @@ namespace Teigha.DatabaseServices
 {
 	public partial class Polyline
 	{
-		public Point2d GetPoint2dAt(int index)
-		{
-			return vertices[index].Point;
-		}
+		public Point2d GetPoint2dAt(int index) => vertices[index].Point;
+		public double GetBulgeAt(int index) => vertices[index].Bulge;
+		public double GetStartWidthAt(int index) => vertices[index].StartWidth;
+		public double GetEndWidthAt(int index) => vertices[index].EndWidth;
 
-		public double GetBulgeAt(int index)
+		/// <summary>The same vertices the other way round; each segment keeps its arc and widths, so its bulge turns sign and its widths swap as it moves.</summary>
+		public void ReverseCurve()
 		{
-			return vertices[index].Bulge;
+			var old = vertices.ToArray();
+			int count = old.Length;
+			for (int i = 0; i < count; i++)
+			{
+				var segment = old[((count - 2 - i) % count + count) % count];
+				vertices[i] = (old[count - 1 - i].Point, -segment.Bulge, segment.EndWidth, segment.StartWidth);
+			}
 		}
 
 		public void SetBulgeAt(int index, double bulge)
@@ -22,19 +29,9 @@ namespace Teigha.DatabaseServices
 			vertices[index] = (vertices[index].Point, bulge, vertices[index].StartWidth, vertices[index].EndWidth);
 		}
 
-		public double GetStartWidthAt(int index)
-		{
-			return vertices[index].StartWidth;
-		}
-
 		public void SetStartWidthAt(int index, double startWidth)
 		{
 			vertices[index] = (vertices[index].Point, vertices[index].Bulge, startWidth, vertices[index].EndWidth);
-		}
-
-		public double GetEndWidthAt(int index)
-		{
-			return vertices[index].EndWidth;
 		}
 
 		public void SetEndWidthAt(int index, double endWidth)
@@ -88,7 +85,7 @@ namespace Teigha.DatabaseServices
 			};
 			polyline.SetPropertiesFrom(this);
 			int i = 0;
-			foreach (Vertex2d vertex in polyline.WaitingVertices)
+			foreach (Vertex2d vertex in polyline.DetachedVertices)
 			{
 				vertex.StartWidth = vertices[i].StartWidth;
 				vertex.EndWidth = vertices[i++].EndWidth;

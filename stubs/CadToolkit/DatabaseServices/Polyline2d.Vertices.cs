@@ -1,4 +1,4 @@
-// Stands in for the toolkit's 2D polyline (Teigha.DatabaseServices.Polyline2d): made from points, vertices added, kinds of fit.
+// Stands in for the toolkit's 2D polyline (Teigha.DatabaseServices.Polyline2d): made from points, appending, reversing and straightening vertices.
 using System.Collections.Generic;
 using System.Linq;
 using Teigha.Geometry;
@@ -6,13 +6,13 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>
-	/// Vertices given before the polyline is in a database wait with it and go in with it; one added
-	/// with NonDBAppendVertex stays out of the database. Spline and curve fitting keep the kind of
-	/// polyline; its vertices stay where they are (the stand-in does not rebuild fitted vertices).
+	/// Vertices given before the polyline is in a drawing are kept with it and join the drawing with it.
+	/// The kind of polyline is kept; its segments are always those of its simple vertices (fitting a
+	/// curve or spline through them is not rebuilt).
 	/// </summary>
 	public partial class Polyline2d
 	{
-		readonly List<Vertex2d> waiting = new List<Vertex2d>();
+		readonly List<Vertex2d> detached = new List<Vertex2d>();
 		int insertAt = -1;
 
 		public Polyline2d(Poly2dType type, Point3dCollection vertices, double elevation, bool closed, double startWidth, double endWidth, DoubleCollection bulges) : this()
@@ -23,55 +23,54 @@ namespace Teigha.DatabaseServices
 			DefaultStartWidth = startWidth;
 			DefaultEndWidth = endWidth;
 			for (int i = 0; i < vertices.Count; i++)
-				waiting.Add(new Vertex2d(vertices[i], bulges != null && i < bulges.Count ? bulges[i] : 0, startWidth, endWidth, 0));
+				AppendVertex(new Vertex2d(vertices[i], bulges == null || i >= bulges.Count ? 0 : bulges[i], startWidth, endWidth, 0));
 		}
 
-		/// <summary>Its vertices: those in the database, or those waiting to go in; then those kept out of it.</summary>
-		IEnumerable<Vertex2d> Vertices => ObjectId.IsNull ? waiting : vertices.Select(id => (Vertex2d)id.Open(OpenMode.ForRead)).Concat(waiting);
-
-		internal IEnumerable<Vertex2d> WaitingVertices => waiting;
-		internal IEnumerable<Vertex2d> AllVertices => Vertices;
-
-		internal override void Appended()
-		{
-			foreach (Vertex2d vertex in waiting)
-				Take(vertex);
-			waiting.Clear();
-		}
+		IEnumerable<Vertex2d> Vertices => vertices.Select(id => (Vertex2d)id.Open(OpenMode.ForRead)).Concat(detached);
 
 		public ObjectId AppendVertex(Vertex2d vertexToAppend)
 		{
-			return InsertAt(vertices.Count, vertexToAppend);
+			if (ObjectId.IsNull)
+				detached.Add(vertexToAppend);
+			else
+				Take(vertexToAppend);
+			return vertexToAppend.ObjectId;
 		}
+
+		internal override void Joined()
+		{
+			foreach (Vertex2d vertex in detached)
+				Take(vertex);
+			detached.Clear();
+		}
+
+		internal IEnumerable<Vertex2d> DetachedVertices => detached;
+		internal IEnumerable<Vertex2d> AllVertices => Vertices;
 
 		/// <summary>Puts the vertex after the given one; a null id puts it first.</summary>
 		public ObjectId InsertVertexAt(ObjectId indexVertexId, Vertex2d newVertex)
 		{
-			return InsertAt(indexVertexId.IsNull ? 0 : vertices.IndexOf(indexVertexId) + 1, newVertex);
-		}
-
-		/// <summary>Adds the vertex to the polyline's shape without putting it in the database.</summary>
-		public void NonDBAppendVertex(Vertex2d vertexToAppend)
-		{
-			waiting.Add(vertexToAppend);
-		}
-
-		ObjectId InsertAt(int index, Vertex2d vertex)
-		{
+			int index = indexVertexId.IsNull ? 0 : vertices.IndexOf(indexVertexId) + 1;
 			if (ObjectId.IsNull)
 			{
-				waiting.Insert(index > waiting.Count ? waiting.Count : index, vertex);
-				return ObjectId.Null;
+				detached.Insert(System.Math.Min(index, detached.Count), newVertex);
+				return newVertex.ObjectId;
 			}
 			insertAt = index;
 			try
 			{
-				return Take(vertex);
+				return Take(newVertex);
 			}
 			finally
 			{
 				insertAt = -1;
 			}
+		}
+
+		/// <summary>Adds the vertex to the polyline's shape without putting it in the drawing.</summary>
+		public void NonDBAppendVertex(Vertex2d vertexToAppend)
+		{
+			detached.Add(vertexToAppend);
 		}
 
 		/// <summary>The vertex's point in world coordinates: its position in the polyline's plane (normal and elevation).</summary>
@@ -106,6 +105,19 @@ namespace Teigha.DatabaseServices
 			PolyType = Poly2dType.FitCurvePoly;
 		}
 
+		/// <summary>The same vertices the other way round; each segment keeps its arc, so its bulge turns sign and moves with it.</summary>
+		public void ReverseCurve()
+		{
+			Vertex2d[] all = Vertices.ToArray();
+			double[] bulges = all.Select(v => v.Bulge).ToArray();
+			int count = all.Length;
+			for (int i = 0; i < count; i++)
+				all[count - 1 - i].Bulge = -bulges[((count - 2 - i) % count + count) % count];
+			vertices.Reverse();
+			detached.Reverse();
+		}
+
+		/// <summary>Makes it a simple polyline; the stand-in makes no fit vertices, so its vertices stay as they are.</summary>
 		public void Straighten()
 		{
 			PolyType = Poly2dType.SimplePoly;

@@ -47,7 +47,7 @@ namespace Teigha.DatabaseServices
 		public double Thickness { get; set; }
 		public double Length => Segments.Length;
 
-		internal override IEnumerable<Point3d> DefiningPoints => vertices.Count == 0 ? Enumerable.Empty<Point3d>() : base.DefiningPoints;
+		internal override IEnumerable<Point3d> DefiningPoints => !Vertices.Any() ? Enumerable.Empty<Point3d>() : base.DefiningPoints;
 
 		PolylineSegments Segments
 		{

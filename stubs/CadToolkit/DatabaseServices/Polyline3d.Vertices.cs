@@ -1,4 +1,4 @@
-// Stands in for the toolkit's 3D polyline (Teigha.DatabaseServices.Polyline3d): made from points, vertices added, kinds of fit.
+// Stands in for the toolkit's 3D polyline (Teigha.DatabaseServices.Polyline3d): made from points, appending, reversing and straightening vertices.
 using System.Collections.Generic;
 using System.Linq;
 using Teigha.Geometry;
@@ -6,55 +6,54 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>
-	/// Vertices given before the polyline is in a database wait with it and go in with it. Spline
-	/// and curve fitting keep the kind of polyline; its vertices stay where they are and the
-	/// segments stay straight (the stand-in does not rebuild fitted vertices).
+	/// Vertices given before the polyline is in a drawing are kept with it and join the drawing with it.
+	/// The kind of polyline is kept; its segments are always the straight ones between its vertices
+	/// (fitting a spline through them is not rebuilt).
 	/// </summary>
 	public partial class Polyline3d
 	{
-		readonly List<PolylineVertex3d> waiting = new List<PolylineVertex3d>();
+		readonly List<PolylineVertex3d> detached = new List<PolylineVertex3d>();
 		int insertAt = -1;
 
-		public Polyline3d(Poly3dType polyType, Point3dCollection vertices, bool closed) : this()
+		public Polyline3d(Poly3dType type, Point3dCollection vertices, bool closed) : this()
 		{
-			PolyType = polyType;
+			PolyType = type;
 			Closed = closed;
 			foreach (Point3d point in vertices)
-				waiting.Add(new PolylineVertex3d(point));
+				AppendVertex(new PolylineVertex3d(point));
 		}
 
-		/// <summary>Its vertices: those in the database, or those waiting to go in.</summary>
-		IEnumerable<PolylineVertex3d> Vertices => ObjectId.IsNull ? waiting : vertices.Select(id => (PolylineVertex3d)id.Open(OpenMode.ForRead));
-
-		internal override void Appended()
-		{
-			foreach (PolylineVertex3d vertex in waiting)
-				Take(vertex);
-			waiting.Clear();
-		}
+		IEnumerable<PolylineVertex3d> Vertices => vertices.Select(id => (PolylineVertex3d)id.Open(OpenMode.ForRead)).Concat(detached);
 
 		public ObjectId AppendVertex(PolylineVertex3d vertexToAppend)
 		{
-			return InsertAt(vertices.Count, vertexToAppend);
+			if (ObjectId.IsNull)
+				detached.Add(vertexToAppend);
+			else
+				Take(vertexToAppend);
+			return vertexToAppend.ObjectId;
+		}
+
+		internal override void Joined()
+		{
+			foreach (PolylineVertex3d vertex in detached)
+				Take(vertex);
+			detached.Clear();
 		}
 
 		/// <summary>Puts the vertex after the given one; a null id puts it first.</summary>
 		public ObjectId InsertVertexAt(ObjectId indexVertexId, PolylineVertex3d newVertex)
 		{
-			return InsertAt(indexVertexId.IsNull ? 0 : vertices.IndexOf(indexVertexId) + 1, newVertex);
-		}
-
-		ObjectId InsertAt(int index, PolylineVertex3d vertex)
-		{
+			int index = indexVertexId.IsNull ? 0 : vertices.IndexOf(indexVertexId) + 1;
 			if (ObjectId.IsNull)
 			{
-				waiting.Insert(index > waiting.Count ? waiting.Count : index, vertex);
-				return ObjectId.Null;
+				detached.Insert(System.Math.Min(index, detached.Count), newVertex);
+				return newVertex.ObjectId;
 			}
 			insertAt = index;
 			try
 			{
-				return Take(vertex);
+				return Take(newVertex);
 			}
 			finally
 			{
@@ -110,6 +109,13 @@ namespace Teigha.DatabaseServices
 			PolyType = value;
 		}
 
+		public void ReverseCurve()
+		{
+			vertices.Reverse();
+			detached.Reverse();
+		}
+
+		/// <summary>Makes it a simple polyline; the stand-in makes no fit vertices, so its vertices stay as they are.</summary>
 		public void Straighten()
 		{
 			PolyType = Poly3dType.SimplePoly;

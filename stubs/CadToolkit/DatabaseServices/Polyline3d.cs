@@ -43,7 +43,7 @@ namespace Teigha.DatabaseServices
 			vertices.Remove(obj.ObjectId);
 		}
 
-		internal override IEnumerable<Point3d> DefiningPoints => vertices.Count == 0 ? Enumerable.Empty<Point3d>() : base.DefiningPoints;
+		internal override IEnumerable<Point3d> DefiningPoints => !Vertices.Any() ? Enumerable.Empty<Point3d>() : base.DefiningPoints;
 
 		PolylineSegments Segments
 		{

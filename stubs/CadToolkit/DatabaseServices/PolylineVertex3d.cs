@@ -5,18 +5,12 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A vertex of a Polyline3d, which owns it.</summary>
-	public class PolylineVertex3d : Entity
+	public partial class PolylineVertex3d : Entity
 	{
 		public PolylineVertex3d() : base(IntPtr.Zero, true)
 		{
 		}
 
-		public PolylineVertex3d(Point3d position) : this()
-		{
-			Position = position;
-		}
-
 		public Point3d Position { get; set; }
-		public Vertex3dType VertexType { get; set; }
 	}
 }
