@@ -508,6 +508,11 @@ namespace TD_MgdTest
 			return CreateDatabase(true, true);
 		}
 
+		internal static Database CreateDatabase(bool buildDefaultDrawing)
+		{
+			return CreateDatabase(buildDefaultDrawing, true);
+		}
+
 		internal static Database CreateDatabase (bool buildDefaultDrawing, bool noDocument)
 		{
 #pragma warning disable 219

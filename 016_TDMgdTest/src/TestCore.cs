@@ -764,3 +764,391 @@ namespace TD_MgdTest
     }
 
 }
+
+namespace TD_MgdTest
+{
+    using System;
+    using System.Reflection;
+
+    internal partial class Test : TestCore
+    {
+        private partial class TestDxfFiler : Teigha.DatabaseServices.DxfFiler
+        {
+            /// <summary>
+            /// Logs every value an object writes through this filer, one line per call, naming the
+            /// method, the value and the group code.
+            /// </summary>
+            public override void WriteName(Teigha.DatabaseServices.DxfCode opCode, string value)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}", MethodBase.GetCurrentMethod().Name, value, opCode.ToString()));
+            }
+
+            /// <summary>
+            /// Always answering true lets the object's writer carry on into each subclass's data
+            /// instead of stopping at the boundary.
+            /// </summary>
+            public override bool AtSubclassData(string value)
+            {
+                WriteLine(String.Format("{0} = {1}", MethodBase.GetCurrentMethod().Name, value));
+                return true;
+            }
+
+            public override void WriteVector2d(Teigha.DatabaseServices.DxfCode opCode, Teigha.Geometry.Vector2d value, int precision)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}, precision = {3}", MethodBase.GetCurrentMethod().Name, (value.ToString()), opCode.ToString(), precision));
+            }
+
+            public override void WriteVector3d(Teigha.DatabaseServices.DxfCode opCode, Teigha.Geometry.Vector3d value, int precision)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}, precision = {3}", MethodBase.GetCurrentMethod().Name, (value.ToString()), opCode.ToString(), precision));
+            }
+
+            public override void WriteString(Teigha.DatabaseServices.DxfCode opCode, string value)
+            {
+                // Curly braces are turned into spaces because the text is passed to String.Format
+                // as an argument, and they would otherwise show up in the log as format-looking
+                // tokens.
+                String s = value.Replace("{", " ");
+                s = s.Replace("}", " ");
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}", MethodBase.GetCurrentMethod().Name, s, opCode.ToString()));
+            }
+
+            public override void WriteResultBuffer(Teigha.DatabaseServices.ResultBuffer buffer)
+            {
+                WriteLine(String.Format("{0} = {1}", MethodBase.GetCurrentMethod().Name, buffer.ToString()));
+            }
+
+            public override void WriteObjectId(Teigha.DatabaseServices.DxfCode opCode, ObjectId value)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}", MethodBase.GetCurrentMethod().Name, value, opCode.ToString()));
+            }
+
+            public override void WriteXDataStart()
+            {
+                WriteLine(String.Format("DxfFiler.WriteXDataStart"));
+            }
+
+            public override void WriteUInt16(Teigha.DatabaseServices.DxfCode opCode, ushort value)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}", MethodBase.GetCurrentMethod().Name, value.ToString(), opCode.ToString()));
+            }
+
+            public override void WriteUInt32(Teigha.DatabaseServices.DxfCode opCode, uint value)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}", MethodBase.GetCurrentMethod().Name, value.ToString(), opCode.ToString()));
+            }
+
+            public override void WriteUInt64(Teigha.DatabaseServices.DxfCode opCode, ulong value)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}", MethodBase.GetCurrentMethod().Name, value.ToString(), opCode.ToString()));
+            }
+
+            public override void WriteScale3d(Teigha.DatabaseServices.DxfCode opCode, Teigha.Geometry.Scale3d value,
+                                     int precision)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}, precision = {3}", MethodBase.GetCurrentMethod().Name, value.ToString(), opCode.ToString(), precision));
+            }
+
+            public override void PushBackItem()
+            {
+                WriteLine(String.Format("DxfFiler.PushBackItem"));
+            }
+
+            public override void SetError(string format, string[] values)
+            {
+                // The array is logged by its type name, not its contents, so the log shows only
+                // that values were passed.
+                WriteLine(String.Format("DxfFiler.SetError String = {0}, values = {1}", format, values.ToString()));
+            }
+
+            public override void SetError(Teigha.Runtime.ErrorStatus value, string format, string[] values)
+            {
+                WriteLine(String.Format("DxfFiler.SetError Error = {0}, String = {1}, values = {2}", value.ToString(), format, values.ToString()));
+            }
+
+            public override void ResetFilerStatus()
+            {
+                WriteLine(String.Format("DxfFiler.ResetFilerStatus"));
+            }
+
+            public override void HaltAtClassBoundaries(bool value)
+            {
+                WriteLine(String.Format("{0} = {1}", MethodBase.GetCurrentMethod().Name, value.ToString()));
+            }
+
+            /// <summary>
+            /// This filer only records writes, so there is nothing to rewind; 1 is returned as a
+            /// fixed result.
+            /// </summary>
+            public override int RewindFiler()
+            {
+                return 1;
+            }
+
+            public override void WritePoint2d(Teigha.DatabaseServices.DxfCode opCode, Point2d value, int precision)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}, precision = {3}", MethodBase.GetCurrentMethod().Name, value.ToString(), opCode.ToString(), precision));
+            }
+
+            public override void WritePoint3d(Teigha.DatabaseServices.DxfCode opCode, Point3d value, int precision)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}, precision = {3}", MethodBase.GetCurrentMethod().Name, value.ToString(), opCode.ToString(), precision));
+            }
+
+            public override void WriteEmbeddedObjectStart()
+            {
+                WriteLine(String.Format("DxfFiler.WriteEmbeddedObjectStart"));
+            }
+
+            public override void WriteByte(Teigha.DatabaseServices.DxfCode opCode, byte value)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}", MethodBase.GetCurrentMethod().Name, value.ToString(), opCode.ToString()));
+            }
+
+            public override void WriteInt16(Teigha.DatabaseServices.DxfCode opCode, short value)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}", MethodBase.GetCurrentMethod().Name, value.ToString(), opCode.ToString()));
+            }
+
+            public override void WriteInt32(Teigha.DatabaseServices.DxfCode opCode, int value)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}", MethodBase.GetCurrentMethod().Name, value.ToString(), opCode.ToString()));
+            }
+
+            public override void WriteInt64(Teigha.DatabaseServices.DxfCode opCode, long value)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}", MethodBase.GetCurrentMethod().Name, value.ToString(), opCode.ToString()));
+            }
+
+            public override void WriteBytes(Teigha.DatabaseServices.DxfCode opCode, byte[] value)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}", MethodBase.GetCurrentMethod().Name, value.ToString(), opCode.ToString()));
+            }
+
+            /// <summary>
+            /// Reads are not exercised; an empty buffer lets callers proceed without data.
+            /// </summary>
+            public override Teigha.DatabaseServices.ResultBuffer ReadResultBuffer()
+            {
+                Teigha.DatabaseServices.ResultBuffer rb = new Teigha.DatabaseServices.ResultBuffer();
+                return rb;
+            }
+
+            public override void WriteDouble(Teigha.DatabaseServices.DxfCode opCode, double value, int precision)
+            {
+                // The precision argument is passed but the format string has no slot for it, so
+                // the log line for doubles has no precision.
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}", MethodBase.GetCurrentMethod().Name, value.ToString(), opCode.ToString(), precision));
+            }
+
+            public override void WriteHandle(Teigha.DatabaseServices.DxfCode opCode, Teigha.DatabaseServices.Handle value)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}", MethodBase.GetCurrentMethod().Name, value.ToString(), opCode.ToString()));
+            }
+
+            public override void WriteBoolean(Teigha.DatabaseServices.DxfCode opCode, bool value)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}", MethodBase.GetCurrentMethod().Name, value.ToString(), opCode.ToString()));
+            }
+
+            /// <summary>
+            /// The status is always reported as OK and a set is only logged, so a SetError call
+            /// never changes what later calls see.
+            /// </summary>
+            public override Teigha.Runtime.ErrorStatus FilerStatus
+            {
+                get
+                {
+                    WriteLine(String.Format("{0}", MethodBase.GetCurrentMethod().Name));
+                    return ErrorStatus.OK;
+                }
+                set
+                {
+                    WriteLine(String.Format("{0}", MethodBase.GetCurrentMethod().Name));
+                }
+            }
+
+            /// <summary>
+            /// The precision is always reported as 0, and values set on it are logged but not kept.
+            /// </summary>
+            public override int Precision
+            {
+                get
+                {
+                    WriteLine(String.Format("{0}", MethodBase.GetCurrentMethod().Name));
+                    return 0;
+                }
+                set
+                {
+                    WriteLine(String.Format("{0} = {1}", MethodBase.GetCurrentMethod().Name, value.ToString()));
+                }
+            }
+
+            /// <summary>
+            /// The three position checks always answer false, so a writer that loops until one of
+            /// them turns true gets no stop from this filer.
+            /// </summary>
+            public override bool AtEndOfFile
+            {
+                get
+                {
+                    WriteLine(String.Format("{0}", MethodBase.GetCurrentMethod().Name));
+                    return false;
+                }
+            }
+
+            public override bool AtExtendedData
+            {
+                get
+                {
+                    WriteLine(String.Format("{0}", MethodBase.GetCurrentMethod().Name));
+                    return false;
+                }
+            }
+
+            public override bool AtEndOfObject
+            {
+                get
+                {
+                    WriteLine(String.Format("{0}", MethodBase.GetCurrentMethod().Name));
+                    return false;
+                }
+            }
+
+            public override Int64 Position
+            {
+                get
+                {
+                    WriteLine(String.Format("{0}", MethodBase.GetCurrentMethod().Name));
+                    return 0;
+                }
+            }
+
+            /// <summary>
+            /// The filer reports itself as a copy filer, so objects write their data as they would
+            /// when being copied.
+            /// </summary>
+            public override Teigha.DatabaseServices.FilerType FilerType
+            {
+                get
+                {
+                    WriteLine(String.Format("{0}", MethodBase.GetCurrentMethod().Name));
+                    return Teigha.DatabaseServices.FilerType.CopyFiler;
+                }
+            }
+        }
+
+        private partial class TestDxfFiler : DxfFiler
+        {
+            public TestDxfFiler(Database db)
+            {
+            }
+            public override ObjectId ReadObjectId()
+            {
+                WriteLine(string.Format("DwgFiler.ReadObjectId", Array.Empty<object>()), Array.Empty<object>());
+                return new ObjectId();
+            }
+            public override double ReadAngle()
+            {
+                WriteLine(string.Format("DwgFiler.ReadAngle", Array.Empty<object>()), Array.Empty<object>());
+                return 0;
+            }
+            public override bool ReadBoolean()
+            {
+                WriteLine(string.Format("DwgFiler.ReadBoolean", Array.Empty<object>()), Array.Empty<object>());
+                return false;
+            }
+            public override byte ReadByte()
+            {
+                WriteLine(string.Format("DwgFiler.ReadByte", Array.Empty<object>()), Array.Empty<object>());
+                return 0;
+            }
+            public override void ReadBytes(byte[] value)
+            {
+                WriteLine(string.Format("DwgFiler.ReadBytes", Array.Empty<object>()), Array.Empty<object>());
+            }
+            public override double ReadDouble()
+            {
+                WriteLine(string.Format("DwgFiler.ReadDouble", Array.Empty<object>()), Array.Empty<object>());
+                return 0;
+            }
+            public override Handle ReadHandle()
+            {
+                WriteLine(string.Format("DwgFiler.ReadHandle", Array.Empty<object>()), Array.Empty<object>());
+                return new Handle();
+            }
+            public override short ReadInt16()
+            {
+                WriteLine(string.Format("DwgFiler.ReadInt16", Array.Empty<object>()), Array.Empty<object>());
+                return 0;
+            }
+            public override int ReadInt32()
+            {
+                WriteLine(string.Format("DwgFiler.ReadInt32", Array.Empty<object>()), Array.Empty<object>());
+                return 0;
+            }
+            public override long ReadInt64()
+            {
+                WriteLine(string.Format("DwgFiler.ReadInt64", Array.Empty<object>()), Array.Empty<object>());
+                return 0;
+            }
+            public override Point2d ReadPoint2d()
+            {
+                WriteLine(string.Format("DwgFiler.Point2d", Array.Empty<object>()), Array.Empty<object>());
+                return new Point2d();
+            }
+            public override Point3d ReadPoint3d()
+            {
+                WriteLine(string.Format("DwgFiler.Point3d", Array.Empty<object>()), Array.Empty<object>());
+                return new Point3d();
+            }
+            public override Scale3d ReadScale3d()
+            {
+                WriteLine(string.Format("DwgFiler.Scale3d", Array.Empty<object>()), Array.Empty<object>());
+                return new Scale3d();
+            }
+            public override string ReadString()
+            {
+                WriteLine(string.Format("DwgFiler.ReadString", Array.Empty<object>()), Array.Empty<object>());
+                return null;
+            }
+            public override ushort ReadUInt16()
+            {
+                WriteLine(string.Format("DwgFiler.ReadUInt16", Array.Empty<object>()), Array.Empty<object>());
+                return 0;
+            }
+            public override uint ReadUInt32()
+            {
+                WriteLine(string.Format("DwgFiler.ReadUInt32", Array.Empty<object>()), Array.Empty<object>());
+                return 0;
+            }
+            public override ulong ReadUInt64()
+            {
+                WriteLine(string.Format("DwgFiler.ReadUInt64", Array.Empty<object>()), Array.Empty<object>());
+                return 0;
+            }
+            public override Vector2d ReadVector2d()
+            {
+                WriteLine(string.Format("DwgFiler.ReadVector2d", Array.Empty<object>()), Array.Empty<object>());
+                return new Vector2d();
+            }
+            public override Vector3d ReadVector3d()
+            {
+                WriteLine(string.Format("DwgFiler.ReadVector3d", Array.Empty<object>()), Array.Empty<object>());
+                return new Vector3d();
+            }
+            public override void Seek(long offset, int method)
+            {
+                WriteLine(string.Format("DwgFiler.Seek", Array.Empty<object>()), Array.Empty<object>());
+            }
+            /// <summary>
+            /// The DXF group code and the precision are logged alongside the angle value.
+            /// </summary>
+            public override void WriteAngle(DxfCode opCode, double value, int precision)
+            {
+                WriteLine(String.Format("{0} = {1}, DxfCode = {2}, precision = {3}",
+                                        MethodInfo.GetCurrentMethod().Name, value.ToString(), opCode.ToString(), precision), Array.Empty<object>());
+            }
+        }
+    }
+}

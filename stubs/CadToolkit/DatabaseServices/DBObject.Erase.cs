@@ -13,8 +13,10 @@ namespace Teigha.DatabaseServices
 		{
 			if (!OwnerId.IsNull)
 				Database.Find(OwnerId).Disown(this);
-			Database.Remove(this);
+			Database database = Database;
+			database.Remove(this);
 			IsErased = true;
+			Raise(database, true);
 		}
 
 		/// <summary>Nothing is rendered, so there is nothing to redraw.</summary>

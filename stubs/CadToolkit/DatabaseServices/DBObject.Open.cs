@@ -23,6 +23,7 @@ namespace Teigha.DatabaseServices
 				if (!OwnerId.IsNull)
 					Database.Find(OwnerId).Own(this);
 				IsErased = false;
+				Raise(Database, false);
 			}
 		}
 	}

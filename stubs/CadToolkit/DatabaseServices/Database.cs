@@ -196,6 +196,7 @@ namespace Teigha.DatabaseServices
 			ObjectId.Database.Add(obj, ObjectId);
 			Own(obj);
 			obj.Joined();
+			ObjectId.Database.RaiseObjectAppended(obj);
 			return obj.ObjectId;
 		}
 

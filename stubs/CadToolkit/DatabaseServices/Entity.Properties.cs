@@ -29,8 +29,8 @@ namespace Teigha.DatabaseServices
 		public virtual CollisionType CollisionType => CollisionType.Solid;
 		public Matrix3d Ecs => Matrix3d.Identity;
 
-		/// <summary>The stand-in keeps no fields.</summary>
-		public bool HasFields => false;
+		/// <summary>Whether a field was set on it (see DBObject.Fields.cs).</summary>
+		public bool HasFields => !GetField().IsNull;
 
 		public Extents3d GeometricExtents => DefiningPoints.Any() ? Extents3d.Of(DefiningPoints) : new Extents3d();
 

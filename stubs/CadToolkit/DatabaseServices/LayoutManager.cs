@@ -51,7 +51,7 @@ namespace Teigha.DatabaseServices
 			Layout source = Working.LayoutOf(layoutName) ?? throw new Runtime.Exception("eKeyNotFound: no layout " + layoutName + ".");
 			var copy = (Layout)Working.Find(CreateLayout(copyName));
 			ObjectId block = copy.BlockTableRecordId;
-			copy.CopyFrom(source);
+			copy.CopyFrom((Runtime.RXObject)source);
 			copy.LayoutName = copyName;
 			copy.ModelType = false;
 			copy.TabOrder = layoutTabOrder;

@@ -12,6 +12,8 @@ namespace Teigha.DatabaseServices
 		ListEnd,
 		DottedPair,
 		Nil,
-		T_atom
+		T_atom,
+		Point2d,
+		Point3d
 	}
 }

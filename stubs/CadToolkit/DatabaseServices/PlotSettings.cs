@@ -62,7 +62,7 @@ namespace Teigha.DatabaseServices
 		}
 
 		/// <summary>Takes the other settings' values (those its drawing file keeps, and the device's).</summary>
-		public void CopyFrom(RXObject other)
+		public override void CopyFrom(RXObject other)
 		{
 			var settings = (PlotSettings)other;
 			base.CopyFrom(settings);

@@ -6,7 +6,7 @@ using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
 {
-	public class ResultBuffer : DisposableWrapper
+	public partial class ResultBuffer : DisposableWrapper
 	{
 		readonly List<TypedValue> values;
 

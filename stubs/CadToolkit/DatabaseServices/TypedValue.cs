@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace Teigha.DatabaseServices
 {
-	public struct TypedValue
+	public partial struct TypedValue
 	{
 		public TypedValue(int typeCode, object value)
 		{

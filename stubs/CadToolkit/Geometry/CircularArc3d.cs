@@ -13,7 +13,7 @@ namespace Teigha.Geometry
 			EndAngle = 2 * Math.PI;
 		}
 
-		internal CircularArc3d(Point3d center, Vector3d normal, Vector3d referenceVector, double radius, double startAngle, double endAngle)
+		public CircularArc3d(Point3d center, Vector3d normal, Vector3d referenceVector, double radius, double startAngle, double endAngle)
 		{
 			Center = center;
 			Normal = normal;
@@ -36,11 +36,11 @@ namespace Teigha.Geometry
 			EndAngle = angle <= 0 ? angle + 2 * Math.PI : angle;
 		}
 
-		public Point3d Center { get; }
-		public Vector3d Normal { get; }
-		public Vector3d ReferenceVector { get; }
-		public double Radius { get; }
-		public double StartAngle { get; }
-		public double EndAngle { get; }
+		public Point3d Center { get; private set; }
+		public Vector3d Normal { get; private set; }
+		public Vector3d ReferenceVector { get; private set; }
+		public double Radius { get; private set; }
+		public double StartAngle { get; private set; }
+		public double EndAngle { get; private set; }
 	}
 }

@@ -1,7 +1,7 @@
 // Stands in for the drawing toolkit's 2D line segment (Teigha.Geometry.LineSegment2d): parameter 0 at the start, 1 at the end.
 namespace Teigha.Geometry
 {
-	public class LineSegment2d : LinearEntity2d
+	public partial class LineSegment2d : LinearEntity2d
 	{
 		public LineSegment2d() : base(Point2d.Origin, Vector2d.XAxis)
 		{

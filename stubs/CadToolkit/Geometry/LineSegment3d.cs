@@ -1,7 +1,7 @@
 // Stands in for the drawing toolkit's 3D line segment (Teigha.Geometry.LineSegment3d): parameter 0 at the start, 1 at the end.
 namespace Teigha.Geometry
 {
-	public class LineSegment3d : LinearEntity3d
+	public partial class LineSegment3d : LinearEntity3d
 	{
 		public LineSegment3d() : base(Point3d.Origin, Vector3d.XAxis)
 		{
