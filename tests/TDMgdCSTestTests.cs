@@ -136,5 +136,19 @@ namespace Tests
             // Each of the two lines asked for is cloned as a primary object.
             Assert.Equal(2, output.Split('\n').Count(line => line.Contains("IsPrimary - True")));
         }
+
+        [Fact]
+        public void PolylineTestOfClassTestPassesAndSavesItsDrawing()
+        {
+            int passed = TestCore.testsPassed;
+
+            string output = DoTests("PolylineTest", NewFolder(), NewFolder());
+
+            // Its polylines are made in code: widths, bulges, a removed vertex, a 2D polyline made from one.
+            Assert.Contains("TESTNAME:PolylineTest", output);
+            Assert.Contains("SUCCESS", output);
+            Assert.Equal(passed + 1, TestCore.testsPassed);
+            Assert.Contains("PolylineTestFile_", output);
+        }
     }
 }
