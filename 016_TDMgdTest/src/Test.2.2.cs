@@ -51,24 +51,6 @@ namespace TD_MgdTest
             var pts_ul = fr.GetUnderLinePoints();
         }
 
-        /// <summary>
-        /// Every call builds the same fixed contents. The text argument is ignored, so passing an
-        /// empty string still gives a two-part MText. The new entity is registered with the
-        /// transaction so that the transaction owns it.
-        /// </summary>
-        ObjectId AddMText(TransactionManager tm, BlockTableRecord btr, String text)
-        {
-            MText mtext0 = new MText();
-            // The WidthChange codes set a width factor of 1.1 for the first part and 1.5 for the
-            // second. The text from UnderlineOn onward is underlined.
-            mtext0.Contents = MText.WidthChange + "1.1;First part" + MText.UnderlineOn + MText.WidthChange + "1.5;Second part";
-            WriteLine(String.Format("MText.Contents = {0}", mtext0.Contents));
-            mtext0.Height = 3;
-            mtext0.Width = 10;
-            ObjectId mtextId = btr.AppendEntity(mtext0);
-            tm.AddNewlyCreatedDBObject(mtext0, true);
-            return mtextId;
-        }
         void MTextTest()
         {
             using (Database db = CreateDatabase(addDefaultDimStyleName: true))

@@ -769,9 +769,60 @@ namespace TD_MgdTest
 {
     using System;
     using System.Reflection;
+    using Db = Teigha.DatabaseServices;
 
     internal partial class Test : TestCore
     {
+        /// <summary>
+        /// Every call builds the same fixed contents. The text argument is ignored, so passing an
+        /// empty string still gives a two-part MText. The new entity is registered with the
+        /// transaction so that the transaction owns it.
+        /// </summary>
+        ObjectId AddMText(TransactionManager tm, BlockTableRecord btr, String text)
+        {
+            MText mtext0 = new MText();
+            // The WidthChange codes set a width factor of 1.1 for the first part and 1.5 for the
+            // second. The text from UnderlineOn onward is underlined.
+            mtext0.Contents = MText.WidthChange + "1.1;First part" + MText.UnderlineOn + MText.WidthChange + "1.5;Second part";
+            WriteLine(String.Format("MText.Contents = {0}", mtext0.Contents));
+            mtext0.Height = 3;
+            mtext0.Width = 10;
+            ObjectId mtextId = btr.AppendEntity(mtext0);
+            tm.AddNewlyCreatedDBObject(mtext0, true);
+            return mtextId;
+        }
+
+    /// <summary>
+    /// Adds a dictionary holding an ImageBackground under the named objects dictionary and assigns
+    /// it to the *Active viewport; does nothing when there is no such viewport.
+    /// </summary>
+    private static void SetImageBackground(Db.Database db, string strImage)
+    {
+      using (var trans = db.TransactionManager.StartTransaction())
+      {
+        var vt = (Db.ViewportTable)trans.GetObject(db.ViewportTableId, Db.OpenMode.ForRead);
+        if (vt.Has("*Active"))
+        {
+          var dict = (Db.DBDictionary)trans.GetObject(db.NamedObjectsDictionaryId, Db.OpenMode.ForWrite);
+          var d = new Db.DBDictionary();
+          // The dictionary must be stored in its parent before AddNewlyCreatedDBObject, which
+          // needs an object that is already in the database.
+          dict.SetAt("NEW_BACKGROUND", d);
+          trans.AddNewlyCreatedDBObject(d, true);
+          var ib = new Db.ImageBackground();
+          ib.ImageFileName = strImage;
+          TestCore.WriteLine("ImageBackground.ImageFileName = {0}", ib.ImageFileName);
+          Db.ObjectId id = d.SetAt("BACKGROUND", ib);
+          trans.AddNewlyCreatedDBObject(ib, true);
+          var vtr = (Db.ViewportTableRecord)trans.GetObject(vt["*Active"], Db.OpenMode.ForWrite);
+          // The background id comes from SetAt on the new dictionary, so it is valid only after
+          // the background has been stored there.
+          vtr.Background = id;
+        }
+        trans.Commit();
+      }
+    }
+
         private partial class TestDxfFiler : Teigha.DatabaseServices.DxfFiler
         {
             /// <summary>

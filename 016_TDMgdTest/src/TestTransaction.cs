@@ -648,36 +648,5 @@ namespace TD_MgdTest
       }
     }
 
-    /// <summary>
-    /// Adds a dictionary holding an ImageBackground under the named objects dictionary and assigns
-    /// it to the *Active viewport; does nothing when there is no such viewport.
-    /// </summary>
-    private static void SetImageBackground(Db.Database db, string strImage)
-    {
-      using (var trans = db.TransactionManager.StartTransaction())
-      {
-        var vt = (Db.ViewportTable)trans.GetObject(db.ViewportTableId, Db.OpenMode.ForRead);
-        if (vt.Has("*Active"))
-        {
-          var dict = (Db.DBDictionary)trans.GetObject(db.NamedObjectsDictionaryId, Db.OpenMode.ForWrite);
-          var d = new Db.DBDictionary();
-          // The dictionary must be stored in its parent before AddNewlyCreatedDBObject, which
-          // needs an object that is already in the database.
-          dict.SetAt("NEW_BACKGROUND", d);
-          trans.AddNewlyCreatedDBObject(d, true);
-          var ib = new Db.ImageBackground();
-          ib.ImageFileName = strImage;
-          TestCore.WriteLine("ImageBackground.ImageFileName = {0}", ib.ImageFileName);
-          Db.ObjectId id = d.SetAt("BACKGROUND", ib);
-          trans.AddNewlyCreatedDBObject(ib, true);
-          var vtr = (Db.ViewportTableRecord)trans.GetObject(vt["*Active"], Db.OpenMode.ForWrite);
-          // The background id comes from SetAt on the new dictionary, so it is valid only after
-          // the background has been stored there.
-          vtr.Background = id;
-        }
-        trans.Commit();
-      }
-    }
-
   };
 }

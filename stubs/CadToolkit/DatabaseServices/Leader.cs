@@ -7,7 +7,7 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	public class Leader : Curve
+	public partial class Leader : Curve
 	{
 		public Leader() : base(IntPtr.Zero, true)
 		{

@@ -6,7 +6,7 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	public class MLeader : Entity
+	public partial class MLeader : Entity
 	{
 		public MLeader() : base(IntPtr.Zero, true)
 		{
@@ -39,9 +39,6 @@ namespace Teigha.DatabaseServices
 		public double BlockRotation { get; set; }
 		public Scale3d BlockScale { get; set; } = new Scale3d(1, 1, 1);
 
-		/// <summary>The stand-in keeps no leader lines: a multileader has its content only.</summary>
-		public int LeaderCount => 0;
-		public int LeaderLineCount => 0;
 
 		/// <summary>The text content, as a new multiline text at TextLocation.</summary>
 		public MText MText

@@ -3,8 +3,8 @@ using System;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>An M by N mesh; the stand-in keeps its sizes and flags, not its vertices.</summary>
-	public class PolygonMesh : Entity
+	/// <summary>An M by N mesh of the PolygonMeshVertex objects it owns (see PolygonMesh.Vertices.cs).</summary>
+	public partial class PolygonMesh : Entity
 	{
 		public PolygonMesh() : base(IntPtr.Zero, true)
 		{

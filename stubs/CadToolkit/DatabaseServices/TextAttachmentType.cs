@@ -3,6 +3,11 @@ namespace Teigha.DatabaseServices
 {
 	public enum TextAttachmentType
 	{
-		AttachmentTopOfTop
+		AttachmentTopOfTop,
+		AttachmentMiddleOfTop,
+		AttachmentMiddle,
+		AttachmentMiddleOfBottom,
+		AttachmentBottomOfBottom,
+		AttachmentBottomLine
 	}
 }
