@@ -3,9 +3,11 @@ namespace Teigha.DatabaseServices
 {
 	public class AnnotationScale : ObjectContext
 	{
-		public double PaperUnits { get; set; } = 1;
-		public double DrawingUnits { get; set; } = 1;
+		public double PaperUnits { get; set; }
+		public double DrawingUnits { get; set; }
 		public bool IsTemporaryScale { get; set; }
+
+		/// <summary>Paper units per drawing unit: 1 to 50 gives 0.02.</summary>
 		public double Scale => PaperUnits / DrawingUnits;
 	}
 }

@@ -5,6 +5,7 @@ namespace Teigha.DatabaseServices
 	{
 		NotApplicable,
 		False,
-		True
+		True,
+		Incompatible
 	}
 }

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's database object (Teigha.DatabaseServices.DBObject): its own events, reactors and copies.
+// Stands in for the toolkit's database object (Teigha.DatabaseServices.DBObject): its own events and reactors, and copying from another.
 using System;
 using Teigha.Runtime;
 
@@ -47,12 +47,6 @@ namespace Teigha.DatabaseServices
 		public RXObject[] GetTransientReactors()
 		{
 			return new RXObject[0];
-		}
-
-		/// <summary>A copy that is in no drawing, with the values its drawing file would keep.</summary>
-		public object Clone()
-		{
-			return DwgFile.Copy(this, id => id);
 		}
 
 		public virtual void CopyFrom(RXObject other)

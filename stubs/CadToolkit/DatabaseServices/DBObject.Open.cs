@@ -1,5 +1,7 @@
 // Stands in for the toolkit's open modes (Teigha.DatabaseServices.DBObject): the stand-in hands out its
-// objects as they are, so changing how one is open changes nothing; and erasing undone.
+// objects as they are, so changing how one is open changes nothing; erasing undone, and copying.
+using System;
+
 namespace Teigha.DatabaseServices
 {
 	public abstract partial class DBObject
@@ -10,6 +12,14 @@ namespace Teigha.DatabaseServices
 
 		public void DowngradeOpen()
 		{
+		}
+
+		/// <summary>A copy that is in no database, with the data its drawing file holds (see CopyFrom).</summary>
+		public virtual object Clone()
+		{
+			var copy = (DBObject)Activator.CreateInstance(GetType(), true);
+			copy.CopyFrom(this);
+			return copy;
 		}
 
 		/// <summary>Erases the object, or with false brings an erased object back into its database and owner.</summary>

@@ -16,9 +16,6 @@ namespace Teigha.DatabaseServices
 		/// <summary>The header's dimension values (those of the DIM variables), kept as a style of their own.</summary>
 		readonly DimStyleTableRecord dimstyleData = new DimStyleTableRecord { Name = "*DIMSTYLE" };
 
-		public Point3d Extmin { get; set; }
-		public Point3d Extmax { get; set; }
-
 		public string ClassDxfName(RXClass pClass)
 		{
 			return pClass.DxfName;
@@ -104,16 +101,9 @@ namespace Teigha.DatabaseServices
 			}
 		}
 
-		/// <summary>Sets Extmin and Extmax to the extents of model space's entities.</summary>
+		/// <summary>Extmin and Extmax are worked out from the entities whenever they are read, so they are up to date already.</summary>
 		public void UpdateExt(bool bBestFit)
 		{
-			var model = (BlockTableRecord)Find(((BlockTable)Find(BlockTableId))[BlockTableRecord.ModelSpace]);
-			Point3d[] points = model.Cast<ObjectId>().SelectMany(id => ((Entity)Find(id)).DefiningPoints).ToArray();
-			if (points.Length == 0)
-				return;
-			Extents3d extents = Extents3d.Of(points);
-			Extmin = extents.MinPoint;
-			Extmax = extents.MaxPoint;
 		}
 	}
 }

@@ -10,6 +10,7 @@ namespace Teigha.DatabaseServices
 		XCoordinate = 10,
 		Real = 40,
 		Color = 62,
+		HasSubentities = 66,
 		Int16 = 70,
 		Int32 = 90,
 		NormalX = 210,

@@ -1,9 +1,16 @@
-// Stands in for the toolkit's hatch (Teigha.DatabaseServices.Hatch): its pattern, style, boundary loops and pattern lines.
+// Stands in for the toolkit's hatch (Teigha.DatabaseServices.Hatch): its pattern, style, boundary loops, its evaluation and its pattern lines.
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
+	/// <summary>
+	/// A loop is kept as given: the ids of its boundary curves (the hatch lies where they do, and the
+	/// drawing file keeps them), or its edges as 2D curves (a loop given by vertices becomes its
+	/// segments and arcs; these are not saved).
+	/// </summary>
 	public partial class Hatch
 	{
 		readonly List<HatchLoop> loops = new List<HatchLoop>();
@@ -22,10 +29,9 @@ namespace Teigha.DatabaseServices
 			loops.Add(loop);
 		}
 
-		/// <summary>A loop of the boundary entities (kept by id).</summary>
-		public void AppendLoop(HatchLoopTypes loopType, ObjectIdCollection dbObjIds)
+		public void AppendLoop(HatchLoopTypes loopType, ObjectIdCollection dbObjectIds)
 		{
-			loops.Add(new HatchLoop(loopType) { Boundary = dbObjIds });
+			loops.Add(new HatchLoop(loopType) { Boundary = dbObjectIds.ToArray() });
 		}
 
 		/// <summary>A loop of the curves; the edge types are not read.</summary>
@@ -57,9 +63,31 @@ namespace Teigha.DatabaseServices
 			loops.Add(loop);
 		}
 
+		/// <summary>Nothing is drawn, so there are no pattern lines to work out.</summary>
+		public void EvaluateHatch(bool underEstimateNumLines)
+		{
+		}
+
 		/// <summary>A hatch explodes into its pattern lines; the stand-in works out none (NumberOfHatchLines is 0).</summary>
 		public void Explode(DBObjectCollection entitySet)
 		{
+		}
+
+		IEnumerable<ObjectId[]> Boundaries => loops.Where(loop => loop.Boundary != null).Select(loop => loop.Boundary);
+
+		internal override IEnumerable<Point3d> DefiningPoints => Boundaries.SelectMany(loop => loop).SelectMany(id => ((Entity)id.Open(OpenMode.ForRead)).DefiningPoints);
+
+		/// <summary>The loops of boundary curves in the drawing file: the handles of each loop's curves split by ',', loops by ';'.</summary>
+		[Saved]
+		internal string Loops
+		{
+			get => !Boundaries.Any() ? null : String.Join(";", Boundaries.Select(loop => String.Join(",", loop.Select(id => id.Handle.ToString()))));
+			set
+			{
+				loops.Clear();
+				foreach (string loop in value.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+					loops.Add(new HatchLoop(HatchLoopTypes.Default) { Boundary = loop.Split(',').Select(handle => Database.IdOf(Convert.ToInt64(handle, 16))).ToArray() });
+			}
 		}
 	}
 }

@@ -14,6 +14,6 @@ namespace Teigha.DatabaseServices
 		public Curve2dCollection Curves { get; } = new Curve2dCollection();
 
 		/// <summary>The boundary entities of a loop made from them.</summary>
-		internal ObjectIdCollection Boundary { get; set; }
+		internal ObjectId[] Boundary { get; set; }
 	}
 }

@@ -13,6 +13,7 @@ namespace Teigha.DatabaseServices
 		DottedPair,
 		Nil,
 		T_atom,
+		_3dPoint,
 		Point2d,
 		Point3d
 	}

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's object context (Teigha.DatabaseServices.ObjectContext): a named context of a collection, such as an annotation scale.
+// Stands in for the toolkit's object context (Teigha.DatabaseServices.ObjectContext): a named context an object can carry, as an annotation scale.
 using System;
 using Teigha.Runtime;
 
@@ -10,7 +10,7 @@ namespace Teigha.DatabaseServices
 		{
 		}
 
-		public string Name { get; set; } = "";
+		public string Name { get; set; }
 		public string CollectionName { get; internal set; } = "";
 
 		/// <summary>Its number within its collection, given when it is added.</summary>

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's collection of object contexts (Teigha.DatabaseServices.ObjectContextCollection).
+// Stands in for the toolkit's context collection (Teigha.DatabaseServices.ObjectContextCollection): a drawing's contexts of one kind, by name (any case).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,30 +11,38 @@ namespace Teigha.DatabaseServices
 		readonly List<ObjectContext> contexts = new List<ObjectContext>();
 		long nextIdentifier = 1;
 
-		internal ObjectContextCollection(string name)
+		internal ObjectContextCollection(string name, params ObjectContext[] contexts)
 		{
 			Name = name;
+			foreach (ObjectContext context in contexts)
+				AddContext(context);
 		}
 
 		public string Name { get; }
 
-		/// <summary>Adds the context, giving it this collection's name and the next number.</summary>
-		public void AddContext(ObjectContext context)
-		{
-			context.CollectionName = Name;
-			context.UniqueIdentifier = nextIdentifier++;
-			contexts.Add(context);
-		}
-
-		/// <summary>The context of the name; null when there is none.</summary>
+		/// <summary>The context of that name, or null.</summary>
 		public ObjectContext GetContext(string name)
 		{
-			return contexts.FirstOrDefault(c => String.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase));
+			return contexts.FirstOrDefault(context => String.Equals(context.Name, name, StringComparison.OrdinalIgnoreCase));
 		}
 
 		public bool HasContext(string name)
 		{
 			return GetContext(name) != null;
+		}
+
+		public void AddContext(ObjectContext context)
+		{
+			if (HasContext(context.Name))
+				throw new Runtime.Exception("eDuplicateKey: " + context.Name);
+			context.CollectionName = Name;
+			context.UniqueIdentifier = nextIdentifier++;
+			contexts.Add(context);
+		}
+
+		public void RemoveContext(string name)
+		{
+			contexts.Remove(GetContext(name));
 		}
 
 		public IEnumerator<ObjectContext> GetEnumerator()

@@ -1,21 +1,22 @@
-// Stands in for the toolkit's object context manager (Teigha.DatabaseServices.ObjectContextManager): a drawing's context collections by name.
+// Stands in for the toolkit's context manager (Teigha.DatabaseServices.ObjectContextManager): a drawing's context collections by name.
+using System;
 using System.Collections.Generic;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>A drawing has the collection of annotation scales, ACDB_ANNOTATIONSCALES, which starts with the scale 1:1.</summary>
+	/// <summary>A drawing starts with its annotation scales (ACDB_ANNOTATIONSCALES), which hold 1:1.</summary>
 	public class ObjectContextManager
 	{
-		readonly Dictionary<string, ObjectContextCollection> collections = new Dictionary<string, ObjectContextCollection>();
+		readonly Dictionary<string, ObjectContextCollection> collections = new Dictionary<string, ObjectContextCollection>(StringComparer.OrdinalIgnoreCase)
+		{
+			{ "ACDB_ANNOTATIONSCALES", new ObjectContextCollection("ACDB_ANNOTATIONSCALES", new AnnotationScale { Name = "1:1", PaperUnits = 1, DrawingUnits = 1 }) }
+		};
 
 		internal ObjectContextManager()
 		{
-			var scales = new ObjectContextCollection("ACDB_ANNOTATIONSCALES");
-			scales.AddContext(new AnnotationScale { Name = "1:1" });
-			collections[scales.Name] = scales;
 		}
 
-		/// <summary>The collection of the name; null when the drawing has none.</summary>
+		/// <summary>The collection of that name, or null.</summary>
 		public ObjectContextCollection GetContextCollection(string collectionName)
 		{
 			return collections.TryGetValue(collectionName, out ObjectContextCollection collection) ? collection : null;

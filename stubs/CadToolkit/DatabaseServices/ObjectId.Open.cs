@@ -35,5 +35,14 @@ namespace Teigha.DatabaseServices
 		{
 			return Handle.Value.GetHashCode();
 		}
+
+		/// <summary>Whether the id names an object that is in its database (not erased).</summary>
+		public bool IsValid => !IsNull && !IsErased && Database.TryGetObjectId(Handle, out ObjectId _);
+
+		/// <summary>The id as its handle in parentheses.</summary>
+		public override string ToString()
+		{
+			return "(" + Handle + ")";
+		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's lightweight polyline (Teigha.DatabaseServices.Polyline): each vertex's values, reversing it, and the change to and from a 2D polyline.
+// Stands in for the toolkit's lightweight polyline (Teigha.DatabaseServices.Polyline): each vertex's values, reversing and moving it, and the change to and from a 2D polyline.
 using System;
 using System.Linq;
 using Teigha.Geometry;
@@ -107,6 +107,16 @@ namespace Teigha.DatabaseServices
 			Normal = polyline.Normal;
 			Thickness = polyline.Thickness;
 			Plinegen = polyline.LinetypeGenerationOn;
+		}
+
+		/// <summary>Moves each vertex; the polyline stays in its plane at its elevation (the Z of a moved vertex is dropped).</summary>
+		public override void TransformBy(Matrix3d transform)
+		{
+			for (int i = 0; i < vertices.Count; i++)
+			{
+				Point3d moved = GetPoint3dAt(i).TransformBy(transform);
+				vertices[i] = (new Point2d(moved.X, moved.Y), vertices[i].Bulge, vertices[i].StartWidth, vertices[i].EndWidth);
+			}
 		}
 	}
 }

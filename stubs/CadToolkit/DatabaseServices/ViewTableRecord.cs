@@ -1,16 +1,18 @@
-// Stands in for the toolkit's named view (Teigha.DatabaseServices.ViewTableRecord).
-using System.Drawing;
+// Stands in for the toolkit's named view (Teigha.DatabaseServices.ViewTableRecord): the centre, size and direction of what a view shows, its background and visual style.
+using System;
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>A named view: its size, direction, background and visual style. The stand-in renders nothing, so a view has no preview image unless one is set.</summary>
-	public class ViewTableRecord : AbstractViewTableRecord
+	public class ViewTableRecord : SymbolTableRecord
 	{
-		public Bitmap Thumbnail { get; set; }
+		public ViewTableRecord() : base(IntPtr.Zero, true)
+		{
+		}
 
-		public double Height { get; set; } = 1;
-		public double Width { get; set; } = 1;
+		public Point2d CenterPoint { get; set; }
+		public double Width { get; set; }
+		public double Height { get; set; }
 		public Vector3d ViewDirection { get; set; } = Vector3d.ZAxis;
 		public bool IsPaperspaceView { get; set; }
 		public bool IsUcsAssociatedToView { get; set; }

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's command flags (Teigha.Runtime.CommandFlags): how a command runs.
+// Stands in for the toolkit's command flags (Teigha.Runtime.CommandFlags): how a command runs; the console host runs every command alike.
 using System;
 
 namespace Teigha.Runtime
@@ -6,6 +6,7 @@ namespace Teigha.Runtime
 	[Flags]
 	public enum CommandFlags
 	{
-		Modal = 0
+		Modal = 0,
+		Redraw = 1
 	}
 }
