@@ -508,7 +508,12 @@ namespace TD_MgdTest
 			return CreateDatabase(true, true);
 		}
 
-		internal static Database CreateDatabase (bool buildDefaultDrawing, bool noDocument = true)
+		internal static Database CreateDatabase(bool buildDefaultDrawing)
+		{
+			return CreateDatabase(buildDefaultDrawing, true);
+		}
+
+		internal static Database CreateDatabase (bool buildDefaultDrawing, bool noDocument)
 		{
 #pragma warning disable 219
 			Database database = new Database (buildDefaultDrawing, noDocument);

@@ -197,6 +197,7 @@ namespace Teigha.DatabaseServices
 			ObjectId.Database.Add(obj, ObjectId);
 			Own(obj);
 			obj.Joined();
+			ObjectId.Database.RaiseObjectAppended(obj);
 			return obj.ObjectId;
 		}
 

@@ -9,11 +9,16 @@ namespace Teigha.DatabaseServices
 	public class ObjectContextCollection : IEnumerable<ObjectContext>
 	{
 		readonly List<ObjectContext> contexts = new List<ObjectContext>();
+		long nextIdentifier = 1;
 
-		internal ObjectContextCollection(params ObjectContext[] contexts)
+		internal ObjectContextCollection(string name, params ObjectContext[] contexts)
 		{
-			this.contexts.AddRange(contexts);
+			Name = name;
+			foreach (ObjectContext context in contexts)
+				AddContext(context);
 		}
+
+		public string Name { get; }
 
 		/// <summary>The context of that name, or null.</summary>
 		public ObjectContext GetContext(string name)
@@ -30,6 +35,8 @@ namespace Teigha.DatabaseServices
 		{
 			if (HasContext(context.Name))
 				throw new Runtime.Exception("eDuplicateKey: " + context.Name);
+			context.CollectionName = Name;
+			context.UniqueIdentifier = nextIdentifier++;
 			contexts.Add(context);
 		}
 

@@ -13,12 +13,15 @@ namespace Teigha.DatabaseServices
 	public partial class Polyline2d
 	{
 		readonly List<Vertex2d> detached = new List<Vertex2d>();
+		int insertAt = -1;
 
 		public Polyline2d(Poly2dType type, Point3dCollection vertices, double elevation, bool closed, double startWidth, double endWidth, DoubleCollection bulges) : this()
 		{
 			PolyType = type;
 			Elevation = elevation;
 			Closed = closed;
+			DefaultStartWidth = startWidth;
+			DefaultEndWidth = endWidth;
 			for (int i = 0; i < vertices.Count; i++)
 				AppendVertex(new Vertex2d(vertices[i], bulges == null || i >= bulges.Count ? 0 : bulges[i], startWidth, endWidth, 0));
 		}
@@ -39,6 +42,67 @@ namespace Teigha.DatabaseServices
 			foreach (Vertex2d vertex in detached)
 				Take(vertex);
 			detached.Clear();
+		}
+
+		internal IEnumerable<Vertex2d> DetachedVertices => detached;
+		internal IEnumerable<Vertex2d> AllVertices => Vertices;
+
+		/// <summary>Puts the vertex after the given one; a null id puts it first.</summary>
+		public ObjectId InsertVertexAt(ObjectId indexVertexId, Vertex2d newVertex)
+		{
+			int index = indexVertexId.IsNull ? 0 : vertices.IndexOf(indexVertexId) + 1;
+			if (ObjectId.IsNull)
+			{
+				detached.Insert(System.Math.Min(index, detached.Count), newVertex);
+				return newVertex.ObjectId;
+			}
+			insertAt = index;
+			try
+			{
+				return Take(newVertex);
+			}
+			finally
+			{
+				insertAt = -1;
+			}
+		}
+
+		/// <summary>Adds the vertex to the polyline's shape without putting it in the drawing.</summary>
+		public void NonDBAppendVertex(Vertex2d vertexToAppend)
+		{
+			detached.Add(vertexToAppend);
+		}
+
+		/// <summary>The vertex's point in world coordinates: its position in the polyline's plane (normal and elevation).</summary>
+		public Point3d VertexPosition(Vertex2d vertex)
+		{
+			return new Point3d(vertex.Position.X, vertex.Position.Y, Elevation).TransformBy(Matrix3d.PlaneToWorld(Normal));
+		}
+
+		public override void TransformBy(Matrix3d transform)
+		{
+			foreach (Vertex2d vertex in Vertices)
+				vertex.Position = vertex.Position.TransformBy(transform);
+		}
+
+		public void ConvertToPolyType(Poly2dType newVal)
+		{
+			PolyType = newVal;
+		}
+
+		public void SplineFit()
+		{
+			PolyType = Poly2dType.CubicSplinePoly;
+		}
+
+		public void SplineFit(Poly2dType value, int segments)
+		{
+			PolyType = value;
+		}
+
+		public void CurveFit()
+		{
+			PolyType = Poly2dType.FitCurvePoly;
 		}
 
 		/// <summary>The same vertices the other way round; each segment keeps its arc, so its bulge turns sign and moves with it.</summary>

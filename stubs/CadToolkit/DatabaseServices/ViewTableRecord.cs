@@ -1,4 +1,4 @@
-// Stands in for the toolkit's named view (Teigha.DatabaseServices.ViewTableRecord): the centre and size of what a view shows.
+// Stands in for the toolkit's named view (Teigha.DatabaseServices.ViewTableRecord): the centre, size and direction of what a view shows, its background and visual style.
 using System;
 using Teigha.Geometry;
 
@@ -13,5 +13,10 @@ namespace Teigha.DatabaseServices
 		public Point2d CenterPoint { get; set; }
 		public double Width { get; set; }
 		public double Height { get; set; }
+		public Vector3d ViewDirection { get; set; } = Vector3d.ZAxis;
+		public bool IsPaperspaceView { get; set; }
+		public bool IsUcsAssociatedToView { get; set; }
+		public ObjectId Background { get; set; }
+		public ObjectId VisualStyleId { get; set; }
 	}
 }
