@@ -12,5 +12,8 @@ namespace Teigha.DatabaseServices
 		}
 
 		public IList<BlockPropertiesTableColumn> Columns { get; } = new List<BlockPropertiesTableColumn>();
+		public BlockPropertiesTableRowCollection Rows => rows ?? (rows = new BlockPropertiesTableRowCollection(this));
+
+		BlockPropertiesTableRowCollection rows;
 	}
 }

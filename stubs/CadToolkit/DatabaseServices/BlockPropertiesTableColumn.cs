@@ -4,5 +4,6 @@ namespace Teigha.DatabaseServices
 	public class BlockPropertiesTableColumn
 	{
 		public IParameter Parameter { get; internal set; }
+		public bool Constant { get; set; }
 	}
 }
