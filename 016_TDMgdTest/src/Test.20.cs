@@ -3,16 +3,13 @@ using Teigha.Runtime;
 using Teigha.DatabaseServices;
 using Teigha.DatabaseServices.Filters;
 using FileShare = System.IO.FileShare;
-using Leaders = Teigha.DatabaseServices.Leaders;
 using Teigha.Geometry;
 using Teigha.Colors;
 using Exception = Teigha.Runtime.Exception;
-using Language = Teigha.Runtime.Language;
-using LinetypeShapeStyle = Teigha.DatabaseServices.LinetypeShapeStyle;
 
 namespace TD_MgdTest
 {
-  class Test : TestCore
+  partial class Test : TestCore
   {
     private void Table_Test()
     {

@@ -7,7 +7,6 @@ using Teigha.GraphicsInterface;
 using Teigha.DatabaseServices;
 using Teigha.GraphicsSystem;
 using Teigha.LayerManager;
-using Teigha.Runtime.SystemObjects;
 
 namespace TD_MgdTest
 {

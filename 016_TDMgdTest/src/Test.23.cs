@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using Teigha.Core;
 using Teigha.Colors;
 using Teigha.Runtime;
 using Teigha.Geometry;
@@ -12,11 +11,7 @@ using System.IO.IsolatedStorage;
 using System.IO.Packaging;
 using Teigha.GraphicsInterface;
 using Teigha.GraphicsSystem;
-using Teigha.ModelerGeometry;
-using Teigha.UnitTestUtils;
 using System.Drawing;
-using TD_Db;
-using Utility = TD_Db.Utility;
 
 namespace TD_MgdTest
 {

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using CoreTestApp;
 using System.IO;
 using Teigha.Geometry;
 using Teigha.DatabaseServices;
 using Teigha.Runtime;
 using Teigha.LayerManager;
-using Teigha.PlottingServices;
-using TD_SSPlotter;
-using NewPlotting;
 
 
 namespace TD_MgdTest

@@ -194,6 +194,389 @@ namespace TD_MgdTest
                 }
             }
         }
+
+        /// <summary>
+        /// The world-draw counterpart of TestViewportDraw: the regen type it is given, a drawing
+        /// context and sub-entity traits of its own for the database; the rest is the base's.
+        /// </summary>
+        class TestWorldDraw : WorldDraw
+        {
+            private TestDrawContext _ctx;
+            private SubEntityTraits _subents;
+            private RegenType _regenType;
+            public TestWorldDraw(Database db, RegenType rt)
+            {
+                _regenType = rt;
+                _ctx = new TestDrawContext(db);
+                _subents = new TestSubEntityTraits(db);
+            }
+
+            public override RegenType RegenType
+            {
+                get
+                {
+                    return _regenType;
+                }
+            }
+
+            public override SubEntityTraits SubEntityTraits
+            {
+                get
+                {
+                    return _subents;
+                }
+            }
+
+            public override Context Context
+            {
+                get
+                {
+                    return _ctx;
+                }
+            }
+        }
+
+        private class TestDrawContext : Context
+        {
+            private Database _db;
+
+            /// <summary>
+            /// The context stores only the database; every other query below answers false.
+            /// </summary>
+            public TestDrawContext(Teigha.DatabaseServices.Database db)
+                : base()
+            {
+                _db = db;
+            }
+
+            #region Context Members
+
+            public override Teigha.DatabaseServices.Database Database
+            {
+                get
+                {
+                    return _db;
+                }
+            }
+
+            public override bool IsBoundaryClipping
+            {
+                get
+                {
+                    return false;
+                }
+            }
+
+            public override bool IsPlotGeneration
+            {
+                get
+                {
+                    return false;
+                }
+            }
+
+            public override bool IsPostScriptOut
+            {
+                get
+                {
+                    return false;
+                }
+            }
+            #endregion
+        }
+
+        private class TestSubEntityTraits : SubEntityTraits
+        {
+            #region Private Members
+
+            private short _color;
+            private int _drawFlags;
+            private FillType _ft;
+            private ObjectId _layer;
+            private ObjectId _linetype;
+            private LineWeight _lineWeight;
+            private Mapper _mapper;
+            private double _lineTypeScale;
+            private ObjectId _material;
+            private Teigha.DatabaseServices.PlotStyleDescriptor _plotStyleDescriptor;
+            private bool _sectionable;
+            private bool _selectionOnlyGeometry;
+            private ShadowFlags _shadowFlags;
+            private double _thickness;
+            private Teigha.Colors.EntityColor _trueColor;
+            private Teigha.Colors.Transparency _transparency;
+            private ObjectId _visualStyle;
+            private SelectionFlags _selectionFlags;
+
+            #endregion Private Members
+
+            /// <summary>
+            /// Layer, linetype, line weight, linetype scale and material start from the database's
+            /// current settings. The other fields keep their defaults until set.
+            /// </summary>
+            public TestSubEntityTraits(Database db)
+            {
+                _drawFlags = 0;
+                _color = 0;
+                // Fill starts as FillAlways and shadows as ignored, so nothing else has to set
+                // them before drawing.
+                _ft = FillType.FillAlways;
+                _layer = db.Clayer;
+                _linetype = db.Celtype;
+                _lineWeight = db.Celweight;
+                _lineTypeScale = db.Celtscale;
+                _material = db.Cmaterial;
+                _shadowFlags = ShadowFlags.ShadowsIgnore;
+                _thickness = 0;
+                _trueColor = new EntityColor((Teigha.Colors.ColorMethod)200);
+                _transparency = new Teigha.Colors.Transparency((byte)12);
+            }
+
+            #region SubEntityTraits Members
+
+            /// <summary>
+            /// These overrides only log their arguments and keep no state.
+            /// </summary>
+            protected override void SetLayerFlags(DrawableTraits.LayerFlags flags)
+            {
+                TestCore.WriteLine("SubEntityTraitsDumper.SetLayerFlags(flags = {0})", flags);
+            }
+
+            public override void AddLight(Teigha.DatabaseServices.ObjectId lightId)
+            {
+                TestCore.WriteLine("SubEntityTraitsDumper.AddLight(lightId = {0})", lightId.ToString());
+            }
+
+            public override void SetupForEntity(Teigha.DatabaseServices.Entity entity)
+            {
+                TestCore.WriteLine("SubEntityTraitsDumper.SetupForEntity(entity = {0})", entity.ToString());
+            }
+
+            public override short Color
+            {
+                get
+                {
+                    return _color;
+                }
+                set
+                {
+                    _color = value;
+                }
+            }
+
+            public override int DrawFlags
+            {
+                get
+                {
+                    return _drawFlags;
+                }
+                set
+                {
+                    _drawFlags = value;
+                }
+            }
+
+            public override FillType FillType
+            {
+                get
+                {
+                    return _ft;
+                }
+                set
+                {
+                    _ft = value;
+                }
+            }
+
+            public override Teigha.DatabaseServices.ObjectId Layer
+            {
+                get
+                {
+                    return _layer;
+                }
+                set
+                {
+                    _layer = value;
+                }
+            }
+
+            public override Teigha.DatabaseServices.ObjectId LineType
+            {
+                get
+                {
+                    return _linetype;
+                }
+                set
+                {
+                    _linetype = value;
+                }
+            }
+
+            public override double LineTypeScale
+            {
+                get
+                {
+                    return _lineTypeScale;
+                }
+                set
+                {
+                    _lineTypeScale = value;
+                }
+            }
+
+            public override LineWeight LineWeight
+            {
+                get
+                {
+                    return _lineWeight;
+                }
+                set
+                {
+                    _lineWeight = value;
+                }
+            }
+
+            public override Mapper Mapper
+            {
+                get
+                {
+                    return _mapper;
+                }
+                set
+                {
+                    _mapper = value;
+                }
+            }
+
+            public override Teigha.DatabaseServices.ObjectId Material
+            {
+                get
+                {
+                    return _material;
+                }
+                set
+                {
+                    _material = value;
+                }
+            }
+
+            public override PlotStyleDescriptor PlotStyleDescriptor
+            {
+                get
+                {
+                    return _plotStyleDescriptor;
+                }
+                set
+                {
+                    _plotStyleDescriptor = value;
+                }
+            }
+
+            public override bool Sectionable
+            {
+                get
+                {
+                    return _sectionable;
+                }
+                set
+                {
+                    _sectionable = value;
+                }
+            }
+
+            public override bool SelectionOnlyGeometry
+            {
+                get
+                {
+                    return _selectionOnlyGeometry;
+                }
+                set
+                {
+                    _selectionOnlyGeometry = value;
+                }
+            }
+
+            public override ShadowFlags ShadowFlags
+            {
+                get
+                {
+                    return _shadowFlags;
+                }
+                set
+                {
+                    _shadowFlags = value;
+                }
+            }
+
+            public override double Thickness
+            {
+                get
+                {
+                    return _thickness;
+                }
+                set
+                {
+                    _thickness = value;
+                }
+            }
+
+            public override Teigha.Colors.EntityColor TrueColor
+            {
+                get
+                {
+                    return _trueColor;
+                }
+                set
+                {
+                    _trueColor = value;
+                }
+            }
+
+            public override Teigha.Colors.Transparency Transparency
+            {
+                get
+                {
+                    return _transparency;
+                }
+                set
+                {
+                    _transparency = value;
+                }
+            }
+
+            public override ObjectId VisualStyle
+            {
+                get
+                {
+                    return _visualStyle;
+                }
+                set
+                {
+                    _visualStyle = value;
+                }
+            }
+
+            public override SelectionFlags SelectionFlags
+            {
+                get
+                {
+                    return _selectionFlags;
+                }
+                set
+                {
+                    _selectionFlags = value;
+                }
+            }
+
+            /// <summary>
+            /// Selection markers are logged and not stored.
+            /// </summary>
+            public override void SetSelectionMarker(nint sm)
+            {
+                TestCore.WriteLine("SetSelectionMarker({0})", sm);
+            }
+            #endregion SubEntityTraits Members
+        }
         #endregion
         
         #region PolyPolygon

@@ -4,22 +4,18 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
 
-using Teigha.Core;
 using Teigha.Runtime;
 using Teigha.Geometry;
 using Teigha.TD.ExcludedFromTd;
 using Teigha.GraphicsInterface;
-using Teigha.Data;
 using Teigha.DatabaseServices;
 
 using Image = System.Drawing.Image;
 using Color = Teigha.Colors.Color;
 using Button = System.Windows.Controls.Button;
 using EntityColor = Teigha.Colors.EntityColor;
-using FontStyles = Teigha.GraphicsInterface.FontStyles;
 using Transaction = Teigha.DatabaseServices.Transaction;
 using TransactionManager = Teigha.DatabaseServices.TransactionManager;
-using ThumbnailPlaceHolder = Teigha.Data.ThumbnailPlaceHolder;
 
 namespace TD_MgdTest
 {
@@ -308,6 +304,33 @@ namespace TD_MgdTest
         }
 
         /// <summary>
+        /// These are fixed constructor pairs. Each row ends with a (0, 0) entry, and rows hold
+        /// either six or five pairs.
+        /// </summary>
+        private Test.TestGenerateSectionGeometry[] testsStgCollection = new Test.TestGenerateSectionGeometry[]
+        {
+            new Test.TestGenerateSectionGeometry(1 , 1), new Test.TestGenerateSectionGeometry(1 , 1), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 1), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(3 , 1), new Test.TestGenerateSectionGeometry(3 , 1), new Test.TestGenerateSectionGeometry(2 , 0), new Test.TestGenerateSectionGeometry(5 , 1), new Test.TestGenerateSectionGeometry(10 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 1), new Test.TestGenerateSectionGeometry(1 , 1), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 1), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 2), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 2), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(17 , 1), new Test.TestGenerateSectionGeometry(5 , 0), new Test.TestGenerateSectionGeometry(2 , 0), new Test.TestGenerateSectionGeometry(5 , 1), new Test.TestGenerateSectionGeometry(12 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 2), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 2), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 2), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 3), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(17 , 1), new Test.TestGenerateSectionGeometry(5 , 0), new Test.TestGenerateSectionGeometry(2 , 0), new Test.TestGenerateSectionGeometry(5 , 1), new Test.TestGenerateSectionGeometry(12 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 2), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 3), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 5), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 3), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(18 , 5), new Test.TestGenerateSectionGeometry(2 , 0), new Test.TestGenerateSectionGeometry(8 , 2), new Test.TestGenerateSectionGeometry(16 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 5), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 3), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 7), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(26 , 5), new Test.TestGenerateSectionGeometry(2 , 0), new Test.TestGenerateSectionGeometry(8 , 2), new Test.TestGenerateSectionGeometry(11 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 7), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 7), new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 5), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(16 , 5), new Test.TestGenerateSectionGeometry(10 , 2), new Test.TestGenerateSectionGeometry(2 , 0), new Test.TestGenerateSectionGeometry(8 , 2), new Test.TestGenerateSectionGeometry(11 , 0), new Test.TestGenerateSectionGeometry(0 , 0),
+            new Test.TestGenerateSectionGeometry(1 , 7), new Test.TestGenerateSectionGeometry(1 , 4), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(1 , 5), new Test.TestGenerateSectionGeometry(1 , 0), new Test.TestGenerateSectionGeometry(0 , 0)
+        };
+        private double QualenixPI = Math.PI;
+
+        /// <summary>
         /// Forwards both draw calls to the base overrule, so the default drawing is kept; the
         /// single static instance gives a test one object to add and remove.
         /// </summary>
@@ -483,7 +506,7 @@ namespace TD_MgdTest
         /// by-layer and the transparency to by-block, then returns false so viewport drawing is
         /// also requested.
         /// </summary>
-        public abstract class TestDrawable : Teigha.GraphicsInterface.Drawable
+        public class TestDrawable : Teigha.GraphicsInterface.Drawable
         {
             protected override int SubSetAttributes(Teigha.GraphicsInterface.DrawableTraits traits)
             {

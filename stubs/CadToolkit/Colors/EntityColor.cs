@@ -13,5 +13,15 @@ namespace Teigha.Colors
 		public byte Red { get; }
 		public byte Green { get; }
 		public byte Blue { get; }
+
+		readonly ColorMethod? method;
+
+		public EntityColor(ColorMethod method) : this()
+		{
+			this.method = method;
+		}
+
+		/// <summary>ByColor for a colour given by red, green and blue.</summary>
+		public ColorMethod ColorMethod => method ?? ColorMethod.ByColor;
 	}
 }

@@ -29,5 +29,12 @@ namespace Teigha.Colors
 		{
 			return Alpha;
 		}
+
+		public Transparency(TransparencyMethod method) : this()
+		{
+			TransparencyMethod = method;
+		}
+
+		public TransparencyMethod TransparencyMethod { get; }
 	}
 }

@@ -5,7 +5,7 @@ namespace Teigha.DatabaseServices
 {
 	public abstract partial class DBObject
 	{
-		public ObjectId Id => ObjectId;
+		public override ObjectId Id => ObjectId;
 
 		/// <summary>Takes the other object's data: the properties its drawing file holds (see DwgFile) that have a value and that this kind of object has too.</summary>
 		public void CopyFrom(DBObject other)

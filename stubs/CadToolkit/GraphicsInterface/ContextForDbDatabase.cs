@@ -1,24 +1,25 @@
 // Stands in for the drawing toolkit's drawing context of a database (Teigha.GraphicsInterface.ContextForDbDatabase).
-using System;
 using Teigha.DatabaseServices;
-using Teigha.Runtime;
 
 namespace Teigha.GraphicsInterface
 {
-	public class ContextForDbDatabase : DisposableWrapper
+	public class ContextForDbDatabase : Context
 	{
-		public ContextForDbDatabase(Database database) : base(IntPtr.Zero, true)
+		bool plotGeneration;
+
+		public ContextForDbDatabase(Database database)
 		{
 			Database = database;
 		}
 
-		public Database Database { get; }
+		public override Database Database { get; }
 		public System.Drawing.Color PaletteBackground { get; set; }
-		public bool IsPlotGeneration { get; private set; }
+		public override bool IsPlotGeneration => plotGeneration;
+		public bool UseGsModel { get; set; }
 
 		public void SetPlotGeneration(bool plotGeneration)
 		{
-			IsPlotGeneration = plotGeneration;
+			this.plotGeneration = plotGeneration;
 		}
 	}
 }

@@ -10,5 +10,10 @@ namespace Teigha.GraphicsInterface
 		{
 			return wd.DrawNext(drawable);
 		}
+
+		public virtual void ViewportDraw(Drawable drawable, ViewportDraw vd)
+		{
+			vd.DrawNext(drawable);
+		}
 	}
 }

@@ -5,19 +5,20 @@ using Teigha.Runtime;
 
 namespace Teigha.GraphicsInterface
 {
-	public class WorldDraw
+	public class WorldDraw : CommonDraw
 	{
 		/// <summary>For each drawable being drawn (innermost last), the overrules still to run.</summary>
 		readonly Stack<Queue<DrawableOverrule>> pending = new Stack<Queue<DrawableOverrule>>();
 
-		internal WorldDraw()
+		protected internal WorldDraw()
 		{
 			Geometry = new WorldGeometry(this);
 			SubEntityTraits = new SubEntityTraits();
 		}
 
-		public WorldGeometry Geometry { get; }
-		public SubEntityTraits SubEntityTraits { get; }
+		public virtual WorldGeometry Geometry { get; }
+		public override SubEntityTraits SubEntityTraits { get; }
+		public override Geometry RawGeometry => Geometry;
 
 		internal bool Draw(Drawable drawable)
 		{
@@ -35,7 +36,7 @@ namespace Teigha.GraphicsInterface
 		internal bool DrawNext(Drawable drawable)
 		{
 			Queue<DrawableOverrule> overrules = pending.Peek();
-			return overrules.Count == 0 || overrules.Dequeue().WorldDraw(drawable, this);
+			return overrules.Count == 0 ? drawable.SubWorldDraw(this) : overrules.Dequeue().WorldDraw(drawable, this);
 		}
 	}
 }

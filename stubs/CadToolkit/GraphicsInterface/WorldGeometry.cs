@@ -4,7 +4,7 @@ using Teigha.Geometry;
 
 namespace Teigha.GraphicsInterface
 {
-	public class WorldGeometry
+	public class WorldGeometry : Geometry
 	{
 		readonly WorldDraw worldDraw;
 		readonly Stack<Matrix3d> modelTransforms = new Stack<Matrix3d>();

@@ -6,7 +6,7 @@ using Teigha.Runtime;
 namespace Teigha.GraphicsSystem
 {
 	/// <summary>A device that draws views; the stand-in renders nothing, it keeps its settings.</summary>
-	public class Device : RXObject
+	public partial class Device : RXObject
 	{
 		readonly Dictionary properties = new Dictionary();
 
