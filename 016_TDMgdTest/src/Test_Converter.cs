@@ -44,7 +44,7 @@ namespace TD_MgdTest
             Assert(res == "359");
 
             // A full turn wraps to "0", so 360 is never printed.
-            res = Teigha.Runtime.Converter.AngleToString(OdaToRadian(360), (AngularUnitFormat)0, 3);
+            res = Teigha.Runtime.Converter.AngleToString(QualenixToRadian(360), (AngularUnitFormat)0, 3);
             Assert(res == "0");
 
             // Format 3 is radians with an "r" suffix. Trailing zeros are dropped, so 3 becomes
@@ -112,33 +112,33 @@ namespace TD_MgdTest
 
             // Exact axis directions print as a single letter with no degree part: 0 gives E, 90
             // gives N, 180 gives W, 270 gives S.
-            res = Teigha.Runtime.Converter.AngleToString(OdaToRadian(0), (AngularUnitFormat)4, 3);
+            res = Teigha.Runtime.Converter.AngleToString(QualenixToRadian(0), (AngularUnitFormat)4, 3);
             Assert(res == "E");
 
-            res = Teigha.Runtime.Converter.AngleToString(OdaToRadian(90), (AngularUnitFormat)4, 3);
+            res = Teigha.Runtime.Converter.AngleToString(QualenixToRadian(90), (AngularUnitFormat)4, 3);
             Assert(res == "N");
 
             // 21 deg from east is 90 - 21 = 69 deg from north, hence "N 69d0'0" E".
-            res = Teigha.Runtime.Converter.AngleToString(OdaToRadian(21), (AngularUnitFormat)4, 3);
+            res = Teigha.Runtime.Converter.AngleToString(QualenixToRadian(21), (AngularUnitFormat)4, 3);
             Assert(res == "N 69d0\'0\" E");
 
-            res = Teigha.Runtime.Converter.AngleToString(OdaToRadian(180), (AngularUnitFormat)4, 3);
+            res = Teigha.Runtime.Converter.AngleToString(QualenixToRadian(180), (AngularUnitFormat)4, 3);
             Assert(res == "W");
 
-            res = Teigha.Runtime.Converter.AngleToString(OdaToRadian(210), (AngularUnitFormat)4, 3);
+            res = Teigha.Runtime.Converter.AngleToString(QualenixToRadian(210), (AngularUnitFormat)4, 3);
             Assert(res == "S 60d0\'0\" W");
 
-            res = Teigha.Runtime.Converter.AngleToString(OdaToRadian(270), (AngularUnitFormat)4, 3);
+            res = Teigha.Runtime.Converter.AngleToString(QualenixToRadian(270), (AngularUnitFormat)4, 3);
             Assert(res == "S");
 
-            res = Teigha.Runtime.Converter.AngleToString(OdaToRadian(300), (AngularUnitFormat)4, 3);
+            res = Teigha.Runtime.Converter.AngleToString(QualenixToRadian(300), (AngularUnitFormat)4, 3);
             Assert(res == "S 30d0\'0\" E");
 
             // 360 and 450 wrap to the axis values of 0 and 90, so they print as "E" and "N".
-            res = Teigha.Runtime.Converter.AngleToString(OdaToRadian(360), (AngularUnitFormat)4, 3);
+            res = Teigha.Runtime.Converter.AngleToString(QualenixToRadian(360), (AngularUnitFormat)4, 3);
             Assert(res == "E");
 
-            res = Teigha.Runtime.Converter.AngleToString(OdaToRadian(450), (AngularUnitFormat)4, 3);
+            res = Teigha.Runtime.Converter.AngleToString(QualenixToRadian(450), (AngularUnitFormat)4, 3);
             Assert(res == "N");
 
             // With the default format, and with the out-of-range format -1, the output matches

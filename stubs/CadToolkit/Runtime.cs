@@ -45,7 +45,10 @@ namespace Teigha.Runtime
 		public void Dispose()
 		{
 			Dispose(true);
+			IsDisposed = true;
 		}
+
+		public bool IsDisposed { get; private set; }
 
 		protected virtual void Dispose(bool disposing)
 		{

@@ -31,6 +31,7 @@ namespace Teigha.DatabaseServices
 		public bool IsClipped { get; set; }
 		public bool Monochrome { get; set; }
 		public bool AdjustColorForBackground { get; set; }
+		public ObjectId DefinitionId { get; set; }
 
 		public UnderlayLayerCollection UnderlayLayerCollection => new UnderlayLayerCollection();
 

@@ -5,6 +5,7 @@ namespace Teigha.Runtime
 	{
 		OK,
 		NotImplementedYet,
-		InvalidExtents
+		InvalidExtents,
+		InvalidInput
 	}
 }
