@@ -9,7 +9,7 @@ namespace Teigha.DatabaseServices
 	/// An insertion of a block: at Position, turned by Rotation about Normal and scaled by
 	/// ScaleFactors; it owns its attributes.
 	/// </summary>
-	public class BlockReference : Entity
+	public partial class BlockReference : Entity
 	{
 		readonly List<ObjectId> attributes = new List<ObjectId>();
 
@@ -34,7 +34,7 @@ namespace Teigha.DatabaseServices
 		/// <summary>The dynamic block this is a copy of; with no dynamic blocks, its own block.</summary>
 		public ObjectId DynamicBlockTableRecord => BlockTableRecord;
 		public DynamicBlockReferencePropertyCollection DynamicBlockReferencePropertyCollection => new DynamicBlockReferencePropertyCollection();
-		public AttributeCollection AttributeCollection => new AttributeCollection(attributes);
+		public AttributeCollection AttributeCollection => new AttributeCollection(attributes, this);
 
 		/// <summary>From the block's coordinates to the drawing's: scale, turn about the normal, then move to Position.</summary>
 		public Matrix3d BlockTransform => Matrix3d.Placement(Position, Rotation, Normal, ScaleFactors);

@@ -7,7 +7,7 @@ using Teigha.Runtime;
 
 namespace Teigha.GraphicsInterface
 {
-	public class ViewportDraw : CommonDraw
+	public partial class ViewportDraw : CommonDraw
 	{
 		/// <summary>For each drawable being drawn (innermost last), the overrules still to run.</summary>
 		readonly Stack<Queue<DrawableOverrule>> pending = new Stack<Queue<DrawableOverrule>>();
@@ -22,8 +22,6 @@ namespace Teigha.GraphicsInterface
 		public override SubEntityTraits SubEntityTraits { get; }
 		public override Geometry RawGeometry => Geometry;
 
-		/// <summary>The host draws in no viewport of its own.</summary>
-		public virtual Viewport Viewport => null;
 		public virtual ObjectId ViewportObjectId => ObjectId.Null;
 		public virtual int SequenceNumber => 0;
 
