@@ -30,9 +30,6 @@ namespace Teigha.DatabaseServices
 
 		public string Name => BlockTableRecord.IsNull ? "" : ((BlockTableRecord)BlockTableRecord.Open(OpenMode.ForRead)).Name;
 		public bool IsDynamicBlock => false;
-
-		/// <summary>The dynamic block this is a copy of; with no dynamic blocks, its own block.</summary>
-		public ObjectId DynamicBlockTableRecord => BlockTableRecord;
 		public DynamicBlockReferencePropertyCollection DynamicBlockReferencePropertyCollection => new DynamicBlockReferencePropertyCollection();
 		public AttributeCollection AttributeCollection => new AttributeCollection(attributes, this);
 

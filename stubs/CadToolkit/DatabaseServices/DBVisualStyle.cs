@@ -1,22 +1,27 @@
-// Stands in for the toolkit's visual style (Teigha.DatabaseServices.DBVisualStyle).
+// Stands in for the toolkit's visual style (Teigha.DatabaseServices.DBVisualStyle): its description, kind and traits.
 using System;
+using System.Collections.Generic;
 using Teigha.GraphicsInterface;
-using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>A named visual style; the stand-in sets none of its traits, so each reads 0.</summary>
 	public class DBVisualStyle : DBObject
 	{
+		readonly Dictionary<VisualStyleProperty, object> traits = new Dictionary<VisualStyleProperty, object>();
+
 		public DBVisualStyle() : base(IntPtr.Zero, true)
 		{
 		}
 
 		public string Name { get; set; } = "";
+		public string Description { get; set; } = "";
+		public VisualStyleType Type { get; set; }
+		public bool InternalUseOnly { get; set; }
 
-		public RxVariant GetTrait(VisualStyleProperty property)
+		/// <summary>The trait's value; an unset trait holds none.</summary>
+		public Variant GetTrait(VisualStyleProperty property)
 		{
-			return new RxVariant(0.0);
+			return new Variant(traits.TryGetValue(property, out object value) ? value : null);
 		}
 	}
 }

@@ -13,6 +13,9 @@ namespace Teigha.DatabaseServices
 			foreach (Point3d point in points)
 				vertices.Add(point);
 			VerticalDirection = verticalDirection;
+			elevation = vertices.Count > 0 ? vertices[0].Z : 0;
+			if (vertices.Count > 1)
+				Normal = verticalDirection.CrossProduct(vertices[1] - vertices[0]).GetNormal();
 		}
 
 		/// <summary>The section's settings object, which it owns; made the first time it is asked for in a drawing.</summary>

@@ -22,7 +22,19 @@ namespace Teigha.DatabaseServices
 		public Vector3d ViewingDirection { get; set; } = new Vector3d(0, 1, 0);
 		public double TopPlane { get; set; } = 1;
 		public double BottomPlane { get; set; } = 1;
-		public double Elevation { get; set; }
+		double elevation;
+
+		/// <summary>The height of the section line: that of its first vertex when made; set, the vertices move up or down with it.</summary>
+		public double Elevation
+		{
+			get => elevation;
+			set
+			{
+				for (int i = 0; i < vertices.Count; i++)
+					vertices[i] += new Vector3d(0, 0, value - elevation);
+				elevation = value;
+			}
+		}
 		public Color IndicatorFillColor { get; set; } = Color.FromColorIndex(ColorMethod.ByAci, 1);
 		public int IndicatorTransparency { get; set; } = 70;
 		public bool IsLiveSectionEnabled { get; set; }

@@ -7,14 +7,15 @@ namespace Teigha.GraphicsInterface
 {
 	public enum TransientDrawingMode
 	{
-		DirectTopmost
+		DirectTopmost,
+		DirectShortTerm
 	}
 
-	public sealed class TransientManager
+	public sealed partial class TransientManager : Runtime.DisposableWrapper
 	{
 		readonly List<(Drawable Drawable, TransientDrawingMode Mode, int SubDrawingMode)> transients = new List<(Drawable, TransientDrawingMode, int)>();
 
-		TransientManager()
+		TransientManager() : base(System.IntPtr.Zero, true)
 		{
 		}
 

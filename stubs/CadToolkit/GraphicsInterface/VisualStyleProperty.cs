@@ -3,6 +3,7 @@ namespace Teigha.GraphicsInterface
 {
 	public enum VisualStyleProperty
 	{
-		FaceOpacity
+		FaceOpacity,
+		EdgeModel
 	}
 }

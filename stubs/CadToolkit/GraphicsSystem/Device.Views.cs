@@ -8,7 +8,7 @@ namespace Teigha.GraphicsSystem
 {
 	public partial class Device
 	{
-		readonly List<View> views = new List<View>();
+		private protected readonly List<View> views = new List<View>();
 
 		public View ViewAt(int viewIndex)
 		{

@@ -1,6 +1,7 @@
 // Stands in for the drawing toolkit's view of a device (Teigha.GraphicsSystem.View): the drawables it shows; nothing is rendered.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using Teigha.GraphicsInterface;
 using Teigha.Runtime;
 
@@ -14,11 +15,15 @@ namespace Teigha.GraphicsSystem
 		{
 		}
 
-		internal IReadOnlyList<Drawable> Drawables => drawables;
-
 		public void Add(Drawable drawable)
 		{
 			drawables.Add(drawable);
+		}
+
+		/// <summary>The view's picture of the area; nothing is rendered, so it is blank.</summary>
+		public Bitmap GetSnapshot(Rectangle area)
+		{
+			return new Bitmap(Math.Max(area.Width, 1), Math.Max(area.Height, 1));
 		}
 	}
 }
