@@ -61,6 +61,16 @@ namespace Teigha.DatabaseServices
 			}
 		}
 
+		/// <summary>The content of the range's top left cell: its text.</summary>
+		public object Value => table.TextOf(TopRow, LeftColumn);
+
+		/// <summary>The state of the range's top left cell; set, of each of its cells.</summary>
+		public CellStates State
+		{
+			get => table.CellOf(TopRow, LeftColumn).State;
+			set => Each(cell => table.CellOf(cell.Row, cell.Column).State = value);
+		}
+
 		internal bool Holds(CellRange range) => Holds(range.TopRow, range.LeftColumn) && Holds(range.BottomRow, range.RightColumn);
 
 		internal bool Holds(int row, int column) => row >= TopRow && row <= BottomRow && column >= LeftColumn && column <= RightColumn;

@@ -1,7 +1,7 @@
 // Stands in for the toolkit's symbol utilities (Teigha.DatabaseServices.SymbolUtilityServices).
 namespace Teigha.DatabaseServices
 {
-	public static class SymbolUtilityServices
+	public static partial class SymbolUtilityServices
 	{
 		public static ObjectId GetBlockModelSpaceId(Database db)
 		{

@@ -57,7 +57,12 @@ namespace Teigha.DatabaseServices
 		}
 
 		internal string TextOf(int row, int column) => texts.TryGetValue((row, column), out string text) ? text : "";
-		internal void SetText(CellReference cell, string text) => texts[(cell.Row, cell.Column)] = text;
+		internal void SetText(CellReference cell, string text)
+		{
+			if ((CellOf(cell.Row, cell.Column).State & CellStates.ContentReadOnly) != 0)
+				throw new Runtime.Exception(Runtime.ErrorStatus.LockViolation);
+			texts[(cell.Row, cell.Column)] = text;
+		}
 		internal double? TextHeightOf(CellReference cell) => textHeights.TryGetValue((cell.Row, cell.Column), out double height) ? height : Database?.Textsize;
 
 		internal void SetTextHeight(CellReference cell, double? height)

@@ -6,15 +6,32 @@ namespace Teigha.DatabaseServices
 	/// <summary>A table: a block reference of rows and columns. The stand-in keeps its sizes and settings, and its cells' text (not saved).</summary>
 	public partial class Table : BlockReference
 	{
-		public int NumRows { get; set; }
-		public int NumColumns { get; set; }
+		public int NumRows
+		{
+			get => rowHeights.Count;
+			set => Resize(rowHeights, value);
+		}
+
+		public int NumColumns
+		{
+			get => columnWidths.Count;
+			set => Resize(columnWidths, value);
+		}
+
 		public double Width { get; set; }
 		public double Height { get; set; }
 		public double MinimumTableWidth { get; set; }
 		public double MinimumTableHeight { get; set; }
 		public double HorizontalCellMargin { get; set; } = 0.06;
 		public double VerticalCellMargin { get; set; } = 0.06;
-		public Vector3d Direction { get; set; } = new Vector3d(1, 0, 0);
+		Vector3d direction = new Vector3d(1, 0, 0);
+
+		/// <summary>The direction of the rows, kept as a unit vector.</summary>
+		public Vector3d Direction
+		{
+			get => direction;
+			set => direction = value.GetNormal();
+		}
 		public FlowDirection FlowDirection { get; set; }
 		public bool IsTitleSuppressed { get; set; }
 		public bool IsHeaderSuppressed { get; set; }

@@ -6,6 +6,10 @@ namespace Teigha.Runtime
 		OK,
 		NotImplementedYet,
 		InvalidExtents,
-		InvalidInput
+		InvalidInput,
+		LockViolation,
+		NullObjectId,
+		NameTooLong,
+		NotApplicable
 	}
 }

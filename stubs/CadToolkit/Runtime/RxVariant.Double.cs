@@ -7,6 +7,10 @@ namespace Teigha.Runtime
 		{
 		}
 
-		public double Double => (double)Value;
+		public double Double
+		{
+			get => (double)Value;
+			set => Value = value;
+		}
 	}
 }

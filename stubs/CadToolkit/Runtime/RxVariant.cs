@@ -27,8 +27,12 @@ namespace Teigha.Runtime
 			Value = value;
 		}
 
-		internal object Value { get; }
+		internal object Value { get; private set; }
 
-		public bool Boolean => (bool)Value;
+		public bool Boolean
+		{
+			get => (bool)Value;
+			set => Value = value;
+		}
 	}
 }
