@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Teigha.Runtime;
+using Teigha.GraphicsSystem;
 
 namespace TD_MgdTest
 {
@@ -194,9 +195,9 @@ namespace TD_MgdTest
     /// Each loader returns null when the module fails to load, after printing the setup hints, so
     /// callers must check the result.
     /// </summary>
-    public static Module LoadDirectX()
+    public static GsModule LoadDirectX()
     {
-      var module = SystemObjects.DynamicLinker.LoadModule("WinDirectX.txv", false, true);
+      var module = (GsModule)SystemObjects.DynamicLinker.LoadModule("WinDirectX.txv", false, true);
       if (module == null)
       {
         Console.WriteLine("DirectX couldn't be loaded\n");

@@ -58,6 +58,18 @@ namespace TD_MgdTest
         }
         #endregion Functions Common For Surface Test
 
+        /// <summary>
+        /// Logs each point of the collection with its number, counting from 1.
+        /// </summary>
+        public static void printPoint3dCollection(Point3dCollection coll)
+        {
+            int cnt = 0;
+            foreach (Point3d pt in coll)
+            {
+                TestCore.WriteLine("point {0} - {1}", ++cnt, pt);
+            }
+        }
+
         private void Solid3dTaperFaces_test()
         {
             using (Database db = CreateDatabase())

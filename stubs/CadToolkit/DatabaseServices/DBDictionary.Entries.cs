@@ -6,10 +6,14 @@ namespace Teigha.DatabaseServices
 {
 	public partial class DBDictionary : IEnumerable<DBDictionaryEntry>
 	{
-		public IEnumerator<DBDictionaryEntry> GetEnumerator()
+		public DbDictionaryEnumerator GetEnumerator()
 		{
-			foreach (KeyValuePair<string, ObjectId> entry in entries)
-				yield return new DBDictionaryEntry(entry.Key, entry.Value);
+			return new DbDictionaryEnumerator(entries);
+		}
+
+		IEnumerator<DBDictionaryEntry> IEnumerable<DBDictionaryEntry>.GetEnumerator()
+		{
+			return GetEnumerator();
 		}
 
 		IEnumerator IEnumerable.GetEnumerator()

@@ -206,7 +206,7 @@ namespace Teigha.DatabaseServices
 	}
 
 	/// <summary>The application's services to the toolkit.</summary>
-	public abstract class HostApplicationServices
+	public abstract partial class HostApplicationServices
 	{
 		public static HostApplicationServices Current { get; set; }
 		public static Database WorkingDatabase { get; set; }

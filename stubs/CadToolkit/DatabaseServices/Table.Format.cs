@@ -26,6 +26,7 @@ namespace Teigha.DatabaseServices
 			public double BlockRotation, BlockScale = 1;
 			public ObjectId BlockTableRecordId;
 			public TableCellType? Type;
+			public ObjectId DataLink;
 		}
 
 		public ObjectId TableStyle { get; set; }

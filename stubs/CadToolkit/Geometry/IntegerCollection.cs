@@ -5,5 +5,9 @@ namespace Teigha.Geometry
 {
 	public class IntegerCollection : Collection<int>
 	{
+		public new IntegerCollectionEnumerator GetEnumerator()
+		{
+			return new IntegerCollectionEnumerator(this);
+		}
 	}
 }

@@ -10,7 +10,7 @@ namespace Teigha.Geometry
 			EqualPoint = equalPoint;
 		}
 
-		public static Tolerance Global { get; } = new Tolerance(1e-12, 1e-10);
+		public static Tolerance Global { get; set; } = new Tolerance(1e-12, 1e-10);
 
 		public double EqualVector { get; }
 		public double EqualPoint { get; }

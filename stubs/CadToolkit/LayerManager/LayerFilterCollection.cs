@@ -12,14 +12,17 @@ namespace Teigha.LayerManager
 
 		public LayerFilter this[int index] => filters[index];
 
+		/// <summary>Nests the filter in the one the collection belongs to.</summary>
 		public void Add(LayerFilter filter)
 		{
 			filters.Add(filter);
+			filter.Parent = m_pLayerFilter;
 		}
 
 		public void Remove(LayerFilter filter)
 		{
-			filters.Remove(filter);
+			if (filters.Remove(filter))
+				filter.Parent = null;
 		}
 
 		public bool Contains(LayerFilter filter)

@@ -10,6 +10,8 @@ namespace Teigha.Runtime
 		LockViolation,
 		NullObjectId,
 		NameTooLong,
-		NotApplicable
+		NotApplicable,
+		DuplicateKey,
+		KeyNotFound
 	}
 }

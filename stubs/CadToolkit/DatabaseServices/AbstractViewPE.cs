@@ -1,8 +1,9 @@
-// Stands in for the drawing toolkit's view protocol (Teigha.GraphicsSystem.AbstractViewPE): what a view's camera can be asked to do.
+// Stands in for the drawing toolkit's view protocol (Teigha.DatabaseServices.AbstractViewPE): what a view's camera can be asked to do.
 using System;
+using Teigha.GraphicsSystem;
 using Teigha.Runtime;
 
-namespace Teigha.GraphicsSystem
+namespace Teigha.DatabaseServices
 {
 	public class AbstractViewPE : RXObject
 	{
