@@ -1,4 +1,4 @@
-// Stands in for the CAD application's distance prompt (IntelliCAD.EditorInput): its options and Editor.GetDistance.
+// Stands in for the CAD application's distance prompt (IntelliCAD.EditorInput): its options and the reading of a distance (Editor.GetDistance, with its events, beside PromptNumber.cs).
 using System;
 using System.Globalization;
 using IntelliCAD.Interop;
@@ -22,7 +22,7 @@ namespace IntelliCAD.EditorInput
 		/// Reads a distance: a number, or a point, whose distance from the base point it gives (with no base
 		/// point, a second point is asked). Enter gives None, esc Cancel; anything else is asked again.
 		/// </summary>
-		public PromptDoubleResult GetDistance(PromptDistanceOptions options)
+		PromptDoubleResult AskDistance(PromptDistanceOptions options)
 		{
 			while (true)
 			{

@@ -1,4 +1,5 @@
-// Stands in for the CAD application's entity prompt (IntelliCAD.EditorInput): its options, its result and Editor.GetEntity.
+// Stands in for the CAD application's entity prompts (IntelliCAD.EditorInput): an entity, or an entity that
+// may be nested in a block, with their options, results, events and Editor methods.
 using System;
 using System.Collections.Generic;
 using Teigha.DatabaseServices;
@@ -14,6 +15,9 @@ namespace IntelliCAD.EditorInput
 		{
 		}
 
+		public bool AllowNone { get; set; }
+		public bool AllowObjectOnLockedLayer { get; set; }
+
 		public void SetRejectMessage(string message)
 		{
 			RejectMessage = message;
@@ -23,6 +27,13 @@ namespace IntelliCAD.EditorInput
 		public void AddAllowedClass(Type type, bool exactMatch)
 		{
 			Allowed.Add((type, exactMatch));
+		}
+	}
+
+	public class PromptNestedEntityOptions : PromptOptions
+	{
+		public PromptNestedEntityOptions(string message) : base(message)
+		{
 		}
 	}
 
@@ -36,13 +47,76 @@ namespace IntelliCAD.EditorInput
 		public ObjectId ObjectId { get; }
 	}
 
+	public class PromptNestedEntityResult : PromptEntityResult
+	{
+		internal PromptNestedEntityResult(PromptStatus status, ObjectId objectId) : base(status, objectId)
+		{
+		}
+	}
+
+	public delegate void PromptEntityOptionsEventHandler(object sender, PromptEntityOptionsEventArgs e);
+	public delegate void PromptEntityResultEventHandler(object sender, PromptEntityResultEventArgs e);
+	public delegate void PromptNestedEntityOptionsEventHandler(object sender, PromptNestedEntityOptionsEventArgs e);
+	public delegate void PromptNestedEntityResultEventHandler(object sender, PromptNestedEntityResultEventArgs e);
+
+	public class PromptEntityOptionsEventArgs : EventArgs
+	{
+		internal PromptEntityOptionsEventArgs()
+		{
+		}
+	}
+
+	public class PromptEntityResultEventArgs : EventArgs
+	{
+		internal PromptEntityResultEventArgs()
+		{
+		}
+	}
+
+	public class PromptNestedEntityOptionsEventArgs : EventArgs
+	{
+		internal PromptNestedEntityOptionsEventArgs()
+		{
+		}
+	}
+
+	public class PromptNestedEntityResultEventArgs : EventArgs
+	{
+		internal PromptNestedEntityResultEventArgs()
+		{
+		}
+	}
+
 	public partial class Editor
 	{
+		public event PromptEntityOptionsEventHandler PromptingForEntity;
+		public event PromptEntityResultEventHandler PromptedForEntity;
+		public event PromptNestedEntityOptionsEventHandler PromptingForNestedEntity;
+		public event PromptNestedEntityResultEventHandler PromptedForNestedEntity;
+
+		public PromptEntityResult GetEntity(PromptEntityOptions options)
+		{
+			PromptingForEntity?.Invoke(this, new PromptEntityOptionsEventArgs());
+			PromptEntityResult result = AskEntity(options);
+			PromptedForEntity?.Invoke(this, new PromptEntityResultEventArgs());
+			return result;
+		}
+
+		/// <summary>The console picks entities of the current space by handle; an entity inside a block can't be named, so the pick is the one at the top.</summary>
+		public PromptNestedEntityResult GetNestedEntity(string message)
+		{
+			PromptingForNestedEntity?.Invoke(this, new PromptNestedEntityOptionsEventArgs());
+			PromptEntityResult picked = AskEntity(new PromptEntityOptions(message));
+			var result = new PromptNestedEntityResult(picked.Status, picked.ObjectId);
+			PromptedForNestedEntity?.Invoke(this, new PromptNestedEntityResultEventArgs());
+			return result;
+		}
+
 		/// <summary>
 		/// Reads an entity as its handle in hex or L (OK); an entity of a class not allowed shows the reject
 		/// message and one not found is asked again. Enter gives None, esc Cancel.
 		/// </summary>
-		public PromptEntityResult GetEntity(PromptEntityOptions options)
+		PromptEntityResult AskEntity(PromptEntityOptions options)
 		{
 			while (true)
 			{

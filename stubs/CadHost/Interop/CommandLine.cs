@@ -2,14 +2,18 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using Teigha.Geometry;
+using Application = IntelliCAD.ApplicationServices.Core.Application;
 
 namespace IntelliCAD.Interop
 {
 	/// <summary>Shows a prompt and reads the line typed after it; typed input that comes from a file or pipe is echoed.</summary>
 	static class CommandLine
 	{
-		/// <summary>Answers given ahead (by LISP's command), read before the console's.</summary>
+		const int WM_KEYDOWN = 0x100, WM_CHAR = 0x102, VK_ESCAPE = 0x1b;
+
+		/// <summary>Answers given ahead (by LISP's command or Editor.Command), read before the console's.</summary>
 		static readonly Queue<string> fed = new Queue<string>();
 
 		/// <summary>The line, or null when the input has ended.</summary>
@@ -22,6 +26,8 @@ namespace IntelliCAD.Interop
 				return fed.Dequeue();
 			}
 			string line = Console.In.ReadLine();
+			if (line != null)
+				line = Keys(line);
 			if (line != null && Console.IsInputRedirected)
 				Console.WriteLine(line);
 			return line;
@@ -33,6 +39,26 @@ namespace IntelliCAD.Interop
 			fed.Clear();
 			foreach (string line in lines ?? new string[0])
 				fed.Enqueue(line);
+		}
+
+		/// <summary>
+		/// Hands each key of the line to the application's PreTranslateMessage: esc as its key going down,
+		/// anything else as the characters typed, which a handler may change.
+		/// </summary>
+		static string Keys(string line)
+		{
+			try
+			{
+				if (!line.Trim().Equals("esc", StringComparison.OrdinalIgnoreCase))
+					return new string(line.Select(c => (char)Application.TranslateKey(WM_CHAR, c)).ToArray());
+				Application.TranslateKey(WM_KEYDOWN, VK_ESCAPE);
+			}
+			catch (NotImplementedException)
+			{
+				// Mono's WindowsBase has the key message (MSG) with no working members.
+				Console.Write("\nKey messages can't be made on this machine: the line goes as typed.");
+			}
+			return line;
 		}
 
 		/// <summary>A point typed as x,y or x,y,z.</summary>
