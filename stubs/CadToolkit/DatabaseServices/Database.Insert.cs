@@ -26,13 +26,12 @@ namespace Teigha.DatabaseServices
 			return blockId;
 		}
 
-		/// <summary>Copies the objects into the other drawing's model space, placed with the base point at its origin.</summary>
+		/// <summary>Copies the objects into the other drawing's model space where they are; the base point becomes that drawing's insertion base point.</summary>
 		public void Wblock(Database outputDataBase, ObjectIdCollection outObjIds, Point3d basePoint, DuplicateRecordCloning cloning)
 		{
 			var mapping = new IdMapping();
 			outputDataBase.WblockCloneObjects(outObjIds, outputDataBase.CurrentSpaceId, mapping, cloning, false);
-			foreach (IdPair pair in mapping.Where(p => p.IsPrimary))
-				(outputDataBase.Find(pair.Value) as Entity)?.TransformBy(Matrix3d.Displacement(Point3d.Origin - basePoint));
+			outputDataBase.Insbase = basePoint;
 		}
 	}
 }

@@ -16,6 +16,8 @@ namespace Teigha.DatabaseServices
 		{
 			if (definitionType == typeof(PdfDefinition))
 				return "ACAD_PDFDEFINITIONS";
+			if (definitionType == typeof(DgnDefinition))
+				return "ACAD_DGNDEFINITIONS";
 			throw new ArgumentException("Not an underlay definition type: " + definitionType, nameof(definitionType));
 		}
 	}

@@ -12,6 +12,9 @@ namespace Teigha.Runtime
 		NameTooLong,
 		NotApplicable,
 		DuplicateKey,
-		KeyNotFound
+		KeyNotFound,
+		InvalidExpression,
+		ModuleNotLoaded,
+		FileNotFound
 	}
 }
