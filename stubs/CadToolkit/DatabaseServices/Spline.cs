@@ -52,7 +52,7 @@ namespace Teigha.DatabaseServices
 		}
 
 		/// <summary>A polyline of straight segments through points on the spline, closed when the spline is.</summary>
-		public Curve ToPolyline()
+		public override Curve ToPolyline()
 		{
 			var polyline = new Polyline();
 			int count = Spans * PiecesPerSpan;

@@ -4,7 +4,7 @@ using Teigha.Runtime;
 
 namespace Teigha.GraphicsSystem
 {
-	public class PageParams : DisposableWrapper
+	public partial class PageParams : DisposableWrapper
 	{
 		public PageParams() : this(NativeBlock.Allocate(48), true)
 		{

@@ -8,7 +8,8 @@ namespace Teigha.Runtime
 	{
 		DenyWrite,
 		DenyRead,
-		DenyNo
+		DenyNo,
+		DenyNone = DenyNo
 	}
 
 	public enum FileCreationDisposition
