@@ -5,6 +5,7 @@ namespace Teigha.DatabaseServices
 	{
 		public double PaperUnits { get; set; }
 		public double DrawingUnits { get; set; }
+		public bool IsTemporaryScale { get; set; }
 
 		/// <summary>Paper units per drawing unit: 1 to 50 gives 0.02.</summary>
 		public double Scale => PaperUnits / DrawingUnits;

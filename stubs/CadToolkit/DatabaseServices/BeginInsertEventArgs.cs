@@ -3,6 +3,8 @@ using System;
 
 namespace Teigha.DatabaseServices
 {
+	public delegate void BeginInsertEventHandler(object sender, BeginInsertEventArgs e);
+
 	public class BeginInsertEventArgs : EventArgs
 	{
 		internal BeginInsertEventArgs(Database from)

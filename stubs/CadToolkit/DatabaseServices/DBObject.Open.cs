@@ -33,6 +33,7 @@ namespace Teigha.DatabaseServices
 				if (!OwnerId.IsNull)
 					Database.Find(OwnerId).Own(this);
 				IsErased = false;
+				Raise(Database, false);
 			}
 		}
 	}

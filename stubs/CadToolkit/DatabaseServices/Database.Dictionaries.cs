@@ -4,6 +4,8 @@ namespace Teigha.DatabaseServices
 	public partial class Database
 	{
 		public ObjectId VisualStyleDictionaryId => NamedDictionary("ACAD_VISUALSTYLE");
+		public ObjectId GroupDictionaryId => NamedDictionary("ACAD_GROUP");
+		public ObjectId ColorDictionaryId => NamedDictionary("ACAD_COLOR");
 		public ObjectId MLStyleDictionaryId => NamedDictionary("ACAD_MLINESTYLE");
 		public ObjectId MLeaderStyleDictionaryId => NamedDictionary("ACAD_MLEADERSTYLE");
 

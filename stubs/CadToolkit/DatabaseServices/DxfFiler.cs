@@ -1,37 +1,17 @@
-// Stands in for the toolkit's text filer (Teigha.DatabaseServices.DxfFiler): what an object writes and reads its data through, by group code; a filer is the caller's own.
+// Stands in for the toolkit's DXF filer (Teigha.DatabaseServices.DxfFiler): what an object writes its DXF data to, or reads it from.
 using System;
 using Teigha.Geometry;
 using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
 {
+	/// <summary>A filer the caller writes; an object's DxfOut writes its values to it (see DBObject.Dxf.cs).</summary>
 	public abstract class DxfFiler : RXObject
 	{
 		protected DxfFiler() : base(IntPtr.Zero, true)
 		{
 		}
 
-		public abstract ObjectId ReadObjectId();
-		public abstract double ReadAngle();
-		public abstract bool ReadBoolean();
-		public abstract byte ReadByte();
-		public abstract void ReadBytes(byte[] value);
-		public abstract double ReadDouble();
-		public abstract Handle ReadHandle();
-		public abstract short ReadInt16();
-		public abstract int ReadInt32();
-		public abstract long ReadInt64();
-		public abstract Point2d ReadPoint2d();
-		public abstract Point3d ReadPoint3d();
-		public abstract Scale3d ReadScale3d();
-		public abstract string ReadString();
-		public abstract ushort ReadUInt16();
-		public abstract uint ReadUInt32();
-		public abstract ulong ReadUInt64();
-		public abstract Vector2d ReadVector2d();
-		public abstract Vector3d ReadVector3d();
-		public abstract void Seek(long offset, int method);
-		public abstract void WriteAngle(DxfCode opCode, double value, int precision);
 		public abstract void WriteName(DxfCode opCode, string value);
 		public abstract bool AtSubclassData(string value);
 		public abstract void WriteVector2d(DxfCode opCode, Vector2d value, int precision);
@@ -69,5 +49,26 @@ namespace Teigha.DatabaseServices
 		public abstract bool AtEndOfObject { get; }
 		public abstract long Position { get; }
 		public abstract FilerType FilerType { get; }
+		public abstract ObjectId ReadObjectId();
+		public abstract double ReadAngle();
+		public abstract bool ReadBoolean();
+		public abstract byte ReadByte();
+		public abstract void ReadBytes(byte[] value);
+		public abstract double ReadDouble();
+		public abstract Handle ReadHandle();
+		public abstract short ReadInt16();
+		public abstract int ReadInt32();
+		public abstract long ReadInt64();
+		public abstract Point2d ReadPoint2d();
+		public abstract Point3d ReadPoint3d();
+		public abstract Scale3d ReadScale3d();
+		public abstract string ReadString();
+		public abstract ushort ReadUInt16();
+		public abstract uint ReadUInt32();
+		public abstract ulong ReadUInt64();
+		public abstract Vector2d ReadVector2d();
+		public abstract Vector3d ReadVector3d();
+		public abstract void Seek(long offset, int method);
+		public abstract void WriteAngle(DxfCode opCode, double value, int precision);
 	}
 }

@@ -1,9 +1,17 @@
-// Stands in for the toolkit's kinds of filer (Teigha.DatabaseServices.FilerType): the values its callers name.
+// Stands in for the toolkit's kinds of filer (Teigha.DatabaseServices.FilerType): what a filer is used for.
 namespace Teigha.DatabaseServices
 {
 	public enum FilerType
 	{
+		FileFiler,
 		CopyFiler,
-		IdFiler
+		UndoFiler,
+		BagFiler,
+		IdXlateFiler,
+		PageFiler,
+		DeepCloneFiler,
+		IdFiler,
+		PurgeFiler,
+		WblockCloneFiler
 	}
 }

@@ -3,6 +3,8 @@ using System;
 
 namespace Teigha.DatabaseServices
 {
+	public delegate void ObjectEventHandler(object sender, ObjectEventArgs e);
+
 	public class ObjectEventArgs : EventArgs
 	{
 		internal ObjectEventArgs(DBObject obj)

@@ -2,7 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using Teigha.DatabaseServices;
+using Teigha.Geometry;
 
 namespace Teigha.GraphicsSystem
 {
