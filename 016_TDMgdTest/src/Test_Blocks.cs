@@ -111,7 +111,7 @@ namespace TD_MgdTest
         /// so it belongs to the open transaction. The caller must have a transaction running and
         /// must pass entities that are not yet in any database.
         /// </summary>
-        ObjectId BlockInsert(Database pDb, TransactionManager tm, string name, Entity[] entArr)
+        ObjectId BlockInsert(Database pDb, TransactionManager tm, string name, params Entity[] entArr)
         {
             ObjectId ret;
             using (BlockTable pBlkTbl = pDb.BlockTableId.GetObject(OpenMode.ForWrite) as BlockTable)

@@ -6,10 +6,11 @@ namespace Teigha.DatabaseServices
 		/// <summary>The dictionary of data other applications attach to the object; Null until one is made.</summary>
 		public ObjectId ExtensionDictionary { get; internal set; }
 
+		/// <summary>The dictionary is owned by the object, apart from what the object holds (a table's records, a block's entities).</summary>
 		public void CreateExtensionDictionary()
 		{
 			if (ExtensionDictionary.IsNull)
-				ExtensionDictionary = Take(new DBDictionary());
+				ExtensionDictionary = ObjectId.Database.Add(new DBDictionary(), ObjectId);
 		}
 	}
 }

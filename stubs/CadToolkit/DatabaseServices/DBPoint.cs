@@ -5,7 +5,7 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	public class DBPoint : Entity
+	public partial class DBPoint : Entity
 	{
 		public DBPoint() : base(IntPtr.Zero, true)
 		{

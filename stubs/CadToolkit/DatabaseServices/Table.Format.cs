@@ -42,6 +42,13 @@ namespace Teigha.DatabaseServices
 			}
 		}
 
+		/// <summary>Takes the drawing's defaults, its current table style among them.</summary>
+		public override void SetDatabaseDefaults(Database database)
+		{
+			base.SetDatabaseDefaults(database);
+			TableStyle = database.Tablestyle;
+		}
+
 		internal Cell CellOf(int row, int column)
 		{
 			if (!cells.TryGetValue((row, column), out Cell cell))

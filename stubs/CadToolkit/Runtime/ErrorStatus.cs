@@ -15,6 +15,7 @@ namespace Teigha.Runtime
 		KeyNotFound,
 		InvalidExpression,
 		ModuleNotLoaded,
-		FileNotFound
+		FileNotFound,
+		InvalidObjectId
 	}
 }
