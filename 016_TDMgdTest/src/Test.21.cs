@@ -639,7 +639,7 @@ namespace TD_MgdTest
     {
       // The grip point module is loaded before the drawing is opened, so the polyline grip calls
       // below can use it.
-      DynamicLinker.LoadApp("GripPoints", false, false);
+      SystemObjects.DynamicLinker.LoadApp("GripPoints", false, false);
 
       String filename = this.GetFileForRead("PlineArcs.dwg");
 

@@ -12,6 +12,7 @@ using System.IO.Packaging;
 using Teigha.GraphicsInterface;
 using Teigha.GraphicsSystem;
 using System.Drawing;
+using Polyline = Teigha.DatabaseServices.Polyline;
 
 namespace TD_MgdTest
 {

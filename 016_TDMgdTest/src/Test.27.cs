@@ -9,6 +9,7 @@ using Teigha.Colors;
 using Teigha.GraphicsInterface;
 using Teigha.GraphicsSystem;
 using Exception = Teigha.Runtime.Exception;
+using ErrorStatus = Teigha.Runtime.ErrorStatus;
 
 using TD_MgdTest;
 

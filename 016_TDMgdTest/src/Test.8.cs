@@ -26,6 +26,7 @@ using Teigha.Colors;
 
 
 using System.Windows.Forms;
+using Polyline = Teigha.DatabaseServices.Polyline;
 
 
 

@@ -761,6 +761,19 @@ namespace TD_MgdTest
             SaveAs(database, "SolidTest_");
             database.Dispose();
         }
+
+        /// <summary>
+        /// TestCore's CreateDatabase and SaveAs, for the tests that call them on this instance.
+        /// </summary>
+        internal new Database CreateDatabase(bool buildDefaultDrawing, bool noDocument)
+        {
+            return TestCore.CreateDatabase(buildDefaultDrawing, noDocument);
+        }
+
+        internal new void SaveAs(Database db, string fileName)
+        {
+            TestCore.SaveAs(db, fileName);
+        }
     }
 
 }

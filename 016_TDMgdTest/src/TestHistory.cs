@@ -8,6 +8,7 @@ using Teigha.Runtime;
 using Teigha.Colors;
 
 using TD_MgdTest;
+using Polyline = Teigha.DatabaseServices.Polyline;
 
 namespace TD_MgdTest
 {

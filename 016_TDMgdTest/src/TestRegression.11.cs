@@ -9,6 +9,7 @@ using Teigha.Geometry;
 using Teigha.GraphicsInterface;
 using Teigha.DatabaseServices;
 using Teigha.Runtime;
+using Polyline = Teigha.DatabaseServices.Polyline;
 
 namespace TD_MgdTest
 {

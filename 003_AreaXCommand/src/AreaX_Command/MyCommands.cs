@@ -13,6 +13,7 @@ using Color = Teigha.Colors.Color;
 using Application = IntelliCAD.ApplicationServices.Core.Application;
 using ZalnoNia;
 using Teigha.GraphicsInterface;
+using Polyline = Teigha.DatabaseServices.Polyline;
 
 
 namespace AreaX_Command

@@ -49,7 +49,7 @@ namespace Teigha.DatabaseServices
 			return new RXObject[0];
 		}
 
-		public virtual void CopyFrom(RXObject other)
+		public override void CopyFrom(RXObject other)
 		{
 			CopyFrom((DBObject)other);
 		}

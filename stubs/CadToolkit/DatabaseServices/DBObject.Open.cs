@@ -15,7 +15,7 @@ namespace Teigha.DatabaseServices
 		}
 
 		/// <summary>A copy that is in no database, with the data its drawing file holds (see CopyFrom).</summary>
-		public virtual object Clone()
+		public override object Clone()
 		{
 			var copy = (DBObject)Activator.CreateInstance(GetType(), true);
 			copy.CopyFrom(this);

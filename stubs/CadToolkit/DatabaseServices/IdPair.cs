@@ -19,5 +19,12 @@ namespace Teigha.DatabaseServices
 		public ObjectId Value { get; }
 		public bool IsCloned { get; }
 		public bool IsPrimary { get; }
+
+		public IdPair(ObjectId key, ObjectId value, bool isCloned, bool isPrimary, bool isOwnerTranslated) : this(key, value, isCloned, isPrimary)
+		{
+			IsOwnerTranslated = isOwnerTranslated;
+		}
+
+		public bool IsOwnerTranslated { get; }
 	}
 }

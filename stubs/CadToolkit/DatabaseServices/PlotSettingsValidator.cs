@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Specialized;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
@@ -96,6 +97,16 @@ namespace Teigha.DatabaseServices
 		public void SetStdScale(PlotSettings plotSettings, double scale)
 		{
 			plotSettings.StdScale = scale;
+		}
+
+		/// <summary>Takes a standard scale: its ratio of paper to drawing units (a/b inch to the 12 inches of a foot, or a : b), used as the scale.</summary>
+		public void SetStdScaleType(PlotSettings plotSettings, StdScaleType scaleType)
+		{
+			plotSettings.StdScaleType = scaleType;
+			Match ratio = Regex.Match(scaleType.ToString(), @"^StdScale(\d+)To(\d+)(Inch|Ft)?$");
+			if (ratio.Success)
+				plotSettings.StdScale = double.Parse(ratio.Groups[1].Value) / double.Parse(ratio.Groups[2].Value) / (ratio.Groups[3].Value == "Inch" ? 12 : 1);
+			plotSettings.UseStandardScale = true;
 		}
 
 		public void SetUseStandardScale(PlotSettings plotSettings, bool useStandard)

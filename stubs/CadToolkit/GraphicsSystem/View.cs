@@ -15,6 +15,9 @@ namespace Teigha.GraphicsSystem
 		{
 		}
 
+		/// <summary>A view of a device made in the stand-in shows no viewport of a drawing.</summary>
+		public ClientViewInfo ClientViewInfo => new ClientViewInfo(0);
+
 		public void Add(Drawable drawable)
 		{
 			drawables.Add(drawable);

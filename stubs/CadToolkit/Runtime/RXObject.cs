@@ -7,7 +7,7 @@ namespace Teigha.Runtime
 	public abstract partial class RXObject
 	{
 		/// <summary>The managed object for a native pointer. The stand-in keeps no native objects, so there is none to hand back.</summary>
-		internal static RXObject Create(IntPtr unmanagedPointer, bool autoDelete)
+		public static RXObject Create(IntPtr unmanagedPointer, bool autoDelete)
 		{
 			return null;
 		}
