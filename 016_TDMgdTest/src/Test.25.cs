@@ -214,6 +214,19 @@ namespace TD_MgdTest
       }
     }
 
+    /// <summary>
+    /// Fills the rectangle with its lower left corner at (x, y) and the given width and height with
+    /// a 2D solid in the brush's colour, added to the block in the transaction.
+    /// </summary>
+    void UserFillRectangle(Database database, BlockTableRecord btr, TransactionManager transMan, SolidBrush brush, double x, double y, double width, double height)
+    {
+      Solid solid = new Solid(new Point3d(x, y, 0), new Point3d(x + width, y, 0), new Point3d(x, y + height, 0), new Point3d(x + width, y + height, 0));
+      solid.SetDatabaseDefaults(database);
+      UserSetEntityColor(solid, brush.Color);
+      btr.AppendEntity(solid);
+      transMan.AddNewlyCreatedDBObject(solid, true);
+    }
+
     void UserColor_Test()
     {
       using (Database database = CreateDatabase(true, true))

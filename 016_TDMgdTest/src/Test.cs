@@ -524,6 +524,15 @@ namespace TD_MgdTest
 		}
 
 		/// <summary>
+		/// The same, under the parameter names some tests give: forExcel for buildDefaultDrawing,
+		/// readOnly for noDocument.
+		/// </summary>
+		internal static Database CreateDatabase(bool? forExcel, bool? readOnly)
+		{
+			return CreateDatabase(forExcel == true, readOnly == true);
+		}
+
+		/// <summary>
 		/// Requires a non-empty name and an existing file in the current test folder. There is no
 		/// fallback search. Paths are joined with a backslash.
 		/// </summary>

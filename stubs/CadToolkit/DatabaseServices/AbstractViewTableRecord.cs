@@ -5,7 +5,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A view or viewport; its coordinate system (origin and axes) is saved with it.</summary>
-	public abstract class AbstractViewTableRecord : SymbolTableRecord
+	public abstract partial class AbstractViewTableRecord : SymbolTableRecord
 	{
 		protected internal AbstractViewTableRecord() : base(IntPtr.Zero, true)
 		{

@@ -7,7 +7,8 @@ namespace Teigha.DatabaseServices
 	public enum DuplicateRecordCloning
 	{
 		Replace,
-		Ignore
+		Ignore,
+		MangleName
 	}
 
 	public partial class Database

@@ -22,5 +22,8 @@ namespace Teigha.DatabaseServices
 		{
 			return new object[0];
 		}
+
+		public bool ReadOnly { get; internal set; }
+		public DynamicBlockReferencePropertyUnitsType UnitsType { get; internal set; }
 	}
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Teigha.DatabaseServices
 {
-	public class Field : DBObject
+	public partial class Field : DBObject
 	{
 		readonly Dictionary<string, object> data = new Dictionary<string, object>();
 

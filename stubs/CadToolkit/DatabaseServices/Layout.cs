@@ -2,7 +2,7 @@
 namespace Teigha.DatabaseServices
 {
 	/// <summary>Layouts live in the named objects dictionary under ACAD_LAYOUT, by name.</summary>
-	public class Layout : PlotSettings
+	public partial class Layout : PlotSettings
 	{
 		public Layout() : base(false)
 		{

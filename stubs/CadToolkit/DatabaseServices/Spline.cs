@@ -51,10 +51,12 @@ namespace Teigha.DatabaseServices
 			return NumericDistance(StartParam, value, Math.Max(1, (int)Math.Ceiling((value - StartParam) * PiecesPerSpan)));
 		}
 
-		/// <summary>A polyline of straight segments through points on the spline, closed when the spline is.</summary>
+		/// <summary>A polyline of straight segments through points on the spline, closed when the spline is; empty for a spline of no span.</summary>
 		public override Curve ToPolyline()
 		{
 			var polyline = new Polyline();
+			if (Spans < 1)
+				return polyline;
 			int count = Spans * PiecesPerSpan;
 			bool closed = StartPoint.IsEqualTo(EndPoint, Tolerance.Global);
 			for (int i = 0; i <= (closed ? count - 1 : count); i++)

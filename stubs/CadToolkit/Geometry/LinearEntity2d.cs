@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace Teigha.Geometry
 {
 	/// <summary>The points PointOnLine + t * Direction for t in the curve's interval.</summary>
-	public abstract class LinearEntity2d : Curve2d
+	public abstract partial class LinearEntity2d : Curve2d
 	{
 		protected LinearEntity2d(Point2d point, Vector2d direction)
 		{
