@@ -11,6 +11,7 @@ using System.IO.IsolatedStorage;
 using System.IO.Packaging;
 using Teigha.GraphicsInterface;
 using Teigha.GraphicsSystem;
+using Teigha.ModelerGeometry;
 using System.Drawing;
 using Polyline = Teigha.DatabaseServices.Polyline;
 
