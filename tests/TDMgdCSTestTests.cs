@@ -150,5 +150,22 @@ namespace Tests
             Assert.Equal(passed + 1, TestCore.testsPassed);
             Assert.Contains("PolylineTestFile_", output);
         }
+
+        [Fact]
+        public void FiltersTestOfClassTestPassesAndSavesBothDrawings()
+        {
+            int passed = TestCore.testsPassed;
+
+            string output = DoTests("FiltersTest", NewFolder(), NewFolder());
+
+            // Made in code: a block of two solids inserted with a spatial filter in its reference's
+            // extension dictionary, then a layer filter of two layers, one of them taken out again.
+            Assert.Contains("TESTNAME:FiltersTest", output);
+            Assert.Contains("SUCCESS", output);
+            Assert.Equal(passed + 1, TestCore.testsPassed);
+            Assert.Contains("LayerFilter.IsValid = True", output);
+            Assert.Contains("FiltersSpaTest_", output);
+            Assert.Contains("FiltersLayTest_", output);
+        }
     }
 }
