@@ -13,5 +13,10 @@ namespace Teigha.Geometry
 		public IntegerCollection(int[] values) : base(new List<int>(values))
 		{
 		}
+
+		public new IntegerCollectionEnumerator GetEnumerator()
+		{
+			return new IntegerCollectionEnumerator(this);
+		}
 	}
 }

@@ -7,7 +7,16 @@ namespace Teigha.Runtime
 		NotImplementedYet,
 		InvalidExtents,
 		InvalidInput,
+		LockViolation,
+		NullObjectId,
+		NameTooLong,
+		NotApplicable,
+		DuplicateKey,
 		KeyNotFound,
+		InvalidExpression,
+		ModuleNotLoaded,
+		FileNotFound,
+		InvalidObjectId,
 		WasErased
 	}
 }
