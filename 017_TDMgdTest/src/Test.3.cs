@@ -4,6 +4,7 @@ using Teigha.Geometry;
 using Teigha.BoundaryRepresentation;
 using Teigha.Runtime;
 using Teigha.Colors;
+using ErrorStatus = Teigha.Runtime.ErrorStatus;
 using System;
 using System.Collections.Generic;
 using System.IO;

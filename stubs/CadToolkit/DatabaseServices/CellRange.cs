@@ -6,11 +6,11 @@ using System.Linq;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A range of a table's cells, from its top left cell to its bottom right one.</summary>
-	public class CellRange : IEnumerable<CellReference>
+	public partial class CellRange : IEnumerable<CellReference>
 	{
 		readonly Table table;
 
-		CellRange(Table table, int topRow, int leftColumn, int bottomRow, int rightColumn)
+		internal CellRange(Table table, int topRow, int leftColumn, int bottomRow, int rightColumn)
 		{
 			this.table = table;
 			TopRow = topRow;
@@ -30,7 +30,7 @@ namespace Teigha.DatabaseServices
 		public int RightColumn { get; }
 
 		/// <summary>The cell at the row and column of the table.</summary>
-		public CellRange this[int row, int column] => new CellRange(table, row, column, row, column);
+		public Cell this[int row, int column] => new Cell(table, row, column);
 
 		/// <summary>The text of the range's top left cell; set, of each of its cells.</summary>
 		public string TextString

@@ -11,7 +11,7 @@ namespace Teigha.DatabaseServices
 	/// the layers still there. States are kept while the drawing is open (not saved). Each change raises
 	/// its "to be" event, then its done event.
 	/// </summary>
-	public class LayerStateManager
+	public partial class LayerStateManager
 	{
 		readonly Database database;
 		readonly Dictionary<string, (LayerStateMasks Mask, Dictionary<string, (Color Color, ObjectId Linetype)> Layers)> states =

@@ -1,5 +1,5 @@
 // Stands in for the drawing toolkit's 3D solid (Teigha.DatabaseServices.Solid3d): shelling, face edits,
-// slicing by a surface and projections, which need its body and are not rebuilt (see Solid3d.cs).
+// slicing by a surface, exploding and projections, which need its body and are not rebuilt (see Solid3d.cs).
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
@@ -28,6 +28,11 @@ namespace Teigha.DatabaseServices
 		public Solid3d Slice(Surface surface, bool getNegHalfToo)
 		{
 			return getNegHalfToo ? new Solid3d() : null;
+		}
+
+		/// <summary>A solid with no body breaks into nothing.</summary>
+		public void Explode(DBObjectCollection entitySet)
+		{
 		}
 
 		public DBObjectCollection ProjectOnToSolid(Entity entity, Vector3d projectionDirection)

@@ -31,6 +31,11 @@ namespace Teigha.DatabaseServices
 		{
 		}
 
+		/// <summary>A surface with no body has no edges to extend.</summary>
+		public void ExtendEdges(FullSubentityPath[] edges, double extendDistance, EdgeExtensionType extensionType, bool associative)
+		{
+		}
+
 		public double GetArea()
 		{
 			return 0;

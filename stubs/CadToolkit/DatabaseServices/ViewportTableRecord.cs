@@ -9,5 +9,9 @@ namespace Teigha.DatabaseServices
 		public Point2d LowerLeftCorner { get; set; } = new Point2d(0, 0);
 		public Point2d UpperRightCorner { get; set; } = new Point2d(1, 1);
 		public ObjectId Background { get; set; }
+		public int GridMajor { get; set; }
+		public bool GridAdaptive { get; set; }
+		public bool GridBoundToLimits { get; set; }
+		public bool GridEnabled { get; set; }
 	}
 }

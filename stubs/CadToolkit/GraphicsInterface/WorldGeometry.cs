@@ -14,6 +14,39 @@ namespace Teigha.GraphicsInterface
 			this.worldDraw = worldDraw;
 		}
 
+		/// <summary>For a caller's own geometry output, which draws through no world draw.</summary>
+		protected WorldGeometry()
+		{
+		}
+
+		/// <summary>The model transforms pushed so far, the first pushed applied last.</summary>
+		public virtual Matrix3d ModelToWorldTransform
+		{
+			get
+			{
+				Matrix3d transform = Matrix3d.Identity;
+				foreach (Matrix3d matrix in modelTransforms)
+					transform = matrix * transform;
+				return transform;
+			}
+		}
+
+		public virtual Matrix3d WorldToModelTransform => ModelToWorldTransform.Inverse();
+
+		/// <summary>With no view to face, the orientation is the model's own: an identity transform is pushed.</summary>
+		public virtual Matrix3d PushOrientationTransform(OrientationBehavior behavior)
+		{
+			PushModelTransform(Matrix3d.Identity);
+			return Matrix3d.Identity;
+		}
+
+		/// <summary>With no view to place it in, the position is the model's own: an identity transform is pushed.</summary>
+		public virtual Matrix3d PushPositionTransform(PositionBehavior behavior, Point2d offset)
+		{
+			PushModelTransform(Matrix3d.Identity);
+			return Matrix3d.Identity;
+		}
+
 		public bool Polygon(Point3dCollection points)
 		{
 			return true;

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 namespace Teigha.Runtime
 {
 	/// <summary>Values under keys (compared as written), each key with an id: its place in the order the keys were first put.</summary>
-	public class Dictionary : DisposableWrapper, IEnumerable
+	public partial class Dictionary : DisposableWrapper, IEnumerable
 	{
 		readonly List<string> keys = new List<string>();
 		readonly Dictionary<string, object> values = new Dictionary<string, object>();

@@ -1,0 +1,7 @@
+// Stands in for the toolkit's ways of placing drawn geometry in the view (Teigha.GraphicsInterface.PositionBehavior).
+namespace Teigha.GraphicsInterface
+{
+	public enum PositionBehavior
+	{
+	}
+}
