@@ -38,9 +38,13 @@ namespace Teigha.Runtime
 		protected DisposableWrapper(IntPtr unmanagedPointer, bool autoDelete)
 		{
 			UnmanagedObject = unmanagedPointer;
+			AutoDelete = autoDelete;
 		}
 
 		public IntPtr UnmanagedObject { get; }
+
+		/// <summary>Whether the wrapper's object is its own (a new object no transaction holds) rather than the database's or a transaction's.</summary>
+		public bool AutoDelete { get; internal set; }
 
 		public void Dispose()
 		{

@@ -4,6 +4,7 @@ namespace Teigha.DatabaseServices
 	public enum AttachmentPoint
 	{
 		TopLeft = 1,
+		TopCenter = 2,
 		MiddleCenter = 5
 	}
 }

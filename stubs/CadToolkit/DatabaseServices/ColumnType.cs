@@ -3,6 +3,8 @@ namespace Teigha.DatabaseServices
 {
 	public enum ColumnType
 	{
-		NoColumns
+		NoColumns,
+		StaticColumns,
+		DynamicColumns
 	}
 }

@@ -7,7 +7,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A face on four corners (the last two the same for a triangle).</summary>
-	public class Face : Entity
+	public partial class Face : Entity
 	{
 		readonly Point3d[] vertices = new Point3d[4];
 

@@ -3,6 +3,7 @@ namespace Teigha.DatabaseServices
 {
 	public enum LineSpacingStyle
 	{
-		AtLeast = 1
+		AtLeast = 1,
+		Exactly = 2
 	}
 }

@@ -34,8 +34,16 @@ namespace Teigha.DatabaseServices
 		public double ColumnGutterWidth { get; set; }
 		public double ColumnWidth { get; set; }
 
-		/// <summary>The distance between baselines: five thirds of the text height, by the spacing factor.</summary>
-		public double LineSpaceDistance => TextHeight * 5 / 3 * LineSpacingFactor;
+		/// <summary>The distance between baselines: five thirds of the text height, by the spacing factor; setting it sets the factor (once there is a text height).</summary>
+		public double LineSpaceDistance
+		{
+			get => TextHeight * 5 / 3 * LineSpacingFactor;
+			set
+			{
+				if (TextHeight > 0)
+					LineSpacingFactor = value / (TextHeight * 5 / 3);
+			}
+		}
 
 		public double ActualWidth => Width;
 		public double ActualHeight => Height != 0 ? Height : TextHeight;

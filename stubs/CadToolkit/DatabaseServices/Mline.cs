@@ -6,7 +6,7 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	public class Mline : Entity
+	public partial class Mline : Entity
 	{
 		readonly List<Point3d> vertices = new List<Point3d>();
 

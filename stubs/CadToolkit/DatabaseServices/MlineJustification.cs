@@ -3,6 +3,8 @@ namespace Teigha.DatabaseServices
 {
 	public enum MlineJustification
 	{
-		Top
+		Top,
+		Zero,
+		Bottom
 	}
 }

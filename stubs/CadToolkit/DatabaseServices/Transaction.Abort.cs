@@ -6,7 +6,7 @@ namespace Teigha.DatabaseServices
 		/// <summary>Ends the transaction; the stand-in keeps no undo, so its changes stay.</summary>
 		public void Abort()
 		{
-			manager.End(this);
+			manager?.End(this);
 		}
 	}
 }

@@ -3,27 +3,30 @@ namespace Teigha.DatabaseServices
 {
 	public partial class TransactionManager
 	{
+		/// <summary>Opens through the innermost open transaction.</summary>
 		public DBObject GetObject(ObjectId id, OpenMode mode)
 		{
-			return id.Database.Find(id);
+			return Top.GetObject(id, mode);
 		}
 
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
 		{
-			return GetObject(id, mode);
+			return Top.GetObject(id, mode, openErased);
 		}
 
-		/// <summary>The object is already in the database (added by its table or block).</summary>
+		/// <summary>The object is already in the database (added by its table or block): the innermost open transaction takes it in.</summary>
 		public void AddNewlyCreatedDBObject(DBObject obj, bool add)
 		{
+			Top.AddNewlyCreatedDBObject(obj, add);
 		}
 	}
 
 	public partial struct ObjectId
 	{
+		/// <summary>Opens through the innermost open transaction of the object's drawing.</summary>
 		public DBObject GetObject(OpenMode mode)
 		{
-			return Database.Find(this);
+			return Database.TransactionManager.Top.GetObject(this, mode);
 		}
 
 		public DBObject GetObject(OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)

@@ -40,13 +40,13 @@ namespace Teigha.DatabaseServices
 
 		public DBObject GetObject(ObjectId id, OpenMode mode)
 		{
-			return id.Database.Find(id);
+			return Keep(id.Database.Find(id));
 		}
 
 		/// <summary>With openErased, an object erased in this session opens too.</summary>
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
 		{
-			return openErased ? id.Database.FindErased(id) : id.Database.Find(id);
+			return Keep(openErased ? id.Database.FindErased(id) : id.Database.Find(id));
 		}
 
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)
@@ -54,19 +54,25 @@ namespace Teigha.DatabaseServices
 			return GetObject(id, mode, openErased);
 		}
 
-		/// <summary>The object is already in the database (added by its table or block).</summary>
+		/// <summary>The object is already in the database (added by its table or block): the transaction takes it in, or with false lets it go.</summary>
 		public void AddNewlyCreatedDBObject(DBObject obj, bool add)
 		{
+			if (!add)
+				Release(obj);
+			else if (obj.ObjectId.IsNull)
+				throw new Runtime.Exception(ErrorStatus.NotInDatabase);
+			else
+				Keep(obj);
 		}
 
 		public void Commit()
 		{
-			manager.End(this);
+			manager?.End(this);
 		}
 
 		protected override void Dispose(bool disposing)
 		{
-			manager.End(this);
+			manager?.End(this);
 		}
 	}
 }

@@ -4,7 +4,7 @@ using System;
 namespace Teigha.Geometry
 {
 	/// <summary>An arc about Center in the plane of Normal, from StartAngle to EndAngle measured from ReferenceVector.</summary>
-	public class CircularArc3d
+	public partial class CircularArc3d
 	{
 		public CircularArc3d()
 		{
@@ -13,7 +13,7 @@ namespace Teigha.Geometry
 			EndAngle = 2 * Math.PI;
 		}
 
-		internal CircularArc3d(Point3d center, Vector3d normal, Vector3d referenceVector, double radius, double startAngle, double endAngle)
+		public CircularArc3d(Point3d center, Vector3d normal, Vector3d referenceVector, double radius, double startAngle, double endAngle)
 		{
 			Center = center;
 			Normal = normal;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Teigha.Geometry
 {
-	public struct Extents3d
+	public partial struct Extents3d
 	{
 		public Extents3d(Point3d min, Point3d max)
 		{

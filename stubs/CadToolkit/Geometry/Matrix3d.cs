@@ -5,7 +5,7 @@ using System.Text;
 
 namespace Teigha.Geometry
 {
-	public struct Matrix3d
+	public partial struct Matrix3d
 	{
 		readonly double[] m;
 

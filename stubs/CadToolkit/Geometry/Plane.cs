@@ -3,7 +3,7 @@ using System;
 
 namespace Teigha.Geometry
 {
-	public class Plane : PlanarEntity
+	public partial class Plane : PlanarEntity
 	{
 		public Plane() : this(Point3d.Origin, Vector3d.ZAxis)
 		{

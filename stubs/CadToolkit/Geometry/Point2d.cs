@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace Teigha.Geometry
 {
-	public struct Point2d
+	public partial struct Point2d
 	{
 		public Point2d(double x, double y)
 		{

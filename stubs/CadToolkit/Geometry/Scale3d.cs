@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace Teigha.Geometry
 {
-	public struct Scale3d
+	public partial struct Scale3d
 	{
 		public Scale3d(double factorX, double factorY, double factorZ)
 		{

@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace Teigha.Geometry
 {
-	public struct Vector2d
+	public partial struct Vector2d
 	{
 		public Vector2d(double x, double y)
 		{

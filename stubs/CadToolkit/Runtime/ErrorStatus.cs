@@ -5,6 +5,13 @@ namespace Teigha.Runtime
 	{
 		OK,
 		NotImplementedYet,
-		InvalidExtents
+		InvalidExtents,
+		InvalidInput,
+		InvalidAxis,
+		NoActiveTransactions,
+		NotInDatabase,
+		KeyNotFound,
+		MustBeNonNegative,
+		MustBePositive
 	}
 }

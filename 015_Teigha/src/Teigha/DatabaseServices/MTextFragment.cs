@@ -8,7 +8,7 @@ namespace Teigha.DatabaseServices
   /// Managed proxy implementation for OdDbMTextFragment class.
   /// </summary>
   [Wrapper("OdDbMTextFragment")]  
-  public sealed class MTextFragment : DisposableWrapper
+  public sealed partial class MTextFragment : DisposableWrapper
   {
     #region OdDbMTextFragment
     /// <summary>

@@ -1,0 +1,18 @@
+// Stands in for the toolkit's circular arc (Teigha.Geometry.CircularArc3d): its plane, and its release.
+using System;
+
+namespace Teigha.Geometry
+{
+	public partial class CircularArc3d : IDisposable
+	{
+		/// <summary>The plane of the arc, through its center.</summary>
+		public Plane GetPlane()
+		{
+			return new Plane(Center, Normal);
+		}
+
+		public void Dispose()
+		{
+		}
+	}
+}

@@ -1,0 +1,20 @@
+// Stands in for the toolkit's 2D extents (Teigha.Geometry.Extents2d): the box between two corners.
+namespace Teigha.Geometry
+{
+	public struct Extents2d
+	{
+		public Extents2d(Point2d min, Point2d max)
+		{
+			MinPoint = min;
+			MaxPoint = max;
+		}
+
+		public Point2d MinPoint { get; }
+		public Point2d MaxPoint { get; }
+
+		public override string ToString()
+		{
+			return "(" + MinPoint + "," + MaxPoint + ")";
+		}
+	}
+}
