@@ -6,6 +6,7 @@ using Teigha.Geometry;
 using Teigha.Colors;
 using System;
 using System.IO;
+using Exception = System.Exception;
 
 namespace TD_MgdTest
 {

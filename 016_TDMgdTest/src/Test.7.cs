@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using Teigha.Runtime;
 using Teigha.DatabaseServices;
-using Teigha.DatabaseServices.Filters;
 using Teigha.Geometry;
 
 

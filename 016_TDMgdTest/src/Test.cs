@@ -503,9 +503,13 @@ namespace TD_MgdTest
 		/// Makes the new database the working database, so SDK calls that use the working database
 		/// act on it. Each call replaces the previous working database.
 		/// </summary>
-		internal Database CreateDatabase()
+		internal Database CreateDatabase(bool addDefaultDimStyleName = false)
 		{
-			return CreateDatabase(true, true);
+			Database database = CreateDatabase(true, true);
+			if (addDefaultDimStyleName)
+				using (DimStyleTable table = (DimStyleTable)database.DimStyleTableId.Open(OpenMode.ForWrite))
+					database.Dimstyle = table.Has("Standard") ? table["Standard"] : table.Add(new DimStyleTableRecord { Name = "Standard" });
+			return database;
 		}
 
 		internal Database CreateDatabase (bool buildDefaultDrawing, bool noDocument)

@@ -20,7 +20,7 @@ namespace TD_MgdTest
     {
         private int iCounter;
         private static Teigha.Runtime.RXClass cl;
-        internal static ObjectId addDimStyle(Teigha.DatabaseServices.Database pDb, string dimStyleName, ObjectId? arrow, string stArrow, string endArrow)
+        internal static ObjectId addDimStyle(Teigha.DatabaseServices.Database pDb, string dimStyleName, ObjectId? arrow = null, string stArrow = "", string endArrow = "")
         {
             using (DimStyleTableRecord pDimStyle = new DimStyleTableRecord())
             {

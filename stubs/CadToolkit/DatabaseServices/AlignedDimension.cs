@@ -7,7 +7,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>Measures the distance between its extension line points.</summary>
-	public class AlignedDimension : Dimension
+	public partial class AlignedDimension : Dimension
 	{
 		public AlignedDimension() : base(IntPtr.Zero, true)
 		{

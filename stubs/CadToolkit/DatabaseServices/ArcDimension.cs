@@ -7,7 +7,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>Measures the length of the arc about CenterPoint between its extension line points.</summary>
-	public class ArcDimension : Dimension
+	public partial class ArcDimension : Dimension
 	{
 		public ArcDimension() : base(IntPtr.Zero, true)
 		{

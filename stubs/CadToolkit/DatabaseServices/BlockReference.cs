@@ -9,7 +9,7 @@ namespace Teigha.DatabaseServices
 	/// An insertion of a block: at Position, turned by Rotation about Normal and scaled by
 	/// ScaleFactors; it owns its attributes.
 	/// </summary>
-	public class BlockReference : Entity
+	public partial class BlockReference : Entity
 	{
 		readonly List<ObjectId> attributes = new List<ObjectId>();
 

@@ -3,6 +3,7 @@ namespace Teigha.DatabaseServices
 {
 	public enum ClipBoundaryType
 	{
-		Rectangle = 1
+		Rectangle = 1,
+		Poly = 2
 	}
 }

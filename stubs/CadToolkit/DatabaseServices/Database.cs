@@ -23,7 +23,7 @@ namespace Teigha.DatabaseServices
 		ForWrite
 	}
 
-	public struct Handle
+	public partial struct Handle
 	{
 		public Handle(long value)
 		{

@@ -7,7 +7,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>Measures the distance across, from ChordPoint to FarChordPoint.</summary>
-	public class DiametricDimension : Dimension
+	public partial class DiametricDimension : Dimension
 	{
 		public DiametricDimension() : base(IntPtr.Zero, true)
 		{

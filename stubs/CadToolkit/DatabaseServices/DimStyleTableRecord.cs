@@ -4,7 +4,7 @@ using System;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A dimension style: its text style, arrow blocks (by id or by name) and separate-arrows flag.</summary>
-	public class DimStyleTableRecord : SymbolTableRecord
+	public partial class DimStyleTableRecord : SymbolTableRecord
 	{
 		public DimStyleTableRecord() : base(IntPtr.Zero, true)
 		{

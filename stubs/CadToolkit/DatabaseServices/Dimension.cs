@@ -11,7 +11,7 @@ namespace Teigha.DatabaseServices
 	/// Standard style), its text, and the measurement that each kind works out from its points. The
 	/// dimension's block (lines, arrows, text) is not drawn; its extents are its defining points.
 	/// </summary>
-	public abstract class Dimension : Entity
+	public abstract partial class Dimension : Entity
 	{
 		protected internal Dimension(IntPtr unmanagedObjPtr, bool autoDelete) : base(unmanagedObjPtr, autoDelete)
 		{
@@ -27,7 +27,6 @@ namespace Teigha.DatabaseServices
 		public bool AltToleranceSuppressTrailingZeros { get; set; }
 		public bool AltToleranceSuppressZeroFeet { get; set; }
 		public bool AltToleranceSuppressZeroInches { get; set; }
-		public double CenterMarkSize { get; set; }
 		public int Dimadec { get; set; }
 		public bool Dimalt { get; set; }
 		public int Dimaltd { get; set; }
@@ -54,7 +53,6 @@ namespace Teigha.DatabaseServices
 		public double Dimdle { get; set; }
 		public double Dimdli { get; set; } = 0.38;
 		public char Dimdsep { get; set; } = '.';
-		public string DimensionStyleName { get; set; } = "Standard";
 		public string DimensionText { get; set; } = "";
 		public double Dimexe { get; set; } = 0.18;
 		public double Dimexo { get; set; } = 0.0625;
@@ -101,7 +99,7 @@ namespace Teigha.DatabaseServices
 		public double Dimtxt { get; set; } = 0.18;
 		public int Dimtzin { get; set; }
 		public bool Dimupt { get; set; }
-		public int Dimzin { get; set; }
+		public short Dimzin { get; set; }
 		public bool DynamicDimension { get; set; }
 		public double Elevation { get; set; }
 		public double HorizontalRotation { get; set; }
@@ -128,6 +126,7 @@ namespace Teigha.DatabaseServices
 		public abstract double Measurement { get; }
 
 		public double CurrentMeasurement => Measurement;
+		public double CenterMarkSize => Math.Abs(Dimcen);
 		public CenterMarkType CenterMarkType => Dimcen > 0 ? CenterMarkType.Mark : Dimcen < 0 ? CenterMarkType.Line : CenterMarkType.None;
 
 		internal override IEnumerable<Point3d> DefiningPoints => new[] { TextPosition };

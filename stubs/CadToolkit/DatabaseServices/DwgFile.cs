@@ -43,6 +43,7 @@ namespace Teigha.DatabaseServices
 				throw new Runtime.Exception(fileName + " is not a drawing file.");
 
 			SetFields(database, lines[1].Split('\t'), 1, database);
+			database.Reading = true;
 			var read = new List<DBObject>();
 			foreach (string line in lines.Skip(2))
 			{
@@ -52,6 +53,7 @@ namespace Teigha.DatabaseServices
 				SetFields(obj, fields, 3, database);
 				read.Add(obj);
 			}
+			database.Reading = false;
 			foreach (DBObject obj in read)
 				if (!obj.OwnerId.IsNull)
 					database.Find(obj.OwnerId).Own(obj);

@@ -1,7 +1,7 @@
 // Stands in for the drawing toolkit's path to a subentity (Teigha.DatabaseServices.FullSubentityPath): the objects down to it and its id.
 namespace Teigha.DatabaseServices
 {
-	public struct FullSubentityPath
+	public partial struct FullSubentityPath
 	{
 		readonly ObjectId[] objectIds;
 

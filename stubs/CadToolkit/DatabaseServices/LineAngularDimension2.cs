@@ -7,7 +7,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>Measures the angle between its two lines.</summary>
-	public class LineAngularDimension2 : Dimension
+	public partial class LineAngularDimension2 : Dimension
 	{
 		public LineAngularDimension2() : base(IntPtr.Zero, true)
 		{

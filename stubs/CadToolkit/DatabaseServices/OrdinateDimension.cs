@@ -7,7 +7,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>Measures the distance of DefiningPoint from Origin along the X axis, or the Y axis.</summary>
-	public class OrdinateDimension : Dimension
+	public partial class OrdinateDimension : Dimension
 	{
 		public OrdinateDimension() : base(IntPtr.Zero, true)
 		{

@@ -7,7 +7,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>Measures the angle at CenterPoint between its extension line points.</summary>
-	public class Point3AngularDimension : Dimension
+	public partial class Point3AngularDimension : Dimension
 	{
 		public Point3AngularDimension() : base(IntPtr.Zero, true)
 		{

@@ -7,7 +7,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>Measures the radius, from Center to ChordPoint.</summary>
-	public class RadialDimension : Dimension
+	public partial class RadialDimension : Dimension
 	{
 		public RadialDimension() : base(IntPtr.Zero, true)
 		{

@@ -7,7 +7,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>Measures the radius, from Center to ChordPoint (the jogged line starts at OverrideCenter).</summary>
-	public class RadialDimensionLarge : Dimension
+	public partial class RadialDimensionLarge : Dimension
 	{
 		public RadialDimensionLarge() : base(IntPtr.Zero, true)
 		{

@@ -10,7 +10,7 @@ namespace Teigha.DatabaseServices
 	/// (its lower left corner), turned by Rotation. The stand-in does not load image files: it keeps the
 	/// image's name, path and display settings.
 	/// </summary>
-	public class RasterImage : Entity
+	public partial class RasterImage : Entity
 	{
 		public RasterImage() : base(IntPtr.Zero, true)
 		{
@@ -36,8 +36,19 @@ namespace Teigha.DatabaseServices
 		/// <summary>The size of a pixel in drawing units.</summary>
 		public Vector2d Scale => new Vector2d(Width / Math.Max(1, ImageWidth), Height / Math.Max(1, ImageHeight));
 
-		/// <summary>Position, with the image's bottom edge and left edge as axes.</summary>
-		public CoordinateSystem3d Orientation => new CoordinateSystem3d(Position, new Vector3d(Math.Cos(Rotation), Math.Sin(Rotation), 0) * Width, new Vector3d(-Math.Sin(Rotation), Math.Cos(Rotation), 0) * Height);
+		/// <summary>Position, with the image's bottom edge and left edge as axes; setting it takes the position, the size and the rotation from the origin and the axes.</summary>
+		public CoordinateSystem3d Orientation
+		{
+			get => new CoordinateSystem3d(Position, new Vector3d(Math.Cos(Rotation), Math.Sin(Rotation), 0) * Width, new Vector3d(-Math.Sin(Rotation), Math.Cos(Rotation), 0) * Height);
+			set
+			{
+				Position = value.Origin;
+				Width = value.Xaxis.Length;
+				Height = value.Yaxis.Length;
+				double angle = Math.Atan2(value.Xaxis.Y, value.Xaxis.X);
+				Rotation = angle < 0 ? angle + 2 * Math.PI : angle;
+			}
+		}
 
 		/// <summary>From pixels (counted from the top left corner, rows going down) to drawing coordinates.</summary>
 		public Matrix3d PixelToModelTransform

@@ -7,7 +7,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>Measures the distance between its extension line points along the direction at Rotation.</summary>
-	public class RotatedDimension : Dimension
+	public partial class RotatedDimension : Dimension
 	{
 		public RotatedDimension() : base(IntPtr.Zero, true)
 		{

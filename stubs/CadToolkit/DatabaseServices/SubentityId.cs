@@ -3,7 +3,7 @@ using System;
 
 namespace Teigha.DatabaseServices
 {
-	public struct SubentityId
+	public partial struct SubentityId
 	{
 		public SubentityId(SubentityType type, IntPtr index)
 		{

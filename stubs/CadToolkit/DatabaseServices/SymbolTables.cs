@@ -96,9 +96,14 @@ namespace Teigha.DatabaseServices
 			entities.Add(obj.ObjectId);
 		}
 
-		public IEnumerator<ObjectId> GetEnumerator()
+		public BlockTableRecordEnumerator GetEnumerator()
 		{
-			return entities.GetEnumerator();
+			return new BlockTableRecordEnumerator(Entities);
+		}
+
+		IEnumerator<ObjectId> IEnumerable<ObjectId>.GetEnumerator()
+		{
+			return GetEnumerator();
 		}
 
 		IEnumerator IEnumerable.GetEnumerator()

@@ -3,6 +3,7 @@ namespace Teigha.DatabaseServices
 {
 	public enum TextHorizontalMode
 	{
-		TextLeft
+		TextLeft,
+		TextRight = 2
 	}
 }

@@ -3,6 +3,7 @@ namespace Teigha.DatabaseServices
 {
 	public enum TextVerticalMode
 	{
-		TextBase
+		TextBase,
+		TextTop = 3
 	}
 }

@@ -2,7 +2,7 @@
 namespace Teigha.DatabaseServices
 {
 	/// <summary>An image that masks what is behind it, with or without a frame.</summary>
-	public class Wipeout : RasterImage
+	public partial class Wipeout : RasterImage
 	{
 		public bool HasFrame { get; set; } = true;
 	}

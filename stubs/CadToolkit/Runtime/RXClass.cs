@@ -5,7 +5,7 @@ using Teigha.DatabaseServices;
 
 namespace Teigha.Runtime
 {
-	public sealed class RXClass : RXObject
+	public sealed partial class RXClass : RXObject
 	{
 		/// <summary>Entity classes whose DXF name is not their class name in capitals.</summary>
 		static readonly Dictionary<Type, string> dxfNames = new Dictionary<Type, string>

@@ -2,7 +2,7 @@
 namespace Teigha.Runtime
 {
 	/// <summary>The toolkit's process-wide objects.</summary>
-	public static class SystemObjects
+	public static partial class SystemObjects
 	{
 		public static DynamicLinker DynamicLinker { get; } = new DynamicLinker();
 	}
