@@ -1,16 +1,10 @@
-// Stands in for the toolkit's block reference (Teigha.DatabaseServices.BlockReference): made at a point, and exploded into its owner.
+// Stands in for the toolkit's block reference (Teigha.DatabaseServices.BlockReference): exploded into its owner.
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
 	public partial class BlockReference
 	{
-		public BlockReference(Point3d position, ObjectId blockTableRecord) : this()
-		{
-			Position = position;
-			BlockTableRecord = blockTableRecord;
-		}
-
 		/// <summary>Copies of the block's entities, placed by BlockTransform, added to the block that holds this reference.</summary>
 		public void ExplodeToOwnerSpace()
 		{

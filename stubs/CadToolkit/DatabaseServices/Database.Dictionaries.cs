@@ -1,14 +1,14 @@
-// Stands in for the toolkit's database (Teigha.DatabaseServices.Database): its dictionaries of groups and multiline styles.
+// Stands in for the toolkit's database (Teigha.DatabaseServices.Database): the dictionaries of styles and of groups in the named objects dictionary.
 namespace Teigha.DatabaseServices
 {
 	public partial class Database
 	{
-		/// <summary>The groups, in the named objects dictionary under ACAD_GROUP; made the first time it is asked for.</summary>
+		public ObjectId VisualStyleDictionaryId => NamedDictionary("ACAD_VISUALSTYLE");
+		public ObjectId MLStyleDictionaryId => NamedDictionary("ACAD_MLINESTYLE");
+		public ObjectId MLeaderStyleDictionaryId => NamedDictionary("ACAD_MLEADERSTYLE");
 		public ObjectId GroupDictionaryId => NamedDictionary("ACAD_GROUP");
 
-		/// <summary>The multiline styles, in the named objects dictionary under ACAD_MLINESTYLE; made the first time it is asked for.</summary>
-		public ObjectId MLStyleDictionaryId => NamedDictionary("ACAD_MLINESTYLE");
-
+		/// <summary>The dictionary under the name in the named objects dictionary; made the first time it is asked for.</summary>
 		ObjectId NamedDictionary(string name)
 		{
 			var named = (DBDictionary)Find(NamedObjectsDictionaryId);

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's 3D extents (Teigha.Geometry.Extents3d): growing the box and moving it.
+// Stands in for the toolkit's 3D extents (Teigha.Geometry.Extents3d): growing the box by another, and moving it.
 using System;
 using System.Linq;
 
@@ -9,12 +9,6 @@ namespace Teigha.Geometry
 		public void Set(Point3d min, Point3d max)
 		{
 			this = new Extents3d(min, max);
-		}
-
-		/// <summary>Grows the box to hold the point.</summary>
-		public void AddPoint(Point3d point)
-		{
-			this = Of(new[] { MinPoint, MaxPoint, point });
 		}
 
 		public void AddExtents(Extents3d extents)

@@ -70,13 +70,6 @@ namespace Teigha.Geometry
 			return GetNormal();
 		}
 
-		/// <summary>The components along the plane's own X and Y axes.</summary>
-		public Vector2d Convert2d(PlanarEntity plane)
-		{
-			Vector3d local = TransformBy(Matrix3d.WorldToPlane(new Plane(plane.PointOnPlane, plane.Normal)));
-			return new Vector2d(local.X, local.Y);
-		}
-
 		/// <summary>The angle to the vector, counter-clockwise about the reference vector, from 0 up to 2 pi.</summary>
 		public double GetAngleTo(Vector3d vector, Vector3d referenceVector)
 		{
