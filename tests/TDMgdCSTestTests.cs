@@ -136,5 +136,20 @@ namespace Tests
             // Each of the two lines asked for is cloned as a primary object.
             Assert.Equal(2, output.Split('\n').Count(line => line.Contains("IsPrimary - True")));
         }
+
+        [Fact]
+        public void LayoutTestPassesHearingTheLayoutManagersEventsInOrder()
+        {
+            int passed = TestCore.testsPassed;
+
+            string output = DoTests("LayoutTest", NewFolder(), NewFolder());
+
+            Assert.Contains("SUCCESS", output);
+            Assert.Equal(passed + 1, TestCore.testsPassed);
+            // LayoutCreated is heard once for each layout made in the first pass and twice in the second
+            // (it is subscribed twice); the copy, rename and delete of the second pass follow.
+            string[] heard = output.Replace("\r", "").Split('\n').Where(line => line.StartsWith("Layout") && !line.Contains(" ")).ToArray();
+            Assert.Equal(Enumerable.Repeat("LayoutCreated", 6).Concat(new[] { "LayoutToBeCopied", "LayoutCopied", "LayoutToBeRenamed", "LayoutRenamed", "LayoutToBeRemoved", "LayoutRemoved" }), heard);
+        }
     }
 }

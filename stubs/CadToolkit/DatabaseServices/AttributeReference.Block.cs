@@ -16,10 +16,5 @@ namespace Teigha.DatabaseServices
 			FieldLength = attributeDefinition.FieldLength;
 			Position = attributeDefinition.Position.TransformBy(blockTransform);
 		}
-
-		/// <summary>Text is not laid out in the stand-in, so there is no alignment to work out.</summary>
-		public void AdjustAlignment(Database database)
-		{
-		}
 	}
 }

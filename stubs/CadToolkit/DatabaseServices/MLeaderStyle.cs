@@ -26,7 +26,6 @@ namespace Teigha.DatabaseServices
 		public TextAngleType TextAngleType { get; set; }
 		public double TextHeight { get; set; }
 		public Color TextColor { get; set; } = Color.FromColorIndex(ColorMethod.ByBlock, 0);
-		public AnnotativeStates Annotative { get; set; } = AnnotativeStates.False;
 
 		/// <summary>Puts the style in the drawing's multileader styles under the name.</summary>
 		public ObjectId PostMLeaderStyleToDb(Database database, string styleName)
