@@ -8,7 +8,10 @@ namespace IntelliCAD.EditorInput
 		/// <summary>Reads the other corner of a window from the base point, as a point prompt does (the rubber band is not drawn).</summary>
 		public PromptPointResult GetCorner(string message, Point3d basePoint)
 		{
-			return GetPoint(new PromptPointOptions(message) { UseBasePoint = true, BasePoint = basePoint });
+			PromptingForCorner?.Invoke(this, new PromptPointOptionsEventArgs());
+			PromptPointResult result = AskPoint(new PromptPointOptions(message) { UseBasePoint = true, BasePoint = basePoint });
+			PromptedForCorner?.Invoke(this, new PromptPointResultEventArgs());
+			return result;
 		}
 	}
 }

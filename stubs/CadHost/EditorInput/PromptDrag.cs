@@ -1,11 +1,22 @@
-// Stands in for the CAD application's drag of a selection (IntelliCAD.EditorInput.Editor.Drag): the
-// callback that moves the preview, and the drag itself.
+// Stands in for the CAD application's drag of a selection (IntelliCAD.EditorInput.Editor.Drag): its
+// options, the callback that moves the preview, and the drag itself.
 using Teigha.Geometry;
 
 namespace IntelliCAD.EditorInput
 {
 	/// <summary>Gives the transform that takes the selection to the current point, or NoChange or Cancel.</summary>
 	public delegate SamplerStatus DragCallback(Point3d current, ref Matrix3d transformation);
+
+	public class PromptDragOptions : PromptOptions
+	{
+		public PromptDragOptions(SelectionSet selection, string message, DragCallback callback) : base(message)
+		{
+			Callback = callback;
+		}
+
+		internal DragCallback Callback { get; }
+		public bool AllowNone { get; set; }
+	}
 
 	public partial class Editor
 	{
@@ -15,11 +26,17 @@ namespace IntelliCAD.EditorInput
 		/// </summary>
 		public PromptPointResult Drag(SelectionSet selection, string message, DragCallback callback)
 		{
-			PromptPointResult result = GetPoint(new PromptPointOptions(message) { AllowNone = true });
+			return Drag(new PromptDragOptions(selection, message, callback) { AllowNone = true });
+		}
+
+		/// <summary>As above; Enter gives None only with AllowNone.</summary>
+		public PromptPointResult Drag(PromptDragOptions options)
+		{
+			PromptPointResult result = GetPoint(new PromptPointOptions(options.Message) { AllowNone = options.AllowNone });
 			if (result.Status != PromptStatus.OK)
 				return result;
 			var transformation = new Matrix3d();
-			return callback(result.Value, ref transformation) == SamplerStatus.Cancel ? new PromptPointResult(PromptStatus.Cancel) : result;
+			return options.Callback(result.Value, ref transformation) == SamplerStatus.Cancel ? new PromptPointResult(PromptStatus.Cancel) : result;
 		}
 	}
 }

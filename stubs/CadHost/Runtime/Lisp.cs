@@ -173,7 +173,7 @@ namespace IntelliCAD.Runtime
 			}
 		}
 
-		/// <summary>The arguments as typed values (a list between ListBegin and ListEnd); no arguments give no buffer.</summary>
+		/// <summary>The arguments as typed values (a list of three numbers a 3D point, another list between ListBegin and ListEnd); no arguments give no buffer.</summary>
 		static ResultBuffer ToResultBuffer(object[] arguments)
 		{
 			if (arguments.Length == 0)
@@ -204,6 +204,9 @@ namespace IntelliCAD.Runtime
 				case string text:
 					buffer.Add(new TypedValue((int)LispDataType.Text, text));
 					break;
+				case List<object> list when list.Count == 3 && list.All(item => item is int || item is double):
+					AddTo(buffer, new Point3d(Convert.ToDouble(list[0], Invariant), Convert.ToDouble(list[1], Invariant), Convert.ToDouble(list[2], Invariant)));
+					break;
 				case List<object> list:
 					buffer.Add(new TypedValue((int)LispDataType.ListBegin));
 					foreach (object item in list)
@@ -217,7 +220,7 @@ namespace IntelliCAD.Runtime
 					buffer.Add(new TypedValue((int)LispDataType.DottedPair));
 					break;
 				case Point3d point:
-					AddTo(buffer, new List<object> { point.X, point.Y, point.Z });
+					buffer.Add(new TypedValue((int)LispDataType._3dPoint, point));
 					break;
 				default:
 					throw new ArgumentException("bad argument type: " + value.GetType().Name);

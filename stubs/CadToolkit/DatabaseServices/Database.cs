@@ -70,7 +70,7 @@ namespace Teigha.DatabaseServices
 			Handle = new Handle(handle);
 		}
 
-		internal Database Database { get; }
+		public Database Database { get; }
 		public Handle Handle { get; }
 
 		public bool IsNull => Database == null;

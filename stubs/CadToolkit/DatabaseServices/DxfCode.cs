@@ -6,6 +6,8 @@ namespace Teigha.DatabaseServices
 		Start = 0,
 		Handle = 5,
 		LayerName = 8,
+		Color = 62,
+		HasSubentities = 66,
 		Int16 = 70,
 		Int32 = 90,
 		Int8 = 280,

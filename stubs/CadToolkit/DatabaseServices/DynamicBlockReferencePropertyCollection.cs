@@ -1,11 +1,13 @@
 // Stands in for the toolkit's dynamic block properties of a block reference (Teigha.DatabaseServices.DynamicBlockReferencePropertyCollection).
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
 {
 	/// <summary>The stand-in has no dynamic blocks: the collection is empty.</summary>
-	public class DynamicBlockReferencePropertyCollection : DisposableWrapper
+	public class DynamicBlockReferencePropertyCollection : DisposableWrapper, IEnumerable<DynamicBlockReferenceProperty>
 	{
 		internal DynamicBlockReferencePropertyCollection() : base(IntPtr.Zero, true)
 		{
@@ -14,5 +16,15 @@ namespace Teigha.DatabaseServices
 		public int Count => 0;
 
 		public DynamicBlockReferenceProperty this[int index] => throw new ArgumentOutOfRangeException(nameof(index));
+
+		public IEnumerator<DynamicBlockReferenceProperty> GetEnumerator()
+		{
+			yield break;
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
 	}
 }

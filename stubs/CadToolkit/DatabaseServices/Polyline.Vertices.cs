@@ -1,4 +1,4 @@
-// Stands in for the toolkit's lightweight polyline (Teigha.DatabaseServices.Polyline): each vertex's values, and reversing it.
+// Stands in for the toolkit's lightweight polyline (Teigha.DatabaseServices.Polyline): each vertex's values, reversing it, and moving it.
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
@@ -19,6 +19,16 @@ namespace Teigha.DatabaseServices
 			{
 				var segment = old[((count - 2 - i) % count + count) % count];
 				vertices[i] = (old[count - 1 - i].Point, -segment.Bulge, segment.EndWidth, segment.StartWidth);
+			}
+		}
+
+		/// <summary>Moves each vertex; the polyline stays in its plane at its elevation (the Z of a moved vertex is dropped).</summary>
+		public override void TransformBy(Matrix3d transform)
+		{
+			for (int i = 0; i < vertices.Count; i++)
+			{
+				Point3d moved = GetPoint3dAt(i).TransformBy(transform);
+				vertices[i] = (new Point2d(moved.X, moved.Y), vertices[i].Bulge, vertices[i].StartWidth, vertices[i].EndWidth);
 			}
 		}
 	}
