@@ -151,5 +151,19 @@ namespace Tests
             string[] heard = output.Replace("\r", "").Split('\n').Where(line => line.StartsWith("Layout") && !line.Contains(" ")).ToArray();
             Assert.Equal(Enumerable.Repeat("LayoutCreated", 6).Concat(new[] { "LayoutToBeCopied", "LayoutCopied", "LayoutToBeRenamed", "LayoutRenamed", "LayoutToBeRemoved", "LayoutRemoved" }), heard);
         }
+
+        [Fact]
+        public void PolylineTestOfClassTestPassesAndSavesItsDrawing()
+        {
+            int passed = TestCore.testsPassed;
+
+            string output = DoTests("PolylineTest", NewFolder(), NewFolder());
+
+            // Its polylines are made in code: widths, bulges, a removed vertex, a 2D polyline made from one.
+            Assert.Contains("TESTNAME:PolylineTest", output);
+            Assert.Contains("SUCCESS", output);
+            Assert.Equal(passed + 1, TestCore.testsPassed);
+            Assert.Contains("PolylineTestFile_", output);
+        }
     }
 }

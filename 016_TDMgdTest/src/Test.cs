@@ -503,21 +503,25 @@ namespace TD_MgdTest
 		/// Makes the new database the working database, so SDK calls that use the working database
 		/// act on it. Each call replaces the previous working database.
 		/// </summary>
-		internal Database CreateDatabase(bool addDefaultDimStyleName = false)
+		internal Database CreateDatabase()
 		{
-			Database database = CreateDatabase(true, true);
-			if (addDefaultDimStyleName)
-				using (DimStyleTable table = (DimStyleTable)database.DimStyleTableId.Open(OpenMode.ForWrite))
-					database.Dimstyle = table.Has("Standard") ? table["Standard"] : table.Add(new DimStyleTableRecord { Name = "Standard" });
-			return database;
+			return CreateDatabase(true, true);
 		}
 
-		internal static Database CreateDatabase (bool buildDefaultDrawing, bool noDocument)
+		internal static Database CreateDatabase(bool buildDefaultDrawing)
+		{
+			return CreateDatabase(buildDefaultDrawing, true);
+		}
+
+		internal static Database CreateDatabase (bool buildDefaultDrawing = true, bool noDocument = true, bool addDefaultDimStyleName = false)
 		{
 #pragma warning disable 219
 			Database database = new Database (buildDefaultDrawing, noDocument);
 #pragma warning restore 219
 			HostApplicationServices.WorkingDatabase = database;
+			if (addDefaultDimStyleName)
+				using (DimStyleTable table = (DimStyleTable)database.DimStyleTableId.Open(OpenMode.ForWrite))
+					database.Dimstyle = table.Has("Standard") ? table["Standard"] : table.Add(new DimStyleTableRecord { Name = "Standard" });
 
 			return database;
 		}

@@ -4,9 +4,10 @@ namespace Teigha.DatabaseServices
 	public partial class Database
 	{
 		public ObjectId VisualStyleDictionaryId => NamedDictionary("ACAD_VISUALSTYLE");
+		public ObjectId GroupDictionaryId => NamedDictionary("ACAD_GROUP");
+		public ObjectId ColorDictionaryId => NamedDictionary("ACAD_COLOR");
 		public ObjectId MLStyleDictionaryId => NamedDictionary("ACAD_MLINESTYLE");
 		public ObjectId MLeaderStyleDictionaryId => NamedDictionary("ACAD_MLEADERSTYLE");
-		public ObjectId GroupDictionaryId => NamedDictionary("ACAD_GROUP");
 
 		/// <summary>The dictionary under the name in the named objects dictionary; made the first time it is asked for.</summary>
 		ObjectId NamedDictionary(string name)

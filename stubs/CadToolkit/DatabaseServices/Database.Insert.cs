@@ -1,5 +1,6 @@
 // Stands in for the toolkit's database (Teigha.DatabaseServices.Database): copying objects within a drawing and from another one.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Teigha.Geometry;
 
@@ -14,11 +15,14 @@ namespace Teigha.DatabaseServices
 				CloneInto(Find(source), Find(id), mapping, true);
 		}
 
-		/// <summary>A new block of the name holding copies of the other drawing's model space entities.</summary>
+		internal IEnumerable<DBObject> ErasedObjects => erased.Values;
+
+		/// <summary>A block of the name (a new one, based at the other drawing's base point, or the one of that name, which takes the copies too) holding copies of the other drawing's model space entities.</summary>
 		public ObjectId Insert(string blockName, Database dataBase, bool preserveSourceDatabase)
 		{
 			BeginInsert?.Invoke(this, new BeginInsertEventArgs(dataBase));
-			ObjectId blockId = ((BlockTable)Find(BlockTableId)).Add(new BlockTableRecord { Name = blockName });
+			var blocks = (BlockTable)Find(BlockTableId);
+			ObjectId blockId = blocks.Has(blockName) ? blocks[blockName] : blocks.Add(new BlockTableRecord { Name = blockName, Origin = dataBase.Insbase });
 			var mapping = new IdMapping();
 			foreach (ObjectId source in ((BlockTableRecord)dataBase.Find(dataBase.CurrentSpaceId)).ToArray())
 				CloneInto(dataBase.Find(source), Find(blockId), mapping, true);

@@ -3,6 +3,8 @@ using System;
 
 namespace Teigha.DatabaseServices
 {
+	public delegate void DatabaseIOEventHandler(object sender, DatabaseIOEventArgs e);
+
 	public class DatabaseIOEventArgs : EventArgs
 	{
 		internal DatabaseIOEventArgs(string fileName)

@@ -9,17 +9,19 @@ namespace Teigha.DatabaseServices
 	/// <summary>The stand-in has no dynamic blocks: the collection is empty.</summary>
 	public class DynamicBlockReferencePropertyCollection : DisposableWrapper, IEnumerable<DynamicBlockReferenceProperty>
 	{
+		readonly List<DynamicBlockReferenceProperty> properties = new List<DynamicBlockReferenceProperty>();
+
 		internal DynamicBlockReferencePropertyCollection() : base(IntPtr.Zero, true)
 		{
 		}
 
-		public int Count => 0;
+		public int Count => properties.Count;
 
-		public DynamicBlockReferenceProperty this[int index] => throw new ArgumentOutOfRangeException(nameof(index));
+		public DynamicBlockReferenceProperty this[int index] => properties[index];
 
 		public IEnumerator<DynamicBlockReferenceProperty> GetEnumerator()
 		{
-			yield break;
+			return properties.GetEnumerator();
 		}
 
 		IEnumerator IEnumerable.GetEnumerator()

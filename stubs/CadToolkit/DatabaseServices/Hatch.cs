@@ -5,7 +5,7 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>A hatch keeps its pattern and gradient settings and its loops of boundary curves (Hatch.Loops.cs); the stand-in does not work out pattern lines, so it has none and no area.</summary>
+	/// <summary>A hatch keeps its pattern and gradient settings and its loops (Hatch.Loops.cs); the stand-in does not work out pattern lines, so it has none and no area.</summary>
 	public partial class Hatch : Entity
 	{
 		public Hatch() : base(IntPtr.Zero, true)
@@ -32,7 +32,6 @@ namespace Teigha.DatabaseServices
 		public float ShadeTintValue { get; set; }
 		public bool IsHatch => !IsGradient;
 		public bool IsSolidFill => PatternName.Equals("SOLID", StringComparison.OrdinalIgnoreCase);
-		public int NumberOfLoops => loops.Count;
 		public int NumberOfHatchLines => 0;
 		public int NumberOfPatternDefinitions => 0;
 		public double Area => 0;

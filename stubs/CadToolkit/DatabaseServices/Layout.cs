@@ -1,18 +1,16 @@
-// Stands in for the toolkit's layout (Teigha.DatabaseServices.Layout): a named tab that shows a block.
-using System;
+// Stands in for the toolkit's layout (Teigha.DatabaseServices.Layout): a named sheet and the block of its space.
 using System.Linq;
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
 	/// <summary>
-	/// A layout: its name, its place among the tabs and the block it shows (model space, or a paper space
-	/// block). It lives in the drawing's layout dictionary. The stand-in has no viewport entities, so a
-	/// layout has no viewports.
+	/// Layouts live in the named objects dictionary under ACAD_LAYOUT, by name. The stand-in has no
+	/// viewport entities, so a layout has no viewports.
 	/// </summary>
-	public class Layout : DBObject
+	public class Layout : PlotSettings
 	{
-		public Layout() : base(IntPtr.Zero, true)
+		public Layout() : base(false)
 		{
 		}
 
@@ -29,10 +27,11 @@ namespace Teigha.DatabaseServices
 		{
 			get
 			{
-				if (BlockTableRecordId.IsNull)
-					return new Extents3d();
-				var entities = ((BlockTableRecord)BlockTableRecordId.Database.Find(BlockTableRecordId)).Cast<ObjectId>().Select(id => (Entity)id.Database.Find(id)).ToArray();
-				return entities.Length == 0 ? new Extents3d() : Extents3d.Of(entities.SelectMany(e => new[] { e.GeometricExtents.MinPoint, e.GeometricExtents.MaxPoint }));
+				var extents = new Extents3d();
+				if (!BlockTableRecordId.IsNull)
+					foreach (Entity entity in ((BlockTableRecord)BlockTableRecordId.Database.Find(BlockTableRecordId)).Cast<ObjectId>().Select(id => (Entity)id.Database.Find(id)))
+						extents.AddExtents(entity.GeometricExtents);
+				return extents;
 			}
 		}
 
@@ -41,12 +40,11 @@ namespace Teigha.DatabaseServices
 			return new ObjectIdCollection();
 		}
 
-		/// <summary>Puts the layout in the drawing's layout dictionary, showing the block.</summary>
+		/// <summary>Puts the layout in the drawing's layout dictionary under its name, showing the block.</summary>
 		public ObjectId AddToLayoutDictionary(Database database, ObjectId blockTableRecordId)
 		{
 			BlockTableRecordId = blockTableRecordId;
-			var layouts = (DBDictionary)database.Find(database.LayoutDictionaryId);
-			return layouts.SetAt(LayoutName.Length > 0 ? LayoutName : "*Layout" + layouts.Count(), this);
+			return database.Layouts.SetAt(LayoutName, this);
 		}
 	}
 }

@@ -5,15 +5,12 @@ using System.Linq;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>
-	/// Creates, copies, renames, deletes and switches the layouts of the working drawing (those in its
-	/// layout dictionary, by name without regard to case), raising its events around each change.
-	/// The current layout is "Model" while the drawing's TILEMODE is on; switching to another layout
-	/// turns it off. Nothing here is refused, so no change is aborted.
+	/// Acts on the working database's layouts, raising its events around each change. Making a paper
+	/// layout current sets TILEMODE 0, and "Model" sets it back; the stand-in still draws in model space
+	/// (CurrentSpaceId). Nothing here is given up half way, so no abort event is raised.
 	/// </summary>
 	public class LayoutManager
 	{
-		string currentPaperLayout = "Layout1";
-
 		LayoutManager()
 		{
 		}
@@ -27,106 +24,98 @@ namespace Teigha.DatabaseServices
 		public event PlotStyleTableChangedEventHandler PlotStyleTableChanged;
 #pragma warning restore 67
 
-		static Database Database => HostApplicationServices.WorkingDatabase;
+		static Database Working => HostApplicationServices.WorkingDatabase;
 
 		public string CurrentLayout
 		{
-			get => Database == null || Database.TileMode ? "Model" : currentPaperLayout;
+			get => Working.CurrentLayoutName;
 			set
 			{
-				Layout layout = Find(value);
-				Database.TileMode = layout.BlockTableRecordId == ((BlockTable)Database.Find(Database.BlockTableId))[BlockTableRecord.ModelSpace];
-				currentPaperLayout = layout.LayoutName;
+				Layout layout = Working.LayoutOf(value) ?? throw new Runtime.Exception("eKeyNotFound: no layout " + value + ".");
+				Working.TileMode = layout.ModelType;
+				if (!layout.ModelType)
+					Working.currentPaperLayout = layout.LayoutName;
 				LayoutSwitched?.Invoke(this, new LayoutEventArgs());
 			}
 		}
 
-		public int LayoutCount => Layouts().Count();
+		public int LayoutCount => Working.Layouts.Count();
 
 		public ObjectId GetLayoutId(string name)
 		{
-			return Find(name).ObjectId;
+			return Working.LayoutOf(name)?.ObjectId ?? ObjectId.Null;
 		}
 
-		/// <summary>A new layout at the end of the tabs, showing a new paper space block.</summary>
-		public ObjectId CreateLayout(string newName)
+		/// <summary>A new paper layout with a block of its own.</summary>
+		public ObjectId CreateLayout(string newLayoutName)
 		{
-			Layout layout = Add(new Layout { LayoutName = newName, TabOrder = LayoutCount });
+			ObjectId id = Create(newLayoutName);
 			LayoutCreated?.Invoke(this, new LayoutEventArgs());
-			return layout.ObjectId;
+			return id;
 		}
 
-		/// <summary>A copy of the layout and of its block's entities, at the tab given.</summary>
-		public ObjectId CloneLayout(string copyName, string newName, int newTabOrder)
+		/// <summary>A new paper layout with copies of the layout's entities and its settings, at the tab order given.</summary>
+		public ObjectId CloneLayout(string layoutName, string copyName, int layoutTabOrder)
 		{
-			Layout layout = Copy(copyName, newName, newTabOrder);
+			ObjectId id = Clone(layoutName, copyName, layoutTabOrder);
 			LayoutCreated?.Invoke(this, new LayoutEventArgs());
-			return layout.ObjectId;
+			return id;
 		}
 
-		public void CopyLayout(string copyName, string newName)
+		public void CopyLayout(string copyname, string newname)
 		{
+			Layout source = Working.LayoutOf(copyname) ?? throw new Runtime.Exception("eKeyNotFound: no layout " + copyname + ".");
 			LayoutToBeCopied?.Invoke(this, new LayoutEventArgs());
-			Copy(copyName, newName, LayoutCount);
+			Clone(copyname, newname, source.TabOrder + 1);
 			LayoutCopied?.Invoke(this, new LayoutCopiedEventArgs());
 		}
 
 		public void RenameLayout(string oldName, string newName)
 		{
-			Layout layout = Find(oldName);
+			Layout layout = Working.LayoutOf(oldName) ?? throw new Runtime.Exception("eKeyNotFound: no layout " + oldName + ".");
 			LayoutToBeRenamed?.Invoke(this, new LayoutRenamedEventArgs());
+			DBDictionary layouts = Working.Layouts;
+			layouts.Remove(oldName);
+			layouts.SetAt(newName, layout);
 			layout.LayoutName = newName;
+			if (Working.currentPaperLayout == oldName)
+				Working.currentPaperLayout = newName;
 			LayoutRenamed?.Invoke(this, new LayoutRenamedEventArgs());
 		}
 
-		/// <summary>Erases the layout and its block.</summary>
-		public void DeleteLayout(string delName)
+		/// <summary>Removes a paper layout and its block; model space's layout stays.</summary>
+		public void DeleteLayout(string delLayout)
 		{
-			Layout layout = Find(delName);
+			Layout layout = Working.LayoutOf(delLayout) ?? throw new Runtime.Exception("eKeyNotFound: no layout " + delLayout + ".");
+			if (layout.ModelType)
+				throw new Runtime.Exception("eDelUnableToSetCurrent: the model layout cannot be deleted.");
 			LayoutToBeRemoved?.Invoke(this, new LayoutEventArgs());
-			var layouts = (DBDictionary)Database.Find(Database.LayoutDictionaryId);
-			layouts.Remove(layouts.First(entry => entry.Value == layout.ObjectId).Key);
-			Database.Find(layout.BlockTableRecordId).Erase();
+			Working.Layouts.Remove(delLayout);
+			Working.Find(layout.BlockTableRecordId).Erase();
 			layout.Erase();
 			LayoutRemoved?.Invoke(this, new LayoutEventArgs());
 		}
 
-		Layout[] Layouts()
+		static ObjectId Create(string newLayoutName)
 		{
-			return ((DBDictionary)Database.Find(Database.LayoutDictionaryId)).Select(entry => Database.Find(entry.Value)).OfType<Layout>().ToArray();
+			if (Working.LayoutOf(newLayoutName) != null)
+				throw new Runtime.Exception("eDuplicateKey: the layout " + newLayoutName + " is there already.");
+			return Working.AddLayout(newLayoutName, Working.NewPaperSpace(), false);
 		}
 
-		Layout Find(string name)
+		static ObjectId Clone(string layoutName, string copyName, int layoutTabOrder)
 		{
-			Layout layout = Layouts().FirstOrDefault(l => String.Equals(l.LayoutName, name, StringComparison.OrdinalIgnoreCase));
-			if (layout == null)
-				throw new Runtime.Exception(Runtime.ErrorStatus.KeyNotFound);
-			return layout;
-		}
-
-		/// <summary>Puts the layout in the dictionary with a new paper space block of its own.</summary>
-		Layout Add(Layout layout)
-		{
-			var blocks = (BlockTable)Database.Find(Database.BlockTableId);
-			int n = 0;
-			while (blocks.Has(BlockTableRecord.PaperSpace + n))
-				n++;
-			layout.AddToLayoutDictionary(Database, blocks.Add(new BlockTableRecord { Name = BlockTableRecord.PaperSpace + n }));
-			return layout;
-		}
-
-		Layout Copy(string copyName, string newName, int tabOrder)
-		{
-			Layout source = Find(copyName);
-			var copy = new Layout();
-			copy.CopyFrom(source);
-			copy.LayoutName = newName;
-			copy.TabOrder = tabOrder;
-			Add(copy);
-			var block = (BlockTableRecord)Database.Find(copy.BlockTableRecordId);
-			foreach (ObjectId id in (BlockTableRecord)Database.Find(source.BlockTableRecordId))
-				block.AppendEntity((Entity)DwgFile.Copy(Database.Find(id), other => other));
-			return copy;
+			Layout source = Working.LayoutOf(layoutName) ?? throw new Runtime.Exception("eKeyNotFound: no layout " + layoutName + ".");
+			var copy = (Layout)Working.Find(Create(copyName));
+			ObjectId block = copy.BlockTableRecordId;
+			copy.CopyFrom((Runtime.RXObject)source);
+			copy.LayoutName = copyName;
+			copy.ModelType = false;
+			copy.TabOrder = layoutTabOrder;
+			copy.BlockTableRecordId = block;
+			var entities = (BlockTableRecord)Working.Find(source.BlockTableRecordId);
+			Working.DeepCloneObjects(new ObjectIdCollection(entities.Cast<ObjectId>().ToArray()), block, new IdMapping(), false);
+			return copy.ObjectId;
 		}
 	}
 }

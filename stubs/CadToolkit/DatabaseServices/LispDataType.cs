@@ -13,6 +13,8 @@ namespace Teigha.DatabaseServices
 		DottedPair,
 		Nil,
 		T_atom,
-		_3dPoint
+		_3dPoint,
+		Point2d,
+		Point3d
 	}
 }

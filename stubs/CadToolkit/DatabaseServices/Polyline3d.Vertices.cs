@@ -13,6 +13,7 @@ namespace Teigha.DatabaseServices
 	public partial class Polyline3d
 	{
 		readonly List<PolylineVertex3d> detached = new List<PolylineVertex3d>();
+		int insertAt = -1;
 
 		public Polyline3d(Poly3dType type, Point3dCollection vertices, bool closed) : this()
 		{
@@ -38,6 +39,74 @@ namespace Teigha.DatabaseServices
 			foreach (PolylineVertex3d vertex in detached)
 				Take(vertex);
 			detached.Clear();
+		}
+
+		/// <summary>Puts the vertex after the given one; a null id puts it first.</summary>
+		public ObjectId InsertVertexAt(ObjectId indexVertexId, PolylineVertex3d newVertex)
+		{
+			int index = indexVertexId.IsNull ? 0 : vertices.IndexOf(indexVertexId) + 1;
+			if (ObjectId.IsNull)
+			{
+				detached.Insert(System.Math.Min(index, detached.Count), newVertex);
+				return newVertex.ObjectId;
+			}
+			insertAt = index;
+			try
+			{
+				return Take(newVertex);
+			}
+			finally
+			{
+				insertAt = -1;
+			}
+		}
+
+		public override double Area => Segments.Area;
+
+		public double GetParameterAtDistance(double dist)
+		{
+			return ParameterAtDistance(dist);
+		}
+
+		/// <summary>The parameter of the point on the polyline nearest the given one.</summary>
+		public double GetParameterAtPoint(Point3d point)
+		{
+			PolylineSegments segments = Segments;
+			double best = 0, bestDistance = double.MaxValue;
+			for (int i = 0; i < segments.Count; i++)
+			{
+				Vector3d along = segments.End(i) - segments.Start(i);
+				double lengthSquared = along.DotProduct(along);
+				double t = lengthSquared == 0 ? 0 : System.Math.Max(0, System.Math.Min(1, (point - segments.Start(i)).DotProduct(along) / lengthSquared));
+				double distance = (segments.Start(i) + along * t).DistanceTo(point);
+				if (distance < bestDistance)
+				{
+					bestDistance = distance;
+					best = i + t;
+				}
+			}
+			return best;
+		}
+
+		public override void TransformBy(Matrix3d transform)
+		{
+			foreach (PolylineVertex3d vertex in Vertices)
+				vertex.Position = vertex.Position.TransformBy(transform);
+		}
+
+		public void ConvertToPolyType(Poly3dType newVal)
+		{
+			PolyType = newVal;
+		}
+
+		public void SplineFit()
+		{
+			PolyType = Poly3dType.CubicSplinePoly;
+		}
+
+		public void SplineFit(Poly3dType value, int segments)
+		{
+			PolyType = value;
 		}
 
 		public void ReverseCurve()

@@ -98,7 +98,7 @@ namespace Teigha.DatabaseServices
 
 		public BlockTableRecordEnumerator GetEnumerator()
 		{
-			return new BlockTableRecordEnumerator(Entities);
+			return new BlockTableRecordEnumerator(entities);
 		}
 
 		IEnumerator<ObjectId> IEnumerable<ObjectId>.GetEnumerator()

@@ -1,5 +1,4 @@
-// Stands in for the toolkit's transaction manager (Teigha.DatabaseServices.TransactionManager): what its open transactions hold, and open-close transactions.
-using System.Linq;
+// Stands in for the toolkit's transaction manager (Teigha.DatabaseServices.TransactionManager): what its open transactions hold, nesting, and graphics.
 using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
@@ -11,7 +10,7 @@ namespace Teigha.DatabaseServices
 		{
 			var all = new DBObjectCollection();
 			foreach (Transaction transaction in open)
-				foreach (DBObject obj in transaction.GetAllObjects())
+				foreach (DBObject obj in transaction.objects)
 					all.Add(obj);
 			return all;
 		}
@@ -22,19 +21,8 @@ namespace Teigha.DatabaseServices
 			return open.Contains(transaction) && TopTransaction != transaction;
 		}
 
-		internal bool Holds(DBObject obj)
-		{
-			return open.Any(transaction => transaction.Holds(obj));
-		}
-
 		/// <summary>The innermost open transaction; without one, opening through the manager is refused.</summary>
 		internal Transaction Top => TopTransaction ?? throw new Runtime.Exception(ErrorStatus.NoActiveTransactions);
-
-		/// <summary>A transaction of its own, outside this manager's nesting.</summary>
-		public OpenCloseTransaction StartOpenCloseTransaction()
-		{
-			return new OpenCloseTransaction();
-		}
 
 		/// <summary>The stand-in draws nothing, so it has no graphics to flush.</summary>
 		public void QueueForGraphicsFlush()

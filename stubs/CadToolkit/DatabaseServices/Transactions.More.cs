@@ -3,7 +3,7 @@ namespace Teigha.DatabaseServices
 {
 	public partial class TransactionManager
 	{
-		/// <summary>Opens through the innermost open transaction.</summary>
+		/// <summary>Opens through the innermost open transaction; without one, it is refused.</summary>
 		public DBObject GetObject(ObjectId id, OpenMode mode)
 		{
 			return Top.GetObject(id, mode);
@@ -11,19 +11,19 @@ namespace Teigha.DatabaseServices
 
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
 		{
-			return Top.GetObject(id, mode, openErased);
+			return GetObject(id, mode);
 		}
 
-		/// <summary>The object is already in the database (added by its table or block): the innermost open transaction takes it in.</summary>
+		/// <summary>The object is already in the database (added by its table or block); the top transaction takes it.</summary>
 		public void AddNewlyCreatedDBObject(DBObject obj, bool add)
 		{
-			Top.AddNewlyCreatedDBObject(obj, add);
+			TopTransaction?.AddNewlyCreatedDBObject(obj, add);
 		}
 	}
 
 	public partial struct ObjectId
 	{
-		/// <summary>Opens through the innermost open transaction of the object's drawing.</summary>
+		/// <summary>Opens through the innermost open transaction of the object's drawing; without one, it is refused.</summary>
 		public DBObject GetObject(OpenMode mode)
 		{
 			return Database.TransactionManager.Top.GetObject(this, mode);

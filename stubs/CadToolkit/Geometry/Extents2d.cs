@@ -1,4 +1,4 @@
-// Stands in for the toolkit's 2D extents (Teigha.Geometry.Extents2d): the box between two corners.
+// Stands in for the drawing toolkit's 2D extents (Teigha.Geometry.Extents2d): the corners of a box.
 namespace Teigha.Geometry
 {
 	public struct Extents2d

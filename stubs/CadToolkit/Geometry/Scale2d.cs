@@ -6,6 +6,10 @@ namespace Teigha.Geometry
 {
 	public struct Scale2d
 	{
+		public Scale2d(double factor) : this(factor, factor)
+		{
+		}
+
 		public Scale2d(double factorX, double factorY)
 		{
 			X = factorX;
