@@ -165,5 +165,20 @@ namespace Tests
             Assert.Equal(passed + 1, TestCore.testsPassed);
             Assert.Contains("PolylineTestFile_", output);
         }
+
+        [Fact]
+        public void SubentityPathTestFailsForWantOfSubentitiesAndIsCounted()
+        {
+            int failed = TestCore.testsFailed;
+
+            string output = DoTests("SubentityPathTest", NewFolder(), NewFolder());
+
+            // The stand-in's solids have no faces, so no path is found under the graphics marker and the
+            // test's first read of one fails.
+            Assert.DoesNotContain("Could not find MethodInfo", output);
+            Assert.Contains("Index was outside the bounds of the array", output);
+            Assert.Contains("FAILED", output);
+            Assert.Equal(failed + 1, TestCore.testsFailed);
+        }
     }
 }
