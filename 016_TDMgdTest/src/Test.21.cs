@@ -7,7 +7,6 @@ using Teigha.GraphicsInterface;
 using Teigha.DatabaseServices;
 using Teigha.GraphicsSystem;
 using Teigha.LayerManager;
-using Teigha.Runtime.SystemObjects;
 
 namespace TD_MgdTest
 {
@@ -640,7 +639,7 @@ namespace TD_MgdTest
     {
       // The grip point module is loaded before the drawing is opened, so the polyline grip calls
       // below can use it.
-      DynamicLinker.LoadApp("GripPoints", false, false);
+      SystemObjects.DynamicLinker.LoadApp("GripPoints", false, false);
 
       String filename = this.GetFileForRead("PlineArcs.dwg");
 

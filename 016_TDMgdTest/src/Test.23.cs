@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using Teigha.Core;
 using Teigha.Colors;
 using Teigha.Runtime;
 using Teigha.Geometry;
@@ -13,10 +12,8 @@ using System.IO.Packaging;
 using Teigha.GraphicsInterface;
 using Teigha.GraphicsSystem;
 using Teigha.ModelerGeometry;
-using Teigha.UnitTestUtils;
 using System.Drawing;
-using TD_Db;
-using Utility = TD_Db.Utility;
+using Polyline = Teigha.DatabaseServices.Polyline;
 
 namespace TD_MgdTest
 {

@@ -29,7 +29,7 @@ namespace Teigha.DatabaseServices
 		AnnotativeStates annotative = AnnotativeStates.False;
 
 		/// <summary>Making an entity in a drawing annotative gives it the drawing's current annotation scale.</summary>
-		public AnnotativeStates Annotative
+		public override AnnotativeStates Annotative
 		{
 			get => annotative;
 			set

@@ -3,7 +3,7 @@ namespace Teigha.DatabaseServices
 {
 	public abstract partial class DBObject
 	{
-		public AnnotativeStates Annotative { get; set; } = AnnotativeStates.NotApplicable;
+		public virtual AnnotativeStates Annotative { get; set; } = AnnotativeStates.NotApplicable;
 
 		/// <summary>The new object takes this one's place in the drawing: its id, handle and owner; this one leaves the drawing.</summary>
 		public void HandOverTo(DBObject newObject, bool keepXData, bool keepExtensionDictionary)

@@ -5,10 +5,10 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>
-	/// Layouts live in the named objects dictionary under ACAD_LAYOUT, by name. The stand-in has no
-	/// viewport entities, so a layout has no viewports.
+	/// Layouts live in the named objects dictionary under ACAD_LAYOUT, by name. Nothing is shown, so no
+	/// viewport of a layout is current.
 	/// </summary>
-	public class Layout : PlotSettings
+	public partial class Layout : PlotSettings
 	{
 		public Layout() : base(false)
 		{
@@ -33,11 +33,6 @@ namespace Teigha.DatabaseServices
 						extents.AddExtents(entity.GeometricExtents);
 				return extents;
 			}
-		}
-
-		public ObjectIdCollection GetViewports()
-		{
-			return new ObjectIdCollection();
 		}
 
 		/// <summary>Puts the layout in the drawing's layout dictionary under its name, showing the block.</summary>

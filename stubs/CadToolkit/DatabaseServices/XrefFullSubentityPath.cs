@@ -21,6 +21,27 @@ namespace Teigha.DatabaseServices
 			return objectIds.ToArray();
 		}
 
+		/// <summary>Writes the path to the filer: the number of objects, each id, then the subentity's kind and index.</summary>
+		public void DwgOut(DwgFiler filer)
+		{
+			filer.WriteInt32(objectIds.Count);
+			foreach (ObjectId id in objectIds)
+				filer.WriteSoftPointerId(id);
+			filer.WriteInt32((int)SubentId.Type);
+			filer.WriteInt64(SubentId.IndexPtr.ToInt64());
+		}
+
+		/// <summary>Reads the path back as DwgOut writes it.</summary>
+		public void DwgIn(DwgFiler filer)
+		{
+			int count = filer.ReadInt32();
+			objectIds.Clear();
+			for (int i = 0; i < count; i++)
+				objectIds.Add(filer.ReadSoftPointerId());
+			var type = (SubentityType)filer.ReadInt32();
+			SubentId = new SubentityId(type, filer.ReadInt64());
+		}
+
 		/// <summary>The handles of the objects of the path.</summary>
 		public Handle[] XrefObjHandles()
 		{

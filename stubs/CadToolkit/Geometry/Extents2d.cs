@@ -9,6 +9,10 @@ namespace Teigha.Geometry
 			MaxPoint = max;
 		}
 
+		public Extents2d(double minX, double minY, double maxX, double maxY) : this(new Point2d(minX, minY), new Point2d(maxX, maxY))
+		{
+		}
+
 		public Point2d MinPoint { get; }
 		public Point2d MaxPoint { get; }
 

@@ -10,8 +10,15 @@ namespace Teigha.Runtime
 		InvalidAxis,
 		NoActiveTransactions,
 		NotInDatabase,
+		LockViolation,
+		NullObjectId,
+		NameTooLong,
+		NotApplicable,
+		DuplicateKey,
 		KeyNotFound,
-		MustBeNonNegative,
-		MustBePositive
+		InvalidExpression,
+		ModuleNotLoaded,
+		FileNotFound,
+		InvalidObjectId
 	}
 }
