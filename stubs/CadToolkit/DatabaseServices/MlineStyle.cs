@@ -5,12 +5,12 @@ using Teigha.Colors;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>A multiline style: its elements (lines at offsets), end caps and fill. A new or reset style is the standard one, with lines at 0.5 and -0.5.</summary>
+	/// <summary>A multiline style: its elements (lines at offsets), end caps and fill. A new style has square angles, no caps or fill and no elements; a reset one is the standard style, with lines at 0.5 and -0.5.</summary>
 	public class MlineStyle : DBObject
 	{
 		public MlineStyle() : base(IntPtr.Zero, true)
 		{
-			Reset();
+			Defaults();
 		}
 
 		public string Name { get; set; } = "";
@@ -56,14 +56,19 @@ namespace Teigha.DatabaseServices
 		/// <summary>Back to the standard style: square angles, no caps or fill, lines at 0.5 and -0.5 by layer.</summary>
 		public void Reset()
 		{
+			Defaults();
+			Color byLayer = Color.FromColorIndex(ColorMethod.ByLayer, 256);
+			Elements.elements.Add(new MlineStyleElement(0.5, byLayer, ObjectId.Null));
+			Elements.elements.Add(new MlineStyleElement(-0.5, byLayer, ObjectId.Null));
+		}
+
+		void Defaults()
+		{
 			Description = "";
 			StartAngle = EndAngle = Math.PI / 2;
 			ShowMiters = StartSquareCap = EndSquareCap = StartInnerArcs = EndInnerArcs = StartRoundCap = EndRoundCap = Filled = false;
 			FillColor = Color.FromColorIndex(ColorMethod.ByLayer, 256);
 			Elements.elements.Clear();
-			Color byLayer = Color.FromColorIndex(ColorMethod.ByLayer, 256);
-			Elements.elements.Add(new MlineStyleElement(0.5, byLayer, ObjectId.Null));
-			Elements.elements.Add(new MlineStyleElement(-0.5, byLayer, ObjectId.Null));
 		}
 	}
 }
