@@ -22,12 +22,7 @@ namespace Teigha.DatabaseServices
 
 		public Ellipse(Point3d center, Vector3d unitNormal, Vector3d majorAxis, double radiusRatio, double startAngle, double endAngle) : this()
 		{
-			Center = center;
-			Normal = unitNormal;
-			MajorAxis = majorAxis;
-			RadiusRatio = radiusRatio;
-			StartAngle = startAngle;
-			EndAngle = endAngle;
+			Set(center, unitNormal, majorAxis, radiusRatio, startAngle, endAngle);
 		}
 
 		public Point3d Center { get; set; }
