@@ -165,6 +165,21 @@ namespace Tests
         }
 
         [Fact]
+        public void LayoutTestPassesHearingTheLayoutManagersEventsInOrder()
+        {
+            int passed = TestCore.testsPassed;
+
+            string output = DoTests("LayoutTest", NewFolder(), NewFolder());
+
+            Assert.Contains("SUCCESS", output);
+            Assert.Equal(passed + 1, TestCore.testsPassed);
+            // LayoutCreated is heard once for each layout made in the first pass and twice in the second
+            // (it is subscribed twice); the copy, rename and delete of the second pass follow.
+            string[] heard = output.Replace("\r", "").Split('\n').Where(line => line.StartsWith("Layout") && !line.Contains(" ")).ToArray();
+            Assert.Equal(Enumerable.Repeat("LayoutCreated", 6).Concat(new[] { "LayoutToBeCopied", "LayoutCopied", "LayoutToBeRenamed", "LayoutRenamed", "LayoutToBeRemoved", "LayoutRemoved" }), heard);
+        }
+
+        [Fact]
         public void PolylineTestOfClassTestPassesAndSavesItsDrawing()
         {
             int passed = TestCore.testsPassed;
@@ -176,6 +191,21 @@ namespace Tests
             Assert.Contains("SUCCESS", output);
             Assert.Equal(passed + 1, TestCore.testsPassed);
             Assert.Contains("PolylineTestFile_", output);
+        }
+
+        [Fact]
+        public void SubentityPathTestFailsForWantOfSubentitiesAndIsCounted()
+        {
+            int failed = TestCore.testsFailed;
+
+            string output = DoTests("SubentityPathTest", NewFolder(), NewFolder());
+
+            // The stand-in's solids have no faces, so no path is found under the graphics marker and the
+            // test's first read of one fails.
+            Assert.DoesNotContain("Could not find MethodInfo", output);
+            Assert.Contains("Index was outside the bounds of the array", output);
+            Assert.Contains("FAILED", output);
+            Assert.Equal(failed + 1, TestCore.testsFailed);
         }
 
         [Fact]

@@ -40,10 +40,5 @@ namespace Teigha.DatabaseServices
 			TextStyleId = attributeDefinition.TextStyleId;
 			Position = attributeDefinition.Position.TransformBy(blockTransform);
 		}
-
-		/// <summary>Text is not laid out in the stand-in, so there is no alignment to work out.</summary>
-		public void AdjustAlignment(Database database)
-		{
-		}
 	}
 }

@@ -15,7 +15,12 @@ namespace Teigha.DatabaseServices
 		/// <summary>The same dictionary: the stand-in keeps no erased entries in it.</summary>
 		public DBDictionary IncludingErased => this;
 
-		public DBObject this[string key] => Database.Find(GetAt(key));
+		/// <summary>The object under the name; setting puts the object under it (see SetAt).</summary>
+		public DBObject this[string key]
+		{
+			get => Database.Find(GetAt(key));
+			set => SetAt(key, value);
+		}
 
 		public bool Contains(ObjectId id)
 		{

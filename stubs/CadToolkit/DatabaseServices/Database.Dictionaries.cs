@@ -1,4 +1,4 @@
-// Stands in for the toolkit's database (Teigha.DatabaseServices.Database): the dictionaries of styles in the named objects dictionary.
+// Stands in for the toolkit's database (Teigha.DatabaseServices.Database): the dictionaries of styles and of groups in the named objects dictionary.
 namespace Teigha.DatabaseServices
 {
 	public partial class Database

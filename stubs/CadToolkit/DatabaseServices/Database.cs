@@ -27,7 +27,7 @@ namespace Teigha.DatabaseServices
 		ForNotify
 	}
 
-	public struct Handle
+	public partial struct Handle
 	{
 		public Handle(long value)
 		{

@@ -1,10 +1,8 @@
-// Stands in for the toolkit's dimension (Teigha.DatabaseServices.Dimension): its style and its arrow blocks by id.
+// Stands in for the toolkit's dimension (Teigha.DatabaseServices.Dimension): its arrow blocks by id.
 namespace Teigha.DatabaseServices
 {
 	public abstract partial class Dimension
 	{
-		public ObjectId DimensionStyle { get; set; }
-
 		/// <summary>The arrow blocks by id; the names (Dimblks, Dimblk1s, Dimblk2s) are kept on their own.</summary>
 		public ObjectId Dimblk { get; set; }
 		public ObjectId Dimblk1 { get; set; }

@@ -1,10 +1,16 @@
-// Stands in for the toolkit's reference to a point (Teigha.DatabaseServices.PointRef): transforms between model space and a layout's paper space.
+// Stands in for the toolkit's reference of a point to geometry (Teigha.DatabaseServices.PointRef), and its transforms between model space and a layout's paper space.
+using System;
 using Teigha.Geometry;
+using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
 {
-	public static class PointRef
+	public abstract class PointRef : DisposableWrapper
 	{
+		protected PointRef() : base(IntPtr.Zero, true)
+		{
+		}
+
 		/// <summary>From model space to paper space through the viewport: its scale (the stand-in keeps no view centre, so about the origin).</summary>
 		public static Matrix3d MswcsToPswcs(Viewport viewport)
 		{

@@ -3,9 +3,10 @@ namespace Teigha.DatabaseServices
 {
 	public partial class TransactionManager
 	{
+		/// <summary>Opens through the innermost open transaction; without one, it is refused.</summary>
 		public DBObject GetObject(ObjectId id, OpenMode mode)
 		{
-			return Track(id.Database.Find(id));
+			return Top.GetObject(id, mode);
 		}
 
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
@@ -22,9 +23,10 @@ namespace Teigha.DatabaseServices
 
 	public partial struct ObjectId
 	{
+		/// <summary>Opens through the innermost open transaction of the object's drawing; without one, it is refused.</summary>
 		public DBObject GetObject(OpenMode mode)
 		{
-			return Database.TransactionManager.Track(Database.Find(this));
+			return Database.TransactionManager.Top.GetObject(this, mode);
 		}
 
 		public DBObject GetObject(OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)

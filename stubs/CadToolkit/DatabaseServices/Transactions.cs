@@ -41,13 +41,13 @@ namespace Teigha.DatabaseServices
 
 		public DBObject GetObject(ObjectId id, OpenMode mode)
 		{
-			return manager.Track(id.Database.Find(id));
+			return Open(id.Database.Find(id));
 		}
 
 		/// <summary>With openErased, an object erased in this session opens too.</summary>
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
 		{
-			return manager.Track(openErased ? id.Database.FindErased(id) : id.Database.Find(id));
+			return Open(openErased ? id.Database.FindErased(id) : id.Database.Find(id));
 		}
 
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)
@@ -58,12 +58,12 @@ namespace Teigha.DatabaseServices
 
 		public void Commit()
 		{
-			manager.End(this);
+			manager?.End(this);
 		}
 
 		protected override void Dispose(bool disposing)
 		{
-			manager.End(this);
+			manager?.End(this);
 		}
 	}
 }

@@ -1,22 +1,15 @@
-// Stands in for the toolkit's named view (Teigha.DatabaseServices.ViewTableRecord): the centre, size and direction of what a view shows, its background and visual style.
-using System;
-using Teigha.Geometry;
+// Stands in for the toolkit's named view (Teigha.DatabaseServices.ViewTableRecord): whether it is of paper space and tied to its coordinate system, its background, visual style and preview.
+using System.Drawing;
 
 namespace Teigha.DatabaseServices
 {
-	public class ViewTableRecord : SymbolTableRecord
+	/// <summary>A named view (its centre, size and direction are those of every view record). The stand-in renders nothing, so a view has no preview image unless one is set.</summary>
+	public class ViewTableRecord : AbstractViewTableRecord
 	{
-		public ViewTableRecord() : base(IntPtr.Zero, true)
-		{
-		}
-
-		public Point2d CenterPoint { get; set; }
-		public double Width { get; set; }
-		public double Height { get; set; }
-		public Vector3d ViewDirection { get; set; } = Vector3d.ZAxis;
 		public bool IsPaperspaceView { get; set; }
 		public bool IsUcsAssociatedToView { get; set; }
 		public ObjectId Background { get; set; }
 		public ObjectId VisualStyleId { get; set; }
+		public Bitmap Thumbnail { get; set; }
 	}
 }
