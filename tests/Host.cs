@@ -16,12 +16,18 @@ namespace Tests
     {
         public static string Run(string input, Action<Form> answer, params string[] args)
         {
+            return Run(new StringReader(input), answer, args);
+        }
+
+        /// <summary>As above, reading the typed input from the reader (on the host's thread, as the host asks for it).</summary>
+        public static string Run(TextReader input, Action<Form> answer, params string[] args)
+        {
             var output = new StringWriter();
             var thread = new Thread(() =>
             {
                 TextReader oldIn = Console.In;
                 TextWriter oldOut = Console.Out;
-                Console.SetIn(new StringReader(input));
+                Console.SetIn(input);
                 Console.SetOut(output);
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (s, e) =>

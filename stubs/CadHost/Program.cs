@@ -23,6 +23,8 @@ namespace IntelliCAD
 			if (drawing != null)
 				database.ReadDwgFile(drawing, FileShare.Read, true, "");
 			ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument = new Document(database);
+			HostApplicationServices.Current = new HostServices();
+			HostApplicationServices.WorkingDatabase = database;
 
 			var commands = new CommandTable();
 			foreach (string plugin in args.Where(arg => arg != drawing))
@@ -31,6 +33,7 @@ namespace IntelliCAD
 			while ((line = CommandLine.Read("\nCommand: ")) != null)
 				commands.Run(line.Trim());
 			commands.Terminate();
+			Windows.PaletteSet.CloseAll();
 			return 0;
 		}
 	}

@@ -1,4 +1,5 @@
 using IntelliCAD.ApplicationServices;
+using Core = IntelliCAD.ApplicationServices.Core;
 using System;
 using System.Linq;
 using System.Windows.Forms;

@@ -3,7 +3,7 @@ using System;
 
 namespace IntelliCAD.ApplicationServices.Core
 {
-	public static class Application
+	public static partial class Application
 	{
 		public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
 

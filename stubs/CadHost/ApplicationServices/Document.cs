@@ -4,7 +4,7 @@ using Teigha.DatabaseServices;
 
 namespace IntelliCAD.ApplicationServices
 {
-	public class Document
+	public partial class Document
 	{
 		internal Document(Database database)
 		{

@@ -1,7 +1,7 @@
 // Stands in for the CAD application's documents (IntelliCAD.ApplicationServices.DocumentCollection): the console host has one.
 namespace IntelliCAD.ApplicationServices
 {
-	public class DocumentCollection
+	public partial class DocumentCollection
 	{
 		internal DocumentCollection()
 		{

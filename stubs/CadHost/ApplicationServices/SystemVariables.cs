@@ -16,6 +16,8 @@ namespace IntelliCAD.ApplicationServices
 			{ "_PRODUCT", "CMS IntelliCAD" },
 			{ "ICADVER", "14.0" },
 			{ "LUPREC", (short)4 },
+			{ "CMLEADERSTYLE", "Standard" },
+			{ "eToolBoxState", (short)1 },
 		};
 	}
 }

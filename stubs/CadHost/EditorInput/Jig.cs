@@ -17,7 +17,7 @@ namespace IntelliCAD.EditorInput
 		Accept3dCoordinates = 1
 	}
 
-	public abstract class Jig
+	public abstract partial class Jig
 	{
 		protected abstract SamplerStatus Sampler(JigPrompts prompts);
 	}

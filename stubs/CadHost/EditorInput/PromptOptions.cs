@@ -42,7 +42,7 @@ namespace IntelliCAD.EditorInput
 		}
 	}
 
-	public abstract class PromptResult
+	public class PromptResult
 	{
 		internal PromptResult(PromptStatus status, string stringResult)
 		{

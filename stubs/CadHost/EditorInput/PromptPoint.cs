@@ -54,5 +54,10 @@ namespace IntelliCAD.EditorInput
 				WriteMessage("\nPoint or option keyword required.");
 			}
 		}
+
+		public PromptPointResult GetPoint(string message)
+		{
+			return GetPoint(new PromptPointOptions(message));
+		}
 	}
 }

@@ -21,7 +21,7 @@ namespace IntelliCAD.EditorInput
 			return (TypedValue[])values.Clone();
 		}
 
-		/// <summary>Whether the object passes every value: code 0 lists DXF names split by commas, with * and ? as wildcards.</summary>
+		/// <summary>Whether the object passes every value: code 0 lists DXF names split by commas, with * and ? as wildcards; code 1001 names an application the object has extended data of.</summary>
 		internal bool Matches(DBObject obj)
 		{
 			foreach (TypedValue value in values)
@@ -29,6 +29,10 @@ namespace IntelliCAD.EditorInput
 				{
 					case 0:
 						if (!Like(RXObject.GetClass(obj.GetType()).DxfName, (string)value.Value))
+							return false;
+						break;
+					case 1001:
+						if (obj.GetXDataForApplication((string)value.Value) == null)
 							return false;
 						break;
 					default:

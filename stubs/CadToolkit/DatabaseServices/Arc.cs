@@ -8,7 +8,7 @@ namespace Teigha.DatabaseServices
 	/// An arc about Center, counter-clockwise about Normal from StartAngle to EndAngle (angles from the X
 	/// axis of its plane). The parameter is the angle, from StartAngle on.
 	/// </summary>
-	public class Arc : Curve
+	public partial class Arc : Curve
 	{
 		public Arc() : base(IntPtr.Zero, true)
 		{

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Teigha.DatabaseServices
 {
-	public class DBDictionary : DBObject
+	public partial class DBDictionary : DBObject
 	{
 		readonly Dictionary<string, ObjectId> entries = new Dictionary<string, ObjectId>(StringComparer.OrdinalIgnoreCase);
 

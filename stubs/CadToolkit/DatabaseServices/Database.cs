@@ -32,6 +32,26 @@ namespace Teigha.DatabaseServices
 		{
 			return Value.ToString("X");
 		}
+
+		public static bool operator ==(Handle a, Handle b)
+		{
+			return a.Value == b.Value;
+		}
+
+		public static bool operator !=(Handle a, Handle b)
+		{
+			return a.Value != b.Value;
+		}
+
+		public override bool Equals(object obj)
+		{
+			return obj is Handle other && other.Value == Value;
+		}
+
+		public override int GetHashCode()
+		{
+			return Value.GetHashCode();
+		}
 	}
 
 	/// <summary>An object's identity: its database and its handle.</summary>
@@ -74,11 +94,13 @@ namespace Teigha.DatabaseServices
 			linetypes.Add(new LinetypeTableRecord { Name = "ByBlock" });
 			linetypes.Add(new LinetypeTableRecord { Name = "ByLayer" });
 			ObjectId continuous = linetypes.Add(new LinetypeTableRecord { Name = "Continuous", AsciiDescription = "Solid line" });
-			AddTable(new TextStyleTable()).Add(new TextStyleTableRecord { Name = "Standard", FileName = "txt" });
+			Textstyle = AddTable(new TextStyleTable()).Add(new TextStyleTableRecord { Name = "Standard", FileName = "txt" });
 			Clayer = AddTable(new LayerTable()).Add(new LayerTableRecord { Name = "0", Color = Color.FromColorIndex(ColorMethod.ByAci, 7), LinetypeObjectId = continuous });
 			var blocks = AddTable(new BlockTable());
 			blocks.Add(new BlockTableRecord { Name = BlockTableRecord.ModelSpace });
 			blocks.Add(new BlockTableRecord { Name = BlockTableRecord.PaperSpace });
+			AddTable(new RegAppTable()).Add(new RegAppTableRecord { Name = "ACAD" });
+			Dimstyle = AddTable(new DimStyleTable()).Add(new DimStyleTableRecord { Name = "Standard" });
 		}
 
 		public TransactionManager TransactionManager { get; }
@@ -102,11 +124,13 @@ namespace Teigha.DatabaseServices
 			tables.Clear();
 			nextHandle = 1;
 			OriginalFileVersion = DwgFile.Read(this, fileName);
+			Filename = fileName;
 		}
 
 		public void SaveAs(string fileName, DwgVersion version)
 		{
 			DwgFile.Write(this, fileName, version);
+			Filename = fileName;
 		}
 
 		internal IEnumerable<DBObject> Objects => objects.Values;
@@ -130,6 +154,7 @@ namespace Teigha.DatabaseServices
 			obj.ObjectId = new ObjectId(this, handle);
 			obj.OwnerId = owner;
 			objects[handle] = obj;
+			TransactionManager.TopTransaction?.Added.Add(obj);
 			if (obj is SymbolTable)
 				tables[obj.GetType()] = obj.ObjectId;
 			return obj.ObjectId;
@@ -180,5 +205,16 @@ namespace Teigha.DatabaseServices
 
 		public abstract string Product { get; }
 		public abstract string VersionString { get; }
+
+		/// <summary>The file's full path: as named (from the current folder), else beside the database's drawing.</summary>
+		public virtual string FindFile(string fileName, Database database, FindFileHint hint)
+		{
+			if (File.Exists(fileName))
+				return Path.GetFullPath(fileName);
+			string folder = database?.Filename == null ? null : Path.GetDirectoryName(Path.GetFullPath(database.Filename));
+			if (folder != null && File.Exists(Path.Combine(folder, fileName)))
+				return Path.Combine(folder, fileName);
+			throw new FileNotFoundException("eFileNotFound: " + fileName, fileName);
+		}
 	}
 }

@@ -58,7 +58,7 @@ namespace Teigha.DatabaseServices
 			return (DwgVersion)Enum.Parse(typeof(DwgVersion), magic[1]);
 		}
 
-		static IEnumerable<PropertyInfo> Saved(Type type)
+		internal static IEnumerable<PropertyInfo> Saved(Type type)
 		{
 			return type.GetProperties(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Where(p =>
 				p.CanRead && (p.GetSetMethod() != null || p.IsDefined(typeof(SavedAttribute), true)) && p.GetIndexParameters().Length == 0 &&

@@ -3,6 +3,7 @@ namespace Teigha.DatabaseServices
 {
 	public enum DxfCode
 	{
-		Start = 0
+		Start = 0,
+		ExtendedDataRegAppName = 1001
 	}
 }

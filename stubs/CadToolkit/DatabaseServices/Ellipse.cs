@@ -9,7 +9,7 @@ namespace Teigha.DatabaseServices
 	/// radius and direction, and RadiusRatio as minor over major radius. StartAngle and EndAngle are
 	/// angles from the major axis; the parameter t gives the point Center + MajorAxis cos t + MinorAxis sin t.
 	/// </summary>
-	public class Ellipse : Curve
+	public partial class Ellipse : Curve
 	{
 		public Ellipse() : base(IntPtr.Zero, true)
 		{

@@ -24,7 +24,7 @@ namespace Teigha.DatabaseServices
 		}
 	}
 
-	public class Line : Curve
+	public partial class Line : Curve
 	{
 		public Line() : base(IntPtr.Zero, true)
 		{
@@ -61,7 +61,7 @@ namespace Teigha.DatabaseServices
 		public double Circumference => 2 * Math.PI * Radius;
 	}
 
-	public class DBText : Entity
+	public partial class DBText : Entity
 	{
 		public DBText() : base(IntPtr.Zero, true)
 		{

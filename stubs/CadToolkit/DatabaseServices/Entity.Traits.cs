@@ -5,7 +5,11 @@ namespace Teigha.DatabaseServices
 {
 	public abstract partial class Entity
 	{
-		public int ColorIndex => Color.ColorIndex;
+		public int ColorIndex
+		{
+			get => Color.ColorIndex;
+			set => Color = Color.FromColorIndex(value == 0 ? ColorMethod.ByBlock : value == 256 ? ColorMethod.ByLayer : ColorMethod.ByAci, (short)value);
+		}
 		public Transparency Transparency { get; set; }
 	}
 }

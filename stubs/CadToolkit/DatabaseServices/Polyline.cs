@@ -15,7 +15,7 @@ namespace Teigha.DatabaseServices
 	}
 
 	/// <summary>A polyline in the XY plane: vertices with bulges and widths (see PolylineSegments).</summary>
-	public class Polyline : Curve
+	public partial class Polyline : Curve
 	{
 		readonly List<(Point2d Point, double Bulge, double StartWidth, double EndWidth)> vertices = new List<(Point2d, double, double, double)>();
 

@@ -5,7 +5,7 @@ using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
 {
-	public class ResultBuffer : DisposableWrapper
+	public partial class ResultBuffer : DisposableWrapper
 	{
 		readonly List<TypedValue> values;
 

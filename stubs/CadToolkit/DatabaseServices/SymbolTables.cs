@@ -8,7 +8,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A table of named records, in the order they were added; names match without regard to case.</summary>
-	public abstract class SymbolTable : DBObject, IEnumerable<ObjectId>
+	public abstract partial class SymbolTable : DBObject, IEnumerable<ObjectId>
 	{
 		readonly List<ObjectId> records = new List<ObjectId>();
 

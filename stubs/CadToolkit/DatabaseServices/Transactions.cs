@@ -15,6 +15,12 @@ namespace Teigha.DatabaseServices
 
 		public Transaction TopTransaction => open.Count == 0 ? null : open[open.Count - 1];
 
+		/// <summary>The stand-in's transactions all hand back the objects themselves: this one is as any other.</summary>
+		public Transaction StartOpenCloseTransaction()
+		{
+			return StartTransaction();
+		}
+
 		public Transaction StartTransaction()
 		{
 			var transaction = new Transaction(this);
@@ -28,10 +34,17 @@ namespace Teigha.DatabaseServices
 		}
 	}
 
-	/// <summary>Changes take effect at once; the stand-in keeps no undo, so ending without Commit keeps them too.</summary>
+	/// <summary>
+	/// Changes take effect at once. Ending without Commit takes out the objects added while it was open
+	/// (in it or in the transactions it held); the stand-in keeps no undo, so changes to other objects stay.
+	/// </summary>
 	public class Transaction : DisposableWrapper
 	{
 		readonly TransactionManager manager;
+		bool ended;
+
+		/// <summary>The objects added while this was the innermost transaction, and those of the inner ones it took on at their commit.</summary>
+		internal readonly List<DBObject> Added = new List<DBObject>();
 
 		internal Transaction(TransactionManager manager) : base(IntPtr.Zero, true)
 		{
@@ -43,6 +56,12 @@ namespace Teigha.DatabaseServices
 			return id.Database.Find(id);
 		}
 
+		/// <summary>Erased objects are out of the stand-in's database, so none is opened.</summary>
+		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
+		{
+			return GetObject(id, mode);
+		}
+
 		/// <summary>The object is already in the database (added by its table or block).</summary>
 		public void AddNewlyCreatedDBObject(DBObject obj, bool add)
 		{
@@ -50,12 +69,22 @@ namespace Teigha.DatabaseServices
 
 		public void Commit()
 		{
+			if (ended)
+				return;
+			ended = true;
 			manager.End(this);
+			manager.TopTransaction?.Added.AddRange(Added);
 		}
 
 		protected override void Dispose(bool disposing)
 		{
+			if (ended)
+				return;
+			ended = true;
 			manager.End(this);
+			for (int i = Added.Count - 1; i >= 0; i--)
+				if (!Added[i].IsErased)
+					Added[i].Erase();
 		}
 	}
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace Teigha.DatabaseServices
 {
-	public class Xrecord : DBObject
+	public partial class Xrecord : DBObject
 	{
 		public Xrecord() : base(IntPtr.Zero, true)
 		{

@@ -1,7 +1,7 @@
 // Stands in for the toolkit's 3D transform (Teigha.Geometry.Matrix3d): a 4 by 4 matrix, row by row.
 namespace Teigha.Geometry
 {
-	public struct Matrix3d
+	public partial struct Matrix3d
 	{
 		readonly double[] elements;
 

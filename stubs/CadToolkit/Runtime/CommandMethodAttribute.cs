@@ -12,5 +12,10 @@ namespace Teigha.Runtime
 		}
 
 		public string GlobalName { get; }
+
+		/// <summary>The console host keeps no selection made before a command, so the flags change nothing there.</summary>
+		public CommandMethodAttribute(string globalName, CommandFlags flags) : this(globalName)
+		{
+		}
 	}
 }

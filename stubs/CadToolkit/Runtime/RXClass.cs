@@ -13,6 +13,9 @@ namespace Teigha.Runtime
 			{ typeof(Polyline), "LWPOLYLINE" },
 			{ typeof(Polyline2d), "POLYLINE" },
 			{ typeof(DBText), "TEXT" },
+			{ typeof(MLeader), "MULTILEADER" },
+			{ typeof(Table), "ACAD_TABLE" },
+			{ typeof(AttributeDefinition), "ATTDEF" },
 		};
 
 		readonly Type type;

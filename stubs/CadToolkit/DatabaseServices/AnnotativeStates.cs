@@ -1,0 +1,10 @@
+// Stands in for the toolkit's annotative states (Teigha.DatabaseServices.AnnotativeStates).
+namespace Teigha.DatabaseServices
+{
+	public enum AnnotativeStates
+	{
+		False,
+		True,
+		NotApplicable
+	}
+}

@@ -1,0 +1,19 @@
+// Stands in for the toolkit's text attachment points (Teigha.DatabaseServices.AttachmentPoint).
+namespace Teigha.DatabaseServices
+{
+	public enum AttachmentPoint
+	{
+		TopLeft = 1,
+		TopCenter,
+		TopRight,
+		MiddleLeft,
+		MiddleCenter,
+		MiddleRight,
+		BottomLeft,
+		BottomCenter,
+		BottomRight,
+		BaseLeft,
+		BaseCenter,
+		BaseRight
+	}
+}

@@ -1,0 +1,15 @@
+// Stands in for the toolkit's range of table cells (Teigha.DatabaseServices.CellRange): a table's cells by row and column.
+namespace Teigha.DatabaseServices
+{
+	public class CellRange
+	{
+		readonly Cell[,] cells;
+
+		internal CellRange(Cell[,] cells)
+		{
+			this.cells = cells;
+		}
+
+		public Cell this[int row, int column] => cells[row, column];
+	}
+}

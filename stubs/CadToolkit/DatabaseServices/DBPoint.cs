@@ -1,0 +1,20 @@
+// Stands in for the toolkit's point entity (Teigha.DatabaseServices.DBPoint).
+using System;
+using Teigha.Geometry;
+
+namespace Teigha.DatabaseServices
+{
+	public class DBPoint : Entity
+	{
+		public DBPoint() : base(IntPtr.Zero, true)
+		{
+		}
+
+		public DBPoint(Point3d position) : this()
+		{
+			Position = position;
+		}
+
+		public Point3d Position { get; set; }
+	}
+}

@@ -1,0 +1,99 @@
+// Stands in for the toolkit's multileader (Teigha.DatabaseServices.MLeader): leader lines to a content, here a block with attributes.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Teigha.Geometry;
+
+namespace Teigha.DatabaseServices
+{
+	/// <summary>Leader lines (each from its first vertex, the arrow, to its last) and a block placed at BlockPosition, with the values of its attributes.</summary>
+	public class MLeader : Entity
+	{
+		readonly List<List<Point3d>> leaderLines = new List<List<Point3d>>();
+		readonly Dictionary<long, string> attributes = new Dictionary<long, string>();
+
+		public MLeader() : base(IntPtr.Zero, true)
+		{
+			ContentType = ContentType.MTextContent;
+			Scale = 1;
+		}
+
+		public ContentType ContentType { get; set; }
+		public ObjectId BlockContentId { get; set; }
+		public Point3d BlockPosition { get; set; }
+		public double Scale { get; set; }
+
+		/// <summary>Adds a leader line starting at the point; answers its index.</summary>
+		public int AddLeaderLine(Point3d point)
+		{
+			leaderLines.Add(new List<Point3d> { point });
+			return leaderLines.Count - 1;
+		}
+
+		public void AddLastVertex(int leaderLineIndex, Point3d point)
+		{
+			leaderLines[leaderLineIndex].Add(point);
+		}
+
+		public void SetLastVertex(int leaderLineIndex, Point3d point)
+		{
+			List<Point3d> line = leaderLines[leaderLineIndex];
+			line[line.Count - 1] = point;
+		}
+
+		public Point3d GetFirstVertex(int leaderLineIndex)
+		{
+			return leaderLines[leaderLineIndex][0];
+		}
+
+		public Point3d GetLastVertex(int leaderLineIndex)
+		{
+			return leaderLines[leaderLineIndex].Last();
+		}
+
+		/// <summary>Sets the value of the block attribute that the definition stands for.</summary>
+		public void SetBlockAttribute(ObjectId attDefId, AttributeReference attRef)
+		{
+			attributes[attDefId.Handle.Value] = attRef.TextString;
+		}
+
+		public AttributeReference GetBlockAttribute(ObjectId attDefId)
+		{
+			var definition = (AttributeDefinition)attDefId.Open(OpenMode.ForRead);
+			var attribute = new AttributeReference();
+			attribute.SetAttributeFromBlock(definition, Matrix3d.Displacement(BlockPosition.GetAsVector()));
+			if (attributes.TryGetValue(attDefId.Handle.Value, out string text))
+				attribute.TextString = text;
+			return attribute;
+		}
+
+		/// <summary>The leader lines in the drawing file: x,y,z per vertex split by ';', lines by '|'.</summary>
+		[Saved]
+		internal string LeaderLines
+		{
+			get => String.Join("|", leaderLines.Select(line => SavedAttribute.Join(line.Select(p => new[] { p.X, p.Y, p.Z }))));
+			set
+			{
+				leaderLines.Clear();
+				foreach (string line in value.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+					leaderLines.Add(SavedAttribute.Split(line).Select(n => new Point3d(n[0], n[1], n[2])).ToList());
+			}
+		}
+
+		/// <summary>The attribute values in the drawing file: definition handle=value, one a line.</summary>
+		[Saved]
+		internal string BlockAttributes
+		{
+			get => String.Join("\n", attributes.Select(a => a.Key.ToString("X") + "=" + a.Value));
+			set
+			{
+				attributes.Clear();
+				foreach (string line in value.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
+				{
+					int equals = line.IndexOf('=');
+					attributes[Convert.ToInt64(line.Substring(0, equals), 16)] = line.Substring(equals + 1);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,12 @@
+// Stands in for the toolkit's registered application table (Teigha.DatabaseServices.RegAppTable).
+using System;
+
+namespace Teigha.DatabaseServices
+{
+	public sealed class RegAppTable : SymbolTable
+	{
+		public RegAppTable() : base(IntPtr.Zero, true)
+		{
+		}
+	}
+}

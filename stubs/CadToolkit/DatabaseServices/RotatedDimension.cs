@@ -1,0 +1,27 @@
+// Stands in for the toolkit's rotated (linear) dimension (Teigha.DatabaseServices.RotatedDimension).
+using System;
+using Teigha.Geometry;
+
+namespace Teigha.DatabaseServices
+{
+	/// <summary>Measures the distance between its two points along the direction at Rotation (from the X axis).</summary>
+	public class RotatedDimension : Dimension
+	{
+		public Point3d XLine1Point { get; set; }
+		public Point3d XLine2Point { get; set; }
+		public Point3d DimLinePoint { get; set; }
+		public double Rotation { get; set; }
+
+		public override double Measurement => Math.Abs((XLine2Point - XLine1Point).Dot(new Vector3d(Math.Cos(Rotation), Math.Sin(Rotation), 0)));
+
+		/// <summary>Moves the points; the rotation turns with the transformed X axis.</summary>
+		public override void TransformBy(Matrix3d transform)
+		{
+			XLine1Point = XLine1Point.TransformBy(transform);
+			XLine2Point = XLine2Point.TransformBy(transform);
+			DimLinePoint = DimLinePoint.TransformBy(transform);
+			Vector3d xAxis = new Vector3d(1, 0, 0).TransformBy(transform);
+			Rotation += Math.Atan2(xAxis.Y, xAxis.X);
+		}
+	}
+}
