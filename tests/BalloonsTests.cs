@@ -128,6 +128,7 @@ namespace Tests
             public override string ReadLine() => steps.Count == 0 ? null : steps.Dequeue()();
         }
 
+        /// <summary>The palette's window (it lives on the host's palette thread).</summary>
         static Form Palette => Application.OpenForms.OfType<Form>().SingleOrDefault(form => form.Text == "EtoolBox Palette");
 
         static object SystemVariable(string name) => AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "CadHost")
@@ -150,14 +151,15 @@ namespace Tests
                 look(() => Palette?.Visible == true ? "" : "EtoolBox"),
                 () =>
                 {
-                    ((Button)Palette.Controls.Find("DivideCurveBt", true).Single()).PerformClick();
+                    var divide = (Button)Palette.Controls.Find("DivideCurveBt", true).Single();
+                    divide.Invoke((Action)divide.PerformClick);
                     return "";
                 },
                 () => "L",
                 () => "3",
                 look(() =>
                 {
-                    Palette.Close();
+                    Palette.Invoke((Action)Palette.Close);
                     return "";
                 }),
                 look(() => "")), form => { }, drawing, Plugin);

@@ -109,7 +109,7 @@ namespace Tests
                         // The refusal is a modal message box: read its caption and close it.
                         timer.Tick += (s, e) =>
                         {
-                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
+                            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Modal);
                             if (box != null)
                             {
                                 caption = box.Text;

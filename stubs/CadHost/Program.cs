@@ -21,10 +21,10 @@ namespace IntelliCAD
 			string drawing = args.FirstOrDefault(arg => !arg.EndsWith(".dll", StringComparison.OrdinalIgnoreCase));
 			var database = new Database(drawing == null, false);
 			if (drawing != null)
-				database.ReadDwgFile(drawing, FileShare.Read, true, "");
+				database.ReadDwgFile(Path.GetFullPath(drawing), FileShare.Read, true, "");
+			ApplicationServices.Core.Application.DocumentManager.Close();
 			ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument = new Document(database);
-			HostApplicationServices.Current = new HostServices();
-			HostApplicationServices.WorkingDatabase = database;
+			HostApplicationServices.Current = new DatabaseServices.HostServices();
 
 			var commands = new CommandTable();
 			foreach (string plugin in args.Where(arg => arg != drawing))
@@ -33,7 +33,6 @@ namespace IntelliCAD
 			while ((line = CommandLine.Read("\nCommand: ")) != null)
 				commands.Run(line.Trim());
 			commands.Terminate();
-			Windows.PaletteSet.CloseAll();
 			return 0;
 		}
 	}

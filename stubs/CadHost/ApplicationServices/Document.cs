@@ -10,9 +10,13 @@ namespace IntelliCAD.ApplicationServices
 		{
 			Database = database;
 			Editor = new Editor(this);
+			Window = new Windows.Window(Name);
 		}
 
 		public Database Database { get; }
 		public Editor Editor { get; }
+
+		/// <summary>The drawing's own transactions.</summary>
+		public TransactionManager TransactionManager => Database.TransactionManager;
 	}
 }

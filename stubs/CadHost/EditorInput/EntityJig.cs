@@ -1,4 +1,4 @@
-// Stands in for the CAD application's entity jig (IntelliCAD.EditorInput.EntityJig): a jig that updates one entity from its samples.
+// Stands in for the CAD application's entity jig (IntelliCAD.EditorInput.EntityJig): a jig that drags one entity.
 using Teigha.DatabaseServices;
 
 namespace IntelliCAD.EditorInput
@@ -10,13 +10,9 @@ namespace IntelliCAD.EditorInput
 			Entity = entity;
 		}
 
-		protected Entity Entity { get; }
+		protected internal Entity Entity { get; }
 
-		protected abstract bool Update();
-
-		internal override void Apply()
-		{
-			Update();
-		}
+		/// <summary>Brings the entity up to the sampled input; false when it could not.</summary>
+		protected internal abstract bool Update();
 	}
 }

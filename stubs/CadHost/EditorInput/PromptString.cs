@@ -1,4 +1,4 @@
-// Stands in for the CAD application's string prompt (IntelliCAD.EditorInput): its options and Editor.GetString.
+// Stands in for the CAD application's text prompt (IntelliCAD.EditorInput): its options and Editor.GetString.
 namespace IntelliCAD.EditorInput
 {
 	public class PromptStringOptions : PromptOptions
@@ -10,11 +10,16 @@ namespace IntelliCAD.EditorInput
 
 	public partial class Editor
 	{
-		/// <summary>Reads the line typed (OK), esc gives Cancel.</summary>
+		/// <summary>Reads a line of text (OK); Enter gives None, esc Cancel.</summary>
+		public PromptResult GetString(string message)
+		{
+			string input = Ask(message);
+			return new PromptResult(input == null ? PromptStatus.Cancel : input.Length == 0 ? PromptStatus.None : PromptStatus.OK, input);
+		}
+
 		public PromptResult GetString(PromptStringOptions options)
 		{
-			string input = Ask(options.Prompt);
-			return input == null ? new PromptResult(PromptStatus.Cancel, null) : new PromptResult(PromptStatus.OK, input);
+			return GetString(options.Prompt);
 		}
 	}
 }

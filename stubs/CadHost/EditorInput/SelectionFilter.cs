@@ -21,7 +21,7 @@ namespace IntelliCAD.EditorInput
 			return (TypedValue[])values.Clone();
 		}
 
-		/// <summary>Whether the object passes every value: code 0 lists DXF names split by commas, with * and ? as wildcards; code 1001 names an application the object has extended data of.</summary>
+		/// <summary>Whether the object passes every value: code 0 lists DXF names split by commas, with * and ? as wildcards.</summary>
 		internal bool Matches(DBObject obj)
 		{
 			foreach (TypedValue value in values)
@@ -32,7 +32,7 @@ namespace IntelliCAD.EditorInput
 							return false;
 						break;
 					case 1001:
-						if (obj.GetXDataForApplication((string)value.Value) == null)
+						if (!obj.HasXData(application => Like(application, (string)value.Value)))
 							return false;
 						break;
 					default:

@@ -1,35 +1,47 @@
 // Stands in for the CAD application's command line: the console, where prompts are shown and answers typed.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using Teigha.Geometry;
 
 namespace IntelliCAD.Interop
 {
-	/// <summary>
-	/// Shows a prompt and reads the line typed after it; typed input that comes from a file or pipe is echoed.
-	/// Text sent to the command line (by a plug-in's window) is read first, as if typed. While it waits, the
-	/// host lets its open windows handle their messages.
-	/// </summary>
+	/// <summary>Shows a prompt and reads the line typed after it; typed input that comes from a file or pipe is echoed.</summary>
 	static class CommandLine
 	{
-		static readonly Queue<string> sent = new Queue<string>();
+		/// <summary>Answers given ahead (by LISP's command), read before the console's.</summary>
+		static readonly Queue<string> fed = new Queue<string>();
+
+		/// <summary>Text sent to the command line (from a palette's thread), read next, as if typed.</summary>
+		static readonly ConcurrentQueue<string> sent = new ConcurrentQueue<string>();
 
 		/// <summary>The line, or null when the input has ended.</summary>
 		internal static string Read(string prompt)
 		{
-			if (System.Windows.Forms.Application.OpenForms.Count > 0)
-				System.Windows.Forms.Application.DoEvents();
 			Console.Write(prompt);
-			if (sent.Count > 0)
+			if (fed.Count > 0)
 			{
-				Console.WriteLine(sent.Peek());
-				return sent.Dequeue();
+				Console.WriteLine(fed.Peek());
+				return fed.Dequeue();
+			}
+			if (sent.TryDequeue(out string answer))
+			{
+				Console.WriteLine(answer);
+				return answer;
 			}
 			string line = Console.In.ReadLine();
 			if (line != null && Console.IsInputRedirected)
 				Console.WriteLine(line);
 			return line;
+		}
+
+		/// <summary>Puts the answers ahead of the console's, in place of any left; null leaves none.</summary>
+		internal static void Feed(IEnumerable<string> lines)
+		{
+			fed.Clear();
+			foreach (string line in lines ?? new string[0])
+				fed.Enqueue(line);
 		}
 
 		/// <summary>Takes text as typed: each space or new line ends an answer (what follows the last one is left unsent).</summary>

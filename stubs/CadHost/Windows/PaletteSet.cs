@@ -1,54 +1,134 @@
-// Stands in for the CAD application's palette set (IntelliCAD.Windows.PaletteSet): a tool window holding the plug-in's controls.
+// Stands in for the CAD application's palette set (IntelliCAD.Windows.PaletteSet): a WinForms window with a tab
+// for each palette, living on the palettes' thread. A web page shows in a WebBrowser; a WPF visual is not
+// rendered (its tab stays empty).
 using System;
-using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace IntelliCAD.Windows
 {
-	/// <summary>
-	/// A WinForms tool window that shows and hides with Visible. Its close button raises BeginClose and
-	/// hides it, so it can be shown again.
-	/// </summary>
-	public class PaletteSet : Form
+	public class PaletteSet
 	{
-		static readonly List<PaletteSet> made = new List<PaletteSet>();
+		Form form;
+		TabControl palettes;
+		int opacity = 100;
+		int opacityRollover = 100;
 
-		public PaletteSet(string name, string cmd, Guid toolID)
+		public PaletteSet(string name, Guid toolId)
 		{
-			made.Add(this);
-			Text = name;
-			FormBorderStyle = FormBorderStyle.SizableToolWindow;
-			ShowInTaskbar = false;
+			PaletteSetDispatcher.Run(() =>
+			{
+				palettes = new TabControl { Dock = DockStyle.Fill };
+				form = new Form { Text = name, FormBorderStyle = FormBorderStyle.SizableToolWindow, ShowInTaskbar = false };
+				form.Controls.Add(palettes);
+				form.FormClosing += Closing;
+			});
+		}
+
+		/// <summary>Runs the code on the palettes' thread, which owns the palette set.</summary>
+		public PaletteSetDispatcher Dispatcher { get; } = new PaletteSetDispatcher();
+
+		public PaletteSet(string name, string cmd, Guid toolID) : this(name, toolID)
+		{
+		}
+
+		public string Name
+		{
+			get => form.Text;
+			set => PaletteSetDispatcher.Run(() => form.Text = value);
 		}
 
 		public PaletteSetStyles Style { get; set; }
 
+		public Size MinimumSize
+		{
+			get => form.MinimumSize;
+			set => PaletteSetDispatcher.Run(() => form.MinimumSize = form.Size = value);
+		}
+
+		public DockSides Dock { get; set; }
+		public bool AutoRollUp { get; set; }
+
+		/// <summary>In percent, 0 to 100 (at first 100); a value out of that range is brought into it.</summary>
+		public int Opacity
+		{
+			get => opacity;
+			set
+			{
+				opacity = Math.Max(0, Math.Min(100, value));
+				PaletteSetDispatcher.Run(() => form.Opacity = opacity / 100.0);
+			}
+		}
+
+		/// <summary>The opacity while the cursor is over the palette set, as Opacity is kept.</summary>
+		public int OpacityRollover
+		{
+			get => opacityRollover;
+			set => opacityRollover = Math.Max(0, Math.Min(100, value));
+		}
+
+		public bool Visible
+		{
+			get => form.Visible;
+			set => PaletteSetDispatcher.Run(() => form.Visible = value);
+		}
+
+		/// <summary>Raised when the user closes the palette set; a handler can veto it.</summary>
 		public event PaletteSetBeginCloseEventHandler BeginClose;
 
-		/// <summary>Puts the control in the window, filling it.</summary>
+		/// <summary>Raised once the palette set is closed (hidden, to show again later).</summary>
+		public event EventHandler Close;
+
 		public void Add(string name, Control control)
 		{
-			control.Dock = DockStyle.Fill;
-			Controls.Add(control);
+			AddPalette(name, control);
 		}
 
-		/// <summary>The host ends: the palettes' windows go (a palette shown again later gets a new one).</summary>
-		internal static void CloseAll()
+		/// <summary>A palette that shows the web page.</summary>
+		public void Add(string name, Uri htmlPage)
 		{
-			foreach (PaletteSet palette in made)
-				if (palette.IsHandleCreated)
-					palette.DestroyHandle();
-		}
-
-		protected override void OnFormClosing(FormClosingEventArgs e)
-		{
-			if (e.CloseReason == CloseReason.UserClosing)
+			PaletteSetDispatcher.Run(() =>
 			{
-				BeginClose?.Invoke(this, new PaletteSetBeginCloseEventArgs());
-				e.Cancel = true;
-				Hide();
-			}
-			base.OnFormClosing(e);
+				var browser = new WebBrowser();
+				AddPalette(name, browser);
+				browser.Navigate(htmlPage);
+			});
+		}
+
+		public void AddVisual(string name, System.Windows.Media.Visual visual)
+		{
+			AddPalette(name, new Panel());
+		}
+
+		/// <summary>Brings the palette at the index to the front.</summary>
+		public void Activate(int index)
+		{
+			PaletteSetDispatcher.Run(() => palettes.SelectedIndex = index);
+		}
+
+		void AddPalette(string name, Control control)
+		{
+			PaletteSetDispatcher.Run(() =>
+			{
+				var page = new TabPage(name);
+				control.Dock = DockStyle.Fill;
+				page.Controls.Add(control);
+				palettes.TabPages.Add(page);
+			});
+		}
+
+		/// <summary>The user's close asks BeginClose first; unless vetoed, the palette set hides and Close follows.</summary>
+		void Closing(object sender, FormClosingEventArgs e)
+		{
+			if (e.CloseReason != CloseReason.UserClosing)
+				return;
+			e.Cancel = true;
+			var args = new PaletteSetBeginCloseEventArgs();
+			BeginClose?.Invoke(this, args);
+			if (args.Vetoed)
+				return;
+			form.Hide();
+			Close?.Invoke(this, EventArgs.Empty);
 		}
 	}
 }

@@ -6,8 +6,8 @@ namespace IntelliCAD.Windows
 	[Flags]
 	public enum PaletteSetStyles
 	{
-		ShowPropertiesMenu = 2,
-		ShowAutoHideButton = 4,
+		ShowPropertiesMenu = 1,
+		ShowAutoHideButton = 2,
 		ShowCloseButton = 8
 	}
 }

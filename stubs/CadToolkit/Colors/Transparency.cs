@@ -1,7 +1,7 @@
 // Stands in for the toolkit's transparency (Teigha.Colors.Transparency): an alpha value.
 namespace Teigha.Colors
 {
-	public struct Transparency
+	public partial struct Transparency
 	{
 		public Transparency(byte alpha)
 		{
@@ -9,5 +9,25 @@ namespace Teigha.Colors
 		}
 
 		public byte Alpha { get; }
+
+		public static bool operator ==(Transparency a, Transparency b)
+		{
+			return a.Alpha == b.Alpha;
+		}
+
+		public static bool operator !=(Transparency a, Transparency b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object obj)
+		{
+			return obj is Transparency other && this == other;
+		}
+
+		public override int GetHashCode()
+		{
+			return Alpha;
+		}
 	}
 }

@@ -1,29 +1,35 @@
 // Stands in for the toolkit's aligned dimension (Teigha.DatabaseServices.AlignedDimension).
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>Measures the straight distance between its two points.</summary>
+	/// <summary>Measures the distance between its extension line points.</summary>
 	public class AlignedDimension : Dimension
 	{
-		public AlignedDimension()
+		public AlignedDimension() : base(IntPtr.Zero, true)
 		{
-		}
-
-		public AlignedDimension(Point3d xLine1Point, Point3d xLine2Point, Point3d dimLinePoint, string dimText, ObjectId dimStyle)
-		{
-			XLine1Point = xLine1Point;
-			XLine2Point = xLine2Point;
-			DimLinePoint = dimLinePoint;
-			DimensionText = dimText;
-			DimensionStyle = dimStyle;
 		}
 
 		public Point3d XLine1Point { get; set; }
 		public Point3d XLine2Point { get; set; }
 		public Point3d DimLinePoint { get; set; }
+		public double Oblique { get; set; }
 
 		public override double Measurement => XLine1Point.DistanceTo(XLine2Point);
+
+		internal override IEnumerable<Point3d> DefiningPoints => base.DefiningPoints.Concat(new[] { XLine1Point, XLine2Point, DimLinePoint });
+
+		public AlignedDimension(Point3d xLine1Point, Point3d xLine2Point, Point3d dimLinePoint, string dimText, ObjectId dimStyle) : this()
+		{
+			XLine1Point = xLine1Point;
+			XLine2Point = xLine2Point;
+			DimLinePoint = dimLinePoint;
+			DimensionText = dimText;
+			DimensionStyleName = StyleName(dimStyle);
+		}
 
 		public override void TransformBy(Matrix3d transform)
 		{

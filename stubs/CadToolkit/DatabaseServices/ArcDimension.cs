@@ -1,39 +1,42 @@
 // Stands in for the toolkit's arc length dimension (Teigha.DatabaseServices.ArcDimension).
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>Measures the length of the arc about CenterPoint from XLine1Point counter-clockwise to XLine2Point.</summary>
+	/// <summary>Measures the length of the arc about CenterPoint between its extension line points.</summary>
 	public class ArcDimension : Dimension
 	{
-		public ArcDimension()
+		public ArcDimension() : base(IntPtr.Zero, true)
 		{
-		}
-
-		public ArcDimension(Point3d centerPoint, Point3d xLine1Point, Point3d xLine2Point, Point3d arcPoint, string dimensionText, ObjectId dimensionStyle)
-		{
-			CenterPoint = centerPoint;
-			XLine1Point = xLine1Point;
-			XLine2Point = xLine2Point;
-			ArcPoint = arcPoint;
-			DimensionText = dimensionText;
-			DimensionStyle = dimensionStyle;
 		}
 
 		public Point3d CenterPoint { get; set; }
 		public Point3d XLine1Point { get; set; }
 		public Point3d XLine2Point { get; set; }
 		public Point3d ArcPoint { get; set; }
+		public Point3d Leader1Point { get; set; }
+		public Point3d Leader2Point { get; set; }
+		public double ArcStartParam { get; set; }
+		public double ArcEndParam { get; set; }
+		public int ArcSymbolType { get; set; }
+		public bool HasLeader { get; set; }
+		public bool IsPartial { get; set; }
 
-		public override double Measurement
+		public override double Measurement => CenterPoint.DistanceTo(XLine1Point) * AngleAt(CenterPoint, XLine1Point, XLine2Point);
+
+		internal override IEnumerable<Point3d> DefiningPoints => base.DefiningPoints.Concat(new[] { CenterPoint, XLine1Point, XLine2Point, ArcPoint });
+
+		public ArcDimension(Point3d centerPoint, Point3d xLine1Point, Point3d xLine2Point, Point3d arcPoint, string dimensionText, ObjectId dimensionStyle) : this()
 		{
-			get
-			{
-				Vector3d start = XLine1Point - CenterPoint, end = XLine2Point - CenterPoint;
-				double sweep = Math.Atan2(end.Y, end.X) - Math.Atan2(start.Y, start.X);
-				return start.Length * (sweep <= 0 ? sweep + 2 * Math.PI : sweep);
-			}
+			CenterPoint = centerPoint;
+			XLine1Point = xLine1Point;
+			XLine2Point = xLine2Point;
+			ArcPoint = arcPoint;
+			DimensionText = dimensionText;
+			DimensionStyleName = StyleName(dimensionStyle);
 		}
 
 		public override void TransformBy(Matrix3d transform)

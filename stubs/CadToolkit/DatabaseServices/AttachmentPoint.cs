@@ -4,16 +4,6 @@ namespace Teigha.DatabaseServices
 	public enum AttachmentPoint
 	{
 		TopLeft = 1,
-		TopCenter,
-		TopRight,
-		MiddleLeft,
-		MiddleCenter,
-		MiddleRight,
-		BottomLeft,
-		BottomCenter,
-		BottomRight,
-		BaseLeft,
-		BaseCenter,
-		BaseRight
+		MiddleCenter = 5
 	}
 }

@@ -1,10 +1,25 @@
-// Stands in for the toolkit's attribute definition (Teigha.DatabaseServices.AttributeDefinition): a block's tagged text.
+// Stands in for the toolkit's attribute definition (Teigha.DatabaseServices.AttributeDefinition).
+using System;
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
+	/// <summary>A tagged text of a block definition that each reference of the block fills in.</summary>
 	public class AttributeDefinition : DBText
 	{
+		public string Tag { get; set; } = "";
+		public string Prompt { get; set; } = "";
+		public bool Constant { get; set; }
+		public bool Invisible { get; set; }
+		public bool Preset { get; set; }
+		public bool Verifiable { get; set; }
+		public bool LockPositionInBlock { get; set; }
+		public int FieldLength { get; set; }
+		public bool IsMTextAttributeDefinition { get; set; }
+
+		/// <summary>For a multiline definition, its text as multiline text; else null.</summary>
+		public MText MTextAttributeDefinition => IsMTextAttributeDefinition ? new MText { Contents = TextString, Location = Position, TextHeight = Height, TextStyleName = TextStyleName } : null;
+
 		public AttributeDefinition()
 		{
 		}
@@ -15,10 +30,8 @@ namespace Teigha.DatabaseServices
 			TextString = text;
 			Tag = tag;
 			Prompt = prompt;
-			TextStyleId = style;
+			if (!style.IsNull)
+				TextStyleName = ((TextStyleTableRecord)style.Open(OpenMode.ForRead)).Name;
 		}
-
-		public string Tag { get; set; }
-		public string Prompt { get; set; }
 	}
 }

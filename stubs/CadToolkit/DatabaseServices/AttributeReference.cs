@@ -1,11 +1,22 @@
-// Stands in for the toolkit's attribute reference (Teigha.DatabaseServices.AttributeReference): an attribute's value on an inserted block.
+// Stands in for the toolkit's attribute (Teigha.DatabaseServices.AttributeReference).
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
+	/// <summary>A block reference's value of an attribute; the block reference owns it.</summary>
 	public class AttributeReference : DBText
 	{
-		public string Tag { get; set; }
+		public string Tag { get; set; } = "";
+		public bool Invisible { get; set; }
+		public bool IsConstant { get; set; }
+		public bool IsPreset { get; set; }
+		public bool IsVerifiable { get; set; }
+		public bool LockPositionInBlock { get; set; }
+		public int FieldLength { get; set; }
+		public bool IsMTextAttribute { get; set; }
+
+		/// <summary>For a multiline attribute, its text as multiline text; else null.</summary>
+		public MText MTextAttribute => IsMTextAttribute ? new MText { Contents = TextString, Location = Position, TextHeight = Height, TextStyleName = TextStyleName } : null;
 
 		/// <summary>Takes the definition's tag, text and text settings, placed by the block's transform.</summary>
 		public void SetAttributeFromBlock(AttributeDefinition attributeDefinition, Matrix3d blockTransform)
@@ -15,7 +26,7 @@ namespace Teigha.DatabaseServices
 			Height = attributeDefinition.Height;
 			Rotation = attributeDefinition.Rotation;
 			Justify = attributeDefinition.Justify;
-			TextStyleId = attributeDefinition.TextStyleId;
+			TextStyleName = attributeDefinition.TextStyleName;
 			Position = attributeDefinition.Position.TransformBy(blockTransform);
 			AlignmentPoint = attributeDefinition.AlignmentPoint.TransformBy(blockTransform);
 		}

@@ -1,6 +1,7 @@
-// Stands in for the toolkit's range of table cells (Teigha.DatabaseServices.CellRange): a table's cells by row and column.
+// Stands in for the toolkit's range of table cells (Teigha.DatabaseServices.CellRange).
 namespace Teigha.DatabaseServices
 {
+	/// <summary>A range of a table's cells, by row and column.</summary>
 	public class CellRange
 	{
 		readonly Cell[,] cells;

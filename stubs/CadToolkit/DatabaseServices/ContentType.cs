@@ -1,11 +1,9 @@
-// Stands in for the toolkit's multileader content types (Teigha.DatabaseServices.ContentType).
+// Stands in for the toolkit's multileader content kinds (Teigha.DatabaseServices.ContentType).
 namespace Teigha.DatabaseServices
 {
 	public enum ContentType
 	{
-		NoneContent,
-		BlockContent,
-		MTextContent,
-		ToleranceContent
+		BlockContent = 1,
+		MTextContent = 2
 	}
 }

@@ -55,7 +55,7 @@ namespace Teigha.DatabaseServices
 			if (!isArc)
 			{
 				Vector3d along = end - start;
-				return Math.Max(0, Math.Min(1, (point - start).Dot(along) / along.Dot(along)));
+				return Math.Max(0, Math.Min(1, (point - start).DotProduct(along) / along.DotProduct(along)));
 			}
 			double offset = Offset(point);
 			if (offset <= Math.Abs(sweep))

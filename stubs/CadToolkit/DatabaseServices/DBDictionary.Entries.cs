@@ -1,4 +1,4 @@
-// Stands in for the toolkit's dictionary (Teigha.DatabaseServices.DBDictionary): its entries listed and saved, beside DBDictionary.cs.
+// Stands in for the toolkit's dictionary (Teigha.DatabaseServices.DBDictionary): walking its entries, letting an erased one go, and its entries in the drawing file.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,7 +10,8 @@ namespace Teigha.DatabaseServices
 	{
 		public IEnumerator<DBDictionaryEntry> GetEnumerator()
 		{
-			return entries.Select(entry => new DBDictionaryEntry(entry.Key, entry.Value)).ToList().GetEnumerator();
+			foreach (KeyValuePair<string, ObjectId> entry in entries)
+				yield return new DBDictionaryEntry(entry.Key, entry.Value);
 		}
 
 		IEnumerator IEnumerable.GetEnumerator()

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's dictionary entry (Teigha.DatabaseServices.DBDictionaryEntry): a name and the object under it.
+// Stands in for the drawing toolkit's dictionary entry (Teigha.DatabaseServices.DBDictionaryEntry): a name and an object's id.
 namespace Teigha.DatabaseServices
 {
 	public struct DBDictionaryEntry

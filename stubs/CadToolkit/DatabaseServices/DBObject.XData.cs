@@ -1,77 +1,57 @@
-// Stands in for the toolkit's database object (Teigha.DatabaseServices.DBObject): extended data, open modes and annotation contexts, beside Database.cs.
+// Stands in for the toolkit's extended data (Teigha.DatabaseServices.DBObject.XData): typed values
+// in groups, each led by the name of its registered application (code 1001).
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace Teigha.DatabaseServices
 {
 	public abstract partial class DBObject
 	{
-		readonly List<TypedValue> xdata = new List<TypedValue>();
-		readonly List<ObjectContext> contexts = new List<ObjectContext>();
+		readonly List<TypedValue[]> xdata = new List<TypedValue[]>();
 
 		/// <summary>
-		/// All the object's extended data, one group per application (a 1001 value naming it, then its
-		/// values); null when it has none. Setting it replaces the groups of the applications it names.
+		/// All the object's extended data, group after group (null when it has none). Setting it replaces
+		/// the data of each application that the buffer names; an application named with nothing after it
+		/// loses its data.
 		/// </summary>
 		public ResultBuffer XData
 		{
-			get => xdata.Count == 0 ? null : new ResultBuffer(xdata.ToArray());
+			get => xdata.Count == 0 ? null : new ResultBuffer(xdata.SelectMany(group => group).ToArray());
 			set
 			{
 				foreach (TypedValue[] group in Groups(value.AsArray()))
 				{
-					RemoveGroup((string)group[0].Value);
+					xdata.RemoveAll(old => Equals(old[0].Value, group[0].Value));
 					if (group.Length > 1)
-						xdata.AddRange(group);
+						xdata.Add(group);
 				}
 			}
 		}
 
-		/// <summary>The group of extended data of one application, or null.</summary>
-		public ResultBuffer GetXDataForApplication(string applicationName)
+		/// <summary>Whether the object holds extended data of the application.</summary>
+		internal bool HasXData(Func<string, bool> application)
 		{
-			TypedValue[] group = Groups(xdata).FirstOrDefault(g => g[0].Value.Equals(applicationName));
-			return group == null ? null : new ResultBuffer(group);
+			return xdata.Any(group => application((string)group[0].Value));
 		}
 
-		public AnnotativeStates Annotative { get; set; }
-
-		public void AddContext(ObjectContext context)
-		{
-			contexts.Add(context);
-		}
-
-		/// <summary>The stand-in hands out the objects themselves: opening for write or read again changes nothing.</summary>
-		public void UpgradeOpen()
-		{
-		}
-
-		public void DowngradeOpen()
-		{
-		}
-
-		/// <summary>The extended data in the drawing file.</summary>
+		/// <summary>The extended data in the drawing file: code:value split by ';', each value escaped.</summary>
 		[Saved]
-		internal string SavedXData
+		internal string XDataValues
 		{
-			get => xdata.Count == 0 ? null : ResultBuffer.Save(xdata);
-			set
+			get => xdata.Count == 0 ? null : String.Join(";", xdata.SelectMany(group => group).Select(v =>
+				v.TypeCode + ":" + Uri.EscapeDataString(Convert.ToString(v.Value, CultureInfo.InvariantCulture))));
+			set => XData = new ResultBuffer(value.Split(';').Select(item =>
 			{
-				xdata.Clear();
-				xdata.AddRange(ResultBuffer.Load(value));
-			}
+				short code = Int16.Parse(item.Substring(0, item.IndexOf(':')), CultureInfo.InvariantCulture);
+				string text = Uri.UnescapeDataString(item.Substring(item.IndexOf(':') + 1));
+				return new TypedValue(code, code >= 1040 && code <= 1042 ? Double.Parse(text, CultureInfo.InvariantCulture) :
+					code == 1070 ? Int16.Parse(text, CultureInfo.InvariantCulture) : code == 1071 ? Int32.Parse(text, CultureInfo.InvariantCulture) : (object)text);
+			}).ToArray());
 		}
 
-		void RemoveGroup(string applicationName)
-		{
-			int start = xdata.FindIndex(v => v.TypeCode == 1001 && v.Value.Equals(applicationName));
-			if (start < 0)
-				return;
-			int end = xdata.FindIndex(start + 1, v => v.TypeCode == 1001);
-			xdata.RemoveRange(start, (end < 0 ? xdata.Count : end) - start);
-		}
-
-		static IEnumerable<TypedValue[]> Groups(IEnumerable<TypedValue> values)
+		static IEnumerable<TypedValue[]> Groups(TypedValue[] values)
 		{
 			var group = new List<TypedValue>();
 			foreach (TypedValue value in values)
@@ -85,6 +65,13 @@ namespace Teigha.DatabaseServices
 			}
 			if (group.Count > 0)
 				yield return group.ToArray();
+		}
+
+		/// <summary>The group of extended data of one application, or null.</summary>
+		public ResultBuffer GetXDataForApplication(string applicationName)
+		{
+			TypedValue[] group = xdata.FirstOrDefault(g => Equals(g[0].Value, applicationName));
+			return group == null ? null : new ResultBuffer(group);
 		}
 	}
 }

@@ -1,5 +1,6 @@
 // Stands in for the toolkit's point entity (Teigha.DatabaseServices.DBPoint).
 using System;
+using System.Collections.Generic;
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
@@ -16,5 +17,7 @@ namespace Teigha.DatabaseServices
 		}
 
 		public Point3d Position { get; set; }
+
+		internal override IEnumerable<Point3d> DefiningPoints => new[] { Position };
 	}
 }

@@ -10,20 +10,7 @@ namespace Teigha.DatabaseServices
 		public ObjectId Textstyle { get; set; }
 		public ObjectId Dimstyle { get; set; }
 
-		/// <summary>The file the drawing was read from or last saved to.</summary>
-		public string Filename { get; private set; }
-
 		public ObjectContextManager ObjectContextManager { get; } = new ObjectContextManager();
-
-		/// <summary>The table of registered applications; a drawing without one gets it when it is first asked for.</summary>
-		public ObjectId RegAppTableId
-		{
-			get
-			{
-				ObjectId id = TableId(typeof(RegAppTable));
-				return id.IsNull ? AddTable(new RegAppTable()).ObjectId : id;
-			}
-		}
 
 		/// <summary>The named objects' dictionary of multileader styles, made with the style Standard when it is first asked for.</summary>
 		public ObjectId MLeaderStyleDictionaryId

@@ -10,7 +10,11 @@ namespace Teigha.DatabaseServices
 {
 	public enum DwgVersion
 	{
-		Current
+		Current,
+		AC1021,
+		AC1024,
+		AC1027,
+		AC1032
 	}
 
 	public enum OpenMode
@@ -40,12 +44,12 @@ namespace Teigha.DatabaseServices
 
 		public static bool operator !=(Handle a, Handle b)
 		{
-			return a.Value != b.Value;
+			return !(a == b);
 		}
 
 		public override bool Equals(object obj)
 		{
-			return obj is Handle other && other.Value == Value;
+			return obj is Handle other && this == other;
 		}
 
 		public override int GetHashCode()
@@ -64,7 +68,7 @@ namespace Teigha.DatabaseServices
 		}
 
 		internal Database Database { get; }
-		internal Handle Handle { get; }
+		public Handle Handle { get; }
 
 		public bool IsNull => Database == null;
 	}
@@ -99,8 +103,7 @@ namespace Teigha.DatabaseServices
 			var blocks = AddTable(new BlockTable());
 			blocks.Add(new BlockTableRecord { Name = BlockTableRecord.ModelSpace });
 			blocks.Add(new BlockTableRecord { Name = BlockTableRecord.PaperSpace });
-			AddTable(new RegAppTable()).Add(new RegAppTableRecord { Name = "ACAD" });
-			Dimstyle = AddTable(new DimStyleTable()).Add(new DimStyleTableRecord { Name = "Standard" });
+			Dimstyle = ((DimStyleTable)Find(DimStyleTableId)).Add(new DimStyleTableRecord { Name = "Standard" });
 		}
 
 		public TransactionManager TransactionManager { get; }
@@ -211,7 +214,7 @@ namespace Teigha.DatabaseServices
 		{
 			if (File.Exists(fileName))
 				return Path.GetFullPath(fileName);
-			string folder = database?.Filename == null ? null : Path.GetDirectoryName(Path.GetFullPath(database.Filename));
+			string folder = String.IsNullOrEmpty(database?.Filename) ? null : Path.GetDirectoryName(Path.GetFullPath(database.Filename));
 			if (folder != null && File.Exists(Path.Combine(folder, fileName)))
 				return Path.Combine(folder, fileName);
 			throw new FileNotFoundException("eFileNotFound: " + fileName, fileName);

@@ -1,22 +1,16 @@
-// Stands in for the toolkit's diametric dimension (Teigha.DatabaseServices.DiametricDimension).
+// Stands in for the toolkit's diameter dimension (Teigha.DatabaseServices.DiametricDimension).
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>Measures the diameter from ChordPoint to FarChordPoint, with its text LeaderLength beyond the chord point.</summary>
+	/// <summary>Measures the distance across, from ChordPoint to FarChordPoint.</summary>
 	public class DiametricDimension : Dimension
 	{
-		public DiametricDimension()
+		public DiametricDimension() : base(IntPtr.Zero, true)
 		{
-		}
-
-		public DiametricDimension(Point3d chordPoint, Point3d farChordPoint, double leaderLength, string dimensionText, ObjectId dimensionStyle)
-		{
-			ChordPoint = chordPoint;
-			FarChordPoint = farChordPoint;
-			LeaderLength = leaderLength;
-			DimensionText = dimensionText;
-			DimensionStyle = dimensionStyle;
 		}
 
 		public Point3d ChordPoint { get; set; }
@@ -24,6 +18,17 @@ namespace Teigha.DatabaseServices
 		public double LeaderLength { get; set; }
 
 		public override double Measurement => ChordPoint.DistanceTo(FarChordPoint);
+
+		internal override IEnumerable<Point3d> DefiningPoints => base.DefiningPoints.Concat(new[] { ChordPoint, FarChordPoint });
+
+		public DiametricDimension(Point3d chordPoint, Point3d farChordPoint, double leaderLength, string dimensionText, ObjectId dimensionStyle) : this()
+		{
+			ChordPoint = chordPoint;
+			FarChordPoint = farChordPoint;
+			LeaderLength = leaderLength;
+			DimensionText = dimensionText;
+			DimensionStyleName = StyleName(dimensionStyle);
+		}
 
 		public override void TransformBy(Matrix3d transform)
 		{

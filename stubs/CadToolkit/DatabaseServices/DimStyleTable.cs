@@ -1,4 +1,4 @@
-// Stands in for the toolkit's dimension style table (Teigha.DatabaseServices.DimStyleTable).
+// Stands in for the drawing toolkit's table of dimension styles (Teigha.DatabaseServices.DimStyleTable).
 using System;
 
 namespace Teigha.DatabaseServices

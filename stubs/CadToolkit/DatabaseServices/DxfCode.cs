@@ -4,6 +4,7 @@ namespace Teigha.DatabaseServices
 	public enum DxfCode
 	{
 		Start = 0,
+		ExtendedDataAsciiString = 1000,
 		ExtendedDataRegAppName = 1001
 	}
 }

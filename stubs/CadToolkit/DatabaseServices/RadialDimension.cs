@@ -1,22 +1,16 @@
-// Stands in for the toolkit's radial dimension (Teigha.DatabaseServices.RadialDimension).
+// Stands in for the toolkit's radius dimension (Teigha.DatabaseServices.RadialDimension).
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>Measures the radius from Center to ChordPoint, with its text LeaderLength beyond the chord point.</summary>
+	/// <summary>Measures the radius, from Center to ChordPoint.</summary>
 	public class RadialDimension : Dimension
 	{
-		public RadialDimension()
+		public RadialDimension() : base(IntPtr.Zero, true)
 		{
-		}
-
-		public RadialDimension(Point3d center, Point3d chordPoint, double leaderLength, string dimensionText, ObjectId dimensionStyle)
-		{
-			Center = center;
-			ChordPoint = chordPoint;
-			LeaderLength = leaderLength;
-			DimensionText = dimensionText;
-			DimensionStyle = dimensionStyle;
 		}
 
 		public Point3d Center { get; set; }
@@ -24,6 +18,17 @@ namespace Teigha.DatabaseServices
 		public double LeaderLength { get; set; }
 
 		public override double Measurement => Center.DistanceTo(ChordPoint);
+
+		internal override IEnumerable<Point3d> DefiningPoints => base.DefiningPoints.Concat(new[] { Center, ChordPoint });
+
+		public RadialDimension(Point3d center, Point3d chordPoint, double leaderLength, string dimensionText, ObjectId dimensionStyle) : this()
+		{
+			Center = center;
+			ChordPoint = chordPoint;
+			LeaderLength = leaderLength;
+			DimensionText = dimensionText;
+			DimensionStyleName = StyleName(dimensionStyle);
+		}
 
 		public override void TransformBy(Matrix3d transform)
 		{

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's registered application (Teigha.DatabaseServices.RegAppTableRecord).
+// Stands in for the toolkit's registered application (Teigha.DatabaseServices.RegAppTableRecord): a name that extended data may use.
 using System;
 
 namespace Teigha.DatabaseServices

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's result buffer (Teigha.DatabaseServices.ResultBuffer): adding, enumerating and the saved form, beside ResultBuffer.cs.
+// Stands in for the toolkit's result buffer (Teigha.DatabaseServices.ResultBuffer): enumerating and the saved form, beside ResultBuffer.cs.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -8,11 +8,6 @@ namespace Teigha.DatabaseServices
 {
 	public partial class ResultBuffer
 	{
-		public void Add(TypedValue value)
-		{
-			values.Add(value);
-		}
-
 		public ResultBufferEnumerator GetEnumerator()
 		{
 			return new ResultBufferEnumerator(AsArray());

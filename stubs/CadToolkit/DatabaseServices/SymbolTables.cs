@@ -32,6 +32,14 @@ namespace Teigha.DatabaseServices
 			return Take(value);
 		}
 
+		public bool Has(string key)
+		{
+			foreach (ObjectId id in records)
+				if (String.Equals(((SymbolTableRecord)ObjectId.Database.Find(id)).Name, key, StringComparison.OrdinalIgnoreCase))
+					return true;
+			return false;
+		}
+
 		internal override void Own(DBObject obj)
 		{
 			records.Add(obj.ObjectId);
@@ -99,14 +107,14 @@ namespace Teigha.DatabaseServices
 		}
 	}
 
-	public sealed class LayerTable : SymbolTable
+	public sealed partial class LayerTable : SymbolTable
 	{
 		public LayerTable() : base(IntPtr.Zero, true)
 		{
 		}
 	}
 
-	public class LayerTableRecord : SymbolTableRecord
+	public partial class LayerTableRecord : SymbolTableRecord
 	{
 		public LayerTableRecord() : base(IntPtr.Zero, true)
 		{
@@ -127,7 +135,7 @@ namespace Teigha.DatabaseServices
 		}
 	}
 
-	public class LinetypeTableRecord : SymbolTableRecord
+	public partial class LinetypeTableRecord : SymbolTableRecord
 	{
 		public LinetypeTableRecord() : base(IntPtr.Zero, true)
 		{
@@ -143,7 +151,7 @@ namespace Teigha.DatabaseServices
 		}
 	}
 
-	public class TextStyleTableRecord : SymbolTableRecord
+	public partial class TextStyleTableRecord : SymbolTableRecord
 	{
 		public TextStyleTableRecord() : base(IntPtr.Zero, true)
 		{

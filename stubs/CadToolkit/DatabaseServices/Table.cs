@@ -1,4 +1,4 @@
-// Stands in for the toolkit's table (Teigha.DatabaseServices.Table): rows and columns of text cells placed at a point.
+// Stands in for the toolkit's table (Teigha.DatabaseServices.Table).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -7,20 +7,36 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	public class Table : Entity
+	/// <summary>A table: a block reference of rows and columns of text cells. The stand-in keeps its sizes, settings and cells.</summary>
+	public class Table : BlockReference
 	{
 		readonly List<Column> columns = new List<Column>();
 		readonly List<Row> rows = new List<Row>();
 		Cell[,] cells = new Cell[0, 0];
 
-		public Table() : base(IntPtr.Zero, true)
-		{
-		}
+		public int NumRows { get; set; }
+		public int NumColumns { get; set; }
+		public double Width { get; set; }
+		public double Height { get; set; }
+		public double MinimumTableWidth { get; set; }
+		public double MinimumTableHeight { get; set; }
+		public double HorizontalCellMargin { get; set; } = 0.06;
+		public double VerticalCellMargin { get; set; } = 0.06;
+		public Vector3d Direction { get; set; } = new Vector3d(1, 0, 0);
+		public FlowDirection FlowDirection { get; set; }
+		public bool IsTitleSuppressed { get; set; }
+		public bool IsHeaderSuppressed { get; set; }
+		public bool BreakEnabled { get; set; }
+		public TableBreakFlowDirection BreakFlowDirection { get; set; }
+		public TableBreakOptions BreakOptions { get; set; }
 
-		public Point3d Position { get; set; }
+		/// <summary>Nothing is picked in a console: a table has no sub-selection.</summary>
+		public bool HasSubSelection => false;
+		public CellRange SubSelection => null;
+
 		public CellRange Cells => new CellRange(cells);
-		public IList<Column> Columns => columns.AsReadOnly();
-		public IList<Row> Rows => rows.AsReadOnly();
+		public ColumnsCollection Columns => new ColumnsCollection(columns);
+		public RowsCollection Rows => new RowsCollection(rows);
 
 		/// <summary>Makes the table the size given, keeping the cells that stay.</summary>
 		public void SetSize(int numRows, int numColumns)
@@ -34,6 +50,8 @@ namespace Teigha.DatabaseServices
 			while (rows.Count < numRows) rows.Add(new Row());
 			while (columns.Count > numColumns) columns.RemoveAt(columns.Count - 1);
 			while (columns.Count < numColumns) columns.Add(new Column());
+			NumRows = numRows;
+			NumColumns = numColumns;
 		}
 
 		public override void TransformBy(Matrix3d transform)
@@ -50,6 +68,8 @@ namespace Teigha.DatabaseServices
 		{
 			get
 			{
+				if (rows.Count == 0)
+					return null;
 				var lines = new List<string> { Numbers(columns.Select(c => c.Width)), Numbers(rows.Select(r => r.Height)) };
 				for (int row = 0; row < rows.Count; row++)
 					lines.Add(String.Join("\t", Enumerable.Range(0, columns.Count).Select(column =>

@@ -5,7 +5,7 @@ using Teigha.Runtime;
 
 namespace Teigha.DatabaseServices
 {
-	public class TransactionManager
+	public partial class TransactionManager
 	{
 		readonly List<Transaction> open = new List<Transaction>();
 
@@ -38,7 +38,7 @@ namespace Teigha.DatabaseServices
 	/// Changes take effect at once. Ending without Commit takes out the objects added while it was open
 	/// (in it or in the transactions it held); the stand-in keeps no undo, so changes to other objects stay.
 	/// </summary>
-	public class Transaction : DisposableWrapper
+	public partial class Transaction : DisposableWrapper
 	{
 		readonly TransactionManager manager;
 		bool ended;
@@ -56,10 +56,15 @@ namespace Teigha.DatabaseServices
 			return id.Database.Find(id);
 		}
 
-		/// <summary>Erased objects are out of the stand-in's database, so none is opened.</summary>
+		/// <summary>With openErased, an object erased in this session opens too.</summary>
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
 		{
-			return GetObject(id, mode);
+			return openErased ? id.Database.FindErased(id) : id.Database.Find(id);
+		}
+
+		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)
+		{
+			return GetObject(id, mode, openErased);
 		}
 
 		/// <summary>The object is already in the database (added by its table or block).</summary>

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's number list (Teigha.Geometry.DoubleCollection).
+// Stands in for the drawing toolkit's number list (Teigha.Geometry.DoubleCollection).
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 

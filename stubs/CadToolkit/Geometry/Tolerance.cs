@@ -1,6 +1,7 @@
-// Stands in for the toolkit's tolerance (Teigha.Geometry.Tolerance).
+// Stands in for the drawing toolkit's geometric tolerance (Teigha.Geometry.Tolerance).
 namespace Teigha.Geometry
 {
+	/// <summary>How close two points (EqualPoint) or two vectors (EqualVector) must be to count as equal.</summary>
 	public struct Tolerance
 	{
 		public Tolerance(double equalVector, double equalPoint)

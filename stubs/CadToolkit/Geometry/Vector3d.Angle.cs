@@ -1,4 +1,4 @@
-// Stands in for the toolkit's 3D vector (Teigha.Geometry.Vector3d): the angle to another vector, its unit vector, dot product and transform, beside Vector3d.cs.
+// Stands in for the toolkit's 3D vector (Teigha.Geometry.Vector3d): the angle to another vector about a reference vector, beside Vector3d.cs.
 using System;
 
 namespace Teigha.Geometry
@@ -8,23 +8,8 @@ namespace Teigha.Geometry
 		/// <summary>The angle from this vector to the other, counter-clockwise looking down the reference vector (0 to 2π).</summary>
 		public double GetAngleTo(Vector3d vector, Vector3d referenceVector)
 		{
-			double angle = Math.Atan2(Cross(vector).Dot(referenceVector.Normal()), Dot(vector));
+			double angle = Math.Atan2(CrossProduct(vector).DotProduct(referenceVector.GetNormal()), DotProduct(vector));
 			return angle < 0 ? angle + 2 * Math.PI : angle;
-		}
-
-		public Vector3d GetNormal()
-		{
-			return Normal();
-		}
-
-		public double DotProduct(Vector3d vector)
-		{
-			return Dot(vector);
-		}
-
-		public Vector3d TransformBy(Matrix3d leftSide)
-		{
-			return leftSide.Apply(this);
 		}
 	}
 }

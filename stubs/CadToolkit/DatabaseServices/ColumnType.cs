@@ -1,0 +1,8 @@
+// Stands in for the toolkit's text column kinds (Teigha.DatabaseServices.ColumnType).
+namespace Teigha.DatabaseServices
+{
+	public enum ColumnType
+	{
+		NoColumns
+	}
+}

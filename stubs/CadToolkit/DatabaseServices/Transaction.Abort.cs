@@ -1,0 +1,12 @@
+// Stands in for the toolkit's transaction (Teigha.DatabaseServices.Transaction): ending it without its changes.
+namespace Teigha.DatabaseServices
+{
+	public partial class Transaction
+	{
+		/// <summary>Ends the transaction as ending it without Commit does: the objects added in it are taken out, other changes stay.</summary>
+		public void Abort()
+		{
+			Dispose();
+		}
+	}
+}
