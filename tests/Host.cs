@@ -5,6 +5,8 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>
@@ -55,6 +57,8 @@ namespace Tests
     }
 
     /// <summary>Tests that run the host in this process share the console: they run one at a time.</summary>
+    // Windows painted from two threads at once crash Mono's X11 drawing (SIGSEGV in XDrawLine): the host's
+    // palettes live on a thread of their own, so no two collections run at once.
     [CollectionDefinition("Host in-process", DisableParallelization = true)]
     public class HostInProcess { }
 }

@@ -25,7 +25,16 @@ namespace Teigha.DatabaseServices
 		public bool HasLeader { get; set; }
 		public bool IsPartial { get; set; }
 
-		public override double Measurement => CenterPoint.DistanceTo(XLine1Point) * AngleAt(CenterPoint, XLine1Point, XLine2Point);
+		/// <summary>The arc runs counter-clockwise from the first extension line point to the second, so it may pass half a turn.</summary>
+		public override double Measurement
+		{
+			get
+			{
+				Vector3d start = XLine1Point - CenterPoint, end = XLine2Point - CenterPoint;
+				double sweep = Math.Atan2(end.Y, end.X) - Math.Atan2(start.Y, start.X);
+				return start.Length * (sweep <= 0 ? sweep + 2 * Math.PI : sweep);
+			}
+		}
 
 		internal override IEnumerable<Point3d> DefiningPoints => base.DefiningPoints.Concat(new[] { CenterPoint, XLine1Point, XLine2Point, ArcPoint });
 
