@@ -5,6 +5,8 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
+// Windows painted from two threads at once can crash Mono's X11 drawing (SIGSEGV in XDrawLine), and the host's
+// palettes live on a thread of their own: no two test collections run at once.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
@@ -56,9 +58,17 @@ namespace Tests
         }
     }
 
+    /// <summary>Xlib, made safe for the windows that this process's threads paint at once, before any window opens.</summary>
+    static class XThreads
+    {
+        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
+        static extern int XInitThreads();
+
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Init() => XInitThreads();
+    }
+
     /// <summary>Tests that run the host in this process share the console: they run one at a time.</summary>
-    // Windows painted from two threads at once crash Mono's X11 drawing (SIGSEGV in XDrawLine): the host's
-    // palettes live on a thread of their own, so no two collections run at once.
     [CollectionDefinition("Host in-process", DisableParallelization = true)]
     public class HostInProcess { }
 }
