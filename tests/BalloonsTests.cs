@@ -128,7 +128,7 @@ namespace Tests
             public override string ReadLine() => steps.Count == 0 ? null : steps.Dequeue()();
         }
 
-        /// <summary>The palette's window (it lives on the host's palette thread).</summary>
+        /// <summary>The palette's window (on the host's thread).</summary>
         static Form Palette => Application.OpenForms.OfType<Form>().SingleOrDefault(form => form.Text == "EtoolBox Palette");
 
         static object SystemVariable(string name) => AppDomain.CurrentDomain.GetAssemblies().First(a => a.GetName().Name == "CadHost")
@@ -151,15 +151,14 @@ namespace Tests
                 look(() => Palette?.Visible == true ? "" : "EtoolBox"),
                 () =>
                 {
-                    var divide = (Button)Palette.Controls.Find("DivideCurveBt", true).Single();
-                    divide.Invoke((Action)divide.PerformClick);
-                    return "";
+                    // Clicked while the host waits at Command:, the button's command runs there; the line typed answers its first prompt.
+                    ((Button)Palette.Controls.Find("DivideCurveBt", true).Single()).PerformClick();
+                    return "L";
                 },
-                () => "L",
                 () => "3",
                 look(() =>
                 {
-                    Palette.Invoke((Action)Palette.Close);
+                    Palette.Close();
                     return "";
                 }),
                 look(() => "")), form => { }, drawing, Plugin);

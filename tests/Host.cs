@@ -1,12 +1,13 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
-// Windows painted from two threads at once can crash Mono's X11 drawing (SIGSEGV in XDrawLine), and the host's
-// palettes live on a thread of their own: no two test collections run at once.
+// Mono's WinForms is not safe with windows painted from two threads at once, and test classes show windows on
+// threads of their own (the host's, the forms made in the tests): no two test collections run at once.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
@@ -14,10 +15,27 @@ namespace Tests
     /// <summary>
     /// Runs the host stand-in in this process (its own Main, with typed input), for commands whose
     /// WinForms dialogs the test answers: each time a form shows, answer(form) is called on the
-    /// dialog's thread and should set its fields and close it.
+    /// host's thread and should set its fields and close it.
     /// </summary>
     static class Host
     {
+        /// <summary>The runs of the host, one after another on its one thread, as in one session (its palettes stay from run to run).</summary>
+        static readonly BlockingCollection<Action> runs = new BlockingCollection<Action>();
+
+        /// <summary>A control of the host's thread, which runs each line's reading there.</summary>
+        static Control hostThread;
+
+        static Host()
+        {
+            var thread = new Thread(() =>
+            {
+                foreach (Action run in runs.GetConsumingEnumerable())
+                    run();
+            }) { IsBackground = true, Name = "Host" };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
         public static string Run(string input, Action<Form> answer, params string[] args)
         {
             return Run(new StringReader(input), answer, args);
@@ -27,11 +45,17 @@ namespace Tests
         public static string Run(TextReader input, Action<Form> answer, params string[] args)
         {
             var output = new StringWriter();
-            var thread = new Thread(() =>
+            var ended = new ManualResetEventSlim();
+            runs.Add(() =>
             {
+                if (hostThread == null)
+                {
+                    hostThread = new Control();
+                    IntPtr handle = hostThread.Handle;
+                }
                 TextReader oldIn = Console.In;
                 TextWriter oldOut = Console.Out;
-                Console.SetIn(input);
+                Console.SetIn(new OnHostThread(input));
                 Console.SetOut(output);
                 var timer = new System.Windows.Forms.Timer { Interval = 50 };
                 timer.Tick += (s, e) =>
@@ -49,23 +73,25 @@ namespace Tests
                     timer.Dispose();
                     Console.SetIn(oldIn);
                     Console.SetOut(oldOut);
+                    ended.Set();
                 }
             });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(TimeSpan.FromMinutes(2)), "the host did not end:\n" + output);
+            Assert.True(ended.Wait(TimeSpan.FromMinutes(2)), "the host did not end:\n" + output);
             return output.ToString();
         }
-    }
 
-    /// <summary>Xlib, made safe for the windows that this process's threads paint at once, before any window opens.</summary>
-    static class XThreads
-    {
-        [System.Runtime.InteropServices.DllImport("libX11.so.6")]
-        static extern int XInitThreads();
+        /// <summary>The typed input, each line read on the host's thread (the host may ask for it from another, keeping its windows live meanwhile).</summary>
+        sealed class OnHostThread : TextReader
+        {
+            readonly TextReader input;
 
-        [System.Runtime.CompilerServices.ModuleInitializer]
-        internal static void Init() => XInitThreads();
+            public OnHostThread(TextReader input)
+            {
+                this.input = input;
+            }
+
+            public override string ReadLine() => (string)hostThread.Invoke((Func<string>)input.ReadLine);
+        }
     }
 
     /// <summary>Tests that run the host in this process share the console: they run one at a time.</summary>

@@ -16,13 +16,8 @@ namespace IntelliCAD
 	/// </summary>
 	static class Program
 	{
-		/// <summary>Makes Xlib safe for windows painted from several threads (the palettes' and the dialogs'); it must come before any window.</summary>
-		[System.Runtime.InteropServices.DllImport("libX11.so.6")]
-		static extern int XInitThreads();
-
 		static int Main(string[] args)
 		{
-			XInitThreads();
 			string drawing = args.FirstOrDefault(arg => !arg.EndsWith(".dll", StringComparison.OrdinalIgnoreCase));
 			var database = new Database(drawing == null, false);
 			if (drawing != null)

@@ -1,8 +1,10 @@
 // Stands in for the CAD application's command line: the console, where prompts are shown and answers typed.
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
+using System.Threading.Tasks;
+using IntelliCAD.Windows;
 using Teigha.Geometry;
 
 namespace IntelliCAD.Interop
@@ -13,10 +15,16 @@ namespace IntelliCAD.Interop
 		/// <summary>Answers given ahead (by LISP's command), read before the console's.</summary>
 		static readonly Queue<string> fed = new Queue<string>();
 
-		/// <summary>Text sent to the command line (from a palette's thread), read next, as if typed.</summary>
-		static readonly ConcurrentQueue<string> sent = new ConcurrentQueue<string>();
+		/// <summary>Text sent to the command line (by a palette's button), read next, as if typed.</summary>
+		static readonly Queue<string> sent = new Queue<string>();
 
-		/// <summary>The line, or null when the input has ended.</summary>
+		/// <summary>The typed line awaited while the palettes stay live; text sent before it comes is read first, and it waits for the next read.</summary>
+		static Task<string> typed;
+
+		/// <summary>
+		/// The line, or null when the input has ended. Once a palette set is made, the typed line is read on
+		/// another thread while this one, the only one that shows windows, keeps handling their messages.
+		/// </summary>
 		internal static string Read(string prompt)
 		{
 			Console.Write(prompt);
@@ -25,12 +33,20 @@ namespace IntelliCAD.Interop
 				Console.WriteLine(fed.Peek());
 				return fed.Dequeue();
 			}
-			if (sent.TryDequeue(out string answer))
+			if (PaletteSet.Made)
 			{
-				Console.WriteLine(answer);
-				return answer;
+				TextReader input = Console.In;
+				typed = typed ?? Task.Run(() => input.ReadLine());
+				while (sent.Count == 0 && !typed.Wait(10))
+					System.Windows.Forms.Application.DoEvents();
 			}
-			string line = Console.In.ReadLine();
+			if (sent.Count > 0)
+			{
+				Console.WriteLine(sent.Peek());
+				return sent.Dequeue();
+			}
+			string line = typed != null ? typed.Result : Console.In.ReadLine();
+			typed = null;
 			if (line != null && Console.IsInputRedirected)
 				Console.WriteLine(line);
 			return line;

@@ -1,6 +1,6 @@
 // Stands in for the CAD application's palette set (IntelliCAD.Windows.PaletteSet): a WinForms window with a tab
-// for each palette, living on the palettes' thread. A web page shows in a WebBrowser; a WPF visual is not
-// rendered (its tab stays empty).
+// for each palette, on the host's command thread (kept live while the host waits for input). A web page shows
+// in a WebBrowser; a WPF visual is not rendered (its tab stays empty).
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -16,14 +16,15 @@ namespace IntelliCAD.Windows
 
 		public PaletteSet(string name, Guid toolId)
 		{
-			PaletteSetDispatcher.Run(() =>
-			{
-				palettes = new TabControl { Dock = DockStyle.Fill };
-				form = new Form { Text = name, FormBorderStyle = FormBorderStyle.SizableToolWindow, ShowInTaskbar = false };
-				form.Controls.Add(palettes);
-				form.FormClosing += Closing;
-			});
+			palettes = new TabControl { Dock = DockStyle.Fill };
+			form = new Form { Text = name, FormBorderStyle = FormBorderStyle.SizableToolWindow, ShowInTaskbar = false };
+			form.Controls.Add(palettes);
+			form.FormClosing += Closing;
+			Made = true;
 		}
+
+		/// <summary>Whether a palette set has been made: then the host keeps the windows live while it waits for input.</summary>
+		internal static bool Made { get; private set; }
 
 		/// <summary>Runs the code on the palettes' thread, which owns the palette set.</summary>
 		public PaletteSetDispatcher Dispatcher { get; } = new PaletteSetDispatcher();
@@ -35,7 +36,7 @@ namespace IntelliCAD.Windows
 		public string Name
 		{
 			get => form.Text;
-			set => PaletteSetDispatcher.Run(() => form.Text = value);
+			set => form.Text = value;
 		}
 
 		public PaletteSetStyles Style { get; set; }
@@ -43,7 +44,7 @@ namespace IntelliCAD.Windows
 		public Size MinimumSize
 		{
 			get => form.MinimumSize;
-			set => PaletteSetDispatcher.Run(() => form.MinimumSize = form.Size = value);
+			set => form.MinimumSize = form.Size = value;
 		}
 
 		public DockSides Dock { get; set; }
@@ -56,7 +57,7 @@ namespace IntelliCAD.Windows
 			set
 			{
 				opacity = Math.Max(0, Math.Min(100, value));
-				PaletteSetDispatcher.Run(() => form.Opacity = opacity / 100.0);
+				form.Opacity = opacity / 100.0;
 			}
 		}
 
@@ -70,7 +71,7 @@ namespace IntelliCAD.Windows
 		public bool Visible
 		{
 			get => form.Visible;
-			set => PaletteSetDispatcher.Run(() => form.Visible = value);
+			set => form.Visible = value;
 		}
 
 		/// <summary>Raised when the user closes the palette set; a handler can veto it.</summary>
@@ -87,12 +88,9 @@ namespace IntelliCAD.Windows
 		/// <summary>A palette that shows the web page.</summary>
 		public void Add(string name, Uri htmlPage)
 		{
-			PaletteSetDispatcher.Run(() =>
-			{
-				var browser = new WebBrowser();
-				AddPalette(name, browser);
-				browser.Navigate(htmlPage);
-			});
+			var browser = new WebBrowser();
+			AddPalette(name, browser);
+			browser.Navigate(htmlPage);
 		}
 
 		public void AddVisual(string name, System.Windows.Media.Visual visual)
@@ -103,18 +101,15 @@ namespace IntelliCAD.Windows
 		/// <summary>Brings the palette at the index to the front.</summary>
 		public void Activate(int index)
 		{
-			PaletteSetDispatcher.Run(() => palettes.SelectedIndex = index);
+			palettes.SelectedIndex = index;
 		}
 
 		void AddPalette(string name, Control control)
 		{
-			PaletteSetDispatcher.Run(() =>
-			{
-				var page = new TabPage(name);
-				control.Dock = DockStyle.Fill;
-				page.Controls.Add(control);
-				palettes.TabPages.Add(page);
-			});
+			var page = new TabPage(name);
+			control.Dock = DockStyle.Fill;
+			page.Controls.Add(control);
+			palettes.TabPages.Add(page);
 		}
 
 		/// <summary>The user's close asks BeginClose first; unless vetoed, the palette set hides and Close follows.</summary>
