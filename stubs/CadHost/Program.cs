@@ -12,7 +12,8 @@ namespace IntelliCAD
 	/// <summary>
 	/// CadHost [drawing] plugin.dll...: opens the drawing (the toolkit stand-in's file format) or a new
 	/// one, loads each plug-in and calls its IExtensionApplication.Initialize, then runs the commands typed
-	/// on standard input until the input ends.
+	/// on standard input until the input ends, and closes the drawings. While it waits for a command the
+	/// application is idle.
 	/// </summary>
 	static class Program
 	{
@@ -30,8 +31,16 @@ namespace IntelliCAD
 			foreach (string plugin in args.Where(arg => arg != drawing))
 				commands.Load(plugin);
 			string line;
-			while ((line = CommandLine.Read("\nCommand: ")) != null)
+			while (true)
+			{
+				ApplicationServices.Core.Application.OnIdle();
+				if ((line = CommandLine.Read("\nCommand: ")) == null)
+					break;
 				commands.Run(line.Trim());
+			}
+			// At the end of the session each drawing closes; a veto of its handlers is told, but the input is over.
+			foreach (Document document in ApplicationServices.Core.Application.DocumentManager)
+				document.Close();
 			commands.Terminate();
 			return 0;
 		}

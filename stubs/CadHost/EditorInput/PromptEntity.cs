@@ -1,4 +1,5 @@
-// Stands in for the CAD application's entity prompt (IntelliCAD.EditorInput): its options, its result and Editor.GetEntity.
+// Stands in for the CAD application's entity prompts (IntelliCAD.EditorInput): an entity, or an entity that
+// may be nested in a block, with their options, results, events and Editor methods.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,6 +18,9 @@ namespace IntelliCAD.EditorInput
 		{
 		}
 
+		public bool AllowNone { get; set; }
+		public bool AllowObjectOnLockedLayer { get; set; }
+
 		public void SetRejectMessage(string message)
 		{
 			RejectMessage = message;
@@ -26,6 +30,15 @@ namespace IntelliCAD.EditorInput
 		{
 			Allowed.Add((type, exactMatch));
 		}
+	}
+
+	public class PromptNestedEntityOptions : PromptOptions
+	{
+		public PromptNestedEntityOptions(string message) : base(message)
+		{
+		}
+
+		public bool UseNonInteractivePickPoint { get; set; }
 	}
 
 	public class PromptEntityResult : PromptResult
@@ -40,14 +53,81 @@ namespace IntelliCAD.EditorInput
 		public Point3d PickedPoint { get; }
 	}
 
+	public class PromptNestedEntityResult : PromptEntityResult
+	{
+		internal PromptNestedEntityResult(PromptEntityResult picked) : base(picked.Status, picked.ObjectId, picked.PickedPoint, picked.StringResult)
+		{
+		}
+	}
+
+	public delegate void PromptEntityOptionsEventHandler(object sender, PromptEntityOptionsEventArgs e);
+	public delegate void PromptEntityResultEventHandler(object sender, PromptEntityResultEventArgs e);
+	public delegate void PromptNestedEntityOptionsEventHandler(object sender, PromptNestedEntityOptionsEventArgs e);
+	public delegate void PromptNestedEntityResultEventHandler(object sender, PromptNestedEntityResultEventArgs e);
+
+	public class PromptEntityOptionsEventArgs : EventArgs
+	{
+		internal PromptEntityOptionsEventArgs()
+		{
+		}
+	}
+
+	public class PromptEntityResultEventArgs : EventArgs
+	{
+		internal PromptEntityResultEventArgs()
+		{
+		}
+	}
+
+	public class PromptNestedEntityOptionsEventArgs : EventArgs
+	{
+		internal PromptNestedEntityOptionsEventArgs()
+		{
+		}
+	}
+
+	public class PromptNestedEntityResultEventArgs : EventArgs
+	{
+		internal PromptNestedEntityResultEventArgs()
+		{
+		}
+	}
+
 	public partial class Editor
 	{
+		public event PromptEntityOptionsEventHandler PromptingForEntity;
+		public event PromptEntityResultEventHandler PromptedForEntity;
+		public event PromptNestedEntityOptionsEventHandler PromptingForNestedEntity;
+		public event PromptNestedEntityResultEventHandler PromptedForNestedEntity;
+
+		public PromptEntityResult GetEntity(PromptEntityOptions options)
+		{
+			PromptingForEntity?.Invoke(this, new PromptEntityOptionsEventArgs());
+			PromptEntityResult result = AskEntity(options);
+			PromptedForEntity?.Invoke(this, new PromptEntityResultEventArgs());
+			return result;
+		}
+
+		/// <summary>The console picks entities of the current space by handle; an entity inside a block can't be named, so the pick is the one at the top.</summary>
+		public PromptNestedEntityResult GetNestedEntity(string message)
+		{
+			return GetNestedEntity(new PromptNestedEntityOptions(message));
+		}
+
+		public PromptNestedEntityResult GetNestedEntity(PromptNestedEntityOptions options)
+		{
+			PromptingForNestedEntity?.Invoke(this, new PromptNestedEntityOptionsEventArgs());
+			var result = new PromptNestedEntityResult(PickEntity(options));
+			PromptedForNestedEntity?.Invoke(this, new PromptNestedEntityResultEventArgs());
+			return result;
+		}
+
 		/// <summary>
 		/// Reads an entity (OK) as a handle, L, or a point x,y[,z] that picks the curve nearest to it (the
 		/// picked point; for a handle or L, the curve's start); one of a class not allowed is refused with the
 		/// reject message and asked again. A keyword gives Keyword, Enter None, esc Cancel.
 		/// </summary>
-		public PromptEntityResult GetEntity(PromptEntityOptions options)
+		PromptEntityResult AskEntity(PromptEntityOptions options)
 		{
 			while (true)
 			{

@@ -1,4 +1,4 @@
-// Stands in for the CAD application's file name prompt (IntelliCAD.EditorInput): its options, its result and Editor.GetFileNameForOpen.
+// Stands in for the CAD application's file name prompts (IntelliCAD.EditorInput): their options, their result and Editor.GetFileNameForOpen and GetFileNameForSave.
 using System.IO;
 
 namespace IntelliCAD.EditorInput
@@ -13,6 +13,19 @@ namespace IntelliCAD.EditorInput
 		public string Message { get; set; }
 		public string Filter { get; set; }
 		public string InitialDirectory { get; set; }
+
+		/// <summary>The file dialog's settings; the file is typed at the prompt, so they are kept only.</summary>
+		public string DialogCaption { get; set; }
+		public string DialogName { get; set; }
+		public int FilterIndex { get; set; }
+		public bool TransferRemoteFiles { get; set; }
+	}
+
+	public class PromptSaveFileOptions : PromptOpenFileOptions
+	{
+		public PromptSaveFileOptions(string message) : base(message)
+		{
+		}
 	}
 
 	public class PromptFileNameResult : PromptResult
@@ -36,6 +49,12 @@ namespace IntelliCAD.EditorInput
 			if (input.Length == 0)
 				return new PromptFileNameResult(PromptStatus.None);
 			return new PromptFileNameResult(PromptStatus.OK, Path.GetFullPath(Path.Combine(options.InitialDirectory ?? "", input.Trim('"'))));
+		}
+
+		/// <summary>The file to save to, typed at the prompt as for GetFileNameForOpen.</summary>
+		public PromptFileNameResult GetFileNameForSave(PromptSaveFileOptions options)
+		{
+			return GetFileNameForOpen(options);
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stands in for the CAD application's text prompt (IntelliCAD.EditorInput): its options and Editor.GetString.
+// Stands in for the CAD application's text prompt (IntelliCAD.EditorInput): its options, Editor.GetString and its events (beside PromptKeyword.cs).
 namespace IntelliCAD.EditorInput
 {
 	public class PromptStringOptions : PromptOptions
@@ -13,8 +13,11 @@ namespace IntelliCAD.EditorInput
 		/// <summary>Reads a line of text (OK); Enter gives None, esc Cancel.</summary>
 		public PromptResult GetString(string message)
 		{
+			PromptingForString?.Invoke(this, new PromptStringOptionsEventArgs());
 			string input = Ask(message);
-			return new PromptResult(input == null ? PromptStatus.Cancel : input.Length == 0 ? PromptStatus.None : PromptStatus.OK, input);
+			var result = new PromptResult(input == null ? PromptStatus.Cancel : input.Length == 0 ? PromptStatus.None : PromptStatus.OK, input);
+			PromptedForString?.Invoke(this, new PromptStringResultEventArgs());
+			return result;
 		}
 
 		public PromptResult GetString(PromptStringOptions options)

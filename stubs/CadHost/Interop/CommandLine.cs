@@ -3,16 +3,20 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using IntelliCAD.Windows;
 using Teigha.Geometry;
+using Application = IntelliCAD.ApplicationServices.Core.Application;
 
 namespace IntelliCAD.Interop
 {
 	/// <summary>Shows a prompt and reads the line typed after it; typed input that comes from a file or pipe is echoed.</summary>
 	static class CommandLine
 	{
-		/// <summary>Answers given ahead (by LISP's command), read before the console's.</summary>
+		const int WM_KEYDOWN = 0x100, WM_CHAR = 0x102, VK_ESCAPE = 0x1b;
+
+		/// <summary>Answers given ahead (by LISP's command or Editor.Command), read before the console's.</summary>
 		static readonly Queue<string> fed = new Queue<string>();
 
 		/// <summary>Text sent to the command line (by a palette's button), read next, as if typed.</summary>
@@ -47,6 +51,8 @@ namespace IntelliCAD.Interop
 			}
 			string line = typed != null ? typed.Result : Console.In.ReadLine();
 			typed = null;
+			if (line != null)
+				line = Keys(line);
 			if (line != null && Console.IsInputRedirected)
 				Console.WriteLine(line);
 			return line;
@@ -66,6 +72,26 @@ namespace IntelliCAD.Interop
 			string[] answers = text.Split(' ', '\n');
 			for (int i = 0; i < answers.Length - 1; i++)
 				sent.Enqueue(answers[i]);
+		}
+
+		/// <summary>
+		/// Hands each key of the line to the application's PreTranslateMessage: esc as its key going down,
+		/// anything else as the characters typed, which a handler may change.
+		/// </summary>
+		static string Keys(string line)
+		{
+			try
+			{
+				if (!line.Trim().Equals("esc", StringComparison.OrdinalIgnoreCase))
+					return new string(line.Select(c => (char)Application.TranslateKey(WM_CHAR, c)).ToArray());
+				Application.TranslateKey(WM_KEYDOWN, VK_ESCAPE);
+			}
+			catch (NotImplementedException)
+			{
+				// Mono's WindowsBase has the key message (MSG) with no working members.
+				Console.Write("\nKey messages can't be made on this machine: the line goes as typed.");
+			}
+			return line;
 		}
 
 		/// <summary>A point typed as x,y or x,y,z.</summary>

@@ -3,8 +3,9 @@ namespace Teigha.DatabaseServices
 {
 	public enum AnnotativeStates
 	{
+		NotApplicable,
 		False,
 		True,
-		NotApplicable
+		Incompatible
 	}
 }

@@ -5,7 +5,7 @@ namespace Teigha.DatabaseServices
 {
 	public partial class Arc
 	{
-		internal override IEnumerable<CurvePiece> Pieces => new[] { CurvePiece.Round(Center, Radius, StartPoint, Normal, EndParam - StartParam, StartParam, EndParam) };
+		internal override IEnumerable<CurvePiece> Pieces => new[] { CurvePiece.Round(Center, Radius, StartPoint, Normal, EndParam - StartParam) };
 
 		internal override Curve Between(double from, double to)
 		{

@@ -1,10 +1,8 @@
 // Stands in for the toolkit's attribute (Teigha.DatabaseServices.AttributeReference).
-using Teigha.Geometry;
-
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A block reference's value of an attribute; the block reference owns it.</summary>
-	public class AttributeReference : DBText
+	public partial class AttributeReference : DBText
 	{
 		public string Tag { get; set; } = "";
 		public bool Invisible { get; set; }
@@ -17,18 +15,5 @@ namespace Teigha.DatabaseServices
 
 		/// <summary>For a multiline attribute, its text as multiline text; else null.</summary>
 		public MText MTextAttribute => IsMTextAttribute ? new MText { Contents = TextString, Location = Position, TextHeight = Height, TextStyleName = TextStyleName } : null;
-
-		/// <summary>Takes the definition's tag, text and text settings, placed by the block's transform.</summary>
-		public void SetAttributeFromBlock(AttributeDefinition attributeDefinition, Matrix3d blockTransform)
-		{
-			Tag = attributeDefinition.Tag;
-			TextString = attributeDefinition.TextString;
-			Height = attributeDefinition.Height;
-			Rotation = attributeDefinition.Rotation;
-			Justify = attributeDefinition.Justify;
-			TextStyleName = attributeDefinition.TextStyleName;
-			Position = attributeDefinition.Position.TransformBy(blockTransform);
-			AlignmentPoint = attributeDefinition.AlignmentPoint.TransformBy(blockTransform);
-		}
 	}
 }

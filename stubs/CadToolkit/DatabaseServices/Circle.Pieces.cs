@@ -6,7 +6,7 @@ namespace Teigha.DatabaseServices
 {
 	public partial class Circle
 	{
-		internal override IEnumerable<CurvePiece> Pieces => new[] { CurvePiece.Round(Center, Radius, StartPoint, Normal, 2 * Math.PI, 0, 2 * Math.PI) };
+		internal override IEnumerable<CurvePiece> Pieces => new[] { CurvePiece.Round(Center, Radius, StartPoint, Normal, 2 * Math.PI) };
 
 		internal override Curve Between(double from, double to)
 		{

@@ -1,19 +1,18 @@
 // Stands in for the toolkit's table columns (Teigha.DatabaseServices.ColumnsCollection).
-using System.Collections.Generic;
-
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A table's columns.</summary>
 	public class ColumnsCollection
 	{
-		readonly List<Column> columns;
+		readonly Table table;
 
-		internal ColumnsCollection(List<Column> columns)
+		internal ColumnsCollection(Table table)
 		{
-			this.columns = columns;
+			this.table = table;
 		}
 
-		public Column this[int index] => columns[index];
-		public int Count => columns.Count;
+		public int Count => table.NumColumns;
+
+		public Column this[int index] => table.ColumnAt(index);
 	}
 }

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's curve (Teigha.DatabaseServices.Curve): closest points, parameters at points, intersections and splitting, beside Curve.cs.
+// Stands in for the toolkit's curve (Teigha.DatabaseServices.Curve): whether it is closed, its derivative at a point, intersections and splitting, beside Curve.cs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,34 +21,9 @@ namespace Teigha.DatabaseServices
 			throw NotApplicable();
 		}
 
-		public Point3d GetClosestPointTo(Point3d givenPoint, bool extend)
-		{
-			return GetPointAtParameter(GetParameterAtPoint(givenPoint));
-		}
-
-		/// <summary>The parameter of the point of the curve nearest to the one given.</summary>
-		public double GetParameterAtPoint(Point3d point)
-		{
-			if (Pieces == null)
-				return NearestParameter(point);
-			CurvePiece nearest = null;
-			double fraction = 0, distance = Double.MaxValue;
-			foreach (CurvePiece piece in Pieces)
-			{
-				double at = piece.Nearest(point);
-				if (piece.At(at).DistanceTo(point) < distance - 1e-12)
-				{
-					nearest = piece;
-					fraction = at;
-					distance = piece.At(at).DistanceTo(point);
-				}
-			}
-			return nearest.ParameterAt(fraction);
-		}
-
 		public Vector3d GetFirstDerivative(Point3d point)
 		{
-			return Tangent(GetParameterAtPoint(point));
+			return GetFirstDerivative(GetParameterAtPoint(point));
 		}
 
 		/// <summary>Adds the points where the curves meet (lines, arcs, circles and polylines, in the XY plane); the stand-in works out no extensions.</summary>
@@ -99,26 +74,6 @@ namespace Teigha.DatabaseServices
 				for (int i = 0; i < at.Count; i++)
 					parts.Add(Between(at[i], i + 1 < at.Count ? at[i + 1] : at[0] + period));
 			return parts;
-		}
-
-		/// <summary>The nearest parameter found by sampling the curve, then narrowing in on the best sample.</summary>
-		double NearestParameter(Point3d point)
-		{
-			const int samples = 512;
-			double start = StartParam, step = (EndParam - start) / samples, best = start;
-			for (int i = 1; i <= samples; i++)
-				if (GetPointAtParameter(start + i * step).DistanceTo(point) < GetPointAtParameter(best).DistanceTo(point))
-					best = start + i * step;
-			double low = Math.Max(start, best - step), high = Math.Min(EndParam, best + step);
-			for (int i = 0; i < 100; i++)
-			{
-				double a = low + (high - low) / 3, b = high - (high - low) / 3;
-				if (GetPointAtParameter(a).DistanceTo(point) < GetPointAtParameter(b).DistanceTo(point))
-					high = b;
-				else
-					low = a;
-			}
-			return (low + high) / 2;
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Part of the toolkit stand-in: a straight or circular piece of a curve in the XY plane, for closest points, parameters at points and intersections.
+// Part of the toolkit stand-in: a straight or circular piece of a curve in the XY plane, for intersections.
 using System;
 using System.Collections.Generic;
 using Teigha.Geometry;
@@ -7,8 +7,7 @@ namespace Teigha.DatabaseServices
 {
 	/// <summary>
 	/// A line from Start to End, or an arc about Center from StartAngle through the signed Sweep
-	/// (counter-clockwise when positive); the curve's parameter goes evenly from FromParam to ToParam
-	/// along it (with the length of a line, with the angle of an arc).
+	/// (counter-clockwise when positive).
 	/// </summary>
 	sealed class CurvePiece
 	{
@@ -18,20 +17,17 @@ namespace Teigha.DatabaseServices
 		double radius, startAngle, sweep;
 		bool isArc;
 
-		internal double FromParam { get; private set; }
-		internal double ToParam { get; private set; }
-
-		internal static CurvePiece Straight(Point3d start, Point3d end, double fromParam, double toParam)
+		internal static CurvePiece Straight(Point3d start, Point3d end)
 		{
-			return new CurvePiece { start = start, end = end, FromParam = fromParam, ToParam = toParam };
+			return new CurvePiece { start = start, end = end };
 		}
 
 		/// <summary>An arc from the start point about the centre, through the angle turning about the normal.</summary>
-		internal static CurvePiece Round(Point3d center, double radius, Point3d start, Vector3d normal, double angle, double fromParam, double toParam)
+		internal static CurvePiece Round(Point3d center, double radius, Point3d start, Vector3d normal, double angle)
 		{
 			return new CurvePiece
 			{
-				isArc = true, center = center, radius = radius, start = start, FromParam = fromParam, ToParam = toParam,
+				isArc = true, center = center, radius = radius, start = start,
 				startAngle = Math.Atan2(start.Y - center.Y, start.X - center.X), sweep = normal.Z < 0 ? -angle : angle
 			};
 		}
@@ -42,25 +38,6 @@ namespace Teigha.DatabaseServices
 				return start + (end - start) * fraction;
 			double angle = startAngle + sweep * fraction;
 			return new Point3d(center.X + radius * Math.Cos(angle), center.Y + radius * Math.Sin(angle), center.Z);
-		}
-
-		internal double ParameterAt(double fraction)
-		{
-			return FromParam + (ToParam - FromParam) * fraction;
-		}
-
-		/// <summary>Where on the piece (0 to 1) the point nearest to the given one lies.</summary>
-		internal double Nearest(Point3d point)
-		{
-			if (!isArc)
-			{
-				Vector3d along = end - start;
-				return Math.Max(0, Math.Min(1, (point - start).DotProduct(along) / along.DotProduct(along)));
-			}
-			double offset = Offset(point);
-			if (offset <= Math.Abs(sweep))
-				return offset / Math.Abs(sweep);
-			return point.DistanceTo(At(0)) <= point.DistanceTo(At(1)) ? 0 : 1;
 		}
 
 		/// <summary>The points where this piece and the other meet in the XY plane (lines that overlap give none).</summary>

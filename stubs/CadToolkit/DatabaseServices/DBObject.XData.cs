@@ -66,12 +66,5 @@ namespace Teigha.DatabaseServices
 			if (group.Count > 0)
 				yield return group.ToArray();
 		}
-
-		/// <summary>The group of extended data of one application, or null.</summary>
-		public ResultBuffer GetXDataForApplication(string applicationName)
-		{
-			TypedValue[] group = xdata.FirstOrDefault(g => Equals(g[0].Value, applicationName));
-			return group == null ? null : new ResultBuffer(group);
-		}
 	}
 }

@@ -12,6 +12,7 @@ namespace Teigha.DatabaseServices
 		ListEnd,
 		DottedPair,
 		Nil,
-		T_atom
+		T_atom,
+		_3dPoint
 	}
 }

@@ -1,13 +1,15 @@
-// Stands in for the toolkit's object context (Teigha.DatabaseServices.ObjectContext): an annotation scale, by name.
+// Stands in for the toolkit's object context (Teigha.DatabaseServices.ObjectContext): a named context an object can carry, as an annotation scale.
+using System;
+using Teigha.Runtime;
+
 namespace Teigha.DatabaseServices
 {
-	public class ObjectContext
+	public abstract class ObjectContext : RXObject
 	{
-		internal ObjectContext(string name)
+		protected ObjectContext() : base(IntPtr.Zero, true)
 		{
-			Name = name;
 		}
 
-		public string Name { get; }
+		public string Name { get; set; }
 	}
 }

@@ -9,7 +9,7 @@ namespace Teigha.DatabaseServices
 	{
 		internal override bool IsClosed => Closed;
 
-		/// <summary>One piece per segment, segment i running from parameter i to i + 1.</summary>
+		/// <summary>One piece per segment.</summary>
 		internal override IEnumerable<CurvePiece> Pieces
 		{
 			get
@@ -19,11 +19,11 @@ namespace Teigha.DatabaseServices
 				{
 					if (!segments.IsArc(i))
 					{
-						yield return CurvePiece.Straight(segments.Start(i), segments.End(i), i, i + 1);
+						yield return CurvePiece.Straight(segments.Start(i), segments.End(i));
 						continue;
 					}
 					segments.Arc(i, out Point3d center, out double radius, out _, out double sweep);
-					yield return CurvePiece.Round(center, radius, segments.Start(i), new Vector3d(0, 0, Math.Sign(sweep)), Math.Abs(sweep), i, i + 1);
+					yield return CurvePiece.Round(center, radius, segments.Start(i), new Vector3d(0, 0, Math.Sign(sweep)), Math.Abs(sweep));
 				}
 			}
 		}

@@ -1,19 +1,18 @@
 // Stands in for the toolkit's table rows (Teigha.DatabaseServices.RowsCollection).
-using System.Collections.Generic;
-
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A table's rows.</summary>
 	public class RowsCollection
 	{
-		readonly List<Row> rows;
+		readonly Table table;
 
-		internal RowsCollection(List<Row> rows)
+		internal RowsCollection(Table table)
 		{
-			this.rows = rows;
+			this.table = table;
 		}
 
-		public Row this[int index] => rows[index];
-		public int Count => rows.Count;
+		public int Count => table.NumRows;
+
+		public Row this[int index] => table.RowAt(index);
 	}
 }
