@@ -46,37 +46,44 @@ namespace Tests
         {
             var output = new StringWriter();
             var ended = new ManualResetEventSlim();
+            Exception failure = null;
             runs.Add(() =>
             {
-                if (hostThread == null)
-                {
-                    hostThread = new Control();
-                    IntPtr handle = hostThread.Handle;
-                }
                 TextReader oldIn = Console.In;
                 TextWriter oldOut = Console.Out;
-                Console.SetIn(new OnHostThread(input));
-                Console.SetOut(output);
-                var timer = new System.Windows.Forms.Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form form in Application.OpenForms)
-                        if (form.Visible && form.Modal) { answer(form); break; }
-                };
-                timer.Start();
                 try
                 {
-                    Assembly.LoadFrom(Path.Combine(Tests.Run.Bin, "CadHost.exe")).EntryPoint.Invoke(null, new object[] { args });
+                    if (hostThread == null)
+                    {
+                        hostThread = new Control();
+                        IntPtr handle = hostThread.Handle;
+                    }
+                    Console.SetIn(new OnHostThread(input));
+                    Console.SetOut(output);
+                    using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+                    {
+                        timer.Tick += (s, e) =>
+                        {
+                            foreach (Form form in Application.OpenForms)
+                                if (form.Visible && form.Modal) { answer(form); break; }
+                        };
+                        timer.Start();
+                        Assembly.LoadFrom(Path.Combine(Tests.Run.Bin, "CadHost.exe")).EntryPoint.Invoke(null, new object[] { args });
+                    }
+                }
+                catch (Exception e)
+                {
+                    failure = e;
                 }
                 finally
                 {
-                    timer.Dispose();
                     Console.SetIn(oldIn);
                     Console.SetOut(oldOut);
                     ended.Set();
                 }
             });
             Assert.True(ended.Wait(TimeSpan.FromMinutes(2)), "the host did not end:\n" + output);
+            Assert.True(failure == null, "the host failed: " + failure + "\n" + output);
             return output.ToString();
         }
 
