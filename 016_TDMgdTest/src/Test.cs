@@ -508,14 +508,31 @@ namespace TD_MgdTest
 			return CreateDatabase(true, true);
 		}
 
-		internal static Database CreateDatabase (bool buildDefaultDrawing, bool noDocument)
+		internal static Database CreateDatabase(bool buildDefaultDrawing)
+		{
+			return CreateDatabase(buildDefaultDrawing, true);
+		}
+
+		internal static Database CreateDatabase (bool buildDefaultDrawing = true, bool noDocument = true, bool addDefaultDimStyleName = false)
 		{
 #pragma warning disable 219
 			Database database = new Database (buildDefaultDrawing, noDocument);
 #pragma warning restore 219
 			HostApplicationServices.WorkingDatabase = database;
+			if (addDefaultDimStyleName)
+				using (DimStyleTable table = (DimStyleTable)database.DimStyleTableId.Open(OpenMode.ForWrite))
+					database.Dimstyle = table.Has("Standard") ? table["Standard"] : table.Add(new DimStyleTableRecord { Name = "Standard" });
 
 			return database;
+		}
+
+		/// <summary>
+		/// The same, under the parameter names some tests give: forExcel for buildDefaultDrawing,
+		/// readOnly for noDocument.
+		/// </summary>
+		internal static Database CreateDatabase(bool? forExcel, bool? readOnly)
+		{
+			return CreateDatabase(forExcel == true, readOnly == true);
 		}
 
 		/// <summary>

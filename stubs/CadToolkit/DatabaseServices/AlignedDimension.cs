@@ -7,7 +7,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>Measures the distance between its extension line points.</summary>
-	public class AlignedDimension : Dimension
+	public partial class AlignedDimension : Dimension
 	{
 		public AlignedDimension() : base(IntPtr.Zero, true)
 		{
@@ -21,21 +21,5 @@ namespace Teigha.DatabaseServices
 		public override double Measurement => XLine1Point.DistanceTo(XLine2Point);
 
 		internal override IEnumerable<Point3d> DefiningPoints => base.DefiningPoints.Concat(new[] { XLine1Point, XLine2Point, DimLinePoint });
-
-		public AlignedDimension(Point3d xLine1Point, Point3d xLine2Point, Point3d dimLinePoint, string dimText, ObjectId dimStyle) : this()
-		{
-			XLine1Point = xLine1Point;
-			XLine2Point = xLine2Point;
-			DimLinePoint = dimLinePoint;
-			DimensionText = dimText;
-			DimensionStyleName = StyleName(dimStyle);
-		}
-
-		public override void TransformBy(Matrix3d transform)
-		{
-			XLine1Point = XLine1Point.TransformBy(transform);
-			XLine2Point = XLine2Point.TransformBy(transform);
-			DimLinePoint = DimLinePoint.TransformBy(transform);
-		}
 	}
 }

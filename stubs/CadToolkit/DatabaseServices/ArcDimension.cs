@@ -7,7 +7,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>Measures the length of the arc about CenterPoint between its extension line points.</summary>
-	public class ArcDimension : Dimension
+	public partial class ArcDimension : Dimension
 	{
 		public ArcDimension() : base(IntPtr.Zero, true)
 		{
@@ -38,22 +38,5 @@ namespace Teigha.DatabaseServices
 
 		internal override IEnumerable<Point3d> DefiningPoints => base.DefiningPoints.Concat(new[] { CenterPoint, XLine1Point, XLine2Point, ArcPoint });
 
-		public ArcDimension(Point3d centerPoint, Point3d xLine1Point, Point3d xLine2Point, Point3d arcPoint, string dimensionText, ObjectId dimensionStyle) : this()
-		{
-			CenterPoint = centerPoint;
-			XLine1Point = xLine1Point;
-			XLine2Point = xLine2Point;
-			ArcPoint = arcPoint;
-			DimensionText = dimensionText;
-			DimensionStyleName = StyleName(dimensionStyle);
-		}
-
-		public override void TransformBy(Matrix3d transform)
-		{
-			CenterPoint = CenterPoint.TransformBy(transform);
-			XLine1Point = XLine1Point.TransformBy(transform);
-			XLine2Point = XLine2Point.TransformBy(transform);
-			ArcPoint = ArcPoint.TransformBy(transform);
-		}
 	}
 }

@@ -1,11 +1,10 @@
 // Stands in for the toolkit's attribute definition (Teigha.DatabaseServices.AttributeDefinition).
 using System;
-using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
 	/// <summary>A tagged text of a block definition that each reference of the block fills in.</summary>
-	public class AttributeDefinition : DBText
+	public partial class AttributeDefinition : DBText
 	{
 		public string Tag { get; set; } = "";
 		public string Prompt { get; set; } = "";
@@ -18,20 +17,10 @@ namespace Teigha.DatabaseServices
 		public bool IsMTextAttributeDefinition { get; set; }
 
 		/// <summary>For a multiline definition, its text as multiline text; else null.</summary>
-		public MText MTextAttributeDefinition => IsMTextAttributeDefinition ? new MText { Contents = TextString, Location = Position, TextHeight = Height, TextStyleName = TextStyleName } : null;
-
-		public AttributeDefinition()
+		public MText MTextAttributeDefinition
 		{
-		}
-
-		public AttributeDefinition(Point3d position, string text, string tag, string prompt, ObjectId style)
-		{
-			Position = position;
-			TextString = text;
-			Tag = tag;
-			Prompt = prompt;
-			if (!style.IsNull)
-				TextStyleName = ((TextStyleTableRecord)style.Open(OpenMode.ForRead)).Name;
+			get => IsMTextAttributeDefinition ? new MText { Contents = TextString, Location = Position, TextHeight = Height, TextStyleName = TextStyleName } : null;
+			set => TextString = value.Contents;
 		}
 	}
 }

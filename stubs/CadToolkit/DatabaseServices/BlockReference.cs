@@ -34,7 +34,11 @@ namespace Teigha.DatabaseServices
 		public AttributeCollection AttributeCollection => new AttributeCollection(attributes, this);
 
 		/// <summary>From the block's coordinates to the drawing's: scale, turn about the normal, then move to Position.</summary>
-		public Matrix3d BlockTransform => Matrix3d.Placement(Position, Rotation, Normal, ScaleFactors);
+		public Matrix3d BlockTransform
+		{
+			get => Matrix3d.Placement(Position, Rotation, Normal, ScaleFactors);
+			set => Place(value);
+		}
 
 		/// <summary>The block's entities' points placed by BlockTransform; Position, for a block with none.</summary>
 		internal override IEnumerable<Point3d> DefiningPoints

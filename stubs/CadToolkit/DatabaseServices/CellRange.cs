@@ -61,6 +61,16 @@ namespace Teigha.DatabaseServices
 			}
 		}
 
+		/// <summary>The content of the range's top left cell: its text.</summary>
+		public object Value => table.TextOf(TopRow, LeftColumn);
+
+		/// <summary>The state of the range's top left cell; set, of each of its cells.</summary>
+		public CellStates State
+		{
+			get => table.CellOf(TopRow, LeftColumn).State;
+			set => Each(cell => table.CellOf(cell.Row, cell.Column).State = value);
+		}
+
 		internal bool Holds(CellRange range) => Holds(range.TopRow, range.LeftColumn) && Holds(range.BottomRow, range.RightColumn);
 
 		internal bool Holds(int row, int column) => row >= TopRow && row <= BottomRow && column >= LeftColumn && column <= RightColumn;
@@ -83,15 +93,15 @@ namespace Teigha.DatabaseServices
 			return GetEnumerator();
 		}
 
-		/// <summary>The alignment of the cells when they all have the same one, else null.</summary>
+		/// <summary>The alignment of the cells when they all have the same one, else null; set, each cell's own.</summary>
 		public CellAlignment? Alignment
 		{
 			get
 			{
-				CellAlignment[] alignments = this.Select(cell => table.AlignmentOf(cell)).Distinct().ToArray();
+				CellAlignment[] alignments = this.Select(cell => table.Alignment(cell.Row, cell.Column)).Distinct().ToArray();
 				return alignments.Length == 1 ? alignments[0] : (CellAlignment?)null;
 			}
-			set => Each(cell => table.SetAlignment(cell, value));
+			set => Each(cell => table.CellOf(cell.Row, cell.Column).Alignment = value);
 		}
 	}
 }

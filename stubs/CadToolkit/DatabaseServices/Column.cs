@@ -1,24 +1,21 @@
-// Stands in for the toolkit's table column (Teigha.DatabaseServices.Column).
-using System.Collections.Generic;
-
+// Stands in for the toolkit's table column (Teigha.DatabaseServices.Column): its width in its table.
 namespace Teigha.DatabaseServices
 {
-	/// <summary>A column of a table: its width is the table's.</summary>
 	public class Column
 	{
-		readonly List<double> widths;
+		readonly Table table;
 		readonly int index;
 
-		internal Column(List<double> widths, int index)
+		internal Column(Table table, int index)
 		{
-			this.widths = widths;
+			this.table = table;
 			this.index = index;
 		}
 
 		public double Width
 		{
-			get => widths[index];
-			set => widths[index] = value;
+			get => table.ColumnWidth(index);
+			set => table.SetColumnWidth(index, value);
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's curve (Teigha.DatabaseServices.Curve): whether it is closed, its derivative at a point, intersections and splitting, beside Curve.cs.
+// Stands in for the toolkit's curve (Teigha.DatabaseServices.Curve): whether it is closed, its derivative at a point, its exact pieces and splitting, beside Curve.cs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,8 +12,8 @@ namespace Teigha.DatabaseServices
 
 		internal virtual bool IsClosed => StartPoint.IsEqualTo(EndPoint, Tolerance.Global);
 
-		/// <summary>The straight and circular pieces of the curve; null for a curve that has none (worked out numerically).</summary>
-		internal virtual IEnumerable<CurvePiece> Pieces => null;
+		/// <summary>The straight and circular pieces of the curve, where they meet others exactly; null for a curve that has none.</summary>
+		internal virtual IEnumerable<CurvePiece> ExactPieces => null;
 
 		/// <summary>The part of the curve between two parameters (on a closed curve the second may pass the end).</summary>
 		internal virtual Curve Between(double from, double to)
@@ -24,19 +24,6 @@ namespace Teigha.DatabaseServices
 		public Vector3d GetFirstDerivative(Point3d point)
 		{
 			return GetFirstDerivative(GetParameterAtPoint(point));
-		}
-
-		/// <summary>Adds the points where the curves meet (lines, arcs, circles and polylines, in the XY plane); the stand-in works out no extensions.</summary>
-		public void IntersectWith(Entity entityPointer, Intersect intersectType, Point3dCollection points, IntPtr thisGraphicSystemMarker, IntPtr otherGraphicSystemMarker)
-		{
-			IEnumerable<CurvePiece> mine = Pieces, others = (entityPointer as Curve)?.Pieces;
-			if (mine == null || others == null || intersectType != Intersect.OnBothOperands)
-				throw new Runtime.Exception("eNotImplementedYet: intersecting " + GetType().Name + " with " + entityPointer.GetType().Name);
-			foreach (CurvePiece piece in mine)
-				foreach (CurvePiece other in others)
-					foreach (Point3d point in piece.Meet(other))
-						if (!points.Any(p => p.IsEqualTo(point, new Tolerance(1e-9, 1e-9))))
-							points.Add(point);
 		}
 
 		public DBObjectCollection GetSplitCurves(Point3dCollection points)

@@ -26,6 +26,18 @@ namespace Teigha.DatabaseServices
 
 	public abstract partial class Entity
 	{
-		public AnnotativeStates Annotative { get; set; } = AnnotativeStates.False;
+		AnnotativeStates annotative = AnnotativeStates.False;
+
+		/// <summary>Making an entity in a drawing annotative gives it the drawing's current annotation scale.</summary>
+		public override AnnotativeStates Annotative
+		{
+			get => annotative;
+			set
+			{
+				annotative = value;
+				if (value == AnnotativeStates.True && Database != null)
+					AddContext(Database.Cannoscale);
+			}
+		}
 	}
 }

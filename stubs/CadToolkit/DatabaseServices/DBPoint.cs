@@ -5,15 +5,10 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	public class DBPoint : Entity
+	public partial class DBPoint : Entity
 	{
 		public DBPoint() : base(IntPtr.Zero, true)
 		{
-		}
-
-		public DBPoint(Point3d position) : this()
-		{
-			Position = position;
 		}
 
 		public Point3d Position { get; set; }

@@ -1,9 +1,11 @@
-// Stands in for the toolkit's database (Teigha.DatabaseServices.Database): the dictionaries of styles in the named objects dictionary.
+// Stands in for the toolkit's database (Teigha.DatabaseServices.Database): the dictionaries of styles and of groups in the named objects dictionary.
 namespace Teigha.DatabaseServices
 {
 	public partial class Database
 	{
 		public ObjectId VisualStyleDictionaryId => NamedDictionary("ACAD_VISUALSTYLE");
+		public ObjectId GroupDictionaryId => NamedDictionary("ACAD_GROUP");
+		public ObjectId ColorDictionaryId => NamedDictionary("ACAD_COLOR");
 		public ObjectId MLStyleDictionaryId => NamedDictionary("ACAD_MLINESTYLE");
 		/// <summary>Made with the style Standard the first time it is asked for.</summary>
 		public ObjectId MLeaderStyleDictionaryId

@@ -1,5 +1,6 @@
 // Stands in for the toolkit's database (Teigha.DatabaseServices.Database): copying objects within a drawing and from another one.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Teigha.Geometry;
 
@@ -14,11 +15,14 @@ namespace Teigha.DatabaseServices
 				CloneInto(Find(source), Find(id), mapping, true);
 		}
 
-		/// <summary>A new block of the name holding copies of the other drawing's model space entities, its base point as the block's origin.</summary>
+		internal IEnumerable<DBObject> ErasedObjects => erased.Values;
+
+		/// <summary>A block of the name (a new one, based at the other drawing's base point, or the one of that name, which takes the copies too) holding copies of the other drawing's model space entities.</summary>
 		public ObjectId Insert(string blockName, Database dataBase, bool preserveSourceDatabase)
 		{
 			BeginInsert?.Invoke(this, new BeginInsertEventArgs(dataBase));
-			ObjectId blockId = ((BlockTable)Find(BlockTableId)).Add(new BlockTableRecord { Name = blockName, Origin = dataBase.Insbase });
+			var blocks = (BlockTable)Find(BlockTableId);
+			ObjectId blockId = blocks.Has(blockName) ? blocks[blockName] : blocks.Add(new BlockTableRecord { Name = blockName, Origin = dataBase.Insbase });
 			var mapping = new IdMapping();
 			foreach (ObjectId source in ((BlockTableRecord)dataBase.Find(dataBase.CurrentSpaceId)).ToArray())
 				CloneInto(dataBase.Find(source), Find(blockId), mapping, true);
@@ -26,13 +30,12 @@ namespace Teigha.DatabaseServices
 			return blockId;
 		}
 
-		/// <summary>Copies the objects into the other drawing's model space, placed with the base point at its origin.</summary>
+		/// <summary>Copies the objects into the other drawing's model space where they are; the base point becomes that drawing's insertion base point.</summary>
 		public void Wblock(Database outputDataBase, ObjectIdCollection outObjIds, Point3d basePoint, DuplicateRecordCloning cloning)
 		{
 			var mapping = new IdMapping();
 			outputDataBase.WblockCloneObjects(outObjIds, outputDataBase.CurrentSpaceId, mapping, cloning, false);
-			foreach (IdPair pair in mapping.Where(p => p.IsPrimary))
-				(outputDataBase.Find(pair.Value) as Entity)?.TransformBy(Matrix3d.Displacement(Point3d.Origin - basePoint));
+			outputDataBase.Insbase = basePoint;
 		}
 	}
 }

@@ -26,7 +26,7 @@ namespace Teigha.DatabaseServices
 		ForWrite
 	}
 
-	public struct Handle
+	public partial struct Handle
 	{
 		public Handle(long value)
 		{
@@ -198,6 +198,7 @@ namespace Teigha.DatabaseServices
 			ObjectId.Database.Add(obj, ObjectId);
 			Own(obj);
 			obj.Joined();
+			ObjectId.Database.RaiseObjectAppended(obj);
 			return obj.ObjectId;
 		}
 
@@ -208,7 +209,7 @@ namespace Teigha.DatabaseServices
 	}
 
 	/// <summary>The application's services to the toolkit.</summary>
-	public abstract class HostApplicationServices
+	public abstract partial class HostApplicationServices
 	{
 		public static HostApplicationServices Current { get; set; }
 		public static Database WorkingDatabase { get; set; }

@@ -7,7 +7,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>Measures the distance across, from ChordPoint to FarChordPoint.</summary>
-	public class DiametricDimension : Dimension
+	public partial class DiametricDimension : Dimension
 	{
 		public DiametricDimension() : base(IntPtr.Zero, true)
 		{
@@ -20,20 +20,5 @@ namespace Teigha.DatabaseServices
 		public override double Measurement => ChordPoint.DistanceTo(FarChordPoint);
 
 		internal override IEnumerable<Point3d> DefiningPoints => base.DefiningPoints.Concat(new[] { ChordPoint, FarChordPoint });
-
-		public DiametricDimension(Point3d chordPoint, Point3d farChordPoint, double leaderLength, string dimensionText, ObjectId dimensionStyle) : this()
-		{
-			ChordPoint = chordPoint;
-			FarChordPoint = farChordPoint;
-			LeaderLength = leaderLength;
-			DimensionText = dimensionText;
-			DimensionStyleName = StyleName(dimensionStyle);
-		}
-
-		public override void TransformBy(Matrix3d transform)
-		{
-			ChordPoint = ChordPoint.TransformBy(transform);
-			FarChordPoint = FarChordPoint.TransformBy(transform);
-		}
 	}
 }

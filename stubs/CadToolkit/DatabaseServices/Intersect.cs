@@ -1,4 +1,4 @@
-// Stands in for the toolkit's intersection kinds (Teigha.DatabaseServices.Intersect).
+// Stands in for the toolkit's ways of intersecting entities (Teigha.DatabaseServices.Intersect): which of the two are extended.
 namespace Teigha.DatabaseServices
 {
 	public enum Intersect

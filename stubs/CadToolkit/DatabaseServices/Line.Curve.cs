@@ -6,7 +6,7 @@ namespace Teigha.DatabaseServices
 {
 	public partial class Line
 	{
-		internal override IEnumerable<CurvePiece> Pieces => new[] { CurvePiece.Straight(StartPoint, EndPoint) };
+		internal override IEnumerable<CurvePiece> ExactPieces => new[] { CurvePiece.Straight(StartPoint, EndPoint) };
 
 		internal override Curve Between(double from, double to)
 		{

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's multileader (Teigha.DatabaseServices.MLeader): its leader lines and its block content with attribute values, beside MLeader.cs.
+// Stands in for the toolkit's multileader (Teigha.DatabaseServices.MLeader): its leader lines' vertices and its block content with attribute values, beside MLeader.cs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,41 +6,27 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>Leader lines (each from its first vertex, the arrow, to its last) and a block placed at BlockPosition, with the values of its attributes.</summary>
+	/// <summary>Leader lines (each from its first vertex, the arrow, to its last), saved in the drawing file, and a block placed at BlockPosition, with the values of its attributes.</summary>
 	public partial class MLeader
 	{
-		readonly List<List<Point3d>> leaderLines = new List<List<Point3d>>();
 		readonly Dictionary<long, string> attributes = new Dictionary<long, string>();
 
 		public ObjectId BlockContentId { get; set; }
-		public double Scale { get; set; } = 1;
-
-		/// <summary>Adds a leader line starting at the point; answers its index.</summary>
-		public int AddLeaderLine(Point3d point)
-		{
-			leaderLines.Add(new List<Point3d> { point });
-			return leaderLines.Count - 1;
-		}
-
-		public void AddLastVertex(int leaderLineIndex, Point3d point)
-		{
-			leaderLines[leaderLineIndex].Add(point);
-		}
 
 		public void SetLastVertex(int leaderLineIndex, Point3d point)
 		{
-			List<Point3d> line = leaderLines[leaderLineIndex];
+			List<Point3d> line = lines[leaderLineIndex].Vertices;
 			line[line.Count - 1] = point;
 		}
 
 		public Point3d GetFirstVertex(int leaderLineIndex)
 		{
-			return leaderLines[leaderLineIndex][0];
+			return lines[leaderLineIndex].Vertices[0];
 		}
 
 		public Point3d GetLastVertex(int leaderLineIndex)
 		{
-			return leaderLines[leaderLineIndex].Last();
+			return lines[leaderLineIndex].Vertices.Last();
 		}
 
 		/// <summary>Sets the value of the block attribute that the definition stands for.</summary>
@@ -60,16 +46,22 @@ namespace Teigha.DatabaseServices
 			return attribute;
 		}
 
-		/// <summary>The leader lines in the drawing file: x,y,z per vertex split by ';', lines by '|'.</summary>
+		/// <summary>The leader lines in the drawing file: each as its leader's number, ':', then x,y,z per vertex split by ';'; lines split by '|'.</summary>
 		[Saved]
 		internal string LeaderLines
 		{
-			get => leaderLines.Count == 0 ? null : String.Join("|", leaderLines.Select(line => SavedAttribute.Join(line.Select(p => new[] { p.X, p.Y, p.Z }))));
+			get => lines.Count == 0 ? null : String.Join("|", lines.Select(line => line.Leader + ":" + SavedAttribute.Join(line.Vertices.Select(p => new[] { p.X, p.Y, p.Z }))));
 			set
 			{
-				leaderLines.Clear();
+				leaders.Clear();
+				lines.Clear();
 				foreach (string line in value.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
-					leaderLines.Add(SavedAttribute.Split(line).Select(n => new Point3d(n[0], n[1], n[2])).ToList());
+				{
+					int colon = line.IndexOf(':'), leader = Int32.Parse(line.Substring(0, colon), System.Globalization.CultureInfo.InvariantCulture);
+					while (leaders.Count <= leader)
+						leaders.Add(leaders.Count);
+					lines.Add((leader, SavedAttribute.Split(line.Substring(colon + 1)).Select(n => new Point3d(n[0], n[1], n[2])).ToList()));
+				}
 			}
 		}
 

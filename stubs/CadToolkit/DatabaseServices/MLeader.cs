@@ -39,9 +39,6 @@ namespace Teigha.DatabaseServices
 		public double BlockRotation { get; set; }
 		public Scale3d BlockScale { get; set; } = new Scale3d(1, 1, 1);
 
-		/// <summary>Each leader line the stand-in keeps is a leader of its own.</summary>
-		public int LeaderCount => leaderLines.Count;
-		public int LeaderLineCount => leaderLines.Count;
 
 		/// <summary>The text content, as a new multiline text at TextLocation.</summary>
 		public MText MText

@@ -11,5 +11,9 @@ namespace Teigha.DatabaseServices
 		}
 
 		public string Name { get; set; }
+		public string CollectionName { get; internal set; } = "";
+
+		/// <summary>Its number within its collection, given when it is added.</summary>
+		public long UniqueIdentifier { get; internal set; }
 	}
 }

@@ -9,7 +9,7 @@ namespace Teigha.DatabaseServices
 	{
 		readonly Dictionary<string, ObjectContextCollection> collections = new Dictionary<string, ObjectContextCollection>(StringComparer.OrdinalIgnoreCase)
 		{
-			{ "ACDB_ANNOTATIONSCALES", new ObjectContextCollection(new AnnotationScale { Name = "1:1", PaperUnits = 1, DrawingUnits = 1 }) }
+			{ "ACDB_ANNOTATIONSCALES", new ObjectContextCollection("ACDB_ANNOTATIONSCALES", new AnnotationScale { Name = "1:1", PaperUnits = 1, DrawingUnits = 1 }) }
 		};
 
 		internal ObjectContextManager()

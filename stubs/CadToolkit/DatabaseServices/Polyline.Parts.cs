@@ -10,7 +10,7 @@ namespace Teigha.DatabaseServices
 		internal override bool IsClosed => Closed;
 
 		/// <summary>One piece per segment.</summary>
-		internal override IEnumerable<CurvePiece> Pieces
+		internal override IEnumerable<CurvePiece> ExactPieces
 		{
 			get
 			{

@@ -35,7 +35,7 @@ namespace Teigha.DatabaseServices
 
 		internal override void Own(DBObject obj)
 		{
-			vertices.Add(obj.ObjectId);
+			vertices.Insert(insertAt < 0 ? vertices.Count : insertAt, obj.ObjectId);
 		}
 
 		internal override void Disown(DBObject obj)

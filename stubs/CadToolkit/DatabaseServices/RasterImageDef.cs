@@ -36,6 +36,25 @@ namespace Teigha.DatabaseServices
 			IsLoaded = ActiveFileName.Length > 0 && File.Exists(ActiveFileName);
 		}
 
+		/// <summary>The image definitions, in the named objects dictionary under ACAD_IMAGE_DICT; made the first time it is asked for.</summary>
+		public static ObjectId CreateImageDictionary(Database database)
+		{
+			var named = (DBDictionary)database.Find(database.NamedObjectsDictionaryId);
+			return named.Contains("ACAD_IMAGE_DICT") ? named.GetAt("ACAD_IMAGE_DICT") : named.SetAt("ACAD_IMAGE_DICT", new DBDictionary());
+		}
+
+		/// <summary>How many images of the drawing show this definition; none of them is transparent in the stand-in.</summary>
+		public int GetEntityCount(out bool pbLocked)
+		{
+			pbLocked = false;
+			int count = 0;
+			if (Database != null)
+				foreach (DBObject obj in Database.Objects)
+					if (obj is RasterImage image && image.ImageDefId == ObjectId)
+						count++;
+			return count;
+		}
+
 		string Find(string fileName)
 		{
 			if (File.Exists(fileName))

@@ -1,4 +1,4 @@
-// Stands in for the toolkit's result buffer (Teigha.DatabaseServices.ResultBuffer): enumerating and the saved form, beside ResultBuffer.cs.
+// Stands in for the toolkit's result buffer (Teigha.DatabaseServices.ResultBuffer): the saved form, beside ResultBuffer.cs.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -8,11 +8,6 @@ namespace Teigha.DatabaseServices
 {
 	public partial class ResultBuffer
 	{
-		public ResultBufferEnumerator GetEnumerator()
-		{
-			return new ResultBufferEnumerator(AsArray());
-		}
-
 		/// <summary>The values as the drawing file keeps them: "code value", one a line.</summary>
 		internal static string Save(IEnumerable<TypedValue> values)
 		{

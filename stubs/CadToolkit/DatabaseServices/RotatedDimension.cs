@@ -7,7 +7,7 @@ using Teigha.Geometry;
 namespace Teigha.DatabaseServices
 {
 	/// <summary>Measures the distance between its extension line points along the direction at Rotation.</summary>
-	public class RotatedDimension : Dimension
+	public partial class RotatedDimension : Dimension
 	{
 		public RotatedDimension() : base(IntPtr.Zero, true)
 		{
@@ -23,12 +23,10 @@ namespace Teigha.DatabaseServices
 
 		internal override IEnumerable<Point3d> DefiningPoints => base.DefiningPoints.Concat(new[] { XLine1Point, XLine2Point, DimLinePoint });
 
-		/// <summary>Moves the points; the rotation turns with the transformed X axis.</summary>
+		/// <summary>Moves the points as any dimension's; the rotation turns with the transformed X axis.</summary>
 		public override void TransformBy(Matrix3d transform)
 		{
-			XLine1Point = XLine1Point.TransformBy(transform);
-			XLine2Point = XLine2Point.TransformBy(transform);
-			DimLinePoint = DimLinePoint.TransformBy(transform);
+			base.TransformBy(transform);
 			Vector3d xAxis = new Vector3d(1, 0, 0).TransformBy(transform);
 			Rotation += Math.Atan2(xAxis.Y, xAxis.X);
 		}

@@ -1,24 +1,21 @@
-// Stands in for the toolkit's table row (Teigha.DatabaseServices.Row).
-using System.Collections.Generic;
-
+// Stands in for the toolkit's table row (Teigha.DatabaseServices.Row): its height in its table.
 namespace Teigha.DatabaseServices
 {
-	/// <summary>A row of a table: its height is the table's.</summary>
 	public class Row
 	{
-		readonly List<double> heights;
+		readonly Table table;
 		readonly int index;
 
-		internal Row(List<double> heights, int index)
+		internal Row(Table table, int index)
 		{
-			this.heights = heights;
+			this.table = table;
 			this.index = index;
 		}
 
 		public double Height
 		{
-			get => heights[index];
-			set => heights[index] = value;
+			get => table.RowHeight(index);
+			set => table.SetRowHeight(index, value);
 		}
 	}
 }

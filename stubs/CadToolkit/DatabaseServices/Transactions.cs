@@ -15,12 +15,6 @@ namespace Teigha.DatabaseServices
 
 		public Transaction TopTransaction => open.Count == 0 ? null : open[open.Count - 1];
 
-		/// <summary>The stand-in's transactions all hand back the objects themselves: this one is as any other.</summary>
-		public Transaction StartOpenCloseTransaction()
-		{
-			return StartTransaction();
-		}
-
 		public Transaction StartTransaction()
 		{
 			var transaction = new Transaction(this);
@@ -31,6 +25,7 @@ namespace Teigha.DatabaseServices
 		internal void End(Transaction transaction)
 		{
 			open.Remove(transaction);
+			transaction.objects.Clear();
 		}
 	}
 
@@ -53,13 +48,13 @@ namespace Teigha.DatabaseServices
 
 		public DBObject GetObject(ObjectId id, OpenMode mode)
 		{
-			return Keep(id.Database.Find(id));
+			return Open(id.Database.Find(id));
 		}
 
 		/// <summary>With openErased, an object erased in this session opens too.</summary>
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
 		{
-			return Keep(openErased ? id.Database.FindErased(id) : id.Database.Find(id));
+			return Open(openErased ? id.Database.FindErased(id) : id.Database.Find(id));
 		}
 
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)
@@ -67,19 +62,13 @@ namespace Teigha.DatabaseServices
 			return GetObject(id, mode, openErased);
 		}
 
-		/// <summary>The object is already in the database (added by its table or block).</summary>
-		public void AddNewlyCreatedDBObject(DBObject obj, bool add)
-		{
-			Keep(obj);
-		}
-
 		public void Commit()
 		{
 			if (ended)
 				return;
 			ended = true;
-			manager.End(this);
-			manager.TopTransaction?.Added.AddRange(Added);
+			manager?.End(this);
+			manager?.TopTransaction?.Added.AddRange(Added);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -87,7 +76,7 @@ namespace Teigha.DatabaseServices
 			if (ended)
 				return;
 			ended = true;
-			manager.End(this);
+			manager?.End(this);
 			for (int i = Added.Count - 1; i >= 0; i--)
 				if (!Added[i].IsErased)
 					Added[i].Erase();

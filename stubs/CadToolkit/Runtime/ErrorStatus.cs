@@ -5,6 +5,20 @@ namespace Teigha.Runtime
 	{
 		OK,
 		NotImplementedYet,
-		InvalidExtents
+		InvalidExtents,
+		InvalidInput,
+		InvalidAxis,
+		NoActiveTransactions,
+		NotInDatabase,
+		LockViolation,
+		NullObjectId,
+		NameTooLong,
+		NotApplicable,
+		DuplicateKey,
+		KeyNotFound,
+		InvalidExpression,
+		ModuleNotLoaded,
+		FileNotFound,
+		InvalidObjectId
 	}
 }
