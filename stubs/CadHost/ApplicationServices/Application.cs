@@ -5,7 +5,7 @@ using IntelliCAD.Windows;
 
 namespace IntelliCAD.ApplicationServices.Core
 {
-	public static class Application
+	public static partial class Application
 	{
 		public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
 

@@ -6,7 +6,7 @@ using Teigha.DatabaseServices;
 
 namespace IntelliCAD.ApplicationServices
 {
-	public class DocumentCollection : IEnumerable
+	public partial class DocumentCollection : IEnumerable
 	{
 		readonly List<Document> documents = new List<Document>();
 		Document active;

@@ -20,6 +20,8 @@ namespace IntelliCAD.ApplicationServices
 			{ "TILEMODE", new Func<object>(() => (short)(Core.Application.DocumentManager.MdiActiveDocument.Database.TileMode ? 1 : 0)) },
 			{ "VIEWCTR", new Teigha.Geometry.Point3d(0, 0, 0) },
 			{ "VIEWSIZE", 10.0 },
+			{ "CMLEADERSTYLE", "Standard" },
+			{ "eToolBoxState", (short)1 },
 		};
 	}
 }

@@ -19,7 +19,7 @@ namespace IntelliCAD.EditorInput
 		NullResponseAccepted = 2
 	}
 
-	public abstract class Jig
+	public abstract partial class Jig
 	{
 		protected internal abstract SamplerStatus Sampler(JigPrompts prompts);
 	}

@@ -2,7 +2,10 @@
 // may be nested in a block, with their options, results, events and Editor methods.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Teigha.DatabaseServices;
+using Teigha.Geometry;
+using IntelliCAD.Interop;
 
 namespace IntelliCAD.EditorInput
 {
@@ -23,7 +26,6 @@ namespace IntelliCAD.EditorInput
 			RejectMessage = message;
 		}
 
-		/// <summary>Lets entities of the type through (with exactMatch false, of its derived types too); with none added, any entity.</summary>
 		public void AddAllowedClass(Type type, bool exactMatch)
 		{
 			Allowed.Add((type, exactMatch));
@@ -35,21 +37,25 @@ namespace IntelliCAD.EditorInput
 		public PromptNestedEntityOptions(string message) : base(message)
 		{
 		}
+
+		public bool UseNonInteractivePickPoint { get; set; }
 	}
 
 	public class PromptEntityResult : PromptResult
 	{
-		internal PromptEntityResult(PromptStatus status, ObjectId objectId = default(ObjectId)) : base(status, null)
+		internal PromptEntityResult(PromptStatus status, ObjectId objectId = default(ObjectId), Point3d pickedPoint = default(Point3d), string stringResult = null) : base(status, stringResult)
 		{
 			ObjectId = objectId;
+			PickedPoint = pickedPoint;
 		}
 
 		public ObjectId ObjectId { get; }
+		public Point3d PickedPoint { get; }
 	}
 
 	public class PromptNestedEntityResult : PromptEntityResult
 	{
-		internal PromptNestedEntityResult(PromptStatus status, ObjectId objectId) : base(status, objectId)
+		internal PromptNestedEntityResult(PromptEntityResult picked) : base(picked.Status, picked.ObjectId, picked.PickedPoint, picked.StringResult)
 		{
 		}
 	}
@@ -105,18 +111,38 @@ namespace IntelliCAD.EditorInput
 		/// <summary>The console picks entities of the current space by handle; an entity inside a block can't be named, so the pick is the one at the top.</summary>
 		public PromptNestedEntityResult GetNestedEntity(string message)
 		{
+			return GetNestedEntity(new PromptNestedEntityOptions(message));
+		}
+
+		public PromptNestedEntityResult GetNestedEntity(PromptNestedEntityOptions options)
+		{
 			PromptingForNestedEntity?.Invoke(this, new PromptNestedEntityOptionsEventArgs());
-			PromptEntityResult picked = AskEntity(new PromptEntityOptions(message));
-			var result = new PromptNestedEntityResult(picked.Status, picked.ObjectId);
+			var result = new PromptNestedEntityResult(PickEntity(options));
 			PromptedForNestedEntity?.Invoke(this, new PromptNestedEntityResultEventArgs());
 			return result;
 		}
 
 		/// <summary>
-		/// Reads an entity as its handle in hex or L (OK); an entity of a class not allowed shows the reject
-		/// message and one not found is asked again. Enter gives None, esc Cancel.
+		/// Reads an entity (OK) as a handle, L, or a point x,y[,z] that picks the curve nearest to it (the
+		/// picked point; for a handle or L, the curve's start); one of a class not allowed is refused with the
+		/// reject message and asked again. A keyword gives Keyword, Enter None, esc Cancel.
 		/// </summary>
 		PromptEntityResult AskEntity(PromptEntityOptions options)
+		{
+			while (true)
+			{
+				PromptEntityResult result = PickEntity(options);
+				if (result.Status != PromptStatus.OK || options.Allowed.Count == 0)
+					return result;
+				Type type = result.ObjectId.Open(OpenMode.ForRead).GetType();
+				if (options.Allowed.Any(allowed => allowed.ExactMatch ? allowed.Type == type : allowed.Type.IsAssignableFrom(type)))
+					return result;
+				WriteMessage("\n" + options.RejectMessage);
+			}
+		}
+
+		/// <summary>Asks until an entity is named or picked.</summary>
+		PromptEntityResult PickEntity(PromptOptions options)
 		{
 			while (true)
 			{
@@ -125,14 +151,20 @@ namespace IntelliCAD.EditorInput
 					return new PromptEntityResult(PromptStatus.Cancel);
 				if (input.Length == 0)
 					return new PromptEntityResult(PromptStatus.None);
+				string keyword = options.Keywords.Match(input);
+				if (keyword != null)
+					return new PromptEntityResult(PromptStatus.Keyword, stringResult: keyword);
+				if (CommandLine.TryPoint(input, out Point3d point))
+				{
+					Curve nearest = CurrentSpace().Select(id => id.Open(OpenMode.ForRead)).OfType<Curve>()
+						.OrderBy(curve => curve.GetClosestPointTo(point, false).DistanceTo(point)).FirstOrDefault();
+					if (nearest != null)
+						return new PromptEntityResult(PromptStatus.OK, nearest.ObjectId, point);
+				}
 				ObjectId id = Pick(input);
-				if (id.IsNull)
-					WriteMessage("\nNothing selected.");
-				else if (options.Allowed.Count > 0 && !options.Allowed.Exists(allowed => allowed.ExactMatch ?
-					id.Open(OpenMode.ForRead).GetType() == allowed.Type : allowed.Type.IsInstanceOfType(id.Open(OpenMode.ForRead))))
-					WriteMessage("\n" + options.RejectMessage);
-				else
-					return new PromptEntityResult(PromptStatus.OK, id);
+				if (!id.IsNull)
+					return new PromptEntityResult(PromptStatus.OK, id, (id.Open(OpenMode.ForRead) as Curve)?.StartPoint ?? default(Point3d));
+				WriteMessage("\nNothing selected.");
 			}
 		}
 	}

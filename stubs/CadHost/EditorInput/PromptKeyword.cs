@@ -9,6 +9,15 @@ namespace IntelliCAD.EditorInput
 		public PromptKeywordOptions(string message) : base(message)
 		{
 		}
+
+		/// <summary>The message shows the keywords itself; the global keywords are split by spaces.</summary>
+		public PromptKeywordOptions(string messageAndKeywords, string globalKeywords) : base(messageAndKeywords)
+		{
+			foreach (string keyword in globalKeywords.Split(' '))
+				Keywords.Add(keyword);
+		}
+
+		public bool AllowNone { get; set; }
 	}
 
 	public delegate void PromptStringOptionsEventHandler(object sender, PromptStringOptionsEventArgs e);
@@ -43,27 +52,40 @@ namespace IntelliCAD.EditorInput
 		public event PromptKeywordOptionsEventHandler PromptingForKeyword;
 		public event PromptStringResultEventHandler PromptedForKeyword;
 
-		/// <summary>One of the keywords (or its unique start), as the string result; esc cancels; anything else is asked again.</summary>
+		/// <summary>Reads one of the keywords (or its unique start) as OK; Enter gives the default keyword (OK) or, with AllowNone, None; esc gives Cancel; anything else is asked again.</summary>
+		public PromptResult GetKeywords(PromptKeywordOptions options)
+		{
+			string prompt = options.AppendKeywordsToMessage ? options.Prompt :
+				options.Message.TrimEnd(' ', ':') + (options.Keywords.Default == null ? "" : " <" + options.Keywords.Default + ">") + ": ";
+			PromptingForKeyword?.Invoke(this, new PromptKeywordOptionsEventArgs());
+			PromptResult result;
+			while (true)
+			{
+				string input = Ask(prompt);
+				string keyword = String.IsNullOrEmpty(input) ? null : options.Keywords.Match(input);
+				if (input == null || keyword != null)
+					result = new PromptResult(input == null ? PromptStatus.Cancel : PromptStatus.OK, keyword);
+				else if (input.Length == 0 && options.Keywords.Default != null)
+					result = new PromptResult(PromptStatus.OK, options.Keywords.Default);
+				else if (input.Length == 0 && options.AllowNone)
+					result = new PromptResult(PromptStatus.None, null);
+				else
+				{
+					WriteMessage("\nInvalid option keyword.");
+					continue;
+				}
+				break;
+			}
+			PromptedForKeyword?.Invoke(this, new PromptStringResultEventArgs());
+			return result;
+		}
+
 		public PromptResult GetKeywords(string message, params string[] globalKeywords)
 		{
 			var options = new PromptKeywordOptions(message) { AppendKeywordsToMessage = true };
 			foreach (string keyword in globalKeywords)
 				options.Keywords.Add(keyword);
-			PromptingForKeyword?.Invoke(this, new PromptKeywordOptionsEventArgs());
-			PromptResult result;
-			while (true)
-			{
-				string input = Ask(options.Prompt);
-				string keyword = String.IsNullOrEmpty(input) ? null : options.Keywords.Match(input);
-				if (input == null || keyword != null)
-				{
-					result = new PromptResult(input == null ? PromptStatus.Cancel : PromptStatus.OK, keyword);
-					break;
-				}
-				WriteMessage("\nInvalid option keyword.");
-			}
-			PromptedForKeyword?.Invoke(this, new PromptStringResultEventArgs());
-			return result;
+			return GetKeywords(options);
 		}
 	}
 }

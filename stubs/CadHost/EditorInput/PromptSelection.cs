@@ -108,5 +108,10 @@ namespace IntelliCAD.EditorInput
 			}
 			return new PromptSelectionResult(PromptStatus.OK, previous = new SelectionSet(selected));
 		}
-	}
+	
+		public PromptSelectionResult GetSelection(SelectionFilter filter)
+		{
+			return GetSelection(new PromptSelectionOptions(), filter);
+		}
+}
 }

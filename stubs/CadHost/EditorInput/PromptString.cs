@@ -1,6 +1,13 @@
-// Stands in for the CAD application's text prompt (IntelliCAD.EditorInput): Editor.GetString and its events (beside PromptKeyword.cs).
+// Stands in for the CAD application's text prompt (IntelliCAD.EditorInput): its options, Editor.GetString and its events (beside PromptKeyword.cs).
 namespace IntelliCAD.EditorInput
 {
+	public class PromptStringOptions : PromptOptions
+	{
+		public PromptStringOptions(string message) : base(message)
+		{
+		}
+	}
+
 	public partial class Editor
 	{
 		/// <summary>Reads a line of text (OK); Enter gives None, esc Cancel.</summary>
@@ -11,6 +18,11 @@ namespace IntelliCAD.EditorInput
 			var result = new PromptResult(input == null ? PromptStatus.Cancel : input.Length == 0 ? PromptStatus.None : PromptStatus.OK, input);
 			PromptedForString?.Invoke(this, new PromptStringResultEventArgs());
 			return result;
+		}
+
+		public PromptResult GetString(PromptStringOptions options)
+		{
+			return GetString(options.Prompt);
 		}
 	}
 }

@@ -2,7 +2,10 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
+using IntelliCAD.Windows;
 using Teigha.Geometry;
 using Application = IntelliCAD.ApplicationServices.Core.Application;
 
@@ -16,7 +19,16 @@ namespace IntelliCAD.Interop
 		/// <summary>Answers given ahead (by LISP's command or Editor.Command), read before the console's.</summary>
 		static readonly Queue<string> fed = new Queue<string>();
 
-		/// <summary>The line, or null when the input has ended.</summary>
+		/// <summary>Text sent to the command line (by a palette's button), read next, as if typed.</summary>
+		static readonly Queue<string> sent = new Queue<string>();
+
+		/// <summary>The typed line awaited while the palettes stay live; text sent before it comes is read first, and it waits for the next read.</summary>
+		static Task<string> typed;
+
+		/// <summary>
+		/// The line, or null when the input has ended. Once a palette set is made, the typed line is read on
+		/// another thread while this one, the only one that shows windows, keeps handling their messages.
+		/// </summary>
 		internal static string Read(string prompt)
 		{
 			Console.Write(prompt);
@@ -25,7 +37,20 @@ namespace IntelliCAD.Interop
 				Console.WriteLine(fed.Peek());
 				return fed.Dequeue();
 			}
-			string line = Console.In.ReadLine();
+			if (PaletteSet.Made)
+			{
+				TextReader input = Console.In;
+				typed = typed ?? Task.Run(() => input.ReadLine());
+				while (sent.Count == 0 && !typed.Wait(10))
+					System.Windows.Forms.Application.DoEvents();
+			}
+			if (sent.Count > 0)
+			{
+				Console.WriteLine(sent.Peek());
+				return sent.Dequeue();
+			}
+			string line = typed != null ? typed.Result : Console.In.ReadLine();
+			typed = null;
 			if (line != null)
 				line = Keys(line);
 			if (line != null && Console.IsInputRedirected)
@@ -39,6 +64,14 @@ namespace IntelliCAD.Interop
 			fed.Clear();
 			foreach (string line in lines ?? new string[0])
 				fed.Enqueue(line);
+		}
+
+		/// <summary>Takes text as typed: each space or new line ends an answer (what follows the last one is left unsent).</summary>
+		internal static void Send(string text)
+		{
+			string[] answers = text.Split(' ', '\n');
+			for (int i = 0; i < answers.Length - 1; i++)
+				sent.Enqueue(answers[i]);
 		}
 
 		/// <summary>

@@ -7,6 +7,7 @@ namespace IntelliCAD.Windows
 	public enum PaletteSetStyles
 	{
 		ShowPropertiesMenu = 1,
-		ShowAutoHideButton = 2
+		ShowAutoHideButton = 2,
+		ShowCloseButton = 8
 	}
 }

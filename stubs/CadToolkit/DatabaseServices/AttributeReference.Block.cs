@@ -23,7 +23,7 @@ namespace Teigha.DatabaseServices
 			Position = Position.TransformBy(blockTransform);
 		}
 
-		/// <summary>Takes the definition's tag, flags, text and height, placed by the block reference's transform.</summary>
+		/// <summary>Takes the definition's tag, flags, text, height, justification and style, placed by the block reference's transform.</summary>
 		public void SetAttributeFromBlock(AttributeDefinition attributeDefinition, Matrix3d blockTransform)
 		{
 			Tag = attributeDefinition.Tag;
@@ -37,8 +37,10 @@ namespace Teigha.DatabaseServices
 			TextString = attributeDefinition.TextString;
 			Height = attributeDefinition.Height;
 			Rotation = attributeDefinition.Rotation;
-			TextStyleId = attributeDefinition.TextStyleId;
+			Justify = attributeDefinition.Justify;
+			TextStyleName = attributeDefinition.TextStyleName;
 			Position = attributeDefinition.Position.TransformBy(blockTransform);
+			AlignmentPoint = attributeDefinition.AlignmentPoint.TransformBy(blockTransform);
 		}
 	}
 }

@@ -7,6 +7,7 @@ namespace Teigha.DatabaseServices
 		TopCenter = 2,
 		TopRight = 3,
 		MiddleLeft = 4,
+		MiddleCenter = 5,
 		MiddleRight = 6,
 		BottomLeft = 7,
 		BottomRight = 9

@@ -92,5 +92,16 @@ namespace Teigha.DatabaseServices
 		{
 			return GetEnumerator();
 		}
+
+		/// <summary>The alignment of the cells when they all have the same one, else null; set, each cell's own.</summary>
+		public CellAlignment? Alignment
+		{
+			get
+			{
+				CellAlignment[] alignments = this.Select(cell => table.Alignment(cell.Row, cell.Column)).Distinct().ToArray();
+				return alignments.Length == 1 ? alignments[0] : (CellAlignment?)null;
+			}
+			set => Each(cell => table.CellOf(cell.Row, cell.Column).Alignment = value);
+		}
 	}
 }

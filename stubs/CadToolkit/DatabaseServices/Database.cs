@@ -102,11 +102,12 @@ namespace Teigha.DatabaseServices
 			linetypes.Add(new LinetypeTableRecord { Name = "ByBlock" });
 			linetypes.Add(new LinetypeTableRecord { Name = "ByLayer" });
 			ObjectId continuous = linetypes.Add(new LinetypeTableRecord { Name = "Continuous", AsciiDescription = "Solid line" });
-			AddTable(new TextStyleTable()).Add(new TextStyleTableRecord { Name = "Standard", FileName = "txt" });
+			Textstyle = AddTable(new TextStyleTable()).Add(new TextStyleTableRecord { Name = "Standard", FileName = "txt" });
 			Clayer = AddTable(new LayerTable()).Add(new LayerTableRecord { Name = "0", Color = Color.FromColorIndex(ColorMethod.ByAci, 7), LinetypeObjectId = continuous });
 			var blocks = AddTable(new BlockTable());
 			blocks.Add(new BlockTableRecord { Name = BlockTableRecord.ModelSpace });
 			blocks.Add(new BlockTableRecord { Name = BlockTableRecord.PaperSpace });
+			Dimstyle = ((DimStyleTable)Find(DimStyleTableId)).Add(new DimStyleTableRecord { Name = "Standard" });
 		}
 
 		public TransactionManager TransactionManager { get; }
@@ -163,6 +164,7 @@ namespace Teigha.DatabaseServices
 			obj.ObjectId = new ObjectId(this, handle);
 			obj.OwnerId = owner;
 			objects[handle] = obj;
+			TransactionManager.TopTransaction?.Added.Add(obj);
 			if (obj is SymbolTable)
 				tables[obj.GetType()] = obj.ObjectId;
 			return obj.ObjectId;
@@ -215,5 +217,16 @@ namespace Teigha.DatabaseServices
 
 		public abstract string Product { get; }
 		public abstract string VersionString { get; }
+
+		/// <summary>The file's full path: as named (from the current folder), else beside the database's drawing.</summary>
+		public virtual string FindFile(string fileName, Database database, FindFileHint hint)
+		{
+			if (File.Exists(fileName))
+				return Path.GetFullPath(fileName);
+			string folder = String.IsNullOrEmpty(database?.Filename) ? null : Path.GetDirectoryName(Path.GetFullPath(database.Filename));
+			if (folder != null && File.Exists(Path.Combine(folder, fileName)))
+				return Path.Combine(folder, fileName);
+			throw new FileNotFoundException("eFileNotFound: " + fileName, fileName);
+		}
 	}
 }

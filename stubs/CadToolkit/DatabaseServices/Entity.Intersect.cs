@@ -8,14 +8,25 @@ namespace Teigha.DatabaseServices
 	public abstract partial class Entity
 	{
 		/// <summary>
-		/// Adds the points where this curve and the other cross: each curve is taken as straight pieces
-		/// (exact for lines and straight polyline segments, 64 pieces a parameter unit along others), and an
-		/// extended curve's first and last pieces run on without end. Entities that are no curves cross nothing.
+		/// Adds the points where this curve and the other cross. Lines, arcs, circles and polylines, neither
+		/// extended, meet exactly (in the XY plane); else each curve is taken as straight pieces (exact for
+		/// lines and straight polyline segments, 64 pieces a parameter unit along others), and an extended
+		/// curve's first and last pieces run on without end. Entities that are no curves cross nothing.
 		/// </summary>
 		public void IntersectWith(Entity entity, Intersect intersectType, Point3dCollection points, IntPtr thisGraphicSystemMarker, IntPtr otherGraphicSystemMarker)
 		{
 			if (!(this is Curve thisCurve) || !(entity is Curve otherCurve))
 				return;
+			IEnumerable<CurvePiece> exact = thisCurve.ExactPieces, otherExact = otherCurve.ExactPieces;
+			if (intersectType == Intersect.OnBothOperands && exact != null && otherExact != null)
+			{
+				foreach (CurvePiece piece in exact)
+					foreach (CurvePiece other in otherExact)
+						foreach (Point3d point in piece.Meet(other))
+							if (!Contains(points, point))
+								points.Add(point);
+				return;
+			}
 			bool extendThis = intersectType == Intersect.ExtendThis || intersectType == Intersect.ExtendBoth;
 			bool extendOther = intersectType == Intersect.ExtendArgument || intersectType == Intersect.ExtendBoth;
 			List<Point3d> a = thisCurve.Pieces(), b = otherCurve.Pieces();

@@ -7,7 +7,7 @@ namespace Teigha.DatabaseServices
 {
 	/// <summary>
 	/// Leaders and their lines are numbered as they are added (each line knows its leader); a line
-	/// is its vertices, first to last. They are kept in memory, not saved in the drawing file.
+	/// is its vertices, first to last.
 	/// </summary>
 	public partial class MLeader
 	{

@@ -11,6 +11,8 @@ namespace Teigha.DatabaseServices
 		{
 		}
 
+		public string Name { get; set; }
+		public double Scale { get; set; } = 1;
 		public ObjectId ArrowSymbolId { get; set; }
 		public double ArrowSize { get; set; }
 		public ContentType ContentType { get; set; } = ContentType.MTextContent;

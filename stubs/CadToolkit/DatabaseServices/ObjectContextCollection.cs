@@ -20,6 +20,9 @@ namespace Teigha.DatabaseServices
 
 		public string Name { get; }
 
+		/// <summary>The current context: the first, as the drawing's current annotation scale is until another is set.</summary>
+		public ObjectContext CurrentContext => contexts.FirstOrDefault();
+
 		/// <summary>The context of that name, or null.</summary>
 		public ObjectContext GetContext(string name)
 		{

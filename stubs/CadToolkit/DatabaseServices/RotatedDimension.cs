@@ -22,5 +22,13 @@ namespace Teigha.DatabaseServices
 		public override double Measurement => Math.Abs((XLine2Point - XLine1Point).DotProduct(new Vector3d(Math.Cos(Rotation), Math.Sin(Rotation), 0)));
 
 		internal override IEnumerable<Point3d> DefiningPoints => base.DefiningPoints.Concat(new[] { XLine1Point, XLine2Point, DimLinePoint });
+
+		/// <summary>Moves the points as any dimension's; the rotation turns with the transformed X axis.</summary>
+		public override void TransformBy(Matrix3d transform)
+		{
+			base.TransformBy(transform);
+			Vector3d xAxis = new Vector3d(1, 0, 0).TransformBy(transform);
+			Rotation += Math.Atan2(xAxis.Y, xAxis.X);
+		}
 	}
 }

@@ -3,7 +3,7 @@ using Teigha.Geometry;
 
 namespace Teigha.DatabaseServices
 {
-	/// <summary>A table: a block reference of rows and columns. The stand-in keeps its sizes and settings, and its cells' text (not saved).</summary>
+	/// <summary>A table: a block reference of rows and columns. The stand-in keeps its sizes and settings, and its cells' text and look.</summary>
 	public partial class Table : BlockReference
 	{
 		public int NumRows
@@ -46,5 +46,10 @@ namespace Teigha.DatabaseServices
 		public CellRange Cells => CellRange.Create(this, 0, 0, NumRows - 1, NumColumns - 1);
 		public ColumnsCollection Columns => new ColumnsCollection(this);
 		public RowsCollection Rows => new RowsCollection(this);
+
+		public override void TransformBy(Matrix3d transform)
+		{
+			Position = Position.TransformBy(transform);
+		}
 	}
 }

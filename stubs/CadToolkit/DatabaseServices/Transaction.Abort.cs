@@ -3,10 +3,10 @@ namespace Teigha.DatabaseServices
 {
 	public partial class Transaction
 	{
-		/// <summary>Ends the transaction; the stand-in keeps no undo, so its changes stay.</summary>
+		/// <summary>Ends the transaction as ending it without Commit does: the objects added in it are taken out, other changes stay.</summary>
 		public void Abort()
 		{
-			manager?.End(this);
+			Dispose();
 		}
 	}
 }

@@ -29,10 +29,17 @@ namespace Teigha.DatabaseServices
 		}
 	}
 
-	/// <summary>Changes take effect at once; the stand-in keeps no undo, so ending without Commit keeps them too.</summary>
+	/// <summary>
+	/// Changes take effect at once. Ending without Commit takes out the objects added while it was open
+	/// (in it or in the transactions it held); the stand-in keeps no undo, so changes to other objects stay.
+	/// </summary>
 	public partial class Transaction : DisposableWrapper
 	{
 		readonly TransactionManager manager;
+		bool ended;
+
+		/// <summary>The objects added while this was the innermost transaction, and those of the inner ones it took on at their commit.</summary>
+		internal readonly List<DBObject> Added = new List<DBObject>();
 
 		internal Transaction(TransactionManager manager) : base(IntPtr.Zero, true)
 		{
@@ -55,15 +62,24 @@ namespace Teigha.DatabaseServices
 			return GetObject(id, mode, openErased);
 		}
 
-
 		public void Commit()
 		{
+			if (ended)
+				return;
+			ended = true;
 			manager?.End(this);
+			manager?.TopTransaction?.Added.AddRange(Added);
 		}
 
 		protected override void Dispose(bool disposing)
 		{
+			if (ended)
+				return;
+			ended = true;
 			manager?.End(this);
+			for (int i = Added.Count - 1; i >= 0; i--)
+				if (!Added[i].IsErased)
+					Added[i].Erase();
 		}
 	}
 }

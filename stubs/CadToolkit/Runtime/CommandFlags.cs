@@ -7,6 +7,7 @@ namespace Teigha.Runtime
 	public enum CommandFlags
 	{
 		Modal = 0,
-		Redraw = 1
+		Redraw = 1,
+		UsePickSet = 2
 	}
 }

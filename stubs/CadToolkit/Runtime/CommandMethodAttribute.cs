@@ -12,6 +12,7 @@ namespace Teigha.Runtime
 			GlobalName = globalName;
 		}
 
+		/// <summary>The console host keeps no selection made before a command, so the flags change nothing there.</summary>
 		public CommandMethodAttribute(string globalName, CommandFlags flags) : this(globalName)
 		{
 		}
