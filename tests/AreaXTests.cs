@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using Teigha.DatabaseServices;
 using Teigha.Geometry;
 using Xunit;
@@ -18,10 +19,12 @@ namespace Tests
         [Fact]
         public void MeasuresAnOutlinePickedPointByPoint()
         {
-            var r = AreaX("AreaX\n0,0\n10,0\n10,5\n0,5\n\n");
+            var r = AreaX("AreaX\n0,0\n10,0\n10,5\n0,5\n\nAreaX\nEntity\n\n\n");
 
             Assert.Equal(0, r.Code);
             Assert.Contains("Area= 50.0000, Length= 30.0000", r.Out);
+            // A second run starts afresh: an Entity pick ended by Enter goes back to the first point.
+            Assert.Equal(3, Regex.Matches(r.Out, "Pick first point").Count);
         }
 
         [Fact]

@@ -17,9 +17,9 @@ namespace Tests
         [Fact]
         public void FileWithNoPluginExitsWithCode2()
         {
-            // An assembly that implements no IIcadPlugin, with a running process as the host.
+            // An assembly that implements no IIcadPlugin (and has types Mono can't load), with a running process as the host.
             string id = Process.GetCurrentProcess().Id.ToString();
-            var r = Run.Exe("DotNetPluginStarter.exe", null, Path.Combine(Run.Bin, "PluginSdk.dll"), id);
+            var r = Run.Exe("DotNetPluginStarter.exe", null, Path.Combine(Run.Bin, "Example_Net_API.dll"), id);
             Assert.Equal(2, r.Code);
             Assert.Contains("Can not instantiate plugin", r.Out);
         }

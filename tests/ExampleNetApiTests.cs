@@ -92,12 +92,13 @@ namespace Tests
         [Fact]
         public void LispPoint3dAndLispDottedPairGiveBackWhatTheyBuild()
         {
-            string output = Host("(LispPoint3d 7 \"seven\")\n(LispDottedPair)\n");
+            string output = Host("(LispPoint3d 7 \"seven\")\n(LispDottedPair)\n(getvar \"TILEMODE\")\n");
 
             Assert.Contains("(1.0 2.0 3.0)", output);
             Assert.Contains("seven", output);
             Assert.Contains("(\"database\" . \"mydbvalue\")", output);
             Assert.Contains("(\"CAD-Ver\" . \"14.0\")", output);
+            Assert.Matches("TILEMODE\"\\)\\s+1\\s", output); // the host's getvar, read as GetSystemVariable reads it
         }
 
         [Fact]

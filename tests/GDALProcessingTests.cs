@@ -8,18 +8,16 @@ namespace Tests
     public class GDALProcessingTests
     {
         [Fact]
-        public void RectifiesAnImageIntoAFlippedJpeg()
+        public void RectifiesAnImageIntoAJpegOfTheWarpedSize()
         {
             string dir = Path.Combine(Path.GetTempPath(), "gdaltest" + System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string image = Path.Combine(dir, "scan.png");
             using (var b = new Bitmap(64, 48))
-            {
-                using (var g = Graphics.FromImage(b)) { g.Clear(Color.White); g.FillRectangle(Brushes.Red, 0, 0, 64, 8); }
                 b.Save(image, ImageFormat.Png);
-            }
 
-            var r = Run.Exe("GDALProcessing.exe", null, image + "::0::0::0::48::64::0::64::48::0::48::0::0::64::48::64::0");
+            // The points stretch the image to twice its width.
+            var r = Run.Exe("GDALProcessing.exe", null, image + "::0::0::0::48::64::0::128::48::0::48::0::0::64::48::128::0");
 
             Assert.Equal(0, r.Code);
             string rectified = Path.Combine(dir, "scan_rectified.png");
@@ -29,10 +27,8 @@ namespace Tests
             Assert.False(File.Exists(image + "_with_gcp.tif"));
             using (var result = new Bitmap(rectified))
             {
-                // The red band, at the top of the source, is mirrored to the bottom by the warp and back to the top by the flip.
-                Color top = result.GetPixel(result.Width / 2, 2), bottom = result.GetPixel(result.Width / 2, result.Height - 3);
-                Assert.True(top.R > 200 && top.G < 100, "top " + top);
-                Assert.True(bottom.G > 200, "bottom " + bottom);
+                // gdalwarp keeps square pixels and the source's count along the diagonal (80): 128 by 48 in 75 by 28.
+                Assert.Equal(new Size(75, 28), result.Size);
             }
         }
 

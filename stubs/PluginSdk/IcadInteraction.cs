@@ -21,9 +21,31 @@ namespace IntellicadDotNetSdk
                 return null;
             }
 
-            Type pluginType = assembly.GetTypes().FirstOrDefault(t =>
-                typeof(IIcadPlugin).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null);
+            Type[] types;
+            try
+            {
+                types = assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException ex)
+            {
+                // A type built on what Mono lacks (a WPF window) can't load here; the others still do.
+                types = ex.Types.Where(t => t != null).ToArray();
+            }
+            Type pluginType = types.FirstOrDefault(IsPlugin);
             return pluginType == null ? null : (IIcadPlugin)Activator.CreateInstance(pluginType);
+        }
+
+        /// <summary>Whether the type is a plug-in to create; a class whose fields name a type that can't load here (WPF under Mono) can't be one.</summary>
+        static bool IsPlugin(Type t)
+        {
+            try
+            {
+                return typeof(IIcadPlugin).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null;
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
         }
     }
 }

@@ -77,6 +77,7 @@ namespace AreaX_Command
 			_option = "";
 			_area = 0.0;
 			_perimeter = 0;
+			exit = false;
 			addDic = new Dictionary<ObjectId, int>();
 			subtractDic = new Dictionary<ObjectId, int>();
 			_padding = Application.GetSystemVariable("LUPREC").ToString();

@@ -153,7 +153,7 @@ namespace IntelliCAD.Runtime
 						commands.Run(Convert.ToString(arguments[0], Invariant), arguments.Skip(1).Select(Input));
 					return null;
 				case "getvar":
-					return arguments.Length == 1 && arguments[0] is string variable && SystemVariables.Values.TryGetValue(variable, out object value) ? FromResult(value) : null;
+					return arguments.Length == 1 && arguments[0] is string variable && SystemVariables.Values.ContainsKey(variable) ? FromResult(ApplicationServices.Core.Application.GetSystemVariable(variable)) : null;
 				default:
 					return FromResult(commands.CallLispFunction(name, ToResultBuffer(arguments)));
 			}
