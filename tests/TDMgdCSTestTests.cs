@@ -23,6 +23,7 @@ namespace Tests
         static string DoTests(params string[] args)
         {
             HostApplicationServices.Current = (HostApplicationServices)Activator.CreateInstance(program.GetType("TD_MgdCSTest.HostAppServ"), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { null }, null);
+            Environment.SetEnvironmentVariable("DDPLOTSTYLEPATHS", (string)HostApplicationServices.Current.GetType().GetMethod("FindConfigPath").Invoke(HostApplicationServices.Current, new object[] { "PrinterStyleSheetDir" }));
             TestCore.singleTestFound = false;
             var output = new StringWriter();
             TextWriter console = Console.Out;
@@ -31,6 +32,7 @@ namespace Tests
             try
             {
                 testAux = main.GetMethod("createTestAux", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
+                program.GetType("TD_MgdTest.TestAux").GetProperty("isSpaModeler").SetValue(null, main.GetMethod("loadSpaModeler", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
                 main.GetMethod("doTests", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args, testAux });
             }
             finally
@@ -89,6 +91,20 @@ namespace Tests
             Assert.Equal(executed + 2, TestCore.testsExecuted);
         }
 
+        [Theory]
+        [InlineData("GeLinear3dIntersectTest")] // a line's direction is a unit vector
+        [InlineData("DimensionTextPosition_160")] // an entity in a drawing takes that drawing's defaults
+        [InlineData("CellSetTextStyleId_Test")] // one in no drawing, with no working drawing, keeps its own
+        [InlineData("Converter_Test")] // a malformed distance is error status 5
+        public void TestsOfTheToolkitsRulesPassRunAlone(string name)
+        {
+            HostApplicationServices.WorkingDatabase = null;
+            int passed = TestCore.testsPassed;
+
+            Assert.Contains("SUCCESS", DoTests(name, NewFolder()));
+            Assert.Equal(passed + 1, TestCore.testsPassed);
+        }
+
         [Fact]
         public void TestRunByNumberIsTheOneAtThatPlaceInItsClassList()
         {
@@ -124,28 +140,24 @@ namespace Tests
         }
 
         [Fact]
-        public void ModelersTestExtrudingProfilesSavesTheirSurfaces()
+        public void ModelersTestWithoutAModelerSavesItsDrawingWithNoSurfaces()
         {
             int passed = TestCore.testsPassed;
             string output = NewFolder();
 
             string log = DoTests("ExtrudedSurfaceTest", NewFolder(), output);
 
-            Assert.Contains("TESTNAME:ExtrudedSurfaceTest", log);
+            Assert.Contains("SpaModeler couldn't be loaded.", log);
             Assert.Contains("SUCCESS", log);
             Assert.Equal(passed + 1, TestCore.testsPassed);
-            // The drawing it saves holds one surface for each profile: the four circles extruded 10
-            // high, then the rectangle, the spline and the line 0.5 high, all in the test's colour.
+            // The stand-in loads no modeler, so the test skips its extrusions and saves the drawing without them.
             using (var db = new Database(false, true))
             {
                 db.ReadDwgFile(output + "\\ExtrudedSurfaceTest_TEIGHA.dwg", FileShare.Read, false, "");
                 using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    var blocks = (BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForRead);
-                    var space = (BlockTableRecord)tr.GetObject(blocks[BlockTableRecord.ModelSpace], OpenMode.ForRead);
-                    ExtrudedSurface[] surfaces = space.Cast<ObjectId>().Select(id => tr.GetObject(id, OpenMode.ForRead)).OfType<ExtrudedSurface>().ToArray();
-                    Assert.Equal(new[] { 10, 10, 10, 10, 0.5, 0.5, 0.5 }, surfaces.Select(surface => Math.Round(surface.Height, 9)));
-                    Assert.All(surfaces, surface => Assert.Equal(Teigha.Colors.Color.FromRgb(123, 72, 55), surface.Color));
+                    var space = (BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForRead);
+                    Assert.Empty(space.Cast<ObjectId>().Select(id => tr.GetObject(id, OpenMode.ForRead)).OfType<ExtrudedSurface>());
                 }
             }
         }

@@ -6,10 +6,12 @@ namespace Teigha.DatabaseServices
 {
 	public abstract partial class Entity
 	{
-		/// <summary>Takes the working database's defaults.</summary>
+		/// <summary>Takes the defaults of the entity's drawing, else of the working database; with neither, it keeps its own values.</summary>
 		public void SetDatabaseDefaults()
 		{
-			SetDatabaseDefaults(HostApplicationServices.WorkingDatabase);
+			Database database = Database ?? HostApplicationServices.WorkingDatabase;
+			if (database != null)
+				SetDatabaseDefaults(database);
 		}
 
 		/// <summary>Highlighting is shown on screen; the stand-in shows no drawing.</summary>

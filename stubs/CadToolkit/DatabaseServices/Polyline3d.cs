@@ -23,6 +23,14 @@ namespace Teigha.DatabaseServices
 		public override double StartParam => 0;
 		public override double EndParam => Segments.Count;
 
+		/// <summary>As a curve's, but a polyline with no vertices has no geometry: eNullExtents.</summary>
+		public override Vector3d GetFirstDerivative(double value)
+		{
+			if (!Vertices.Any())
+				throw new Runtime.Exception("eNullExtents");
+			return base.GetFirstDerivative(value);
+		}
+
 		public override Point3d GetPointAtParameter(double value)
 		{
 			return Segments.PointAt(value);

@@ -1,4 +1,4 @@
-// Stands in for the drawing toolkit's unbounded 3D line (Teigha.Geometry.Line3d).
+// Stands in for the drawing toolkit's unbounded 3D line (Teigha.Geometry.Line3d): its direction is kept as a unit vector.
 namespace Teigha.Geometry
 {
 	public class Line3d : LinearEntity3d
@@ -7,11 +7,11 @@ namespace Teigha.Geometry
 		{
 		}
 
-		public Line3d(Point3d point, Vector3d direction) : base(point, direction)
+		public Line3d(Point3d point, Vector3d direction) : base(point, direction.GetNormal())
 		{
 		}
 
-		public Line3d(Point3d point1, Point3d point2) : base(point1, point2 - point1)
+		public Line3d(Point3d point1, Point3d point2) : base(point1, (point2 - point1).GetNormal())
 		{
 		}
 
@@ -19,12 +19,12 @@ namespace Teigha.Geometry
 
 		public void Set(Point3d point1, Point3d point2)
 		{
-			SetLine(point1, point2 - point1);
+			SetLine(point1, (point2 - point1).GetNormal());
 		}
 
 		public void Set(Point3d point, Vector3d direction)
 		{
-			SetLine(point, direction);
+			SetLine(point, direction.GetNormal());
 		}
 	}
 }

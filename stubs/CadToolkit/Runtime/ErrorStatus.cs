@@ -6,7 +6,7 @@ namespace Teigha.Runtime
 		OK,
 		NotImplementedYet,
 		InvalidExtents,
-		InvalidInput,
+		InvalidInput = 5,
 		InvalidAxis,
 		NoActiveTransactions,
 		NotInDatabase,
