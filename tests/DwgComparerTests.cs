@@ -157,13 +157,15 @@ namespace Tests
             string copy = Path.ChangeExtension(d.Changed, ".copy.dwg");
             File.Copy(d.Changed, copy);
 
-            var r = Run.Exe("CadHost.exe", "Compare\n" + d.Changed + "\nCompare\n" + copy + ".missing\nCompare\n" + copy + "\n", d.Changed, Plugin);
+            string output = Host.Run("Compare\n" + d.Changed + "\nCompare\n" + copy + ".missing\nCompare\n" + copy + "\n", form => form.Close(), d.Changed, Plugin);
 
-            Assert.Contains("Two files is the same.", r.Out);
-            Assert.Contains("File not found!", r.Out);
-            Assert.Contains("Two files is equal.", r.Out);
-            Assert.DoesNotContain("Added", r.Out);
-            Assert.DoesNotContain("Exception", r.Out);
+            Assert.Contains("Two files is the same.", output);
+            Assert.Contains("File not found!", output);
+            Assert.Contains("Two files is equal.", output);
+            Assert.DoesNotContain("Added", output);
+            Assert.DoesNotContain("Exception", output);
+            // The equal entities' fading is rolled back with the transaction that is never committed.
+            Assert.All(ModelSpace(), e => Assert.Equal(0, e.Alpha));
         }
 
         [Fact]

@@ -87,7 +87,7 @@ namespace Teigha.DatabaseServices
 				 p.PropertyType == typeof(Point2d) || p.PropertyType == typeof(Vector2d) || p.PropertyType == typeof(Scale3d) || p.PropertyType == typeof(Transparency)));
 		}
 
-		static string Fields(string head, object obj)
+		internal static string Fields(string head, object obj)
 		{
 			var line = new StringBuilder(head);
 			foreach (PropertyInfo property in Saved(obj.GetType()))
@@ -99,7 +99,7 @@ namespace Teigha.DatabaseServices
 			return line.ToString();
 		}
 
-		static void SetFields(object obj, string[] fields, int first, Database database)
+		internal static void SetFields(object obj, string[] fields, int first, Database database)
 		{
 			Type type = obj.GetType();
 			for (int i = first; i < fields.Length; i++)

@@ -3,7 +3,7 @@ namespace Teigha.DatabaseServices
 {
 	public partial class Transaction
 	{
-		/// <summary>Ends the transaction as ending it without Commit does: the objects added in it are taken out, other changes stay.</summary>
+		/// <summary>Ends the transaction as ending it without Commit does: the objects opened in it are put back as they were, those added taken out.</summary>
 		public void Abort()
 		{
 			Dispose();

@@ -30,8 +30,9 @@ namespace Teigha.DatabaseServices
 	}
 
 	/// <summary>
-	/// Changes take effect at once. Ending without Commit takes out the objects added while it was open
-	/// (in it or in the transactions it held); the stand-in keeps no undo, so changes to other objects stay.
+	/// Changes take effect at once. Ending without Commit puts back each object opened while it was open
+	/// (in it or in the transactions it held) as it was when first opened, erased or not, and takes out the
+	/// objects added.
 	/// </summary>
 	public partial class Transaction : DisposableWrapper
 	{
@@ -41,6 +42,9 @@ namespace Teigha.DatabaseServices
 		/// <summary>The objects added while this was the innermost transaction, and those of the inner ones it took on at their commit.</summary>
 		internal readonly List<DBObject> Added = new List<DBObject>();
 
+		/// <summary>The objects opened while this was the innermost transaction, and those of the inner ones it took on at their commit: each with its values as its drawing file holds them and whether it was erased, when first opened.</summary>
+		internal readonly Dictionary<DBObject, (string Values, bool Erased)> Opened = new Dictionary<DBObject, (string, bool)>();
+
 		internal Transaction(TransactionManager manager) : base(IntPtr.Zero, true)
 		{
 			this.manager = manager;
@@ -48,13 +52,20 @@ namespace Teigha.DatabaseServices
 
 		public DBObject GetObject(ObjectId id, OpenMode mode)
 		{
-			return Open(id.Database.Find(id));
+			return Open(Remember(id.Database.Find(id)));
 		}
 
 		/// <summary>With openErased, an object erased in this session opens too.</summary>
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
 		{
-			return Open(openErased ? id.Database.FindErased(id) : id.Database.Find(id));
+			return Open(Remember(openErased ? id.Database.FindErased(id) : id.Database.Find(id)));
+		}
+
+		DBObject Remember(DBObject obj)
+		{
+			if (obj != null && !Opened.ContainsKey(obj))
+				Opened[obj] = (DwgFile.Fields("", obj), obj.IsErased);
+			return obj;
 		}
 
 		public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased, bool forceOpenOnLockedLayer)
@@ -68,7 +79,13 @@ namespace Teigha.DatabaseServices
 				return;
 			ended = true;
 			manager?.End(this);
-			manager?.TopTransaction?.Added.AddRange(Added);
+			Transaction outer = manager?.TopTransaction;
+			if (outer == null)
+				return;
+			outer.Added.AddRange(Added);
+			foreach (var opened in Opened)
+				if (!outer.Opened.ContainsKey(opened.Key))
+					outer.Opened.Add(opened.Key, opened.Value);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -77,6 +94,13 @@ namespace Teigha.DatabaseServices
 				return;
 			ended = true;
 			manager?.End(this);
+			foreach (var opened in Opened)
+			{
+				if (DwgFile.Fields("", opened.Key) != opened.Value.Values)
+					DwgFile.SetFields(opened.Key, opened.Value.Values.Split('\t'), 1, opened.Key.Database);
+				if (opened.Key.IsErased && !opened.Value.Erased)
+					opened.Key.Erase(false);
+			}
 			for (int i = Added.Count - 1; i >= 0; i--)
 				if (!Added[i].IsErased)
 					Added[i].Erase();
