@@ -363,15 +363,22 @@ namespace Tests
         {
             string drawing = Drawing(
                 () => new Line(new Point3d(0, 0, 0), new Point3d(90, 0, 0)),
-                () => new Circle(new Point3d(60, 0, 0), Vector3d.ZAxis, 5));
+                () => new Circle(new Point3d(60, 0, 0), Vector3d.ZAxis, 5),
+                () => new Spline(2, false, false, false, new Point3dCollection(new[] { new Point3d(20, 20, 0), new Point3d(25, 30, 0), new Point3d(30, 20, 0) }), new DoubleCollection(), new DoubleCollection(), 0, 0));
 
-            Run("SplitCurve\n10,0\n3\nSplitCurve\n60,5\n4\n", drawing: drawing);
+            Run("SplitCurve\n10,0\n3\nSplitCurve\n60,5\n4\nSplitCurve\n25,25\n2\n", drawing: drawing);
 
             Assert.Equal(new[] { 30.0, 30, 30 }, All<Line>().Select(l => Math.Round(l.Length, 9)));
             Arc[] arcs = All<Arc>().ToArray();
             Assert.Equal(4, arcs.Length);
             Assert.All(arcs, a => Assert.Equal(2.5 * Math.PI, a.GetDistanceAtParameter(a.EndParam), 9));
             Assert.Empty(All<Circle>());
+            // A spline's pieces are splines of the same curve, meeting at its middle.
+            Spline[] splines = All<Spline>().ToArray();
+            Assert.Equal(2, splines.Length);
+            Assert.Equal(splines[0].GetDistanceAtParameter(splines[0].EndParam), splines[1].GetDistanceAtParameter(splines[1].EndParam), 6);
+            Assert.True(splines[0].EndPoint.IsEqualTo(new Point3d(25, 25, 0)) && splines[1].StartPoint.IsEqualTo(splines[0].EndPoint));
+            Assert.True(splines[0].GetPointAtParameter(0.25).IsEqualTo(new Point3d(22.5, 23.75, 0)));
         }
     }
 }

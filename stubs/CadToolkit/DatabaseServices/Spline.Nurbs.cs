@@ -176,6 +176,18 @@ namespace Teigha.DatabaseServices
 			fitPoints.Clear();
 		}
 
+		/// <summary>The same curve between the parameters: knots are inserted at each until it is Degree deep (the shape stays), and the part keeps the control points and knots between.</summary>
+		internal override Curve Between(double from, double to)
+		{
+			var whole = new Spline(Degree, rational, false, false, new Point3dCollection(controlPoints.ToArray()), NurbsData.GetKnots(), new DoubleCollection(weights.ToArray()), 0, 0);
+			foreach (double t in new[] { from, to })
+				for (int depth = whole.knots.Count(k => k == t); depth < Degree; depth++)
+					whole.InsertKnot(t);
+			int first = whole.knots.LastIndexOf(from) - Degree, count = whole.knots.IndexOf(to) - first;
+			return new Spline(Degree, rational, false, false, new Point3dCollection(whole.controlPoints.GetRange(first, count).ToArray()),
+				new DoubleCollection(whole.knots.GetRange(first, count + Degree + 1).ToArray()), new DoubleCollection(whole.weights.GetRange(first, count).ToArray()), 0, 0);
+		}
+
 		/// <summary>Raising the degree rebuilds the control points by degree elevation, which the stand-in does not do: the spline stays as it is.</summary>
 		public void ElevateDegree(int newDegree)
 		{
