@@ -6,7 +6,7 @@ namespace Teigha.Runtime
 		OK,
 		NotImplementedYet,
 		InvalidExtents,
-		InvalidInput = 5,
+		InvalidInput = 5, // the value that callers name by number
 		InvalidAxis,
 		NoActiveTransactions,
 		NotInDatabase,
