@@ -80,7 +80,8 @@ namespace LocalLangMtext
         private void Button_Click_1(object sender, RoutedEventArgs e)
         {
             Txt = TB_editor.Text;
-            LocalLangFont = CB_CurrFont.SelectedValue.ToString();
+            if (CB_CurrFont.SelectedValue != null)
+                { LocalLangFont = CB_CurrFont.SelectedValue.ToString(); }
             // When the height text does not parse, TxtHt becomes 0.
             double.TryParse(TB_TxtHt.Text, out TxtHt);
             InputLanguageManager.Current.CurrentInputLanguage = original;
