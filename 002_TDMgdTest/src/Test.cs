@@ -113,7 +113,7 @@ namespace TD_MgdTest
                                             }
                                             // The cell is read back with a double cast, so the new
                                             // value must be stored as a double, not an int.
-                                            row0[0] = new ResultBuffer(new TypedValue(40, 14));
+                                            row0[0] = new ResultBuffer(new TypedValue(40, 14.0));
                                             foreach (TypedValue tv in row0[0])
                                             {
                                                 Test.Assert((double)tv.Value == 14);
