@@ -337,7 +337,7 @@ namespace TD_MgdTest
                                                                         new Point3d(-4.615, 30, 5), new Point3d(-7.885, 30, 5) });
                     ns.InsertControlPointsAtV(0.4, newCtrlPics, weights);
                     DoubleCollection weightsV = new DoubleCollection();
-                    for (int j = 0; j < nCntrlV; ++j)
+                    for (int j = 0; j < ns.NumberOfControlPointsInV; ++j)
                     {
                       weightsV.Add(ns.GetWeight(1, j));
                     }
