@@ -82,6 +82,7 @@ namespace AreaX_Command
 			subtractDic = new Dictionary<ObjectId, int>();
 			_padding = Application.GetSystemVariable("LUPREC").ToString();
 			polylines = new List<Polyline>();
+			hOverrule = null;
 			using (Transaction tr = _db.TransactionManager.StartTransaction())
 			{
 				try
@@ -130,9 +131,9 @@ namespace AreaX_Command
 							MyPolylineOverrule.Instance.EndOverrule();
 						}
 						if (exit) return;
-						// Only outlines with at least three vertices are kept and highlighted in
+						// Only accepted outlines with at least three vertices are kept and highlighted in
 						// the current mode's colour. A two-point pick has no area.
-						if (_points.Count > 2)
+						if (_points.Count > 2 && _pickDone)
 						{
 							Polyline pline = ZalnoNia.FunctionLibrary.AddPline(_points);
 							var id = btr.AppendEntity(pline);
@@ -141,11 +142,11 @@ namespace AreaX_Command
                             hOverrule.AddHightlightEntities(new ObjectId[] { id }, _option);
                         }
                     }
-                    hOverrule.Stop();
                 }
 				catch { throw; }
 				finally
 				{
+					if (hOverrule != null) hOverrule.Stop();
 					//Erase polyline for not saving
 					foreach (var pl in polylines)
 					{
