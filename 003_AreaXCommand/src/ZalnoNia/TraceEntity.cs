@@ -228,11 +228,13 @@ namespace ZalnoNia
 
             // Spline-fit vertices are skipped, so a fitted 2D polyline is traced through its
             // stored control vertices only.
+            using (Transaction tr = pl.Database.TransactionManager.StartTransaction())
+            {
             List<Vertex2d> vertices = pl.GetVertices();
 
-            // The last vertex starts no segment, so it is not read here; for an open polyline it
-            // is added later as EndPoint.
-            int count = vertices.Count - 1;
+            // On an open polyline the last vertex starts no segment, so it is not read here and
+            // is added later as EndPoint; on a closed one it starts the closing segment.
+            int count = pl.Closed ? vertices.Count : vertices.Count - 1;
 
             double bulge = 0;
 
@@ -255,6 +257,8 @@ namespace ZalnoNia
                     pt3ds.Add(pt3d);
                 }
             }
+                tr.Commit();
+            }
             if (pl.Closed == false)
                 pt3ds.Add(pl.EndPoint);
 
@@ -266,8 +270,8 @@ namespace ZalnoNia
         }
 
         /// <summary>
-        /// The vertices are opened in a transaction that ends before the list is returned, so
-        /// callers should read them only briefly.
+        /// The vertices are opened in a transaction that is committed before the list is returned,
+        /// so they stay readable only inside a caller's enclosing transaction.
         /// </summary>
         private static List<Vertex2d> GetVertices(this Polyline2d pl)
         {
@@ -284,6 +288,7 @@ namespace ZalnoNia
                         vertices.Add(vert);
 
                 }
+                tr.Commit();
             }
 
             return vertices;
