@@ -161,9 +161,8 @@ namespace DotNetExamples
         }
 
         /// <summary>
-        /// Enables or disables the whole scale-editing area to match the checkbox. While annotative
-        /// is off, OK and Apply to selection are left in whatever state ScreenAddRemoveButtons last
-        /// gave them.
+        /// Enables or disables the whole scale-editing area to match the checkbox. In both states
+        /// ScreenAddRemoveButtons then sets OK and Apply to selection.
         /// </summary>
         private void Screen()
         {
@@ -186,6 +185,8 @@ namespace DotNetExamples
                 lblScalesSet.IsEnabled = false;
                 btnAdd.IsEnabled       = false;
                 btnRemove.IsEnabled    = false;
+
+                ScreenAddRemoveButtons();
             }
         }
 
