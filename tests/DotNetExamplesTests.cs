@@ -48,10 +48,12 @@ namespace Tests
         [Fact]
         public void SnapFindsTheNearestPointOnTheDrawingsCurves()
         {
-            string output = Typed("ExSnap\n25,3\nExSnap\n12,4\n", Drawing(Square, Line));
+            string output = Typed("ExSnap\n25,3\nExSnap\n12,4\nExSnap\nesc\n", Drawing(Square, Line));
 
             Assert.Contains("Point: (25,0,0)", output);
             Assert.Contains("Point: (10,4,0)", output);
+            // A cancelled prompt gives no point to snap.
+            Assert.Equal(2, output.Split('\n').Count(l => l.StartsWith("Point: ")));
         }
 
         [Fact]

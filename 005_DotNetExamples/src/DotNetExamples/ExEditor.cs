@@ -33,8 +33,9 @@ namespace DotNetExamples
             IcEdInput.PromptPointResult ppr;
             try {
                 ppr = ed.GetPoint("\nPoint");
-                // The point is passed to Snap even when GetPoint was cancelled, so a failed prompt
-                // or a failed "near" snap both end in the catch below.
+                if (ppr.Status != IcEdInput.PromptStatus.OK)
+                    return;
+                // Only a picked point is passed to Snap; a failed "near" snap ends in the catch below.
                 Point3d point = ed.Snap("near", ppr.Value);
                 ed.WriteMessage("\nPoint: {0}", point);
             } catch (System.Exception){
