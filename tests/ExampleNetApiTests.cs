@@ -71,8 +71,8 @@ namespace Tests
             Assert.Equal(new Point3d(5, 5, 0), circles[0].Center);
             Assert.Equal(2, circles[0].Radius);
             Line line = Read<Line>(drawing).Single();
-            Assert.True(line.StartPoint.IsEqualTo(new Point3d(100, -20, 0), new Tolerance(1e-9, 1e-9)), line.StartPoint.ToString());
-            Assert.True(line.EndPoint.IsEqualTo(new Point3d(100, -10, 0), new Tolerance(1e-9, 1e-9)), line.EndPoint.ToString());
+            Assert.True(line.StartPoint.IsEqualTo(new Point3d(100, 0, 0), new Tolerance(1e-9, 1e-9)), line.StartPoint.ToString());
+            Assert.True(line.EndPoint.IsEqualTo(new Point3d(100, 10, 0), new Tolerance(1e-9, 1e-9)), line.EndPoint.ToString());
             Assert.Equal(new Point3d(3, 3, 0), circles[1].Center);
             Assert.Equal(5, circles[1].Radius, 9);
             Assert.Equal(4000, circles[2].Radius);

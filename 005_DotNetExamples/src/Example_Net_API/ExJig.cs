@@ -230,10 +230,10 @@ namespace Example_Net_API
 
             dummyLine.EndPoint = new Point3d(dlrLength.Value, 0.0 , 0.0);
 
-            // The line is shifted so that its start sits twice the length away from the picked
-            // point, back along X. The rotation therefore swings it around a centre that is off
-            // the line. For length 10 and base (100,0,0), the line runs from (80,0,0) to (90,0,0).
-            Matrix3d TranslateBasePoint = Matrix3d.Displacement(dlrBasePoint.Value.GetAsVector() - new Vector3d(dlrLength.Value * 2, 0.0, 0.0));
+            // The line is shifted so that its start sits on the picked point. The rotation
+            // therefore swings it around its start. For length 10 and base (100,0,0), the line
+            // runs from (100,0,0) to (110,0,0).
+            Matrix3d TranslateBasePoint = Matrix3d.Displacement(dlrBasePoint.Value.GetAsVector());
 
             dummyLine.TransformBy(TranslateBasePoint);
 
