@@ -348,11 +348,15 @@ namespace Tests
             string drawing = Drawing(
                 () => new Line(new Point3d(0, 0, 0), new Point3d(90, 0, 0)),
                 () => new Line(new Point3d(30, -10, 0), new Point3d(30, 10, 0)),
-                () => new Circle(new Point3d(60, 0, 0), Vector3d.ZAxis, 5));
+                () => new Circle(new Point3d(60, 0, 0), Vector3d.ZAxis, 5),
+                // It ends on the first line, which breaks there too; it stays as it is.
+                () => new Line(new Point3d(80, 0, 0), new Point3d(80, 10, 0)),
+                // The filter's "*Line" takes in a multiline, which is no curve: it is passed over.
+                () => new Mline());
 
             Run("BreakCurve\nALL\n", drawing: drawing);
 
-            Assert.Equal(new[] { 30.0, 25, 10, 25, 10, 10 }, All<Line>().Select(l => Math.Round(l.Length, 9)));
+            Assert.Equal(new[] { 10.0, 30, 25, 10, 15, 10, 10, 10 }, All<Line>().Select(l => Math.Round(l.Length, 9)));
             Assert.Equal(2, All<Arc>().Count());
             Assert.Equal(10 * Math.PI, All<Arc>().Sum(a => a.GetDistanceAtParameter(a.EndParam)), 9);
             Assert.Empty(All<Circle>());

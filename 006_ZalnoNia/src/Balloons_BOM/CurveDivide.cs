@@ -190,12 +190,16 @@ namespace Balloons_BOM
 				for (int i = 0; i < cnt; i++)
 				{
 					List<double> distlist =  new List<double>();
-					Curve curve = (Curve)tran.GetObject(objids[i], OpenMode.ForRead);
+					Curve curve = tran.GetObject(objids[i], OpenMode.ForRead) as Curve;
+					if (curve == null)
+						continue;
 					for (int j = 0; j < cnt; j++)
 					{
 						if (j != i)
 						{
-							Curve curve2 = (Curve)tran.GetObject(objids[j], OpenMode.ForRead);
+							Curve curve2 = tran.GetObject(objids[j], OpenMode.ForRead) as Curve;
+							if (curve2 == null)
+								continue;
 							Point3dCollection pts = new Point3dCollection();
 							try
 							{
@@ -223,16 +227,19 @@ namespace Balloons_BOM
 						try
 						{
 							int cnt2 = 0;
-							foreach (Curve c in curve.GetSplitCurves(new DoubleCollection(distlist.ToArray())))
+							DBObjectCollection pieces = curve.GetSplitCurves(new DoubleCollection(distlist.ToArray()));
+							foreach (Curve c in pieces)
 							{
+								if (pieces.Count < 2)
+									break;
 								btr.AppendEntity(c);
 								tran.AddNewlyCreatedDBObject(c, true);
 								c.SetPropertiesFrom(curve);
 								cnt2++;
 							}
 							// The original is erased only when the split really made more than one
-							// piece; a single piece means nothing changed and the copy stays
-							// beside it.
+							// piece; a single piece means nothing changed, so it is not added and
+							// the original stays.
 							if (cnt2 > 1)
 								tbd_ids.Add(objids[i]);
 						}
