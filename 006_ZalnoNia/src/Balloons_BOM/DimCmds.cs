@@ -73,7 +73,8 @@ namespace Balloons_BOM
 				
 			using (Transaction tran = db.TransactionManager.StartTransaction())
 			{
-				AlignedDimension adim = new AlignedDimension(pt1, pt2, pt1, "", db.Dimstyle);
+				Matrix3d wcs2ucs = ed.CurrentUserCoordinateSystem.Inverse();
+				AlignedDimension adim = new AlignedDimension(pt1.TransformBy(wcs2ucs), pt2.TransformBy(wcs2ucs), pt1.TransformBy(wcs2ucs), "", db.Dimstyle);
 				adim.TransformBy(ed.CurrentUserCoordinateSystem);
 				BlockTableRecord btr = (BlockTableRecord)tran.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
 				btr.AppendEntity(adim);
@@ -105,7 +106,8 @@ namespace Balloons_BOM
 			{
 				// The arc length dimension takes the arc's ends as both its extension points, with
 				// the first point standing in for the initial leader position.
-				ArcDimension adim = new ArcDimension(arc.Center, arc.StartPoint, arc.EndPoint, arc.StartPoint, "", db.Dimstyle);
+				Matrix3d wcs2ucs = ed.CurrentUserCoordinateSystem.Inverse();
+				ArcDimension adim = new ArcDimension(arc.Center.TransformBy(wcs2ucs), arc.StartPoint.TransformBy(wcs2ucs), arc.EndPoint.TransformBy(wcs2ucs), arc.StartPoint.TransformBy(wcs2ucs), "", db.Dimstyle);
 				adim.TransformBy(ed.CurrentUserCoordinateSystem);
 				BlockTableRecord btr = (BlockTableRecord)tran.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
 				btr.AppendEntity(adim);
@@ -137,7 +139,8 @@ namespace Balloons_BOM
 			{
 				// The chord point starts on the arc's start point and the jig moves it round the
 				// curve as the user drags.
-				RadialDimension rdim = new RadialDimension(arc.Center, arc.StartPoint, 0.0, "", db.Dimstyle);
+				Matrix3d wcs2ucs = ed.CurrentUserCoordinateSystem.Inverse();
+				RadialDimension rdim = new RadialDimension(arc.Center.TransformBy(wcs2ucs), arc.StartPoint.TransformBy(wcs2ucs), 0.0, "", db.Dimstyle);
 				rdim.TransformBy(ed.CurrentUserCoordinateSystem);
 				BlockTableRecord btr = (BlockTableRecord)tran.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
 				btr.AppendEntity(rdim);
@@ -167,7 +170,8 @@ namespace Balloons_BOM
 				
 			using (Transaction tran = db.TransactionManager.StartTransaction())
 			{
-				RadialDimension rdim = new RadialDimension(arc.Center, arc.StartPoint, 0.0, "", db.Dimstyle);
+				Matrix3d wcs2ucs = ed.CurrentUserCoordinateSystem.Inverse();
+				RadialDimension rdim = new RadialDimension(arc.Center.TransformBy(wcs2ucs), arc.StartPoint.TransformBy(wcs2ucs), 0.0, "", db.Dimstyle);
 				rdim.TransformBy(ed.CurrentUserCoordinateSystem);
 				BlockTableRecord btr = (BlockTableRecord)tran.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
 				btr.AppendEntity(rdim);
@@ -199,7 +203,8 @@ namespace Balloons_BOM
 			{
 				// The first two points are the ends of a diameter: the circle's start point and
 				// the point returned for the circle by FunctionLibrary.MidPoint.
-				DiametricDimension rdim = new DiametricDimension(cir.StartPoint, FunctionLibrary.MidPoint(cir), 0.0, "", db.Dimstyle);
+				Matrix3d wcs2ucs = ed.CurrentUserCoordinateSystem.Inverse();
+				DiametricDimension rdim = new DiametricDimension(cir.StartPoint.TransformBy(wcs2ucs), FunctionLibrary.MidPoint(cir).TransformBy(wcs2ucs), 0.0, "", db.Dimstyle);
 				rdim.TransformBy(ed.CurrentUserCoordinateSystem);
 				BlockTableRecord btr = (BlockTableRecord)tran.GetObject(db.CurrentSpaceId, OpenMode.ForWrite);
 				btr.AppendEntity(rdim);
@@ -268,6 +273,8 @@ namespace Balloons_BOM
 				using (Transaction tran = doc.TransactionManager.StartOpenCloseTransaction())
 				{
 					obj = tran.GetObject(res.ObjectId, OpenMode.ForRead);
+					if (obj is Entity ent)
+						obj = ent.GetTransformedCopy(res.Transform);
 
 					if (obj is Line line)
 					{
@@ -286,7 +293,7 @@ namespace Balloons_BOM
 							else if (defaultLineDim == "Linear")
 							{
 								Matrix3d ucs2wcs = ed.CurrentUserCoordinateSystem;
-								RotatedDimJig(line.StartPoint, line.EndPoint, ucs2wcs);
+								RotatedDimJig(line.StartPoint.TransformBy(ucs2wcs.Inverse()), line.EndPoint.TransformBy(ucs2wcs.Inverse()), ucs2wcs);
 							}
 							else
 							{
@@ -354,7 +361,7 @@ namespace Balloons_BOM
 									else if (defaultLineDim == "Linear")
 									{
 										Matrix3d ucs2wcs = ed.CurrentUserCoordinateSystem;
-										RotatedDimJig(stline.StartPoint, stline.EndPoint, ucs2wcs);
+										RotatedDimJig(stline.StartPoint.TransformBy(ucs2wcs.Inverse()), stline.EndPoint.TransformBy(ucs2wcs.Inverse()), ucs2wcs);
 									}
 									else
 									{

@@ -5,7 +5,7 @@ using Teigha.Geometry;
 namespace Balloons_BOM
 {
     /// <summary>
-    /// Drags a linear dimension between two points: dragged above or below the points it measures along
+    /// Drags a linear dimension between two points of the UCS: dragged above or below the points it measures along
     /// the UCS X axis, dragged beside them along the UCS Y axis; the dimension line goes through the
     /// dragged point.
     /// </summary>
@@ -18,8 +18,8 @@ namespace Balloons_BOM
         public RotatedDimJig(RotatedDimension dim, Point3d pt1, Point3d pt2, Matrix3d ucs2wcs)
             : base(dim, "\nSpecify dimension line location: ")
         {
-            this.pt1 = pt1;
-            this.pt2 = pt2;
+            this.pt1 = pt1.TransformBy(ucs2wcs);
+            this.pt2 = pt2.TransformBy(ucs2wcs);
             this.ucs2wcs = ucs2wcs;
             point = dim.DimLinePoint;
         }

@@ -58,6 +58,9 @@ namespace IntelliCAD.EditorInput
 		internal PromptNestedEntityResult(PromptEntityResult picked) : base(picked.Status, picked.ObjectId, picked.PickedPoint, picked.StringResult)
 		{
 		}
+
+		/// <summary>The pick is always an entity of the current space, so it sits in no block reference.</summary>
+		public Matrix3d Transform => Matrix3d.Identity;
 	}
 
 	public delegate void PromptEntityOptionsEventHandler(object sender, PromptEntityOptionsEventArgs e);
