@@ -21,6 +21,7 @@ namespace ZalnoNia
         {
             this.entities = entities;
             this.basePt = basePt;
+            Displacement = Matrix3d.Identity;
         }
 
         /// <summary>
