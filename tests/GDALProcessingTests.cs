@@ -7,12 +7,14 @@ namespace Tests
 {
     public class GDALProcessingTests
     {
-        [Fact]
-        public void RectifiesAnImageIntoAJpegOfTheWarpedSize()
+        [Theory]
+        [InlineData("scan.png", "scan_rectified.png")]
+        [InlineData("scan", "scan_rectified")] // a file name with no extension
+        public void RectifiesAnImageIntoAJpegOfTheWarpedSize(string name, string rectifiedName)
         {
             string dir = Path.Combine(Path.GetTempPath(), "gdaltest" + System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            string image = Path.Combine(dir, "scan.png");
+            string image = Path.Combine(dir, name);
             using (var b = new Bitmap(64, 48))
                 b.Save(image, ImageFormat.Png);
 
@@ -20,7 +22,7 @@ namespace Tests
             var r = Run.Exe("GDALProcessing.exe", null, image + "::0::0::0::48::64::0::128::48::0::48::0::0::64::48::128::0");
 
             Assert.Equal(0, r.Code);
-            string rectified = Path.Combine(dir, "scan_rectified.png");
+            string rectified = Path.Combine(dir, rectifiedName);
             Assert.Contains("Output saved to: " + rectified, r.Out);
             byte[] head = File.ReadAllBytes(rectified);
             Assert.Equal(0xFF, head[0]); Assert.Equal(0xD8, head[1]); // JPEG data under the rectified name

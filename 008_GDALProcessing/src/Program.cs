@@ -63,7 +63,7 @@ namespace GDALProcessing
             string outputWithGcp = imagePath + "_with_gcp.tif";
             // For "scan.jpg" this gives "scan_rectified.jpg", while the intermediate file above is
             // "scan.jpg_with_gcp.tif".
-            string outputRectified = imagePath.Substring(0, imagePath.LastIndexOf('.')) + "_rectified" + imagePath.Substring(imagePath.LastIndexOf('.'));
+            string outputRectified = imagePath.Substring(0, imagePath.Length - Path.GetExtension(imagePath).Length) + "_rectified" + Path.GetExtension(imagePath);
 
             // Step 1: Add GCPs to the image using GDAL Translate
             int p1Exitcode = RunGdalCommand(gdalWithGcp, gcpData + " -a_srs EPSG:4326" + " \"" + imagePath + "\" \"" + outputWithGcp + "\"");
@@ -145,13 +145,14 @@ namespace GDALProcessing
 
                 using (var process = Process.Start(processStartInfo))
                 {
+                    var errorTask = process.StandardError.ReadToEndAsync();
                     using (var reader = process.StandardOutput)
                     {
-                        // All of standard output is read before standard error.
+                        // Standard error is read in the background while standard output is read.
                         Console.WriteLine(reader.ReadToEnd());
                     }
 
-                    string error = process.StandardError.ReadToEnd();
+                    string error = errorTask.Result;
                     if (!string.IsNullOrEmpty(error))
                     {
                         Console.Error.WriteLine("ERROR: " + error);
