@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Refresh's end-date rule calls Application.Exit, which closes every open form: these tests run alone.
+    // Refresh's refusals are modal message boxes, found among the open forms: these tests run alone.
     [CollectionDefinition("WindowsApp1", DisableParallelization = true)]
     public class WindowsApp1Collection
     {
@@ -95,6 +95,18 @@ namespace Tests
         }
 
         [Fact]
+        public void HoursPieChartOfASpecificDayShowsItsUsedAndRemainingHours()
+        {
+            using (Form1 form = Open("Pie Chart", "Hours", Today.AddDays(-3), Today.AddDays(-1)))
+            {
+                Find<ComboBox>(form, "ComboBox3").SelectedItem = "Specific Day";
+                form.Button2_Click(null, EventArgs.Empty);
+
+                Assert.Equal(new[] { 5.0, 19.0 }, Values(Find<Chart>(form, "Chart1").Series.Single()));
+            }
+        }
+
+        [Fact]
         public void AnEndDateOfTodayIsRefusedAndNothingIsCharted()
         {
             string caption = null;
@@ -104,8 +116,11 @@ namespace Tests
                 try
                 {
                     using (Form1 form = Open("Bar Chart", "Users", Today.AddDays(-5), Today))
+                    using (var window = new Form())
                     using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
                     {
+                        // Another window of the program, which a refusal leaves open.
+                        window.Show();
                         // The refusal is a modal message box: read its caption and close it.
                         timer.Tick += (s, e) =>
                         {
@@ -119,6 +134,7 @@ namespace Tests
                         timer.Start();
                         form.Button2_Click(null, EventArgs.Empty);
                         timer.Stop();
+                        Assert.True(window.Visible, "the program was closed");
                         Assert.Equal("Customers", Find<Chart>(form, "Chart1").Series.Single().Name);
                     }
                 }

@@ -126,7 +126,7 @@ namespace WindowsApp1
             if (DateTime.Compare(DateTimePicker2.Value, DateTime.Now.Date) >= 0)
             {
                 MessageBox.Show("The selected end date must be earlier than today's date.", "Invalid Date", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                Application.Exit();
+                return;
             }
             else
             {
@@ -407,9 +407,9 @@ namespace WindowsApp1
                     {
                         if (DateTime.Compare(dateTime, datum4.Key.Date) == 0)
                         {
-                            // The day's hours are divided by 24 before use. For example, 12 hours
-                            // gives 0.5 here, and the remaining slice becomes 24 - 0.5 = 23.5.
-                            num3 = datum4.Value / 24.0;
+                            // The day's hours are used as they are. For example, 12 hours
+                            // gives 12 here, and the remaining slice becomes 24 - 12 = 12.
+                            num3 = datum4.Value;
                             break;
                         }
                     }
