@@ -101,6 +101,7 @@ namespace Tests
 
             string output = Host.Run("Compare\n" + d.Saved + "\n0,0\n30,10\n", form =>
             {
+                Assert.False(HostApplicationServices.WorkingDatabase.IsDisposed);
                 shown.Add(ModelSpace());
                 form.DialogResult = shown.Count == 1 ? DialogResult.Retry : DialogResult.OK;
             }, d.Changed, Plugin);
@@ -154,6 +155,26 @@ namespace Tests
         public void SaysWhenThereIsNothingToCompare()
         {
             var d = Drawings();
+            // A block reference and a table, the same in both drawings, are equal too.
+            using (var db = new Database(false, true))
+            {
+                db.ReadDwgFile(d.Changed, FileOpenMode.OpenForReadAndAllShare, true, "");
+                using (var tr = db.TransactionManager.StartTransaction())
+                {
+                    var block = new BlockTableRecord { Name = "B" };
+                    ((BlockTable)tr.GetObject(db.BlockTableId, OpenMode.ForWrite)).Add(block);
+                    tr.AddNewlyCreatedDBObject(block, true);
+                    var table = new Table();
+                    table.SetSize(2, 3);
+                    foreach (var entity in new Entity[] { new BlockReference(new Point3d(40, 0, 0), block.ObjectId), table })
+                    {
+                        ((BlockTableRecord)tr.GetObject(db.CurrentSpaceId, OpenMode.ForWrite)).AppendEntity(entity);
+                        tr.AddNewlyCreatedDBObject(entity, true);
+                    }
+                    tr.Commit();
+                }
+                db.SaveAs(d.Changed, DwgVersion.Current);
+            }
             string copy = Path.ChangeExtension(d.Changed, ".copy.dwg");
             File.Copy(d.Changed, copy);
 

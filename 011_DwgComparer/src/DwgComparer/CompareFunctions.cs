@@ -897,10 +897,10 @@ namespace DwgComparer
 				case "INSERT":
 					BlockReference bl1 = ent as BlockReference;
 					BlockReference bl2 = other as BlockReference;
-					if (!ReferenceEquals(bl1.AttributeCollection, bl2.AttributeCollection)) return false;
+					if (bl1.AttributeCollection.Count != bl2.AttributeCollection.Count) return false;
 					if (bl1.BlockTransform != bl2.BlockTransform) return false;
 					if (bl1.BlockUnit != bl2.BlockUnit) return false;
-					if ((DisposableWrapper)bl1.DynamicBlockReferencePropertyCollection != (DisposableWrapper)bl2.DynamicBlockReferencePropertyCollection) return false;
+					if (bl1.DynamicBlockReferencePropertyCollection.Count != bl2.DynamicBlockReferencePropertyCollection.Count) return false;
 					if (bl1.IsDynamicBlock != bl2.IsDynamicBlock) return false;
 					if (bl1.Name != bl2.Name) return false;
 					if (bl1.Normal != bl2.Normal) return false;
@@ -1405,7 +1405,9 @@ namespace DwgComparer
 					if (ml1.LeaderLineCount != ml2.LeaderLineCount) return false;
 					if (ml1.LeaderLineType != ml2.LeaderLineType) return false;
 					if (ml1.LeaderLineWeight != ml2.LeaderLineWeight) return false;
-					if ((DisposableWrapper)ml1.MText != (DisposableWrapper)ml2.MText) return false;
+					MText mt1 = ml1.MText;
+					MText mt2 = ml2.MText;
+					if (((object)mt1 == null) != ((object)mt2 == null) || ((object)mt1 != null && mt1.Contents != mt2.Contents)) return false;
 					if (ml1.Normal != ml2.Normal) return false;
 					if (ml1.TextAlignmentType != ml2.TextAlignmentType) return false;
 					if (ml1.TextAngleType != ml2.TextAngleType) return false;
@@ -1452,8 +1454,7 @@ namespace DwgComparer
 					if (tbl1.BreakEnabled != tbl2.BreakEnabled) return false;
 					if (tbl1.BreakFlowDirection != tbl2.BreakFlowDirection) return false;
 					if (tbl1.BreakOptions != tbl2.BreakOptions) return false;
-					if (tbl1.Cells != tbl2.Cells) return false;
-					if (!ReferenceEquals(tbl1.Columns, tbl2.Columns)) return false;
+					if (tbl1.Columns.Count != tbl2.Columns.Count) return false;
 					if (tbl1.Direction != tbl2.Direction) return false;
 					if (tbl1.FlowDirection != tbl2.FlowDirection) return false;
 					if (tbl1.HasSubSelection != tbl2.HasSubSelection) return false;
@@ -1465,7 +1466,7 @@ namespace DwgComparer
 					if (tbl1.MinimumTableWidth != tbl2.MinimumTableWidth) return false;
 					if (tbl1.NumColumns != tbl2.NumColumns) return false;
 					if (tbl1.NumRows != tbl2.NumRows) return false;
-					if (!ReferenceEquals(tbl1.Rows, tbl2.Rows)) return false;
+					if (tbl1.Rows.Count != tbl2.Rows.Count) return false;
 					if (tbl1.SubSelection != tbl2.SubSelection) return false;
 					if (tbl1.VerticalCellMargin != tbl2.VerticalCellMargin) return false;
 					if (tbl1.Width != tbl2.Width) return false;
@@ -2102,7 +2103,7 @@ namespace DwgComparer
 				// before the compare.
 				anotherDB.Dispose();
 				Teigha.DatabaseServices.HostApplicationServices.WorkingDatabase = tempWorking;
-				tempWorking.Dispose();
+				if (tempWorking != db) tempWorking.Dispose();
 			}
 			// This returns true both after a successful compare and after a Teigha exception that
 			// was shown in an alert. Callers go on to the settings dialog in both cases.
