@@ -74,7 +74,7 @@ namespace Teigha.Export_Import
     {
       get
       {
-        IntPtr num = new IntPtr(*(int *) this.GetImpObj());
+        IntPtr num = *(IntPtr *) this.GetImpObj();
         Database database = new Database(num, true);
         GC.KeepAlive((object) this);
         return database;
@@ -82,7 +82,7 @@ namespace Teigha.Export_Import
       set
       {
         OdRxObject* impObj = (OdRxObject *) value.GetImpObj();
-        *(int *) this.GetImpObj() = (int) impObj;
+        *(IntPtr *) this.GetImpObj() = (IntPtr) impObj;
         GC.KeepAlive((object) this);
       }
     }
