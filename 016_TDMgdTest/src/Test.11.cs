@@ -250,7 +250,7 @@ namespace TD_MgdTest
                 }
               }
               // rb1 wraps the same unmanaged buffer as rb instead of copying its values.
-              ResultBuffer rb1 = ResultBuffer.Create(rb.UnmanagedObject, true);
+              ResultBuffer rb1 = ResultBuffer.Create(rb.UnmanagedObject, false);
               rb1.GetHashCode();
               ResultBuffer rb2 = new ResultBuffer(rb1.AsArray());
               TypedValue tv = new TypedValue(Convert.ToInt32(LispDataType.Double), 2.0);
