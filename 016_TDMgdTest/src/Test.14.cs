@@ -111,8 +111,9 @@ namespace TD_MgdTest
             leader2.AppendVertex(new Point3d(20, 10, 0));
             leader2.AppendVertex(new Point3d(25, 10, 0));
           }
+          trans.Commit();
         }
-        // The transaction is never committed, so the drawing is saved after it is disposed.
+        // The transaction is committed before it is disposed, so the drawing is saved with the leaders.
         SaveAs(db, "LeaderTest_");
       }
     }
