@@ -100,7 +100,7 @@ namespace TD_MgdTest
         }
         /// <summary>
         /// Every helper starts its own transaction, which nests inside the outer one. The outer
-        /// transaction is disposed without Commit.
+        /// transaction is committed before saving.
         /// </summary>
         private void Transaction_Test()
         {
@@ -118,6 +118,7 @@ namespace TD_MgdTest
                     createGroup(db, coll, "ASDK_TEST_GROUP");
                     transaction.GetAllObjects(); // dummy method
                     TransactionManager tm = transaction.TransactionManager; //dummy
+                    transaction.Commit();
                 }
                 SaveAs(db, String.Format("TransTest_"));
             }
