@@ -113,9 +113,8 @@ namespace TD_MgdTest
 
         using (Transaction tr = db.TransactionManager.StartTransaction())
         {
-          // Opens the layout created in the first pass with Open rather than through the
-          // transaction.
-          Layout lay = (Layout)layout123.Open(OpenMode.ForWrite);
+          // Opens the layout created in the first pass through the transaction.
+          Layout lay = (Layout)layout123.GetObject(OpenMode.ForWrite);
           ObjectIdCollection viewports = lay.GetViewports();
 
           bool bVis = lay.AnnoAllVisible;
