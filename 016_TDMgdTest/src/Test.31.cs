@@ -113,7 +113,7 @@ namespace TD_MgdTest
         }
 
         /// <summary>
-        /// Draws a fixed 2 x 4 vertex mesh in place of the drawable's own geometry and returns true
+        /// Draws a fixed 2 x 2 vertex mesh in place of the drawable's own geometry and returns true
         /// to report drawing as complete.
         /// </summary>
         public class MyDrawOverrule : Teigha.GraphicsInterface.DrawableOverrule
@@ -133,7 +133,7 @@ namespace TD_MgdTest
                 Teigha.GraphicsInterface.FaceData faceData = new Teigha.GraphicsInterface.FaceData();
                 Teigha.GraphicsInterface.VertexData vertexData = new Teigha.GraphicsInterface.VertexData();
                 // The empty edge, face and vertex data give the mesh no extra attributes.
-                wd.Geometry.Mesh(2, 4, vertexList, edgeData,faceData, vertexData, true);
+                wd.Geometry.Mesh(2, 2, vertexList, edgeData,faceData, vertexData, true);
                 return true;
             }
         }
