@@ -374,7 +374,7 @@ namespace TD_MgdTest
                     transactionManager.AddNewlyCreatedDBObject(ellipse4, true);
                     PrintAllProps(ellipse4, true);
 
-                    Ellipse ellipse5 = new Ellipse(new Point3d(2, 1, 1), new Vector3d(0, 1, 1), new Vector3d(0, 1, 0),
+                    Ellipse ellipse5 = new Ellipse(new Point3d(2, 1, 1), new Vector3d(0, 1, 1), new Vector3d(0, 1, -1),
                         0.8, 0, 1);
                     block.AppendEntity(ellipse5);
                     transactionManager.AddNewlyCreatedDBObject(ellipse5, true);
