@@ -2531,7 +2531,6 @@ namespace TD_MgdTest
                       }
                     }
                     tr.AddNewlyCreatedDBObject(polyMesh, true);
-                    ms.AppendEntity(polyMesh);
                     vertexes.Clear();
                   }
                 }
