@@ -329,9 +329,9 @@ namespace TD_MgdTest
                         // The half-extents are measured from the centre, so the frame spans 2 *
                         // maxWidth by 2 * maxHeight. The corner order here matches the constructor
                         // argument order used above: upper-left, upper-right, lower-left,
-                        // lower-right. Here the "upper" points carry -maxHeight and the "lower"
-                        // points +maxHeight.
-                        Rectangle3d lockRect = new Rectangle3d(center + new OdGeVector3d(maxWidth, -maxHeight, 0), center + new OdGeVector3d(maxWidth, maxHeight, 0), center + new OdGeVector3d(-maxWidth, -maxHeight, 0), center + new OdGeVector3d(-maxWidth, maxHeight, 0));
+                        // lower-right. Here the "upper" points carry +maxHeight and the "lower"
+                        // points -maxHeight.
+                        Rectangle3d lockRect = new Rectangle3d(center + new OdGeVector3d(-maxWidth, maxHeight, 0), center + new OdGeVector3d(maxWidth, maxHeight, 0), center + new OdGeVector3d(-maxWidth, -maxHeight, 0), center + new OdGeVector3d(maxWidth, -maxHeight, 0));
                         entOle.Position3d = lockRect;
                     }
                 }
@@ -395,6 +395,7 @@ namespace TD_MgdTest
                 DatabaseSummaryInfo eSI = database.SummaryInfo;
                 PrintAllProps(eSI, true);
                 database.SaveAs(TestAux.OutputDirectory + "DatabaseSummaryInfo_Test2.dwg", DwgVersion.Current);
+                database.Dispose();
             }
             // The output files are deleted only when the test settings ask for it. Otherwise both
             // copies stay for inspection.
