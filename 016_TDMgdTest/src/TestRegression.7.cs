@@ -131,7 +131,7 @@ namespace TD_MgdTest
             // The point at dParam must lie strictly to the right of dX. The expected X values are
             // cut to 8 decimals, so the exact value is larger. For handle 98 at 2.2, X comes out
             // as about 5.36655351021, which is above 5.36655351.
-            Assert(pnt.X > dX && dX < (pnt.X + 1e-8));
+            Assert(pnt.X > dX && pnt.X < (dX + 1e-8));
 
             // For closed polylines, the parameters at, just past and just before EndParam are
             // printed to show how the end wraps.
