@@ -339,7 +339,7 @@ namespace TD_MgdTest
                             pSwpSuf.TransformBy(Matrix3d.Displacement(new Vector3d(50, 0, 0d)));
 
                             strucObj.Clear();
-                            strucObj.Add(pRevSuf);
+                            strucObj.Add(pSwpSuf);
                             Body.AcisOut(sFileName, strucObj);
                             TestAcis(sFileName, "single ");
 
