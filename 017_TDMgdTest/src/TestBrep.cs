@@ -2724,7 +2724,6 @@ namespace TD_MgdTest
                                         }
                                     }
                                     trans.AddNewlyCreatedDBObject(pfMesh, true);
-                                    pBlkRec.AppendEntity(pfMesh);
                                     nodesCnt.Clear();
                                 }
                             }
