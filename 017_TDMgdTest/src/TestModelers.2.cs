@@ -169,9 +169,9 @@ namespace TD_MgdTest
                             ps.CreateFromRegion(reg);
 
                             // Slicing with a surface can return a null solid when the surface does
-                            // not split the body, so the result is checked with IsNull before use.
+                            // not split the body, so the result is checked for null before use.
                             Solid3d sl = box.Slice(ps, true);
-                            if (!sl.IsNull)
+                            if (sl != null && !sl.IsNull)
                             {
                                 // The negative part is moved 10 units along X so that it does not
                                 // overlap the solid that remains.
