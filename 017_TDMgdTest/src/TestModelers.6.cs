@@ -36,6 +36,7 @@ namespace TD_MgdTest
                     Teigha.DatabaseServices.Surface.TrimSurface(surfID,surfBoundEdges,doNotTrim,verctoreColl,pickPoint,
                                             viewVector,bNoMultiple,bSkipHidden);
                 }
+                trans.Commit();
             }
         }
         private void TrimSurfaceSave(Teigha.DatabaseServices.Handle hdlSurf,string strSave, Teigha.Geometry.Vector3d viewVector)
