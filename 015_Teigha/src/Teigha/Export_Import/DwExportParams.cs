@@ -275,7 +275,7 @@ namespace Teigha.Export_Import
     {
       get
       {
-        IntPtr num = new IntPtr(*(int *) this.GetImpObj());
+        IntPtr num = *(IntPtr *) this.GetImpObj();
         Database database = new Database(num, true);
         GC.KeepAlive((object) this);
         return database;
@@ -285,7 +285,7 @@ namespace Teigha.Export_Import
       set
       {
         OdRxObject* impObj = (OdRxObject *) value.GetImpObj();
-        *(int *) this.GetImpObj() = (int) impObj;
+        *(IntPtr *) this.GetImpObj() = (IntPtr) impObj;
         GC.KeepAlive((object) this);
       }
     }
