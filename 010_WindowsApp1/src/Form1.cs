@@ -137,29 +137,28 @@ namespace WindowsApp1
                     return;
                 }
 
-                string[] array = File.ReadAllLines(filePath);
+                string[] lines = File.ReadAllLines(filePath);
                 List<LogEntry> entries = new List<LogEntry>();
-                string[] array2 = array;
                 int i = 0;
-                while (i < array2.Length)
+                while (i < lines.Length)
                 {
                     // A line is kept only when "--->" splits it into exactly four parts: date,
                     // time, desktop name and action.
-                    string[] array3 = array2[i].Split(new string[1] { "--->" }, StringSplitOptions.None);
-                    if (array3.Length == 4)
+                    string[] parts = lines[i].Split(new string[1] { "--->" }, StringSplitOptions.None);
+                    if (parts.Length == 4)
                     {
                         LogEntry logEntry = new LogEntry();
-                        string s = array3[0].Trim();
-                        string text = array3[1].Trim();
+                        string dateText = parts[0].Trim();
+                        string timeText = parts[1].Trim();
                         // The date must be exactly dd-MM-yyyy. The time must parse as a TimeSpan.
                         // A line that fails either test is skipped without any message.
-                        if (DateTime.TryParseExact(s, "dd-MM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime result) && TimeSpan.TryParse(text, out TimeSpan result2))
+                        if (DateTime.TryParseExact(dateText, "dd-MM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime date) && TimeSpan.TryParse(timeText, out TimeSpan time))
                         {
                             // The date and time parts are joined into one timestamp, e.g.
                             // 05-03-2024 and 14:20:00 give 5 Mar 2024 14:20.
-                            logEntry.Dat = result.Date.Add(result2);
-                            logEntry.DesktopName = array3[2].Trim();
-                            logEntry.Action = array3[3].Trim();
+                            logEntry.Dat = date.Date.Add(time);
+                            logEntry.DesktopName = parts[2].Trim();
+                            logEntry.Action = parts[3].Trim();
                             entries.Add(logEntry);
                         }
                     }
@@ -175,23 +174,23 @@ namespace WindowsApp1
                 // time trimmed, so a start picked at noon drops the morning of that day. The end
                 // is widened to the last tick of the end day, e.g. an end date of 10-Mar-2024
                 // gives 10-Mar-2024 23:59:59.9999999, so every entry on that day is kept.
-                List<LogEntry> entries2 = entries.Where(entry => DateTime.Compare(entry.Dat, startDate) >= 0 & DateTime.Compare(entry.Dat, endDate) <= 0).ToList();
+                List<LogEntry> entriesInRange = entries.Where(entry => DateTime.Compare(entry.Dat, startDate) >= 0 & DateTime.Compare(entry.Dat, endDate) <= 0).ToList();
                 // The selected metric decides the calculation. Hours are converted to doubles in
                 // TotalHours, so 90 minutes becomes 1.5.
                 if (Operators.CompareString(ComboBox2.SelectedItem.ToString(), "Hours", TextCompare: false) == 0)
                 {
-                    Dictionary<DateTime, TimeSpan> dictionary = CalculateHours(entries2, startDate, endDate);
-                    DrawChart(dictionary.ToDictionary(k => k.Key, k => Convert.ToDouble(k.Value.TotalHours)));
+                    Dictionary<DateTime, TimeSpan> hours = CalculateHours(entriesInRange, startDate, endDate);
+                    DrawChart(hours.ToDictionary(k => k.Key, k => k.Value.TotalHours));
                     return;
                 }
 
                 if (Operators.CompareString(ComboBox2.SelectedItem.ToString(), "Users", TextCompare: false) == 0)
                 {
-                    Dictionary<DateTime, int> dictionary2 = CalculateUsers(entries2);
+                    Dictionary<DateTime, int> users = CalculateUsers(entriesInRange);
                     Dictionary<DateTime, double> data = new Dictionary<DateTime, double>();
-                    foreach (KeyValuePair<DateTime, int> item in dictionary2)
+                    foreach (KeyValuePair<DateTime, int> day in users)
                     {
-                        data[item.Key] = Convert.ToDouble(item.Value);
+                        data[day.Key] = Convert.ToDouble(day.Value);
                     }
 
                     DrawChart(data);
@@ -206,66 +205,62 @@ namespace WindowsApp1
         /// </summary>
         public Dictionary<DateTime, TimeSpan> CalculateHours(List<LogEntry> entries, DateTime startDate, DateTime endDate)
         {
-            Dictionary<DateTime, TimeSpan> dictionary = new Dictionary<DateTime, TimeSpan>();
-            foreach (IGrouping<DateTime, LogEntry> item in from entry in entries
-                                                           group entry by entry.Dat.Date)
+            Dictionary<DateTime, TimeSpan> hours = new Dictionary<DateTime, TimeSpan>();
+            foreach (IGrouping<DateTime, LogEntry> day in from entry in entries
+                                                          group entry by entry.Dat.Date)
             {
-                DateTime key = item.Key;
+                DateTime key = day.Key;
                 // The day key is midnight, so it is compared with startDate as a date. If
                 // startDate carries a time of day, the first day's key is earlier than startDate
                 // and that day is skipped here.
                 if (DateTime.Compare(key, startDate) >= 0 && DateTime.Compare(key, endDate) <= 0)
                 {
-                    Dictionary<string, DateTime> dictionary2 = new Dictionary<string, DateTime>();
-                    foreach (LogEntry item2 in item)
+                    Dictionary<string, DateTime> started = new Dictionary<string, DateTime>();
+                    foreach (LogEntry entry in day)
                     {
-                        if (Operators.CompareString(item2.Action, "Started", TextCompare: false) == 0)
+                        if (Operators.CompareString(entry.Action, "Started", TextCompare: false) == 0)
                         {
                             // Only the first Started is kept while one is open, so a repeated
                             // Started does not move the start time later.
-                            if (!dictionary2.ContainsKey(item2.DesktopName))
+                            if (!started.ContainsKey(entry.DesktopName))
                             {
-                                dictionary2[item2.DesktopName] = item2.Dat;
+                                started[entry.DesktopName] = entry.Dat;
                             }
 
                             continue;
                         }
 
                         // An Ended with no open Started on that desktop is ignored.
-                        if (Operators.CompareString(item2.Action, "Ended", TextCompare: false) != 0 || !dictionary2.ContainsKey(item2.DesktopName))
+                        if (Operators.CompareString(entry.Action, "Ended", TextCompare: false) != 0 || !started.ContainsKey(entry.DesktopName))
                         {
                             continue;
                         }
 
-                        DateTime dateTime = dictionary2[item2.DesktopName];
-                        DateTime dat = item2.Dat;
+                        DateTime start = started[entry.DesktopName];
+                        DateTime end = entry.Dat;
                         // An Ended that is not later than its Started adds no time, but it still
                         // closes the open session below.
-                        if (DateTime.Compare(dat, dateTime) > 0)
+                        if (DateTime.Compare(end, start) > 0)
                         {
-                            TimeSpan value = dat - dateTime;
-                            if (dictionary.ContainsKey(key))
+                            TimeSpan value = end - start;
+                            if (hours.ContainsKey(key))
                             {
-                                Dictionary<DateTime, TimeSpan> dictionary3 = dictionary;
-                                Dictionary<DateTime, TimeSpan> dictionary4 = dictionary3;
-                                DateTime key2 = key;
-                                DateTime key3 = key2;
-                                dictionary4[key2] = dictionary3[key3] + value;
+                                hours[key] = hours[key] + value;
                             }
                             else
                             {
-                                dictionary[key] = value;
+                                hours[key] = value;
                             }
                         }
 
                         // Removing the open start after each Ended lets the next Started on the
                         // same desktop begin a new session.
-                        dictionary2.Remove(item2.DesktopName);
+                        started.Remove(entry.DesktopName);
                     }
                 }
             }
 
-            return dictionary;
+            return hours;
         }
 
         /// <summary>
@@ -275,20 +270,20 @@ namespace WindowsApp1
         /// </summary>
         public Dictionary<DateTime, int> CalculateUsers(List<LogEntry> entries)
         {
-            Dictionary<DateTime, int> dictionary = new Dictionary<DateTime, int>();
-            IEnumerable<IGrouping<DateTime, LogEntry>> enumerable = from e in entries
-                                                                    group e by e.Dat.Date;
-            using (IEnumerator<IGrouping<DateTime, LogEntry>> enumerator = enumerable.GetEnumerator())
+            Dictionary<DateTime, int> users = new Dictionary<DateTime, int>();
+            IEnumerable<IGrouping<DateTime, LogEntry>> days = from e in entries
+                                                              group e by e.Dat.Date;
+            using (IEnumerator<IGrouping<DateTime, LogEntry>> enumerator = days.GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
-                    IGrouping<DateTime, LogEntry> current = enumerator.Current;
-                    IEnumerable<string> source = (from e in current
-                                                  select e.DesktopName).Distinct();
-                    dictionary[current.Key] = source.Count();
-                    if (source.Count() > nMaxUsers)
+                    IGrouping<DateTime, LogEntry> day = enumerator.Current;
+                    IEnumerable<string> desktops = (from e in day
+                                                    select e.DesktopName).Distinct();
+                    users[day.Key] = desktops.Count();
+                    if (desktops.Count() > nMaxUsers)
                     {
-                        nMaxUsers = source.Count();
+                        nMaxUsers = desktops.Count();
                         // Writing into TextBox2 overwrites the licence count typed by the user.
                         // DrawChart then uses it as the total for the Remaining bars and for the Y
                         // axis maximum.
@@ -297,193 +292,193 @@ namespace WindowsApp1
                 }
             }
 
-            return dictionary;
+            return users;
         }
 
         public void DrawChart(Dictionary<DateTime, double> data)
         {
-            string left = ComboBox1.SelectedItem.ToString();
-            bool flag = Operators.CompareString(ComboBox2.SelectedItem.ToString(), "Users", TextCompare: false) == 0;
-            string text = "User Count";
-            string text2 = "Remaining";
+            string chartType = ComboBox1.SelectedItem.ToString();
+            bool isUsers = Operators.CompareString(ComboBox2.SelectedItem.ToString(), "Users", TextCompare: false) == 0;
+            string countName = "User Count";
+            string remainingName = "Remaining";
             Chart1.Series.Clear();
             Chart1.ChartAreas.Clear();
             // The chart areas are rebuilt on each draw, so the later lookups of "MainArea" and
             // ChartAreas[0] refer to the same area.
             Chart1.ChartAreas.Add("MainArea");
-            if (Operators.CompareString(left, "Bar Chart", TextCompare: false) == 0)
+            if (Operators.CompareString(chartType, "Bar Chart", TextCompare: false) == 0)
             {
-                Series series = new Series(text);
-                Series series2 = new Series(text2);
-                if (flag)
+                Series countSeries = new Series(countName);
+                Series remainingSeries = new Series(remainingName);
+                if (isUsers)
                 {
                     // The two series are stacked, so each column's total height equals the licence
                     // count.
-                    series.CustomProperties = "PointWidth=0.4";
-                    series2.CustomProperties = "PointWidth=0.4";
-                    series.ChartType = SeriesChartType.StackedColumn;
-                    series.Color = Color.Green;
-                    series2.ChartType = SeriesChartType.StackedColumn;
-                    series2.Color = Color.Red;
+                    countSeries.CustomProperties = "PointWidth=0.4";
+                    remainingSeries.CustomProperties = "PointWidth=0.4";
+                    countSeries.ChartType = SeriesChartType.StackedColumn;
+                    countSeries.Color = Color.Green;
+                    remainingSeries.ChartType = SeriesChartType.StackedColumn;
+                    remainingSeries.Color = Color.Red;
                     if (data.Count == 0)
                     {
                         MessageBox.Show("Data dictionary is empty");
                         return;
                     }
 
-                    foreach (KeyValuePair<DateTime, double> datum in data)
+                    foreach (KeyValuePair<DateTime, double> day in data)
                     {
-                        double value = datum.Value;
-                        double y = Conversions.ToDouble(TextBox2.Text) - value;
-                        series.Points.AddXY(datum.Key.ToShortDateString(), value);
-                        series2.Points.AddXY(datum.Key.ToShortDateString(), y);
-                        series.Points[checked(series.Points.Count - 1)].Label = checked((int)Math.Round(value)).ToString();
-                        series2.Points[checked(series2.Points.Count - 1)].Label = checked((int)Math.Round(y)).ToString();
+                        double value = day.Value;
+                        double remaining = Conversions.ToDouble(TextBox2.Text) - value;
+                        countSeries.Points.AddXY(day.Key.ToShortDateString(), value);
+                        remainingSeries.Points.AddXY(day.Key.ToShortDateString(), remaining);
+                        countSeries.Points[checked(countSeries.Points.Count - 1)].Label = checked((int)Math.Round(value)).ToString();
+                        remainingSeries.Points[checked(remainingSeries.Points.Count - 1)].Label = checked((int)Math.Round(remaining)).ToString();
                     }
 
-                    Chart1.Series.Add(series);
-                    Chart1.Series.Add(series2);
+                    Chart1.Series.Add(countSeries);
+                    Chart1.Series.Add(remainingSeries);
                 }
                 else
                 {
-                    series.ChartType = SeriesChartType.Column;
-                    series.Color = Color.Green;
-                    series.CustomProperties = "PointWidth=0.4";
-                    foreach (KeyValuePair<DateTime, double> datum2 in data)
+                    countSeries.ChartType = SeriesChartType.Column;
+                    countSeries.Color = Color.Green;
+                    countSeries.CustomProperties = "PointWidth=0.4";
+                    foreach (KeyValuePair<DateTime, double> day in data)
                     {
-                        series.Points.AddXY(datum2.Key.ToShortDateString(), datum2.Value);
-                        series.Points[checked(series.Points.Count - 1)].Label = checked((int)Math.Round(datum2.Value)).ToString();
+                        countSeries.Points.AddXY(day.Key.ToShortDateString(), day.Value);
+                        countSeries.Points[checked(countSeries.Points.Count - 1)].Label = checked((int)Math.Round(day.Value)).ToString();
                     }
 
-                    Chart1.Series.Add(series);
+                    Chart1.Series.Add(countSeries);
                 }
             }
-            else if (Operators.CompareString(left, "Pie Chart", TextCompare: false) == 0)
+            else if (Operators.CompareString(chartType, "Pie Chart", TextCompare: false) == 0)
             {
-                Series series3 = new Series(text);
-                series3.ChartType = SeriesChartType.Pie;
+                Series pieSeries = new Series(countName);
+                pieSeries.ChartType = SeriesChartType.Pie;
                 // Specific Day uses the start picker's date, and DateTimePicker2 is disabled in
                 // that mode. Remaining users are floored at zero.
-                if (flag & (Operators.CompareString(ComboBox3.SelectedItem.ToString(), "Specific Day", TextCompare: false) == 0))
+                if (isUsers & (Operators.CompareString(ComboBox3.SelectedItem.ToString(), "Specific Day", TextCompare: false) == 0))
                 {
-                    DateTime dt = DateTimePicker1.Value.Date;
+                    DateTime date = DateTimePicker1.Value.Date;
                     // Only one key can match the date, so the Sum reads that day's count, or 0 if
                     // the day has no entries.
-                    int num = checked((int)Math.Round(data.Where(d => DateTime.Compare(d.Key.Date, dt) == 0).Sum(d => d.Value)));
-                    int num2 = checked((int)Math.Round(Math.Max(0.0, Conversions.ToDouble(TextBox2.Text) - num)));
-                    DataPoint dataPoint = new DataPoint();
-                    dataPoint.SetValueXY(dt.ToShortDateString(), (double)num);
-                    dataPoint.Label = num.ToString();
-                    dataPoint.LegendText = "User Count";
-                    dataPoint.Color = Color.Green;
-                    series3.Points.Add(dataPoint);
-                    DataPoint dataPoint2 = new DataPoint();
-                    dataPoint2.SetValueXY("Remaining Users", (double)num2);
-                    dataPoint2.Label = num2.ToString();
-                    dataPoint2.LegendText = "Remaining Users";
-                    dataPoint2.Color = Color.Red;
-                    series3.Points.Add(dataPoint2);
-                    Chart1.Series.Add(series3);
+                    int userCount = checked((int)Math.Round(data.Where(d => DateTime.Compare(d.Key.Date, date) == 0).Sum(d => d.Value)));
+                    int remainingUsers = checked((int)Math.Round(Math.Max(0.0, Conversions.ToDouble(TextBox2.Text) - userCount)));
+                    DataPoint usersPoint = new DataPoint();
+                    usersPoint.SetValueXY(date.ToShortDateString(), (double)userCount);
+                    usersPoint.Label = userCount.ToString();
+                    usersPoint.LegendText = "User Count";
+                    usersPoint.Color = Color.Green;
+                    pieSeries.Points.Add(usersPoint);
+                    DataPoint remainingPoint = new DataPoint();
+                    remainingPoint.SetValueXY("Remaining Users", (double)remainingUsers);
+                    remainingPoint.Label = remainingUsers.ToString();
+                    remainingPoint.LegendText = "Remaining Users";
+                    remainingPoint.Color = Color.Red;
+                    pieSeries.Points.Add(remainingPoint);
+                    Chart1.Series.Add(pieSeries);
                 }
-                else if (flag & (Operators.CompareString(ComboBox3.SelectedItem.ToString(), "Days", TextCompare: false) == 0))
+                else if (isUsers & (Operators.CompareString(ComboBox3.SelectedItem.ToString(), "Days", TextCompare: false) == 0))
                 {
-                    series3.Color = Color.Green;
-                    foreach (KeyValuePair<DateTime, double> datum3 in data)
+                    pieSeries.Color = Color.Green;
+                    foreach (KeyValuePair<DateTime, double> day in data)
                     {
-                        DataPoint dataPoint3 = new DataPoint();
-                        dataPoint3.SetValueXY(datum3.Key.ToShortDateString(), datum3.Value);
-                        dataPoint3.Label = datum3.Value.ToString();
-                        dataPoint3.LegendText = datum3.Key.ToShortDateString();
-                        series3.Points.Add(dataPoint3);
+                        DataPoint point = new DataPoint();
+                        point.SetValueXY(day.Key.ToShortDateString(), day.Value);
+                        point.Label = day.Value.ToString();
+                        point.LegendText = day.Key.ToShortDateString();
+                        pieSeries.Points.Add(point);
                     }
 
-                    Chart1.Series.Add(series3);
+                    Chart1.Series.Add(pieSeries);
                 }
-                else if (!flag & (Operators.CompareString(ComboBox3.SelectedItem.ToString(), "Specific Day", TextCompare: false) == 0))
+                else if (!isUsers & (Operators.CompareString(ComboBox3.SelectedItem.ToString(), "Specific Day", TextCompare: false) == 0))
                 {
-                    DateTime dateTime = DateTimePicker1.Value.Date;
-                    double num3 = 0.0;
-                    foreach (KeyValuePair<DateTime, double> datum4 in data)
+                    DateTime date = DateTimePicker1.Value.Date;
+                    double usedHours = 0.0;
+                    foreach (KeyValuePair<DateTime, double> day in data)
                     {
-                        if (DateTime.Compare(dateTime, datum4.Key.Date) == 0)
+                        if (DateTime.Compare(date, day.Key.Date) == 0)
                         {
                             // The day's hours are used as they are. For example, 12 hours
                             // gives 12 here, and the remaining slice becomes 24 - 12 = 12.
-                            num3 = datum4.Value;
+                            usedHours = day.Value;
                             break;
                         }
                     }
 
-                    double num4 = Math.Max(0.0, 24.0 - num3);
-                    DataPoint dataPoint4 = new DataPoint();
-                    dataPoint4.SetValueXY("Used Hours", num3);
-                    dataPoint4.Label = checked((int)Math.Round(num3)).ToString();
-                    dataPoint4.LegendText = "Used Hours";
-                    dataPoint4.Color = Color.Green;
-                    series3.Points.Add(dataPoint4);
-                    DataPoint dataPoint5 = new DataPoint();
-                    dataPoint5.SetValueXY("Remaining Hours", num4);
-                    dataPoint5.Label = checked((int)Math.Round(num4)).ToString();
-                    dataPoint5.LegendText = "Remaining Hours";
-                    dataPoint5.Color = Color.Red;
-                    series3.Points.Add(dataPoint5);
-                    Chart1.Series.Add(series3);
+                    double remainingHours = Math.Max(0.0, 24.0 - usedHours);
+                    DataPoint usedPoint = new DataPoint();
+                    usedPoint.SetValueXY("Used Hours", usedHours);
+                    usedPoint.Label = checked((int)Math.Round(usedHours)).ToString();
+                    usedPoint.LegendText = "Used Hours";
+                    usedPoint.Color = Color.Green;
+                    pieSeries.Points.Add(usedPoint);
+                    DataPoint remainingPoint = new DataPoint();
+                    remainingPoint.SetValueXY("Remaining Hours", remainingHours);
+                    remainingPoint.Label = checked((int)Math.Round(remainingHours)).ToString();
+                    remainingPoint.LegendText = "Remaining Hours";
+                    remainingPoint.Color = Color.Red;
+                    pieSeries.Points.Add(remainingPoint);
+                    Chart1.Series.Add(pieSeries);
                 }
-                else if (!flag & (Operators.CompareString(ComboBox3.SelectedItem.ToString(), "Days", TextCompare: false) == 0))
+                else if (!isUsers & (Operators.CompareString(ComboBox3.SelectedItem.ToString(), "Days", TextCompare: false) == 0))
                 {
-                    Series series4 = new Series("Hours Count");
-                    series4.ChartType = SeriesChartType.Pie;
-                    DateTime dateTime2 = DateTimePicker1.Value.Date;
-                    DateTime dateTime3 = DateTimePicker2.Value.Date;
-                    foreach (KeyValuePair<DateTime, double> datum5 in data)
+                    Series hoursSeries = new Series("Hours Count");
+                    hoursSeries.ChartType = SeriesChartType.Pie;
+                    DateTime startDay = DateTimePicker1.Value.Date;
+                    DateTime endDay = DateTimePicker2.Value.Date;
+                    foreach (KeyValuePair<DateTime, double> day in data)
                     {
-                        DateTime date = datum5.Key.Date;
-                        if (DateTime.Compare(date, dateTime2) >= 0 & DateTime.Compare(date, dateTime3) <= 0)
+                        DateTime date = day.Key.Date;
+                        if (DateTime.Compare(date, startDay) >= 0 & DateTime.Compare(date, endDay) <= 0)
                         {
-                            DataPoint dataPoint6 = new DataPoint();
-                            dataPoint6.SetValueXY(date.ToShortDateString(), datum5.Value);
-                            dataPoint6.Label = checked((int)Math.Round(datum5.Value)).ToString();
-                            dataPoint6.LegendText = date.ToShortDateString();
-                            series4.Points.Add(dataPoint6);
+                            DataPoint point = new DataPoint();
+                            point.SetValueXY(date.ToShortDateString(), day.Value);
+                            point.Label = checked((int)Math.Round(day.Value)).ToString();
+                            point.LegendText = date.ToShortDateString();
+                            hoursSeries.Points.Add(point);
                         }
                     }
 
-                    Chart1.Series.Add(series4);
+                    Chart1.Series.Add(hoursSeries);
                 }
             }
-            else if (Operators.CompareString(left, "Line Chart", TextCompare: false) == 0)
+            else if (Operators.CompareString(chartType, "Line Chart", TextCompare: false) == 0)
             {
-                Series series5 = new Series(text);
-                series5.ChartType = SeriesChartType.Line;
-                series5.BorderWidth = 3;
-                series5.Color = Color.Green;
-                foreach (KeyValuePair<DateTime, double> datum6 in data)
+                Series lineSeries = new Series(countName);
+                lineSeries.ChartType = SeriesChartType.Line;
+                lineSeries.BorderWidth = 3;
+                lineSeries.Color = Color.Green;
+                foreach (KeyValuePair<DateTime, double> day in data)
                 {
-                    series5.Points.AddXY(datum6.Key.ToShortDateString(), datum6.Value);
-                    if (!flag)
+                    lineSeries.Points.AddXY(day.Key.ToShortDateString(), day.Value);
+                    if (!isUsers)
                     {
-                        series5.Points[checked(series5.Points.Count - 1)].Label = checked((int)Math.Round(datum6.Value)).ToString();
+                        lineSeries.Points[checked(lineSeries.Points.Count - 1)].Label = checked((int)Math.Round(day.Value)).ToString();
                     }
                     else
                     {
-                        series5.Points[checked(series5.Points.Count - 1)].Label = checked((int)Math.Round(datum6.Value)).ToString();
+                        lineSeries.Points[checked(lineSeries.Points.Count - 1)].Label = checked((int)Math.Round(day.Value)).ToString();
                     }
                 }
 
-                Chart1.Series.Add(series5);
+                Chart1.Series.Add(lineSeries);
             }
 
             // In Users mode on bar and line charts, the Y axis is capped at the licence count. The
             // else branch runs only when TextBox2 is not a number.
-            if (double.TryParse(TextBox2.Text, out double result))
+            if (double.TryParse(TextBox2.Text, out double licenceCount))
             {
-                if (flag && (Operators.CompareString(left, "Bar Chart", TextCompare: false) == 0 | (Operators.CompareString(left, "Line Chart", TextCompare: false) == 0)))
+                if (isUsers && (Operators.CompareString(chartType, "Bar Chart", TextCompare: false) == 0 | (Operators.CompareString(chartType, "Line Chart", TextCompare: false) == 0)))
                 {
-                    Chart1.ChartAreas["MainArea"].AxisY.Maximum = result;
+                    Chart1.ChartAreas["MainArea"].AxisY.Maximum = licenceCount;
                     Chart1.ChartAreas[0].AxisY.Minimum = 0.0;
                 }
             }
-            else if (!flag & ((Operators.CompareString(left, "Bar Chart", TextCompare: false) == 0) | (Operators.CompareString(left, "Line Chart", TextCompare: false) == 0)))
+            else if (!isUsers & ((Operators.CompareString(chartType, "Bar Chart", TextCompare: false) == 0) | (Operators.CompareString(chartType, "Line Chart", TextCompare: false) == 0)))
             {
                 Chart1.ChartAreas[0].AxisY.Minimum = 0.0;
             }
@@ -495,13 +490,13 @@ namespace WindowsApp1
             Chart1.ChartAreas["MainArea"].AxisX.LabelStyle.IsEndLabelVisible = true;
             Chart1.ChartAreas["MainArea"].AxisX.Title = "Date";
             Title title = new Title();
-            title.Text = (flag ? "ELMETO Users" : "No of Hours");
+            title.Text = (isUsers ? "ELMETO Users" : "No of Hours");
             title.Font = new Font("Arial", 12f, FontStyle.Bold);
             title.Alignment = ContentAlignment.TopLeft;
             title.Docking = Docking.Top;
             Chart1.Titles.Clear();
             Chart1.Titles.Add(title);
-            Chart1.ChartAreas["MainArea"].AxisY.Title = (flag ? "Total Users" : "Total Hours");
+            Chart1.ChartAreas["MainArea"].AxisY.Title = (isUsers ? "Total Users" : "Total Hours");
         }
 
         public string ConvertTimeSpanToString(TimeSpan time)
