@@ -98,15 +98,17 @@ namespace Tests
         {
             var d = Drawings();
             var shown = new List<Shown[]>();
+            bool activeDrawingDisposed = false;
 
             string output = Host.Run("Compare\n" + d.Saved + "\n0,0\n30,10\n", form =>
             {
-                Assert.False(HostApplicationServices.WorkingDatabase.IsDisposed);
+                activeDrawingDisposed |= HostApplicationServices.WorkingDatabase.IsDisposed;
                 shown.Add(ModelSpace());
                 form.DialogResult = shown.Count == 1 ? DialogResult.Retry : DialogResult.OK;
             }, d.Changed, Plugin);
 
             Assert.Equal(2, shown.Count);
+            Assert.False(activeDrawingDisposed);
             Assert.Contains("Zoom window (0,0,0) to (30,10,0)", output);
             var marked = shown[0];
             Assert.Equal("ModifiedObjectsCurrentDwg", Find(marked, d.Handles[0]).Layer);
