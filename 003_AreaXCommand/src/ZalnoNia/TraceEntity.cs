@@ -230,33 +230,33 @@ namespace ZalnoNia
             // stored control vertices only.
             using (Transaction tr = pl.Database.TransactionManager.StartTransaction())
             {
-            List<Vertex2d> vertices = pl.GetVertices();
+                List<Vertex2d> vertices = pl.GetVertices();
 
-            // On an open polyline the last vertex starts no segment, so it is not read here and
-            // is added later as EndPoint; on a closed one it starts the closing segment.
-            int count = pl.Closed ? vertices.Count : vertices.Count - 1;
+                // On an open polyline the last vertex starts no segment, so it is not read here and
+                // is added later as EndPoint; on a closed one it starts the closing segment.
+                int count = pl.Closed ? vertices.Count : vertices.Count - 1;
 
-            double bulge = 0;
+                double bulge = 0;
 
-            for (int i = 0; i < count; i++)
-            {
-                bulge = vertices[i].Bulge;
-                if (bulge != 0)
+                for (int i = 0; i < count; i++)
                 {
-                    circArc3d = pl.GetArcSegmentAt(i);
-                    Arc arc = circArc2Arc(circArc3d);
+                    bulge = vertices[i].Bulge;
+                    if (bulge != 0)
+                    {
+                        circArc3d = pl.GetArcSegmentAt(i);
+                        Arc arc = circArc2Arc(circArc3d);
 
-                    Point3dCollection pt3dForArcs = TraceArc(arc);
-                    foreach (Point3d pt3d in pt3dForArcs)
+                        Point3dCollection pt3dForArcs = TraceArc(arc);
+                        foreach (Point3d pt3d in pt3dForArcs)
+                            pt3ds.Add(pt3d);
+
+                    }
+                    else
+                    {
+                        Point3d pt3d = vertices[i].Position;
                         pt3ds.Add(pt3d);
-
+                    }
                 }
-                else
-                {
-                    Point3d pt3d = vertices[i].Position;
-                    pt3ds.Add(pt3d);
-                }
-            }
                 tr.Commit();
             }
             if (pl.Closed == false)
