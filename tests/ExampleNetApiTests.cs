@@ -98,6 +98,7 @@ namespace Tests
             Assert.Contains("seven", output);
             Assert.Contains("(\"database\" . \"mydbvalue\")", output);
             Assert.Contains("(\"CAD-Ver\" . \"14.0\")", output);
+            Assert.Contains("(\"CAD-Test\" . \"Test\")", output);
             Assert.Matches("TILEMODE\"\\)\\s+1\\s", output); // the host's getvar, read as GetSystemVariable reads it
         }
 

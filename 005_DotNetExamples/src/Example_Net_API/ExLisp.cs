@@ -136,8 +136,8 @@ namespace Example_Net_API
             rb.Add(new TypedValue((int)LispDataType.ListBegin));
 
             rb.Add(new TypedValue((int)LispDataType.Text, "CAD-Test"));
-            rb.Add(new TypedValue((int)LispDataType.DottedPair));
             rb.Add(new TypedValue((int)LispDataType.Text, "Test"));
+            rb.Add(new TypedValue((int)LispDataType.DottedPair));
 
             rb.Add(new TypedValue((int)LispDataType.ListEnd));
             return rb;
