@@ -351,7 +351,6 @@ namespace LocalLangMtext
                                 // Move the text to the picked location.
                                 Matrix3d mt = Matrix3d.Displacement(mtLoc.GetVectorTo(res.Value));
                                 mtxt.TransformBy(mt);
-                                tr.Commit();
                                 Flag = true;
                                 // The "SurveyNo" tag is what GetLastSryNo and the count command
                                 // look for, so an untagged marker is neither counted nor continued
@@ -369,13 +368,12 @@ namespace LocalLangMtext
                                 i = i - 1;
                             }
                             mtxt.Dispose();
-                            tr.Commit();
                             i = i + 1;   // Increment survey Nos
                         }
                         
                     }
 
-                    
+                    tr.Commit();
                 }
             }
             catch
