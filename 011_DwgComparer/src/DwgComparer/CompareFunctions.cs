@@ -1830,7 +1830,7 @@ namespace DwgComparer
 									{
 										continue;
 									}
-									ObjectId thisDrawEntId = db.GetObjectId(false, othDrawEntId.Handle, 0);
+									db.TryGetObjectId(othDrawEntId.Handle, out ObjectId thisDrawEntId);
 
 									if (thisDrawEntId != ObjectId.Null)
 									{
